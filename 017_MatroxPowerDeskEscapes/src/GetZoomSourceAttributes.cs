@@ -1,0 +1,27 @@
+using System;
+
+namespace Matrox.PowerDesk.Escapes
+{
+	public class GetZoomSourceAttributes
+	{
+		public const int ATTRIBID_SRC_ZOOM_SOURECRECT = 0x00000001;
+		public const int ATTRIBID_SRC_ZOOM_PANNINGSTYLE = 0x00000002;
+
+		public const int DHZOOM_PANNINGSTYLE_NONE = 0x00000001;
+		public const int DHZOOM_PANNINGSTYLE_EDGE = 0x00000002;
+		public const int DHZOOM_PANNINGSTYLE_CENTER = 0x00000003;
+
+		private GetFeatureSourceAttributes mpoAttributes;
+
+		public GetZoomSourceAttributes( String psAttachedDisplayName, UInt32 hFeature, Int32 iSource )
+		{
+			mpoAttributes = new GetFeatureSourceAttributes( psAttachedDisplayName, hFeature, iSource );
+		}
+
+		//
+		// Retrieved information properties...
+		//
+
+		public unsafe int PanningStyle { get { return ( *((Int32*)(mpoAttributes.mpoOut) + 5) ); } }
+	}
+}

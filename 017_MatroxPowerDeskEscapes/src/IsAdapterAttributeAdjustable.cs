@@ -1,0 +1,20 @@
+namespace Matrox.PowerDesk.Escapes {
+	/// <summary>
+	/// Reports whether an adapter attribute can be adjusted; true only when the first output int is
+	/// exactly 1.
+	/// </summary>
+	public class IsAdapterAttributeAdjustable	 {
+		private Escape mpoEscape;
+		private unsafe IsAdapterAttributeAdjustableIn* mpoIn;
+		private unsafe IsAdapterAttributeAdjustableOut* mpoOut;
+
+		public unsafe System.Boolean Adjustable {
+			get {return *((System.Int32 *)	mpoOut) == 1 ? true : false;}
+		}
+		public void Dispose() {
+            System.GC.SuppressFinalize(this);
+            this.Finalize();
+		}
+
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Runtime.InteropServices;
+using Matrox.PowerDesk;
+using Matrox.PowerDesk.Escapes;
+
+namespace Matrox.PowerDesk.Escapes
+{
+  public partial class IsOutputAttributeSupported
+  {
+    		/// <summary>
+    		/// True only when the driver wrote exactly 1 in the first int of the output block.
+    		/// </summary>
+    		unsafe public bool Supported
+		{
+			[return: MarshalAs(UnmanagedType.U1)]get
+			{
+				return (*((int*)this.mpoOut + 0) == 1);
+			}
+		}
+		private Escape mpoEscape;
+		unsafe private IsOutputAttributeSupportedIn* mpoIn;
+		unsafe private IsOutputAttributeSupportedOut* mpoOut;
+		public void Dispose()
+		{
+			GC.SuppressFinalize(this);
+			this.Release();
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Security;
+
+namespace Matrox.PowerDesk.Escapes
+{
+	/// <summary>
+	/// Begin and End both reuse the same input buffer and set only the action word before each
+	/// call.
+	/// </summary>
+	public class Transaction
+	{
+		public const int TRANSACTIONID_BEGIN	= 0;
+		public const int TRANSACTIONID_END	= 1;
+
+		unsafe private Escape mpoEscape;
+		unsafe private TransactionIn *mpoIn;
+		unsafe private TransactionOut *mpoOut;
+
+		/// <summary>
+		/// Calls to Begin should be paired with End, so that grouped changes are closed on the
+		/// driver side.
+		/// </summary>
+		unsafe public Boolean Begin()
+		{
+			( ( int* ) mpoIn ) [3] = TRANSACTIONID_BEGIN;
+			
+			mpoEscape.Call ( ( BasicEscapeIn*) mpoIn, ( BasicEscapeOut*)mpoOut );
+
+			return ( ( ( int* ) mpoOut )[0] == 1 ); // success='1'
+		}
+
+		unsafe public Boolean End()
+		{
+			( ( int* ) mpoIn ) [3] = TRANSACTIONID_END;
+			
+			mpoEscape.Call ( ( BasicEscapeIn*) mpoIn, ( BasicEscapeOut*)mpoOut );
+
+			return ( ( ( int* ) mpoOut )[0] == 1 ); // success='1'
+		}
+
+
+	}
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace Matrox.PowerDesk.Escapes;
+
+public partial class WndObjectSetup
+{
+	private EscapeDDRAW mpoEscape;
+
+	private unsafe IN_WINDOWTRACK* mpoIn;
+
+	private unsafe OUT_WINDOWTRACK* mpoOut;
+
+	public unsafe bool Enable
+	{
+		[param: MarshalAs(UnmanagedType.U1)]
+		set
+		{
+			// The driver takes an int flag, 1 or 0; the property is write-only, never read back.
+			mpoIn->fEnable = value ? 1 : 0;
+			mpoEscape.Call(mpoIn, mpoOut);
+		}
+	}
+
+	public void Dispose()
+	{
+		GC.SuppressFinalize(this);
+		ReleaseNative();
+	}
+}
