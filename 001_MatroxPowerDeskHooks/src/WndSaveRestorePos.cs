@@ -1,6 +1,6 @@
 /*
  * Feature for saving and restoring window positions; it passes its name, WndSaveRestorePos, to the
- * base class and adds no behaviour of its own.
+ * base class and adds only the Authorized value, read with the base settings.
  */
 using Microsoft.Win32;
 using Matrox.PowerDesk;
@@ -28,10 +28,40 @@ namespace Matrox.PowerDesk.Hooks
         /// </summary>
         public const string WindowPositionString = "WindowPosition"; // used for the WindowPosition sub tree in the registry.
                                                                      // This contains all the saved window positions for the feature.
+        public const string WndSaveRestoreAuthorized = "Authorized";
+
+        /// <summary>
+        /// Gets whether the feature is offered; only a stored Authorized value of 1 authorizes it.
+        /// </summary>
+        public bool Authorized {get{return mAuthorized;}}
 
         public WndSaveRestorePos(HookMgr hookManager)
             : base(hookManager, WndSaveRestorePosString)
         {
         }
+
+        /// <summary>
+        /// Update member data from the registry.
+        /// </summary>
+        public override void Update()
+        {
+            int auth = 0;
+
+            try
+            {
+                auth = (int)GetKeyValue(WndSaveRestoreAuthorized, 0);
+            }
+            catch (System.Exception exception)
+            {
+                Log.WriteException(exception);
+            }
+
+            mAuthorized = auth == 1;
+
+            // Proceed with base update
+            base.Update();
+        }
+
+        private bool mAuthorized = false;
     }
 }

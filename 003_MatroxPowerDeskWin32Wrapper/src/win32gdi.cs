@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using Matrox.PowerDesk.Win32Extension;
-
 namespace Matrox.PowerDesk.Win32Wrapper 
 {
 	/// <summary>

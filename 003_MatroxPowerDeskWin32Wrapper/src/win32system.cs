@@ -3,8 +3,6 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using Matrox.PowerDesk.Win32Extension;
-
 namespace Matrox.PowerDesk.Win32Wrapper 
 {
     /// <summary>

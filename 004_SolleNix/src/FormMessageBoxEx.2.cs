@@ -98,7 +98,8 @@ namespace SolleNix
             mIcon = icon;
             mDefaultButton = defaultButton;
             mOptions = options;
-            mShowDoNotAskAgain = showDoNotAskAgain;
+            // The OKDontAskAgain set always shows the "do not ask again" check box.
+            mShowDoNotAskAgain = showDoNotAskAgain || (buttons == MessageBoxExButtons.OKDontAskAgain);
             mFirstRowSize = new Size(0, 0);
             mSecondRowSize = new Size(0, 0);
             mThirdRowSize = new Size(0, 0);
@@ -271,7 +272,7 @@ namespace SolleNix
             // then we set the dialogresult to .Cancel
             if (mDialogResultEx == DialogResultEx.None)
             {
-                if (mMessageBoxExButtons == MessageBoxExButtons.OK)
+                if ((mMessageBoxExButtons == MessageBoxExButtons.OK) || (mMessageBoxExButtons == MessageBoxExButtons.OKDontAskAgain))
                 {
                     mDialogResultEx = DialogResultEx.OK;
                 }
@@ -462,6 +463,7 @@ namespace SolleNix
                     ResultArrayList.AddRange(new ImageLink[] {ImageLinkAbort, ImageLinkRetry, ImageLinkIgnore});
                     break;
                 case MessageBoxExButtons.OK:
+                case MessageBoxExButtons.OKDontAskAgain:
                     ResultArrayList.AddRange(new ImageLink[] {ImageLinkOK});
                     break;
                 case MessageBoxExButtons.OKCancel:
@@ -501,6 +503,7 @@ namespace SolleNix
                     result = false;
                     break;
                 case MessageBoxExButtons.OK:
+                case MessageBoxExButtons.OKDontAskAgain:
                     result = true;
                     break;
                 case MessageBoxExButtons.OKCancel:
@@ -540,6 +543,7 @@ namespace SolleNix
                     result = null;
                     break;
                 case MessageBoxExButtons.OK:
+                case MessageBoxExButtons.OKDontAskAgain:
                     result = ImageLinkOK;
                     break;
                 case MessageBoxExButtons.OKCancel:

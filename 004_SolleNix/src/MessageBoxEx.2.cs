@@ -1,6 +1,7 @@
 /*
- * Button sets for an extended message box, the last two adding YesAll and NoAll, plus a zero-based
- * choice of default button among up to five.
+ * Button sets for an extended message box, YesYesAllNoNoAll and YesYesAllNoNoAllCancel adding
+ * YesAll and NoAll and OKDontAskAgain adding the "do not ask again" check box to OK, plus a
+ * zero-based choice of default button among up to five.
  */
 namespace SolleNix
 {
@@ -13,7 +14,8 @@ namespace SolleNix
         YesNo,
         RetryCancel,
         YesYesAllNoNoAll,
-        YesYesAllNoNoAllCancel
+        YesYesAllNoNoAllCancel,
+        OKDontAskAgain
     }
 
     public enum MessageBoxExDefaultButton

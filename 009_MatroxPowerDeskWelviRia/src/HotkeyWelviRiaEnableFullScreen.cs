@@ -71,7 +71,7 @@ namespace Matrox.PowerDesk.WelviRia
 				// match.
 				foreach (IPowerDeskCompatibleAdapter a in PowerDeskCompatibleAdapter.All)
 				{
-					if (WelviRia.IsSupported(a))
+					if (Features.WelviRia.IsSupported(a))
 					{
 						result = true;
 						break;
@@ -105,7 +105,7 @@ namespace Matrox.PowerDesk.WelviRia
 						StaticManagers.StringManager.GetString("Message.Text.WelviRiaSourceInvalid"),
 						StaticManagers.StringManager.GetString("Message.Caption.Error"),
 						display.WorkArea,
-						MessageBoxExButtons.Ok,
+						MessageBoxExButtons.OK,
 						MessageBoxIcon.Warning);
 					mUserPrompted = false;
 					return;
@@ -113,14 +113,14 @@ namespace Matrox.PowerDesk.WelviRia
 
 				IAttachedOutput output = AttachedOutput.FromPoint(Cursor.Position);
 
-				if (!WelviRia.IsSupported())
+				if (!Features.WelviRia.IsSupported())
 				{
 					mUserPrompted = true;
 					MessageBoxEx.ShowInBounds(
 						StaticManagers.StringManager.GetString("Message.Text.FeatureSupport"),
 						StaticManagers.StringManager.GetString("HotkeysPlugin.Caption"),
 						output.WorkArea,
-						MessageBoxExButtons.Ok,
+						MessageBoxExButtons.OK,
 						MessageBoxIcon.Warning);
 					mUserPrompted = false;
 					return;
@@ -128,7 +128,7 @@ namespace Matrox.PowerDesk.WelviRia
 
 				// An invalid adapter and output pair falls to the else branch; a null device from
 				// GetInstance does nothing and shows no message.
-				if (WelviRia.IsSourceCombinationValid(output.PowerDeskCompatibleAdapter, output))
+				if (Features.WelviRia.IsSourceCombinationValid(output.PowerDeskCompatibleAdapter, new IAttachedOutput[] { output }))
 				{
 					welviRia = (IWelviRiaDualHead)WelviRiaDualHeadSingleton.GetInstance(output.PowerDeskCompatibleAdapter);
 					if (welviRia != null)
@@ -140,7 +140,7 @@ namespace Matrox.PowerDesk.WelviRia
 								StaticManagers.StringManager.GetString("Message.Text.FeatureSupport"),
 								StaticManagers.StringManager.GetString("HotkeysPlugin.Caption"),
 								output.WorkArea,
-								MessageBoxExButtons.Ok,
+								MessageBoxExButtons.OK,
 								MessageBoxIcon.Warning);
 							mUserPrompted = false;
 							return;
@@ -175,7 +175,7 @@ namespace Matrox.PowerDesk.WelviRia
 						StaticManagers.StringManager.GetString("Message.Text.WelviRiaSourceInvalid"),
 						StaticManagers.StringManager.GetString("Message.Caption.Error"),
 						output.WorkArea,
-						MessageBoxExButtons.Ok,
+						MessageBoxExButtons.OK,
 						MessageBoxIcon.Warning);
 					mUserPrompted = false;
 				}
@@ -196,7 +196,7 @@ namespace Matrox.PowerDesk.WelviRia
 					StaticManagers.StringManager.GetString("Message.Text.FeatureApply"),
 					ex.Message,
 					StaticManagers.StringManager.GetString("Message.Caption.Error"),
-					MessageBoxExButtons.Ok,
+					MessageBoxExButtons.OK,
 					MessageBoxIcon.Error);
 				mUserPrompted = false;
 			}

@@ -69,7 +69,7 @@ namespace Matrox.PowerDesk.WelviRia
 				bool result = false;
 				foreach (IPowerDeskCompatibleAdapter a in PowerDeskCompatibleAdapter.All)
 				{
-					if (WelviRia.IsSupported(a))
+					if (Features.WelviRia.IsSupported(a))
 					{
 						result = true;
 						break;
@@ -101,7 +101,7 @@ namespace Matrox.PowerDesk.WelviRia
 						StaticManagers.StringManager.GetString("Message.Text.WelviRiaSourceInvalid"),
 						StaticManagers.StringManager.GetString("Message.Caption.Error"),
 						display.WorkArea,
-						MessageBoxExButtons.Ok,
+						MessageBoxExButtons.OK,
 						MessageBoxIcon.Warning);
 					mUserPrompted = false;
 					return;
@@ -109,20 +109,20 @@ namespace Matrox.PowerDesk.WelviRia
 
 				IAttachedOutput output = AttachedOutput.FromPoint(Cursor.Position);
 
-				if (!WelviRia.IsSupported())
+				if (!Features.WelviRia.IsSupported())
 				{
 					mUserPrompted = true;
 					MessageBoxEx.ShowInBounds(
 						StaticManagers.StringManager.GetString("Message.Text.FeatureSupport"),
 						StaticManagers.StringManager.GetString("HotkeysPlugin.Caption"),
 						output.WorkArea,
-						MessageBoxExButtons.Ok,
+						MessageBoxExButtons.OK,
 						MessageBoxIcon.Warning);
 					mUserPrompted = false;
 					return;
 				}
 
-				if (WelviRia.IsSourceCombinationValid(output.PowerDeskCompatibleAdapter, output))
+				if (Features.WelviRia.IsSourceCombinationValid(output.PowerDeskCompatibleAdapter, new IAttachedOutput[] { output }))
 				{
 					welviRia = (IWelviRiaDualHead)WelviRiaDualHeadSingleton.GetInstance(output.PowerDeskCompatibleAdapter);
 					if (welviRia != null && mSelectArea == null)
@@ -134,7 +134,7 @@ namespace Matrox.PowerDesk.WelviRia
 								StaticManagers.StringManager.GetString("Message.Text.FeatureSupport"),
 								StaticManagers.StringManager.GetString("HotkeysPlugin.Caption"),
 								output.WorkArea,
-								MessageBoxExButtons.Ok,
+								MessageBoxExButtons.OK,
 								MessageBoxIcon.Warning);
 							mUserPrompted = false;
 							return;
@@ -179,7 +179,7 @@ namespace Matrox.PowerDesk.WelviRia
 										StaticManagers.StringManager.GetString("WelviRia.Information.RegionSameAsSource"),
 										StaticManagers.StringManager.GetString("Message.Caption.Information"),
 										output.WorkArea,
-										MessageBoxExButtons.Ok, MessageBoxIcon.Information, MessageBoxExDefaultButton.Button1, 0,
+										MessageBoxExButtons.OK, MessageBoxIcon.Information, MessageBoxExDefaultButton.Button1, 0,
 										ref dontAskAgain );
 									DontBotherMeAgain = dontAskAgain;
 								}
@@ -194,7 +194,7 @@ namespace Matrox.PowerDesk.WelviRia
 						StaticManagers.StringManager.GetString("Message.Text.WelviRiaSourceInvalid"),
 						StaticManagers.StringManager.GetString("Message.Caption.Error"),
 						output.WorkArea,
-						MessageBoxExButtons.Ok,
+						MessageBoxExButtons.OK,
 						MessageBoxIcon.Warning);
 					mUserPrompted = false;
 				}
@@ -214,7 +214,7 @@ namespace Matrox.PowerDesk.WelviRia
 					StaticManagers.StringManager.GetString("Message.Text.FeatureApply"),
 					ex.Message,
 					StaticManagers.StringManager.GetString("Message.Caption.Error"),
-					MessageBoxExButtons.Ok,
+					MessageBoxExButtons.OK,
 					MessageBoxIcon.Error);
 				mUserPrompted = false;
 			}

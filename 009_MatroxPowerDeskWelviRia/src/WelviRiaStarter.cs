@@ -72,7 +72,7 @@ namespace Matrox.PowerDesk.WelviRia
 				bool featureActive = (bool)settings.GetSettingEx("Feature.WelviRia.Active", adapter, false);
 				// A stored true flag alone is not enough, because the adapter may no longer
 				// support the feature, for example after a display change.
-				if (featureActive && WelviRia.IsSupported(adapter))
+				if (featureActive && Features.WelviRia.IsSupported(adapter))
 				{
 					// Sccess to the WelviRia DualHead
 					IWelviRiaDualHead welviRia = (IWelviRiaDualHead)WelviRiaDualHeadSingleton.GetInstance(adapter);

@@ -318,8 +318,8 @@ namespace Matrox.PowerDesk.DVDMax
 
         mUserPrompted = true;
         SolleNix.MessageBoxEx.ShowWithDetails( StaticManagers.StringManager.GetString("Message.Text.FeatureApply"),
-                                                      StaticManagers.StringManager.GetString("Message.Caption.Error"),
                                                       ex.Message,
+                                                      StaticManagers.StringManager.GetString("Message.Caption.Error"),
                                                       SolleNix.MessageBoxExButtons.OK,
                                                       System.Windows.Forms.MessageBoxIcon.Error );
         mUserPrompted = false;
@@ -540,8 +540,8 @@ namespace Matrox.PowerDesk.DVDMax
         // The exception message goes into the details area, while the main text stays the
         // localized apply-failure string.
         SolleNix.MessageBoxEx.ShowWithDetails( StaticManagers.StringManager.GetString("Message.Text.FeatureApply"),
-                                                      StaticManagers.StringManager.GetString("Message.Caption.Error"),
                                                       ex.Message,
+                                                      StaticManagers.StringManager.GetString("Message.Caption.Error"),
                                                       SolleNix.MessageBoxExButtons.OK,
                                                       System.Windows.Forms.MessageBoxIcon.Error );
         mUserPrompted = false;

@@ -18,7 +18,6 @@ using Matrox.PowerDesk.Features;
 using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Settings;
 using Matrox.PowerDesk.Escapes;
-using Matrox.PowerDesk.Security.PowerTools;
 
 namespace Matrox.PowerDesk.QuickBar
 {
@@ -63,6 +62,17 @@ namespace Matrox.PowerDesk.QuickBar
         {
             // A change on any subscribed desktop reevaluates every adapter, not only the one whose
             // desktop changed.
+            EnsureQuickBarsVisibility();
+        }
+
+        /// <summary>
+        /// Event handler for settings changes, so that the Matrox.QuickBar.Show setting takes
+        /// effect at once.
+        /// </summary>
+        /// <param name="sender">The sender of the event.</param>
+        /// <param name="args">The event args.</param>
+        private void SettingsChanged(object sender, EventArgs args)
+        {
             EnsureQuickBarsVisibility();
         }
 
@@ -277,6 +287,7 @@ namespace Matrox.PowerDesk.QuickBar
         bool ILifetimePlugIn.Start()
         {
             CustomSystemEvents.DisplayChanged += new EventHandler(DisplayChanged);
+            SettingsEvents.SettingChanged += new EventHandler(SettingsChanged);
 
             // create a form quickbar for each adapter and put it in the hashtable
             foreach(IMatroxAdapter adapter in MatroxAdapter.All)
@@ -299,6 +310,7 @@ namespace Matrox.PowerDesk.QuickBar
             // Unsubscribes first, so later display and desktop events no longer reach this
             // launcher while the forms are closed.
             CustomSystemEvents.DisplayChanged -= new EventHandler(DisplayChanged);
+            SettingsEvents.SettingChanged -= new EventHandler(SettingsChanged);
 
             foreach(IDesktop desktop in mDesktopFeatures)
             {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using SolleNix;
 using Matrox.PowerDesk.Escapes;
 using Matrox.PowerDesk.Features;
-using Matrox.PowerDesk.Security;
 using Matrox.PowerDesk.Hotkeys;
 using Matrox.PowerDesk.Devices;
 
@@ -144,7 +143,7 @@ namespace Matrox.PowerDesk.PixelTouch
                             if (pixelTouch != null)
                             {
                                 if (pixelTouch.IsAdjustable(
-                                    PixelTouchAttribute.ZoomFactor)
+                                    PixelTouchAttribute.Zoom)
                                     && pixelTouch.SupportedZooms.Length > 0)
                                 {
                                     pixelTouch = 
@@ -233,7 +232,7 @@ namespace Matrox.PowerDesk.PixelTouch
                     return;
                 }
 
-                if ((pixelTouch.IsAdjustable(PixelTouchAttribute.ZoomFactor) 
+                if ((pixelTouch.IsAdjustable(PixelTouchAttribute.Zoom) 
                     == false))
                 {
                     mUserPrompted = true;
@@ -272,16 +271,16 @@ namespace Matrox.PowerDesk.PixelTouch
                     {
                         // The zoom is set before the magnifier is switched on, so it always starts
                         // at 2x whatever the zoom was before.
-                        pixelTouch.CurrentZoom = Features.PixelTouchZoomFactor.x2;
+                        pixelTouch.CurrentZoom = Features.PixelTouchZoomFactor.ZoomX2;
                         pixelTouch.Active = true;
                     }
                     else
                     {
                         if (pixelTouch.CurrentZoom ==
-                            Features.PixelTouchZoomFactor.x2)
+                            Features.PixelTouchZoomFactor.ZoomX2)
                         {
                             pixelTouch.CurrentZoom =
-                                Features.PixelTouchZoomFactor.x4;
+                                Features.PixelTouchZoomFactor.ZoomX4;
                         }
                         else
                         {
@@ -320,8 +319,8 @@ namespace Matrox.PowerDesk.PixelTouch
                             "Message.Caption.Error");
 
                     MessageBoxEx.ShowWithDetails(text,
-                        title,
                         exception.Message,
+                        title,
                         SolleNix.MessageBoxExButtons.OK,
                         System.Windows.Forms.MessageBoxIcon.Error);
                     mUserPrompted = false;
@@ -342,7 +341,7 @@ namespace Matrox.PowerDesk.PixelTouch
     }
 
     /// <summary>
-    /// Hotkey that cycles panning: Speed, then Distance, then Auto, then Speed again.
+    /// Hotkey that cycles panning: Center, then Edge, then None, then Center again.
     /// </summary>
     internal class PixelTouchPanStyle : MarshalByRefObject, IHotkeysItem
     {
@@ -401,7 +400,7 @@ namespace Matrox.PowerDesk.PixelTouch
                             if (pixelTouch != null)
                             {
                                 if (pixelTouch.IsAdjustable(
-                                    PixelTouchAttribute.ZoomFactor)
+                                    PixelTouchAttribute.Zoom)
                                     && pixelTouch.SupportedZooms.Length > 0)
                                 {
                                     pixelTouch =
@@ -523,20 +522,20 @@ namespace Matrox.PowerDesk.PixelTouch
                         // below.
                         switch (pixelTouch.PanningStyle)
                         {
-                            case PixelTouchPanningStyle.Speed:
+                            case PixelTouchPanningStyle.Center:
 
                                 pixelTouch.PanningStyle =
-                                    PixelTouchPanningStyle.Distance;
+                                    PixelTouchPanningStyle.Edge;
                                 break;
-                            case PixelTouchPanningStyle.Distance:
+                            case PixelTouchPanningStyle.Edge:
 
                                 pixelTouch.PanningStyle =
-                                    PixelTouchPanningStyle.Auto;
+                                    PixelTouchPanningStyle.None;
                                 break;
-                            case PixelTouchPanningStyle.Auto:
+                            case PixelTouchPanningStyle.None:
 
                                 pixelTouch.PanningStyle =
-                                    PixelTouchPanningStyle.Speed;
+                                    PixelTouchPanningStyle.Center;
                                 break;
                         }
 
@@ -565,8 +564,8 @@ namespace Matrox.PowerDesk.PixelTouch
                             "Message.Caption.Error");
 
                     MessageBoxEx.ShowWithDetails(text,
-                        title,
                         exception.Message,
+                        title,
                         SolleNix.MessageBoxExButtons.OK,
                         System.Windows.Forms.MessageBoxIcon.Error);
                     mUserPrompted = false;

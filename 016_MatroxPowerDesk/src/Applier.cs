@@ -9,7 +9,6 @@ namespace Matrox.PowerDesk
 
   using SolleNix;
   using Matrox.PowerDesk.Escapes;
-  using Devices = Matrox.PowerDesk.Devices;
 
   public class Applier
   {
@@ -130,16 +129,26 @@ namespace Matrox.PowerDesk
         transaction.Begin();
       }
 
-      if (AccumulateTasks(applicables, new RetrieveTasks(ApplyAndRetrieve), out applyStateTasks, out statesApplied, out attributesApplied) && PerformTasks(applyStateTasks))
+      bool applied = false;
+      try
       {
-        for (int i = 0; i < applicables.Length; ++i)
+        if (AccumulateTasks(applicables, new RetrieveTasks(ApplyAndRetrieve), out applyStateTasks, out statesApplied, out attributesApplied) && PerformTasks(applyStateTasks))
         {
-          if (applicables[i] != null)
+          for (int i = 0; i < applicables.Length; ++i)
           {
-            applicables[i].OnCompletion(sender, statesApplied[i], attributesApplied[i]);
+            if (applicables[i] != null)
+            {
+              applicables[i].OnCompletion(sender, statesApplied[i], attributesApplied[i]);
+            }
           }
-        }
 
+          applied = true;
+        }
+      }
+      finally
+      {
+        // Whether the apply succeeded, failed or threw, the Applier stops working and the
+        // transactions begun above are ended.
         Applier.Working = false;
 
         if (sDone != null)
@@ -149,16 +158,9 @@ namespace Matrox.PowerDesk
         {
           transaction.End();
         }
-
-        return true;
       }
 
-      Applier.Working = false;
-
-      if (sDone != null)
-        sDone();
-
-      return false;
+      return applied;
     }
 
     public static bool PromptAndApply(IApplicable applicable)
@@ -184,13 +186,15 @@ namespace Matrox.PowerDesk
       bool[] statesApplied;
       bool[] attributesApplied;
 
+      ArrayList transactions = new ArrayList();
+      bool applied = false;
+      try
+      {
       if (AccumulateTasks(applicables, new RetrieveTasks(TestAndRetrieve), out tasks, out statesApplied, out attributesApplied))
       {
         if (PromptTasks(tasks))
         {
           tasks = new ICompletionTask[0];
-
-          ArrayList transactions = new ArrayList();
 
           foreach (Devices.IPowerDeskCompatibleDisplay display in Devices.PowerDeskCompatibleDisplay.All)
           {
@@ -212,17 +216,7 @@ namespace Matrox.PowerDesk
               }
             }
 
-            Working = false;
-
-            if (sDone != null)
-              sDone();
-
-            foreach (Transaction transaction in transactions)
-            {
-              transaction.End();
-            }
-
-            return true;
+            applied = true;
           }
         }
         else
@@ -244,13 +238,23 @@ namespace Matrox.PowerDesk
           }
         }
       }
+      }
+      finally
+      {
+        // Whether the apply succeeded, failed, was cancelled or threw, the Applier stops
+        // working and the transactions begun above are ended.
+        Working = false;
 
-      Working = false;
+        if (sDone != null)
+          sDone();
 
-      if (sDone != null)
-        sDone();
+        foreach (Transaction transaction in transactions)
+        {
+          transaction.End();
+        }
+      }
 
-      return false;
+      return applied;
     }
 
     private delegate bool RetrieveTasks(IApplier applier, ref ICompletionTask[] preTasks, ref ICompletionTask[] rebootRequiredTasks, ref ICompletionTask[] postTasks);

@@ -9,9 +9,41 @@ using Matrox.PowerDesk.Win32Wrapper;
 
 namespace Matrox.PowerDesk
 {
+    /// <summary>
+    /// Completion tasks the driver asks for; each value is the driver's completion task id.
+    /// </summary>
+    public enum eEscDrvCompletionType
+    {
+        Nop                         = CompletionTaskID.COMPTASKID_NONE,
+        DisplayReset                = CompletionTaskID.COMPTASKID_RESETDISPLAY,
+        ModeChange                  = CompletionTaskID.COMPTASKID_CHANGEMODE,
+        RebuildModeList             = CompletionTaskID.COMPTASKID_REBUILDMODELIST,
+        ResetCursorShape            = CompletionTaskID.COMPTASKID_RESETCURSOR,
+        Reboot                      = CompletionTaskID.COMPTASKID_REBOOT,
+        SetCursorPosition           = CompletionTaskID.COMPTASKID_SETCURSORPOS,
+        AttachAllVirtualDisplays    = CompletionTaskID.COMPTASKID_ATTACHSECONDARY,
+        ApplyNearestValidMode       = CompletionTaskID.COMPTASKID_APPLYNEARESTVALIDMODE,
+        ResetShellIconCache         = CompletionTaskID.COMPTASKID_RESET_SHELLICONCACHE,
+        ModeChangeInRegistry        = CompletionTaskID.COMPTASKID_CHANGEMODE_REGISTRY,
+        ShutDown                    = CompletionTaskID.COMPTASKID_SHUTDOWN
+    }
+
     public sealed class CompletionTask
     {
         private CompletionTask() { }
+
+        /// <summary>
+        /// Ids of the tasks the driver notifies that are handled where they are received
+        /// (DisplayNotifications) rather than executed as completion tasks.
+        /// </summary>
+        public enum TaskId
+        {
+            PanLock                 = CompletionTaskID.COMPTASKID_PANLOCK,
+            StartWindowTracking     = CompletionTaskID.COMPTASKID_WINDOW_TRACK_START,
+            StopWindowTracking      = CompletionTaskID.COMPTASKID_WINDOW_TRACK_STOP,
+            CheckOverlay            = 16,
+            ActiveDisplayChanged    = 17
+        }
 
         /// <summary>
         /// This must currently be static since ICompletionTask is an interface.
@@ -113,7 +145,7 @@ namespace Matrox.PowerDesk
             switch (task.lTaskID)
             {
                         
-                case ((uint)eEscDrvCompletionType.ModeChange):
+                case ((int)eEscDrvCompletionType.ModeChange):
                 {
                     try
                     {
@@ -131,7 +163,7 @@ namespace Matrox.PowerDesk
                     }
                     break;
                 }
-                case ((uint)eEscDrvCompletionType.ModeChangeInRegistry):
+                case ((int)eEscDrvCompletionType.ModeChangeInRegistry):
                 {
                     try
                     {
@@ -146,7 +178,7 @@ namespace Matrox.PowerDesk
                     }
                     break;
                 }
-                case ((uint)eEscDrvCompletionType.ApplyNearestValidMode):
+                case ((int)eEscDrvCompletionType.ApplyNearestValidMode):
                 {
                     try
                     {
@@ -161,19 +193,19 @@ namespace Matrox.PowerDesk
                     }
                     break;
                 }
-                case ((uint)eEscDrvCompletionType.Nop):
+                case ((int)eEscDrvCompletionType.Nop):
                 {
                     return new CompletionTaskNop();
                 }
-                case ((uint)eEscDrvCompletionType.Reboot):
+                case ((int)eEscDrvCompletionType.Reboot):
                 {
                     return new CompletionTaskReboot();
                 }
-                case ((uint)eEscDrvCompletionType.ShutDown):
+                case ((int)eEscDrvCompletionType.ShutDown):
                 {
                     return new CompletionTaskShutDown();
                 }
-                case ((uint)eEscDrvCompletionType.RebuildModeList):
+                case ((int)eEscDrvCompletionType.RebuildModeList):
                 {
                     try
                     {
@@ -188,11 +220,11 @@ namespace Matrox.PowerDesk
                     }
                     break;
                 }
-                case ((uint)eEscDrvCompletionType.ResetCursorShape):
+                case ((int)eEscDrvCompletionType.ResetCursorShape):
                 {
                     return new CompletionTaskResetCursorShape();
                 }
-                case ((uint)eEscDrvCompletionType.DisplayReset):
+                case ((int)eEscDrvCompletionType.DisplayReset):
                 {
                     try
                     {
@@ -207,25 +239,26 @@ namespace Matrox.PowerDesk
                     }
                     break;
                 }
-                case ((uint)eEscDrvCompletionType.SetCursorPosition):
+                case ((int)eEscDrvCompletionType.SetCursorPosition):
                 {
                     // The cursor and attach-all tasks use the passed display as an attached
                     // display, not the display found through the output index.
                     return new CompletionTaskSetCursorPosition(AttachedDisplay.FromDisplay(display), task);
                 }
-                case ((uint)eEscDrvCompletionType.AttachAllVirtualDisplays):
+                case ((int)eEscDrvCompletionType.AttachAllVirtualDisplays):
                 {
                     return new CompletionTaskAttachSiblingsDisplays(AttachedDisplay.FromDisplay(display));
                 }
-                case ((uint)eEscDrvCompletionType.ResetShellIconCache):
+                case ((int)eEscDrvCompletionType.ResetShellIconCache):
                 {
                     return new CompletionTaskResetShellIconCache();
                 }
+                case ((int)CompletionTask.TaskId.ActiveDisplayChanged):
                 default:
                 {
-                    // An unknown ID stops the whole build. The argument order here puts "taskData"
-                    // as the message and the text as the parameter name.
-                    throw new ArgumentException("taskData", "The task ID is not recognized by the class factory.");
+                    // The active display change and ids this factory does not know ask for no
+                    // work here, so they give a task that does nothing.
+                    return new CompletionTaskNop();
                 }
             }
 

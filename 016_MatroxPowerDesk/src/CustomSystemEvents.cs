@@ -243,13 +243,17 @@ namespace Matrox.PowerDesk
         internal CustomSystemEvents ()
         {
             mWindow = new CustomSystemEventsNativeWindow (this);
-            mWindow.CreateHandle (new CreateParams ());
+            // The caption is given, empty, because Mono's Windows Forms can't create a window
+            // whose caption is null.
+            CreateParams createParams = new CreateParams ();
+            createParams.Caption = "";
+            mWindow.CreateHandle (createParams);
 
             // The session notification calls are only made on version 5.1 or later; older systems
             // get no connect, disconnect, logon, logoff, lock or unlock events.
             if (Environment.OSVersion.Version.CompareTo (new Version (5, 1)) >= 0)
             {
-                Win32System.WTSRegisterSessionNotification (mWindow.Handle, Win32System.NOTIFY_FOR_THIS_SESSION);
+                Win32System.WTSRegisterSessionNotification (mWindow.Handle, Win32System.WTS_NOTIFY.FOR_THIS_SESSION);
             }
         }
 
@@ -497,39 +501,39 @@ namespace Matrox.PowerDesk
                     {
                         // Console and remote connects are reported as the same event, and the same
                         // holds for disconnects.
-                        case Win32Constants.WTS_CONSOLE_CONNECT:
-                        case Win32Constants.WTS_REMOTE_CONNECT :
+                        case Win32System.WTS_NOTIFY_ID.CONSOLE_CONNECT:
+                        case Win32System.WTS_NOTIFY_ID.REMOTE_CONNECT :
                         {
                             OnUserConnect ();
                         }
                         break;
 
-                        case Win32Constants.WTS_CONSOLE_DISCONNECT:
-                        case Win32Constants.WTS_REMOTE_DISCONNECT :
+                        case Win32System.WTS_NOTIFY_ID.CONSOLE_DISCONNECT:
+                        case Win32System.WTS_NOTIFY_ID.REMOTE_DISCONNECT :
                         {
                             OnUserDisconnect ();
                         }
                         break;
 
-                        case Win32Constants.WTS_SESSION_LOGON:
+                        case Win32System.WTS_NOTIFY_ID.SESSION_LOGON:
                         {
                             OnUserLogOn ();
                         }
                         break;
 
-                        case Win32Constants.WTS_SESSION_LOGOFF:
+                        case Win32System.WTS_NOTIFY_ID.SESSION_LOGOFF:
                         {
                             OnUserLogOff ();
                         }
                         break;
 
-                        case Win32Constants.WTS_SESSION_LOCK:
+                        case Win32System.WTS_NOTIFY_ID.SESSION_LOCK:
                         {
                             OnSessionLock ();
                         }
                         break;
 
-                        case Win32Constants.WTS_SESSION_UNLOCK:
+                        case Win32System.WTS_NOTIFY_ID.SESSION_UNLOCK:
                         {
                             OnSessionUnlock ();
                         }

@@ -382,7 +382,7 @@ namespace Matrox.PowerDesk
 			// One driver signal may carry several notifications, and they are handled in the order
 			// the driver returns them.
 			GetNotificationList lGetter = new GetNotificationList(this.mDisplay.Name);
-			int[] lNotifications = lGetter.Notifications;
+			int[] lNotifications = (int[])lGetter.Notifications;
 			foreach (int lCurrent in lNotifications)
 			{
 				switch (lCurrent)

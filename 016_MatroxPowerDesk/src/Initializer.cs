@@ -123,9 +123,9 @@ namespace Matrox.PowerDesk {
         {
             try
             {
-                // Only device additions reapply ranges; removals and other notifications are
-                // ignored.
-                if (args.Notifier == CustomSystemEvents.DeviceColorNotifier.Added)
+                // Only device changes the operating system reports (a monitor added) reapply
+                // ranges; the notifications PowerDesk raises itself are ignored.
+                if (args.Notifier == CustomSystemEvents.DeviceChangedNotifier.OperatingSystem)
                 {
                     PowerDeskCompatibleMonitor.SetAllMonitorRange();
                 }

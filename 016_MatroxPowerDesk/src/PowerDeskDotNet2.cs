@@ -159,6 +159,13 @@ namespace Matrox.PowerDesk
         }
     }
 
+    /// <summary> Main interface for all attributes appliers. </summary>
+    /// <remarks> Attributes appliers apply settings that are restricted
+    ///           in scope, as opposed to the global state appliers. </remarks>
+    public interface IAttributesApplier : IApplier
+    {
+    }
+
     /// <summary>
     /// A value type, so assigning or passing a Mode copies its size, depth and frequency.
     /// </summary>

@@ -2,12 +2,10 @@
 using System;
 using System.Collections;
 using Microsoft.Win32;
-using Matrox.PowerDesk.Resources.Strings;
 using Matrox.PowerDesk;
 using System.Windows.Forms;
 using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Features;
-using Matrox.PowerDesk.Hooks;
 
 #endregion
 

@@ -47,5 +47,26 @@ namespace Matrox.PowerDesk.Escapes
 			}
 		}
 
+		unsafe public BiosInfo(string psAttachedDisplayName)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetBiosInfoIn*)Escape.AllocBuffer(sizeof(GetBiosInfoIn));
+			mpoOut = (GetBiosInfoOut*)Escape.AllocBuffer(sizeof(GetBiosInfoOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETBIOSINFO, sizeof(GetBiosInfoIn), sizeof(GetBiosInfoOut));
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~BiosInfo()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

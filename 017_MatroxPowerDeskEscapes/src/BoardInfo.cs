@@ -130,5 +130,26 @@ namespace Matrox.PowerDesk.Escapes
 			}
 		}
 
+		unsafe public BoardInfo(string psAttachedDisplayName)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetBoardInfoIn*)Escape.AllocBuffer(sizeof(GetBoardInfoIn));
+			mpoOut = (GetBoardInfoOut*)Escape.AllocBuffer(sizeof(GetBoardInfoOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETBOARDINFO, sizeof(GetBoardInfoIn), sizeof(GetBoardInfoOut));
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~BoardInfo()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -30,5 +30,28 @@ namespace Matrox.PowerDesk.Escapes
 
 		#endregion
 
+		unsafe public BringFeatureToTop(string psAttachedDisplayName, uint hFeature, int fDestinations)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (BringFeatureToTopIn*)Escape.AllocBuffer(sizeof(BringFeatureToTopIn));
+			mpoOut = (BringFeatureToTopOut*)Escape.AllocBuffer(sizeof(BringFeatureToTopOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.BRINGFEATURETOTOP, sizeof(BringFeatureToTopIn), sizeof(BringFeatureToTopOut));
+			mpoIn->oRequest.hFeature = (int)hFeature;
+			mpoIn->oRequest.fOutputs = fDestinations;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~BringFeatureToTop()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

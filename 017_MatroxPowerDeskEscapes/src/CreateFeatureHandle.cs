@@ -33,5 +33,27 @@ namespace Matrox.PowerDesk.Escapes
 	
 		#endregion
 
+		unsafe public CreateFeatureHandle(string psAttachedDisplayName, int lFeatureID)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (CreateFeatureHandleIn*)Escape.AllocBuffer(sizeof(CreateFeatureHandleIn));
+			mpoOut = (CreateFeatureHandleOut*)Escape.AllocBuffer(sizeof(CreateFeatureHandleOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.CREATEFEATUREHANDLE, sizeof(CreateFeatureHandleIn), sizeof(CreateFeatureHandleOut));
+			mpoIn->lFeatureID = lFeatureID;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~CreateFeatureHandle()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -23,4 +23,25 @@ public class DeleteAppHints
 		mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
 		return *(int*)mpoOut == 1;
 	}
+
+	unsafe public DeleteAppHints(string psAttachedDisplayName)
+	{
+		mpoEscape = new Escape(psAttachedDisplayName);
+		mpoIn = (DeleteAppHintsIn*)Escape.AllocBuffer(sizeof(DeleteAppHintsIn));
+		mpoOut = (DeleteAppHintsOut*)Escape.AllocBuffer(sizeof(DeleteAppHintsOut));
+		Escape.InitHeader(mpoIn, EscapeFunction.DELETEAPPHINTS, sizeof(DeleteAppHintsIn), sizeof(DeleteAppHintsOut));
+	}
+
+	~DeleteAppHints()
+	{
+		Release();
+	}
+
+	unsafe private void Release()
+	{
+		Escape.FreeBuffer(mpoIn);
+		Escape.FreeBuffer(mpoOut);
+		mpoIn = null;
+		mpoOut = null;
+	}
 }

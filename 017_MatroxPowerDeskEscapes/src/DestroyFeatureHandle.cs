@@ -74,5 +74,27 @@ namespace Matrox.PowerDesk.Escapes
 		}
 
 		#endregion
+
+		unsafe public DestroyFeatureHandle(string psAttachedDisplayName, uint hFeature)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (DestroyFeatureHandleIn*)Escape.AllocBuffer(sizeof(DestroyFeatureHandleIn));
+			mpoOut = (DestroyFeatureHandleOut*)Escape.AllocBuffer(sizeof(DestroyFeatureHandleOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.DESTROYFEATUREHANDLE, sizeof(DestroyFeatureHandleIn), sizeof(DestroyFeatureHandleOut));
+			mpoIn->hFeature = (int)hFeature;
+		}
+
+		~DestroyFeatureHandle()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -93,6 +93,27 @@ namespace Matrox.PowerDesk.Escapes
 			return false;
 		}
 
+		/// <summary>
+		/// Orders modes by width, height, pixel depth and refresh rate, smallest first.
+		/// </summary>
+		public int CompareTo(object obj)
+		{
+			DisplayModeEx other = (DisplayModeEx)obj;
+			if (iDisplayWidth != other.iDisplayWidth)
+			{
+				return iDisplayWidth.CompareTo(other.iDisplayWidth);
+			}
+			if (iDisplayHeight != other.iDisplayHeight)
+			{
+				return iDisplayHeight.CompareTo(other.iDisplayHeight);
+			}
+			if (iPixelDepth != other.iPixelDepth)
+			{
+				return iPixelDepth.CompareTo(other.iPixelDepth);
+			}
+			return iRefreshRate.CompareTo(other.iRefreshRate);
+		}
+
 		public override int GetHashCode()
 		{
 			// XOR of every field Equals compares, so equal modes hash alike; swapped values such

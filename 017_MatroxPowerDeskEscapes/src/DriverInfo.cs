@@ -51,5 +51,27 @@ namespace Matrox.PowerDesk.Escapes
 				return mpoOut->lReenableDisplayCount;
 			}
 		}
+
+		unsafe public DriverInfo(string psAttachedDisplayName)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetDriverInfoIn*)Escape.AllocBuffer(sizeof(GetDriverInfoIn));
+			mpoOut = (GetDriverInfoOut*)Escape.AllocBuffer(sizeof(GetDriverInfoOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETDRIVERINFO, sizeof(GetDriverInfoIn), sizeof(GetDriverInfoOut));
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~DriverInfo()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -36,5 +36,26 @@ namespace Matrox.PowerDesk.Escapes
 			}
 		}
 
+		unsafe public DriverNames(string psAttachedDisplayName)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetDriverNamesIn*)Escape.AllocBuffer(sizeof(GetDriverNamesIn));
+			mpoOut = (GetDriverNamesOut*)Escape.AllocBuffer(sizeof(GetDriverNamesOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETDRIVERNAMES, sizeof(GetDriverNamesIn), sizeof(GetDriverNamesOut));
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~DriverNames()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -49,5 +49,27 @@ namespace Matrox.PowerDesk.Escapes {
             GC.SuppressFinalize( this );
             this.Release();
         }
+
+        unsafe public EnumDisplayOutputs(string psAttachedDisplayName)
+        {
+            mpoEscape = new Escape(psAttachedDisplayName);
+            mpoIn = (EnumDisplayOutputsIn*)Escape.AllocBuffer(sizeof(EnumDisplayOutputsIn));
+            mpoOut = (EnumDisplayOutputsOut*)Escape.AllocBuffer(sizeof(EnumDisplayOutputsOut));
+            Escape.InitHeader(mpoIn, EscapeFunction.ENUMDISPLAYOUTPUTS, sizeof(EnumDisplayOutputsIn), sizeof(EnumDisplayOutputsOut));
+            EnumIndex = 0;
+        }
+
+        ~EnumDisplayOutputs()
+        {
+            Release();
+        }
+
+        unsafe private void Release()
+        {
+            Escape.FreeBuffer(mpoIn);
+            Escape.FreeBuffer(mpoOut);
+            mpoIn = null;
+            mpoOut = null;
+        }
     }
 }

@@ -140,5 +140,27 @@ namespace Matrox.PowerDesk.Escapes {
             GC.SuppressFinalize( this );
             this.Release();
         }
+
+        unsafe public EnumStdVidParms(string psAttachedDisplayName, int iOutput)
+        {
+            mpoEscape = new Escape(psAttachedDisplayName);
+            mpoIn = (EnumStdVidParmsIn*)Escape.AllocBuffer(sizeof(EnumStdVidParmsIn));
+            mpoOut = (EnumStdVidParmsOut*)Escape.AllocBuffer(sizeof(EnumStdVidParmsOut));
+            Escape.InitHeader(mpoIn, EscapeFunction.ENUMSTDVIDPARMS, sizeof(EnumStdVidParmsIn), sizeof(EnumStdVidParmsOut));
+            mpoIn->lOutputIndex = iOutput;
+        }
+
+        ~EnumStdVidParms()
+        {
+            Release();
+        }
+
+        unsafe private void Release()
+        {
+            Escape.FreeBuffer(mpoIn);
+            Escape.FreeBuffer(mpoOut);
+            mpoIn = null;
+            mpoOut = null;
+        }
     }
 }

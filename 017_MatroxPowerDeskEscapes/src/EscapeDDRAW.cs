@@ -17,6 +17,26 @@ namespace Matrox.PowerDesk.Escapes
 			}
 		}
     		private string mpsDisplay;
+		private Escape mpoEscape;
+
+		public EscapeDDRAW(string psAttachedDisplayName)
+		{
+			this.mpsDisplay = psAttachedDisplayName;
+			this.mpoEscape = new Escape(psAttachedDisplayName);
+		}
+
+		/// <summary>
+		/// The window tracking setup reaches the display's driver through the same escape path.
+		/// </summary>
+		unsafe public void Call(IN_WINDOWTRACK* poIn, OUT_WINDOWTRACK* poOut)
+		{
+			this.mpoEscape.Call((BasicEscapeIn*)poIn, (BasicEscapeOut*)poOut);
+		}
+
+		public void Release()
+		{
+			this.mpoEscape = null;
+		}
 		public void Dispose()
 		{
 			GC.SuppressFinalize(this);

@@ -23,5 +23,28 @@ namespace Matrox.PowerDesk.Escapes
 
 		#endregion
 
+		unsafe public FindFeatureDestinationSupportedAttributes(string psAttachedDisplayName, uint hFeature, int fDestinations)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (FindFeatureDestinationSupportedAttributesIn*)Escape.AllocBuffer(sizeof(FindFeatureDestinationSupportedAttributesIn));
+			mpoOut = (FindFeatureDestinationSupportedAttributesOut*)Escape.AllocBuffer(sizeof(FindFeatureDestinationSupportedAttributesOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.FINDFEATUREDESTINATIONSUPPORTEDATTRIBUTES, sizeof(FindFeatureDestinationSupportedAttributesIn), sizeof(FindFeatureDestinationSupportedAttributesOut));
+			mpoIn->oRequest.hFeature = (int)hFeature;
+			mpoIn->oRequest.fOutputs = fDestinations;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~FindFeatureDestinationSupportedAttributes()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -24,5 +24,28 @@ namespace Matrox.PowerDesk.Escapes
 
 		#endregion
 
+		unsafe public FindFeatureDestinationsAdjustableAttributes(string psAttachedDisplayName, uint hFeature, int fDestinations)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (FindFeatureDestinationsAdjustableAttributesIn*)Escape.AllocBuffer(sizeof(FindFeatureDestinationsAdjustableAttributesIn));
+			mpoOut = (FindFeatureDestinationsAdjustableAttributesOut*)Escape.AllocBuffer(sizeof(FindFeatureDestinationsAdjustableAttributesOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.FINDFEATUREDESTINATIONSADJUSTABLEATTRIBUTES, sizeof(FindFeatureDestinationsAdjustableAttributesIn), sizeof(FindFeatureDestinationsAdjustableAttributesOut));
+			mpoIn->oRequest.hFeature = (int)hFeature;
+			mpoIn->oRequest.fOutputs = fDestinations;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~FindFeatureDestinationsAdjustableAttributes()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

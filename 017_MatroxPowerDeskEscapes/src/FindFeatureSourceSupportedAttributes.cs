@@ -21,5 +21,29 @@ namespace Matrox.PowerDesk.Escapes
 		//
 
 		public unsafe Int32 SupportedAttributes { get { return *(Int32*)mpoOut; } }
+
+		unsafe public FindFeatureSourceSupportedAttributes(string psAttachedDisplayName, uint hFeature, int fSources)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (FindFeatureSourceSupportedAttributesIn*)Escape.AllocBuffer(sizeof(FindFeatureSourceSupportedAttributesIn));
+			mpoOut = (FindFeatureSourceSupportedAttributesOut*)Escape.AllocBuffer(sizeof(FindFeatureSourceSupportedAttributesOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.FINDFEATURESOURCESUPPORTEDATTRIBUTES, sizeof(FindFeatureSourceSupportedAttributesIn), sizeof(FindFeatureSourceSupportedAttributesOut));
+			mpoIn->oRequest.hFeature = (int)hFeature;
+			mpoIn->oRequest.fOutputs = fSources;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~FindFeatureSourceSupportedAttributes()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -23,5 +23,28 @@ namespace Matrox.PowerDesk.Escapes
 
 		#endregion
 
+		unsafe public FindFeatureSourcesAdjustableAttributes(string psAttachedDisplayName, uint hFeature, int fSources)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (FindFeatureSourcesAdjustableAttributesIn*)Escape.AllocBuffer(sizeof(FindFeatureSourcesAdjustableAttributesIn));
+			mpoOut = (FindFeatureSourcesAdjustableAttributesOut*)Escape.AllocBuffer(sizeof(FindFeatureSourcesAdjustableAttributesOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.FINDFEATURESOURCESADJUSTABLEATTRIBUTES, sizeof(FindFeatureSourcesAdjustableAttributesIn), sizeof(FindFeatureSourcesAdjustableAttributesOut));
+			mpoIn->oRequest.hFeature = (int)hFeature;
+			mpoIn->oRequest.fOutputs = fSources;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~FindFeatureSourcesAdjustableAttributes()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Matrox.PowerDesk.Escapes
 		
 		#region Public properties
 
-		unsafe public Array CompletionTasks
+		unsafe public gcDrvCompletionTask[] CompletionTasks
 		{
 			get 
 			{
@@ -67,11 +67,32 @@ namespace Matrox.PowerDesk.Escapes
 					}
 				}
 
-				return oList.ToArray ( typeof ( gcDrvCompletionTask ) );
+				return (gcDrvCompletionTask[])oList.ToArray ( typeof ( gcDrvCompletionTask ) );
 			}
 		}
 
 		#endregion
 
+		unsafe public GetEventsCompletionTasks(string psAttachedDisplayName)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetEventsCompletionTasksIn*)Escape.AllocBuffer(sizeof(GetEventsCompletionTasksIn));
+			mpoOut = (GetEventsCompletionTasksOut*)Escape.AllocBuffer(sizeof(GetEventsCompletionTasksOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETEVENTSCOMPLETIONTASKS, sizeof(GetEventsCompletionTasksIn), sizeof(GetEventsCompletionTasksOut));
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~GetEventsCompletionTasks()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

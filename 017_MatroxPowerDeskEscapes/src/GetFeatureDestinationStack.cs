@@ -36,5 +36,28 @@ namespace Matrox.PowerDesk.Escapes
 				return ( poFeatures );
 			}
 		}
+
+		unsafe public GetFeatureDestinationStack(string psAttachedDisplayName, int iDestination)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetFeatureDestinationStackIn*)Escape.AllocBuffer(sizeof(GetFeatureDestinationStackIn));
+			mpoOut = (GetFeatureDestinationStackOut*)Escape.AllocBuffer(sizeof(GetFeatureDestinationStackOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETFEATUREDESTINATIONSTACK, sizeof(GetFeatureDestinationStackIn), sizeof(GetFeatureDestinationStackOut));
+			mpoIn->lDestination = iDestination;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~GetFeatureDestinationStack()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -55,5 +55,27 @@ namespace Matrox.PowerDesk.Escapes
 
 		#endregion
 
+		unsafe public GetFeatureInfo(string psAttachedDisplayName, uint hFeature)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetFeatureInfoIn*)Escape.AllocBuffer(sizeof(GetFeatureInfoIn));
+			mpoOut = (GetFeatureInfoOut*)Escape.AllocBuffer(sizeof(GetFeatureInfoOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETFEATUREINFO, sizeof(GetFeatureInfoIn), sizeof(GetFeatureInfoOut));
+			mpoIn->hFeature = (int)hFeature;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~GetFeatureInfo()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

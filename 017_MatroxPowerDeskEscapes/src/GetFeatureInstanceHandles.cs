@@ -35,5 +35,28 @@ namespace Matrox.PowerDesk.Escapes
 				return ( poFeatureHandles.ToArray( typeof( UInt32 ) ) );
 			}
 		}
+
+		unsafe public GetFeatureInstanceHandles(string psAttachedDisplayName, int lFeatureID)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetFeatureInstanceHandlesIn*)Escape.AllocBuffer(sizeof(GetFeatureInstanceHandlesIn));
+			mpoOut = (GetFeatureInstanceHandlesOut*)Escape.AllocBuffer(sizeof(GetFeatureInstanceHandlesOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETFEATUREINSTANCEHANDLES, sizeof(GetFeatureInstanceHandlesIn), sizeof(GetFeatureInstanceHandlesOut));
+			mpoIn->lFeatureID = lFeatureID;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~GetFeatureInstanceHandles()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

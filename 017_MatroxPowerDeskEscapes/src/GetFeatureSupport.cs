@@ -17,5 +17,28 @@ namespace Matrox.PowerDesk.Escapes
 		//
 
 		public unsafe Boolean Supported { get { return ( *(Int32*)mpoOut == 1 ); } }
+
+		unsafe public GetFeatureSupport(string psAttachedDisplayName, int lFeatureID)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (IsFeatureSupportedIn*)Escape.AllocBuffer(sizeof(IsFeatureSupportedIn));
+			mpoOut = (IsFeatureSupportedOut*)Escape.AllocBuffer(sizeof(IsFeatureSupportedOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.ISFEATURESUPPORTED, sizeof(IsFeatureSupportedIn), sizeof(IsFeatureSupportedOut));
+			mpoIn->lFeatureID = lFeatureID;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~GetFeatureSupport()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -34,5 +34,28 @@ namespace Matrox.PowerDesk.Escapes
 				return ( poCombos );
 			}
 		}
+
+		unsafe public GetFeatureSupportedDestinations(string psAttachedDisplayName, uint hFeature)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetFeatureSupportedDestinationsIn*)Escape.AllocBuffer(sizeof(GetFeatureSupportedDestinationsIn));
+			mpoOut = (GetFeatureSupportedDestinationsOut*)Escape.AllocBuffer(sizeof(GetFeatureSupportedDestinationsOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETFEATURESUPPORTEDDESTINATIONS, sizeof(GetFeatureSupportedDestinationsIn), sizeof(GetFeatureSupportedDestinationsOut));
+			mpoIn->hFeature = (int)hFeature;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~GetFeatureSupportedDestinations()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -34,5 +34,28 @@ namespace Matrox.PowerDesk.Escapes
 				return ( poCombos );
 			}
 		}
+
+		unsafe public GetFeatureSupportedSources(string psAttachedDisplayName, uint hFeature)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetFeatureSupportedSourcesIn*)Escape.AllocBuffer(sizeof(GetFeatureSupportedSourcesIn));
+			mpoOut = (GetFeatureSupportedSourcesOut*)Escape.AllocBuffer(sizeof(GetFeatureSupportedSourcesOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETFEATURESUPPORTEDSOURCES, sizeof(GetFeatureSupportedSourcesIn), sizeof(GetFeatureSupportedSourcesOut));
+			mpoIn->hFeature = (int)hFeature;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~GetFeatureSupportedSources()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

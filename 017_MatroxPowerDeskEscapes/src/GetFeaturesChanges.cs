@@ -54,5 +54,26 @@ namespace Matrox.PowerDesk.Escapes
         }
 		#endregion
 
+
+		unsafe public GetFeaturesChanges(string psAttachedDisplayName)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetFeaturesChangesIn*)Escape.AllocBuffer(sizeof(GetFeaturesChangesIn));
+			mpoOut = (GetFeaturesChangesOut*)Escape.AllocBuffer(sizeof(GetFeaturesChangesOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETFEATURESCHANGES, sizeof(GetFeaturesChangesIn), sizeof(GetFeaturesChangesOut));
+		}
+
+		~GetFeaturesChanges()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

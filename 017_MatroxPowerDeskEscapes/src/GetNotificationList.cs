@@ -21,7 +21,7 @@ namespace Matrox.PowerDesk.Escapes
 		
         #region Public properties
         
-        public unsafe Array Notifications
+        public unsafe int[] Notifications
         {
             get
             {
@@ -42,5 +42,25 @@ namespace Matrox.PowerDesk.Escapes
 
 		#endregion
 
+		unsafe public GetNotificationList(string psAttachedDisplayName)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetNotificationListIn*)Escape.AllocBuffer(sizeof(GetNotificationListIn));
+			mpoOut = (GetNotificationListOut*)Escape.AllocBuffer(sizeof(GetNotificationListOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETNOTIFICATIONLIST, sizeof(GetNotificationListIn), sizeof(GetNotificationListOut));
+		}
+
+		~GetNotificationList()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -31,5 +31,30 @@ namespace Matrox.PowerDesk.Escapes
 				return *(int*)mpoOut == 1;
 			}
 		}
+
+		unsafe public GetProcAmp(string psAttachedDisplayName, int iOutput, int iCategory, int iProcAmpID)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetProcAmpIn*)Escape.AllocBuffer(sizeof(GetProcAmpIn));
+			mpoOut = (GetProcAmpOut*)Escape.AllocBuffer(sizeof(GetProcAmpOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETPROCAMP, sizeof(GetProcAmpIn), sizeof(GetProcAmpOut));
+			mpoIn->lOutputIndex = iOutput;
+			mpoIn->lCategory = iCategory;
+			mpoIn->lProcAmpID = iProcAmpID;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~GetProcAmp()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

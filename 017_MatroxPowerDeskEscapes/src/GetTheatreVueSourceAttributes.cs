@@ -3,7 +3,7 @@ using System;
 namespace Matrox.PowerDesk.Escapes
 {
 	/// <summary>
-	/// Only opens the source query; it exposes no fields.
+	/// Opens the source query; it exposes the source rectangle.
 	/// </summary>
 	public class GetTheatreVueSourceAttributes
 	{
@@ -14,6 +14,17 @@ namespace Matrox.PowerDesk.Escapes
 			Int32		iSource
 		) {
 			mpoAttributes = new GetFeatureSourceAttributes(psAttachedDisplayName,hFeature,iSource);
+		}
+
+		/// <summary>
+		/// Left, Top, Right, Bottom at 4 to 16, relative to the source display.
+		/// </summary>
+		public unsafe System.Drawing.Rectangle SourceRect
+		{
+			get {
+				Int32* pRect = (Int32*)((byte*)mpoAttributes.mpoOut + 4);
+				return System.Drawing.Rectangle.FromLTRB(pRect[0], pRect[1], pRect[2], pRect[3]);
+			}
 		}
 
 		private GetFeatureSourceAttributes	mpoAttributes;

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 
 namespace Matrox.PowerDesk.Escapes
 {
@@ -22,6 +23,10 @@ namespace Matrox.PowerDesk.Escapes
 		// Retrieved information properties...
 		//
 
+		/// <summary>
+		/// Slots 1 to 4 hold Left, Top, Right and Bottom, relative to the source display.
+		/// </summary>
+		public unsafe Rectangle SourceRect { get { return ( Rectangle.FromLTRB( *((Int32*)(mpoAttributes.mpoOut) + 1), *((Int32*)(mpoAttributes.mpoOut) + 2), *((Int32*)(mpoAttributes.mpoOut) + 3), *((Int32*)(mpoAttributes.mpoOut) + 4) ) ); } }
 		public unsafe int PanningStyle { get { return ( *((Int32*)(mpoAttributes.mpoOut) + 5) ); } }
 	}
 }

@@ -13,8 +13,30 @@ namespace Matrox.PowerDesk.Escapes {
 		}
 		public void Dispose() {
             System.GC.SuppressFinalize(this);
-            this.Finalize();
+            this.Release();
 		}
 
+		unsafe public IsAdapterAttributeAdjustable(string psAttachedDisplayName, int lAttributeID)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (IsAdapterAttributeAdjustableIn*)Escape.AllocBuffer(sizeof(IsAdapterAttributeAdjustableIn));
+			mpoOut = (IsAdapterAttributeAdjustableOut*)Escape.AllocBuffer(sizeof(IsAdapterAttributeAdjustableOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.ISADAPTERATTRIBUTEADJUSTABLE, sizeof(IsAdapterAttributeAdjustableIn), sizeof(IsAdapterAttributeAdjustableOut));
+			mpoIn->lAttributeID = lAttributeID;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~IsAdapterAttributeAdjustable()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -14,7 +14,30 @@ namespace Matrox.PowerDesk.Escapes {
 
 		public void Dispose() {
             System.GC.SuppressFinalize(this);
-            this.Finalize();
+            this.Release();
+		}
+
+		unsafe public IsAdapterAttributeSupported(string psAttachedDisplayName, int lAttributeID)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (IsAdapterAttributeSupportedIn*)Escape.AllocBuffer(sizeof(IsAdapterAttributeSupportedIn));
+			mpoOut = (IsAdapterAttributeSupportedOut*)Escape.AllocBuffer(sizeof(IsAdapterAttributeSupportedOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.ISADAPTERATTRIBUTESUPPORTED, sizeof(IsAdapterAttributeSupportedIn), sizeof(IsAdapterAttributeSupportedOut));
+			mpoIn->lAttributeID = lAttributeID;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~IsAdapterAttributeSupported()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
 		}
 	}
 }

@@ -13,8 +13,30 @@ namespace Matrox.PowerDesk.Escapes {
 		}
 		public void Dispose() {
             System.GC.SuppressFinalize(this);
-            this.Finalize();
+            this.Release();
 		}
 
+		unsafe public IsDisplayAttributeAdjustable(string psAttachedDisplayName, int lAttributeID)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (IsDisplayAttributeAdjustableIn*)Escape.AllocBuffer(sizeof(IsDisplayAttributeAdjustableIn));
+			mpoOut = (IsDisplayAttributeAdjustableOut*)Escape.AllocBuffer(sizeof(IsDisplayAttributeAdjustableOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.ISDISPLAYATTRIBUTEADJUSTABLE, sizeof(IsDisplayAttributeAdjustableIn), sizeof(IsDisplayAttributeAdjustableOut));
+			mpoIn->lAttributeID = lAttributeID;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~IsDisplayAttributeAdjustable()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

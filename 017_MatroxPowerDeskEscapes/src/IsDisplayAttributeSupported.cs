@@ -13,7 +13,30 @@ namespace Matrox.PowerDesk.Escapes {
 		}
 		public void Dispose() {
             System.GC.SuppressFinalize(this);
-            this.Finalize();
+            this.Release();
+		}
+
+		unsafe public IsDisplayAttributeSupported(string psAttachedDisplayName, int lAttributeID)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (IsDisplayAttributeSupportedIn*)Escape.AllocBuffer(sizeof(IsDisplayAttributeSupportedIn));
+			mpoOut = (IsDisplayAttributeSupportedOut*)Escape.AllocBuffer(sizeof(IsDisplayAttributeSupportedOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.ISDISPLAYATTRIBUTESUPPORTED, sizeof(IsDisplayAttributeSupportedIn), sizeof(IsDisplayAttributeSupportedOut));
+			mpoIn->lAttributeID = lAttributeID;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~IsDisplayAttributeSupported()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
 		}
 	}
 }

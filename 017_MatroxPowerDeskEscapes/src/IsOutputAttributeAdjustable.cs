@@ -25,5 +25,29 @@ namespace Matrox.PowerDesk.Escapes
 			GC.SuppressFinalize(this);
 			this.Release();
 		}
+
+		unsafe public IsOutputAttributeAdjustable(string psAttachedDisplayName, int lAttributeID, int iOutput)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (IsOutputAttributeAdjustableIn*)Escape.AllocBuffer(sizeof(IsOutputAttributeAdjustableIn));
+			mpoOut = (IsOutputAttributeAdjustableOut*)Escape.AllocBuffer(sizeof(IsOutputAttributeAdjustableOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.ISOUTPUTATTRIBUTEADJUSTABLE, sizeof(IsOutputAttributeAdjustableIn), sizeof(IsOutputAttributeAdjustableOut));
+			mpoIn->lAttributeID = lAttributeID;
+			mpoIn->lOutputIndex = iOutput;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~IsOutputAttributeAdjustable()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -25,5 +25,29 @@ namespace Matrox.PowerDesk.Escapes
 			GC.SuppressFinalize(this);
 			this.Release();
 		}
+
+		unsafe public IsOutputAttributeSupported(string psAttachedDisplayName, int lAttributeID, int iOutput)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (IsOutputAttributeSupportedIn*)Escape.AllocBuffer(sizeof(IsOutputAttributeSupportedIn));
+			mpoOut = (IsOutputAttributeSupportedOut*)Escape.AllocBuffer(sizeof(IsOutputAttributeSupportedOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.ISOUTPUTATTRIBUTESUPPORTED, sizeof(IsOutputAttributeSupportedIn), sizeof(IsOutputAttributeSupportedOut));
+			mpoIn->lAttributeID = lAttributeID;
+			mpoIn->lOutputIndex = iOutput;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~IsOutputAttributeSupported()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

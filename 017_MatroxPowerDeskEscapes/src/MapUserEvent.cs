@@ -63,5 +63,25 @@ namespace Matrox.PowerDesk.Escapes
 			return ( ( ( int* ) mpoOut )[0] == ( int ) DrvGeneric.RETURNCODE.SUCCESS );
 		}
 
+		unsafe public MapUserEvent(string psAttachedDisplayName)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (MapUserEventIn*)Escape.AllocBuffer(sizeof(MapUserEventIn));
+			mpoOut = (MapUserEventOut*)Escape.AllocBuffer(sizeof(MapUserEventOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.MAPUSEREVENT, sizeof(MapUserEventIn), sizeof(MapUserEventOut));
+		}
+
+		~MapUserEvent()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

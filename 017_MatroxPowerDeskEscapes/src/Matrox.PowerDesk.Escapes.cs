@@ -150,6 +150,27 @@ namespace Matrox.PowerDesk.Escapes
                 return *(int*)((byte*)mpoOut + 44);
             }
         }
+
+	unsafe public GetAppHints(string psAttachedDisplayName)
+	{
+		mpoEscape = new Escape(psAttachedDisplayName);
+		mpoIn = (GetAppHintsIn*)Escape.AllocBuffer(sizeof(GetAppHintsIn));
+		mpoOut = (GetAppHintsOut*)Escape.AllocBuffer(sizeof(GetAppHintsOut));
+		Escape.InitHeader(mpoIn, EscapeFunction.GETAPPHINTS, sizeof(GetAppHintsIn), sizeof(GetAppHintsOut));
+	}
+
+	~GetAppHints()
+	{
+		Release();
+	}
+
+	unsafe private void Release()
+	{
+		Escape.FreeBuffer(mpoIn);
+		Escape.FreeBuffer(mpoOut);
+		mpoIn = null;
+		mpoOut = null;
+	}
 }
 
 /// <summary>
@@ -324,6 +345,28 @@ public class GetAppHintsCapabilities
             return *(int*)((byte*)mpoOut + 76) != 0;
         }
     }
+
+	unsafe public GetAppHintsCapabilities(string psAttachedDisplayName)
+	{
+		mpoEscape = new Escape(psAttachedDisplayName);
+		mpoIn = (GetAppHintsCapsIn*)Escape.AllocBuffer(sizeof(GetAppHintsCapsIn));
+		mpoOut = (GetAppHintsCapsOut*)Escape.AllocBuffer(sizeof(GetAppHintsCapsOut));
+		Escape.InitHeader(mpoIn, EscapeFunction.GETAPPHINTSCAPS, sizeof(GetAppHintsCapsIn), sizeof(GetAppHintsCapsOut));
+		mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+	}
+
+	~GetAppHintsCapabilities()
+	{
+		Release();
+	}
+
+	unsafe private void Release()
+	{
+		Escape.FreeBuffer(mpoIn);
+		Escape.FreeBuffer(mpoOut);
+		mpoIn = null;
+		mpoOut = null;
+	}
 }
 
 /// <summary>
@@ -477,5 +520,26 @@ public class SetAppHints
             *(int*)((byte*)mpoIn + 1076) = value;
         }
     }
+
+	unsafe public SetAppHints(string psAttachedDisplayName)
+	{
+		mpoEscape = new Escape(psAttachedDisplayName);
+		mpoIn = (SetAppHintsIn*)Escape.AllocBuffer(sizeof(SetAppHintsIn));
+		mpoOut = (SetAppHintsOut*)Escape.AllocBuffer(sizeof(SetAppHintsOut));
+		Escape.InitHeader(mpoIn, EscapeFunction.SETAPPHINTS, sizeof(SetAppHintsIn), sizeof(SetAppHintsOut));
+	}
+
+	~SetAppHints()
+	{
+		Release();
+	}
+
+	unsafe private void Release()
+	{
+		Escape.FreeBuffer(mpoIn);
+		Escape.FreeBuffer(mpoOut);
+		mpoIn = null;
+		mpoOut = null;
+	}
 }
 }

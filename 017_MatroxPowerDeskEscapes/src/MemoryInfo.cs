@@ -44,5 +44,27 @@ namespace Matrox.PowerDesk.Escapes
 				
 			}
 		}
+
+		unsafe public MemoryInfo(string psAttachedDisplayName)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetMemoryInfoIn*)Escape.AllocBuffer(sizeof(GetMemoryInfoIn));
+			mpoOut = (GetMemoryInfoOut*)Escape.AllocBuffer(sizeof(GetMemoryInfoOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETMEMORYINFO, sizeof(GetMemoryInfoIn), sizeof(GetMemoryInfoOut));
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~MemoryInfo()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -14,6 +14,25 @@ namespace Matrox.PowerDesk.Escapes {
         public const int MONITORINFOTYPE_HDTV = 5;
 
         /// <summary>
+        /// The MONITORINFOTYPE_* values under the names MonitorType is compared with.
+        /// </summary>
+        public class KnownMonitorType {
+            public const int UNKNOWN = MONITORINFOTYPE_UNKNOWN;
+            public const int CRT = MONITORINFOTYPE_CRT;
+            public const int DigitalTelevision = MONITORINFOTYPE_TV;
+            public const int DirectFlatDigitalPanel = MONITORINFOTYPE_FLATPANEL;
+            public const int DigitalHighDefinitionTelevision = MONITORINFOTYPE_HDTV;
+        }
+
+        /// <summary>
+        /// The MONITORINFOFLAG_* bits of MonitorFlags.
+        /// </summary>
+        public class Properties {
+            public const int ADJUSTABLE = MONITORINFOFLAG_ADJUSTABLE;
+            public const int FEATUREADJUSTABLE = MONITORINFOFLAG_FEATURESADJUSTABLE;
+        }
+
+        /// <summary>
         /// Test with MONITORINFOFLAG_* bits. MonitorType, at byte 4, holds one MONITORINFOTYPE_*
         /// value.
         /// </summary>
@@ -79,7 +98,7 @@ namespace Matrox.PowerDesk.Escapes {
         /// Modes are 16-byte records starting at byte 296. The loop stops when a record's height
         /// field (byte 300 + offset) is zero, or after 12 records (192 / 16).
         /// </summary>
-        unsafe public Array SupportedModes {
+        unsafe public DisplayMode[] SupportedModes {
             get {
                 int lI;
                 DisplayMode objSupportedMode;
@@ -98,7 +117,7 @@ namespace Matrox.PowerDesk.Escapes {
                     }
                 }
 
-                return objListSupportedModes.ToArray( typeof(DisplayMode) );
+                return (DisplayMode[]) objListSupportedModes.ToArray( typeof(DisplayMode) );
             }
         }
 
@@ -109,6 +128,26 @@ namespace Matrox.PowerDesk.Escapes {
 
         unsafe private GetMonitorInfoOut*
             mpoOut;
+
+        unsafe public MonitorInfo(string psAttachedDisplayName, int iOutput) {
+            this.mpoEscape = new Escape( psAttachedDisplayName );
+            this.mpoIn = (GetMonitorInfoIn*) Escape.AllocBuffer( sizeof(GetMonitorInfoIn) );
+            this.mpoOut = (GetMonitorInfoOut*) Escape.AllocBuffer( sizeof(GetMonitorInfoOut) );
+            Escape.InitHeader( this.mpoIn, EscapeFunction.GETMONITORINFO, sizeof(GetMonitorInfoIn), sizeof(GetMonitorInfoOut) );
+            this.mpoIn->lOutputIndex = iOutput;
+            this.mpoEscape.Call( (BasicEscapeIn*) this.mpoIn, (BasicEscapeOut*) this.mpoOut );
+        }
+
+        ~MonitorInfo() {
+            this.Release();
+        }
+
+        unsafe private void Release() {
+            Escape.FreeBuffer( this.mpoIn );
+            Escape.FreeBuffer( this.mpoOut );
+            this.mpoIn = null;
+            this.mpoOut = null;
+        }
 
         public void Dispose() {
             GC.SuppressFinalize( this );

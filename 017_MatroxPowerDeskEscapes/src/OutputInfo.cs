@@ -73,5 +73,28 @@ namespace Matrox.PowerDesk.Escapes {
             GC.SuppressFinalize( this );
             this.Release();
         }
+
+        unsafe public OutputInfo(string psAttachedDisplayName, int iOutput)
+        {
+            mpoEscape = new Escape(psAttachedDisplayName);
+            mpoIn = (GetOutputInfoIn*)Escape.AllocBuffer(sizeof(GetOutputInfoIn));
+            mpoOut = (GetOutputInfoOut*)Escape.AllocBuffer(sizeof(GetOutputInfoOut));
+            Escape.InitHeader(mpoIn, EscapeFunction.GETOUTPUTINFO, sizeof(GetOutputInfoIn), sizeof(GetOutputInfoOut));
+            mpoIn->lOutputIndex = iOutput;
+            mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+        }
+
+        ~OutputInfo()
+        {
+            Release();
+        }
+
+        unsafe private void Release()
+        {
+            Escape.FreeBuffer(mpoIn);
+            Escape.FreeBuffer(mpoOut);
+            mpoIn = null;
+            mpoOut = null;
+        }
     }
 }

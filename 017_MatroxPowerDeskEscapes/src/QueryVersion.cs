@@ -39,5 +39,37 @@ namespace Matrox.PowerDesk.Escapes
 			}
 		}
 
+		unsafe public QueryVersion(string psAttachedDisplayName)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (QueryVersionIn*)Escape.AllocBuffer(sizeof(QueryVersionIn));
+			mpoOut = (QueryVersionOut*)Escape.AllocBuffer(sizeof(QueryVersionOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.QUERYVERSION, sizeof(QueryVersionIn), sizeof(QueryVersionOut));
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~QueryVersion()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
+
+		/// <summary>
+		/// True when the reply carries the expected signature and at least the current escape version.
+		/// </summary>
+		unsafe public bool Supported
+		{
+			get
+			{
+				return Signature == MATROXSIG && Version >= ESCAPEVERSION_CURRENT;
+			}
+		}
 	}
 }

@@ -21,5 +21,28 @@ namespace Matrox.PowerDesk.Escapes
 				return ( ( int* ) mpoOut )[1];
 			}
 		}
+
+		unsafe public RamDacInfo(string psAttachedDisplayName, int iOutput)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (GetRamDacInfoIn*)Escape.AllocBuffer(sizeof(GetRamDacInfoIn));
+			mpoOut = (GetRamDacInfoOut*)Escape.AllocBuffer(sizeof(GetRamDacInfoOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.GETRAMDACINFO, sizeof(GetRamDacInfoIn), sizeof(GetRamDacInfoOut));
+			mpoIn->lOutputIndex = iOutput;
+			mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+		}
+
+		~RamDacInfo()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

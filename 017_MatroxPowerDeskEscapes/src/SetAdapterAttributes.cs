@@ -8,6 +8,22 @@ namespace Matrox.PowerDesk.Escapes {
 		private unsafe SetAdapterAttributesIn* mpoIn;
 		private unsafe SetAdapterAttributesOut* mpoOut;
 
+		public unsafe SetAdapterAttributes(System.String psAttachedDisplayName) {
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (SetAdapterAttributesIn*)Escape.AllocBuffer(sizeof(SetAdapterAttributesIn));
+			mpoOut = (SetAdapterAttributesOut*)Escape.AllocBuffer(sizeof(SetAdapterAttributesOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.SETADAPTERATTRIBUTES, sizeof(SetAdapterAttributesIn), sizeof(SetAdapterAttributesOut));
+		}
+		~SetAdapterAttributes() {
+			this.Release();
+		}
+		private unsafe void Release() {
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
+
 		public System.Boolean Apply() {return CallDriver(false);}
 		public System.Boolean Test() {return CallDriver(true);}
 
@@ -240,7 +256,7 @@ namespace Matrox.PowerDesk.Escapes {
 		/// Output holds 1024 task records of 10 ints each, starting at int 33; a record whose task
 		/// ID is zero is skipped.
 		/// </summary>
-		public unsafe System.Array CompletionTasks {
+		public unsafe gcDrvCompletionTask[] CompletionTasks {
 			get {
 				System.Collections.ArrayList	oTasks;
 				int i;
@@ -261,8 +277,17 @@ namespace Matrox.PowerDesk.Escapes {
 						oTasks.Add(taskDriver);
 					}
 				}
-				return oTasks.ToArray(typeof(gcDrvCompletionTask));
+				return (gcDrvCompletionTask[])oTasks.ToArray(typeof(gcDrvCompletionTask));
 			}
+		}
+		/// <summary>
+		/// Sends the listed attributes with the test flag at int 3; the driver answers 1 in output
+		/// int 0 when it accepts them.
+		/// </summary>
+		private unsafe System.Boolean CallDriver(System.Boolean bTest) {
+			((System.Int32 *) mpoIn)[3] = bTest ? 1 : 0;
+			mpoEscape.Call((BasicEscapeIn *) mpoIn, (BasicEscapeOut *) mpoOut);
+			return ((System.Int32 *) mpoOut)[0] == 1 ? true : false;
 		}
 		/// <summary>
 		/// Searches the whole ID list, ints 5 to 36, so an attribute set again is not listed twice.
@@ -278,7 +303,7 @@ namespace Matrox.PowerDesk.Escapes {
 		}
 		public void Dispose() {
             System.GC.SuppressFinalize(this);
-            this.Finalize();
+            this.Release();
 		}
 	}
 }

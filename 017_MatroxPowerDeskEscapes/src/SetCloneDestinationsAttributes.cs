@@ -30,7 +30,7 @@ namespace Matrox.PowerDesk.Escapes
 		// Retrieved information properties...
 		//
 
-		public Array CompletionTasks { get { return ( mpoAttributes.CompletionTasks ); } }
+		public gcDrvCompletionTask[] CompletionTasks { get { return ( mpoAttributes.CompletionTasks ); } }
 		/// <summary>
 		/// Slot 0 of the output holds the bit mask of attributes the driver applied.
 		/// </summary>

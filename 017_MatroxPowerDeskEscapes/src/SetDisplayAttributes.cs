@@ -282,7 +282,7 @@ namespace Matrox.PowerDesk.Escapes {
         /// Walks 1024 records of 40 bytes each (40960 / 40). A zero task ID, read 132 bytes past
         /// the record start, marks an empty record, and empty records are skipped.
         /// </summary>
-        unsafe public Array CompletionTasks {
+        unsafe public gcDrvCompletionTask[] CompletionTasks {
             get {
                 int lI;
                 gcDrvCompletionTask objCompletionTask;
@@ -305,7 +305,7 @@ namespace Matrox.PowerDesk.Escapes {
                 }
 
                 // Returns an empty array when every record has a zero task ID.
-                return objListTasks.ToArray( typeof(gcDrvCompletionTask) );
+                return (gcDrvCompletionTask[])objListTasks.ToArray( typeof(gcDrvCompletionTask) );
             }
         }
 
@@ -327,6 +327,35 @@ namespace Matrox.PowerDesk.Escapes {
             }
 
             return bRetVal;
+        }
+
+        unsafe public SetDisplayAttributes(string psAttachedDisplayName) {
+            this.mpoEscape = new Escape( psAttachedDisplayName );
+            this.mpoIn = (SetDisplayAttributesIn*) Escape.AllocBuffer( sizeof(SetDisplayAttributesIn) );
+            this.mpoOut = (SetDisplayAttributesOut*) Escape.AllocBuffer( sizeof(SetDisplayAttributesOut) );
+            Escape.InitHeader( this.mpoIn, EscapeFunction.SETDISPLAYATTRIBUTES, sizeof(SetDisplayAttributesIn), sizeof(SetDisplayAttributesOut) );
+        }
+
+        ~SetDisplayAttributes() {
+            this.Release();
+        }
+
+        unsafe private void Release() {
+            Escape.FreeBuffer( this.mpoIn );
+            Escape.FreeBuffer( this.mpoOut );
+            this.mpoIn = null;
+            this.mpoOut = null;
+        }
+
+        /// <summary>
+        /// Sends the listed attributes with the test flag at byte 12; the driver answers 1 in the
+        /// first output int when it accepts them.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe private bool CallDriver([MarshalAs(UnmanagedType.U1)] bool bTest) {
+            *(int*) ((byte*) this.mpoIn + 12) = bTest ? 1 : 0;
+            this.mpoEscape.Call( (BasicEscapeIn*) this.mpoIn, (BasicEscapeOut*) this.mpoOut );
+            return *(int*) this.mpoOut == 1;
         }
 
         public void Dispose() {

@@ -23,6 +23,18 @@ namespace Matrox.PowerDesk.Escapes
 			return ( *(Int32*)mpoOut == 1 );
 		}
 
+		/// <summary>
+		/// Sends the requested state with bTest = 0, so the driver applies it; success is a first
+		/// output Int32 of 1.
+		/// </summary>
+		public unsafe Boolean Apply()
+		{
+			mpoIn->bTest = 0;
+			mpoEscape.Call( (BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut );
+
+			return ( *(Int32*)mpoOut == 1 );
+		}
+
 		//
 		// Input properties...
 		//
@@ -58,8 +70,8 @@ namespace Matrox.PowerDesk.Escapes
 						poTask.lTaskID = *(Int32*)((Byte*)mpoOut + 4 + iIndex);
 						// The outer output index sits at offset 40 of the record, past the mode
 						// fields read below, which start at offset 8.
-						poTask.poTaskInfo.ulOutputIndex							= *(UInt32*)((Byte*)mpoOut + 40 + iIndex);
-						poTask.poTaskInfo.poChange.ulOutputIndex				= *(UInt32*)((Byte*)mpoOut + 8 + iIndex);
+						poTask.poTaskInfo.ulOutputIndex							= *(Int32*)((Byte*)mpoOut + 40 + iIndex);
+						poTask.poTaskInfo.poChange.ulOutputIndex				= *(Int32*)((Byte*)mpoOut + 8 + iIndex);
 						poTask.poTaskInfo.poChange.poMode.iDisplayWidth			= *(Int32*)((Byte*)mpoOut + 12 + iIndex);
 						poTask.poTaskInfo.poChange.poMode.iDisplayHeight		= *(Int32*)((Byte*)mpoOut + 16 + iIndex);
 						poTask.poTaskInfo.poChange.poMode.iPixelDepth			= *(Int32*)((Byte*)mpoOut + 20 + iIndex);
@@ -74,5 +86,27 @@ namespace Matrox.PowerDesk.Escapes
 
 		// messages...
 		static UInt32 s_uiColorealMessageID = 0;
+
+		unsafe public SetFeatureActivatedState(string psAttachedDisplayName, uint hFeature)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (SetFeatureActivatedStateIn*)Escape.AllocBuffer(sizeof(SetFeatureActivatedStateIn));
+			mpoOut = (SetFeatureActivatedStateOut*)Escape.AllocBuffer(sizeof(SetFeatureActivatedStateOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.SETFEATUREACTIVATEDSTATE, sizeof(SetFeatureActivatedStateIn), sizeof(SetFeatureActivatedStateOut));
+			mpoIn->hFeature = (int)hFeature;
+		}
+
+		~SetFeatureActivatedState()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -23,7 +23,7 @@ namespace Matrox.PowerDesk.Escapes {
 		public System.Boolean Test() {
 			return mpoAttributes.Test();
 		}
-		public System.Array CompletionTasks {
+		public gcDrvCompletionTask[] CompletionTasks {
 			get {
 				return mpoAttributes.CompletionTasks;
 			}
@@ -39,6 +39,22 @@ namespace Matrox.PowerDesk.Escapes {
 			set {
 				((System.Int32 *)mpoAttributes.mpoIn)[7] = value;
 				((System.Int32 *)mpoAttributes.mpoIn)[6] |= ATTRIBID_DEST_FEATUREADJUST_FIXEDRESOLUTION;
+			}
+		}
+		public unsafe DisplayModeEx SelectedMode {
+			// Written at input byte 2096, where GetFeatureAdjustDestinationAttributes reads it back
+			// at 2072: width, height, depth and refresh, then one byte per mode property. Bit 2 in
+			// int 6 marks it as set.
+			set {
+				System.Byte* pSelMode = (System.Byte*)mpoAttributes.mpoIn + 2096;
+				System.Int32 i;
+				((System.Int32*)pSelMode)[0] = value.iDisplayWidth;
+				((System.Int32*)pSelMode)[1] = value.iDisplayHeight;
+				((System.Int32*)pSelMode)[2] = value.iPixelDepth;
+				((System.Int32*)pSelMode)[3] = value.iRefreshRate;
+				for (i = 0; i < 32; i++)
+					pSelMode[16 + i] = (System.Byte)(i < value.modeProperties.Length ? value.modeProperties[i] : 0);
+				((System.Int32 *)mpoAttributes.mpoIn)[6] |= ATTRIBID_DEST_FEATUREADJUST_MODE;
 			}
 		}
 	}

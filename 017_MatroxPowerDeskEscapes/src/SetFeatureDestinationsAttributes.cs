@@ -43,7 +43,7 @@ namespace Matrox.PowerDesk.Escapes
         /// <summary>
         /// Reads the task table that starts 4 bytes into the output. Slots with ID zero are empty.
         /// </summary>
-        unsafe public Array CompletionTasks
+        unsafe public gcDrvCompletionTask[] CompletionTasks
 		{
 			get 
 			{
@@ -72,7 +72,7 @@ namespace Matrox.PowerDesk.Escapes
 					}
 				}
 
-				return oList.ToArray( typeof ( gcDrvCompletionTask ));
+				return (gcDrvCompletionTask[])oList.ToArray( typeof ( gcDrvCompletionTask ));
 			
 			}
 		}
@@ -100,6 +100,29 @@ namespace Matrox.PowerDesk.Escapes
             }
             
             return bResult;
+		}
+
+		unsafe public SetFeatureDestinationsAttributes(string psAttachedDisplayName, uint hFeature, int fDestinations)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (SetFeatureDestinationsAttributesIn*)Escape.AllocBuffer(sizeof(SetFeatureDestinationsAttributesIn));
+			mpoOut = (SetFeatureDestinationsAttributesOut*)Escape.AllocBuffer(sizeof(SetFeatureDestinationsAttributesOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.SETFEATUREDESTINATIONSATTRIBUTES, sizeof(SetFeatureDestinationsAttributesIn), sizeof(SetFeatureDestinationsAttributesOut));
+			mpoIn->hFeature = (int)hFeature;
+			mpoIn->fDestinations = fDestinations;
+		}
+
+		~SetFeatureDestinationsAttributes()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace Matrox.PowerDesk.Escapes
 
 		#region Public properties
 
-        unsafe public Array CompletionTasks
+        unsafe public gcDrvCompletionTask[] CompletionTasks
 		{
 			get 
 			{
@@ -69,7 +69,7 @@ namespace Matrox.PowerDesk.Escapes
 					}
 				}
 
-				return oList.ToArray( typeof ( gcDrvCompletionTask ));
+				return (gcDrvCompletionTask[])oList.ToArray( typeof ( gcDrvCompletionTask ));
 			
 			}
 		}
@@ -97,6 +97,29 @@ namespace Matrox.PowerDesk.Escapes
             }
 
 			return bResult;
+		}
+
+		unsafe public SetFeatureSourcesAttributes(string psAttachedDisplayName, uint hFeature, int fSources)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (SetFeatureSourcesAttributesIn*)Escape.AllocBuffer(sizeof(SetFeatureSourcesAttributesIn));
+			mpoOut = (SetFeatureSourcesAttributesOut*)Escape.AllocBuffer(sizeof(SetFeatureSourcesAttributesOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.SETFEATURESOURCESATTRIBUTES, sizeof(SetFeatureSourcesAttributesIn), sizeof(SetFeatureSourcesAttributesOut));
+			mpoIn->hFeature = (int)hFeature;
+			mpoIn->fSources = fSources;
+		}
+
+		~SetFeatureSourcesAttributes()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
 		}
 	}
 }

@@ -60,7 +60,7 @@ namespace Matrox.PowerDesk.Escapes
 		{
 			return mpoAttributes.Apply();
 		}
-		public Array CompletionTasks
+		public gcDrvCompletionTask[] CompletionTasks
 		{
 			get{ return mpoAttributes.CompletionTasks;}
 		}

@@ -42,5 +42,26 @@ namespace Matrox.PowerDesk.Escapes
 				mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
 			}
 		}
+
+		unsafe public SetMonitorRange(string psAttachedDisplayName)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (SetMonitorRangeIn*)Escape.AllocBuffer(sizeof(SetMonitorRangeIn));
+			mpoOut = (SetMonitorRangeOut*)Escape.AllocBuffer(sizeof(SetMonitorRangeOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.SETMONITORRANGE, sizeof(SetMonitorRangeIn), sizeof(SetMonitorRangeOut));
+		}
+
+		~SetMonitorRange()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -51,7 +51,7 @@ namespace Matrox.PowerDesk.Escapes {
             return this.CallDriver( true );
         }
 
-        unsafe public Array CompletionTasks {
+        unsafe public gcDrvCompletionTask[] CompletionTasks {
             get {
                 int lI;
                 gcDrvCompletionTask objCompletionTask;
@@ -73,7 +73,7 @@ namespace Matrox.PowerDesk.Escapes {
                     }
                 }
 
-                return objListTasks.ToArray( typeof(gcDrvCompletionTask) );
+                return (gcDrvCompletionTask[])objListTasks.ToArray( typeof(gcDrvCompletionTask) );
             }
         }
 
@@ -95,6 +95,36 @@ namespace Matrox.PowerDesk.Escapes {
             }
 
             return bRetVal;
+        }
+
+        unsafe public SetOutputAttributes(string psAttachedDisplayName, int iOutput) {
+            this.mpoEscape = new Escape( psAttachedDisplayName );
+            this.mpoIn = (SetOutputAttributesIn*) Escape.AllocBuffer( sizeof(SetOutputAttributesIn) );
+            this.mpoOut = (SetOutputAttributesOut*) Escape.AllocBuffer( sizeof(SetOutputAttributesOut) );
+            Escape.InitHeader( this.mpoIn, EscapeFunction.SETOUTPUTATTRIBUTES, sizeof(SetOutputAttributesIn), sizeof(SetOutputAttributesOut) );
+            this.mpoIn->lOutputIndex = iOutput;
+        }
+
+        ~SetOutputAttributes() {
+            this.Release();
+        }
+
+        unsafe private void Release() {
+            Escape.FreeBuffer( this.mpoIn );
+            Escape.FreeBuffer( this.mpoOut );
+            this.mpoIn = null;
+            this.mpoOut = null;
+        }
+
+        /// <summary>
+        /// Sends the listed attributes with the test flag at byte 12; the driver answers 1 in the
+        /// first output int when it accepts them.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe private bool CallDriver([MarshalAs(UnmanagedType.U1)] bool bTest) {
+            *(int*) ((byte*) this.mpoIn + 12) = bTest ? 1 : 0;
+            this.mpoEscape.Call( (BasicEscapeIn*) this.mpoIn, (BasicEscapeOut*) this.mpoOut );
+            return *(int*) this.mpoOut == 1;
         }
 
         public void Dispose() {

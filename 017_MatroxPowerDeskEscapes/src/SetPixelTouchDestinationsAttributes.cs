@@ -44,7 +44,7 @@ namespace Matrox.PowerDesk.Escapes
 		{
 			return mpoAttributes.Test();
 		}
-		public Array CompletionTasks
+		public gcDrvCompletionTask[] CompletionTasks
 		{
 			get{return mpoAttributes.CompletionTasks;}
 		}

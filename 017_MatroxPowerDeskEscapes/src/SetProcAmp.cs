@@ -36,12 +36,12 @@ namespace Matrox.PowerDesk.Escapes
 		}
 
 
-		unsafe public Array CompletionTasks
+		unsafe public gcDrvCompletionTask[] CompletionTasks
 		{
 			get 
 			{
 				ArrayList oList = new ArrayList();
-				return oList.ToArray ( typeof ( gcDrvCompletionTask ) );
+				return (gcDrvCompletionTask[])oList.ToArray ( typeof ( gcDrvCompletionTask ) );
 			}
 		}
 
@@ -72,5 +72,29 @@ namespace Matrox.PowerDesk.Escapes
 			
 		#endregion
 
+
+		unsafe public SetProcAmp(string psAttachedDisplayName, int iOutput, int iCategory, int iProcAmpID)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (SetProcAmpIn*)Escape.AllocBuffer(sizeof(SetProcAmpIn));
+			mpoOut = (SetProcAmpOut*)Escape.AllocBuffer(sizeof(SetProcAmpOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.SETPROCAMP, sizeof(SetProcAmpIn), sizeof(SetProcAmpOut));
+			mpoIn->lOutputIndex = iOutput;
+			mpoIn->lCategory = iCategory;
+			mpoIn->lProcAmpID = iProcAmpID;
+		}
+
+		~SetProcAmp()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -36,7 +36,7 @@ namespace Matrox.PowerDesk.Escapes
 		{
 			return mpoAttributes.Apply();
 		}
-		public Array CompletionTasks
+		public gcDrvCompletionTask[] CompletionTasks
 		{
 			get{ return mpoAttributes.CompletionTasks;}
 		}

@@ -17,7 +17,7 @@ namespace Matrox.PowerDesk.Escapes
 		) {
 			mpoAttributes = new SetFeatureSourcesAttributes(psAttachedDisplayName,hFeature,fSources);
 		}
-		public Array CompletionTasks
+		public gcDrvCompletionTask[] CompletionTasks
 		{
 			get{ return mpoAttributes.CompletionTasks;}
 		}

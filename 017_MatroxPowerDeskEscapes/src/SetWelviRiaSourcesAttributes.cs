@@ -11,7 +11,7 @@ namespace Matrox.PowerDesk.Escapes {
 												System.Int32 fSources) {
 			mpoAttributes = new SetFeatureSourcesAttributes(psAttachedDisplayName, hFeature, fSources);
 		}
-		public System.Array CompletionTasks {
+		public gcDrvCompletionTask[] CompletionTasks {
 			get {
 				return mpoAttributes.CompletionTasks;
 			}

@@ -29,7 +29,7 @@ namespace Matrox.PowerDesk.Escapes
 		// Retrieved information properties...
 		//
 
-		public Array CompletionTasks { get { return ( mpoAttributes.CompletionTasks ); } }
+		public gcDrvCompletionTask[] CompletionTasks { get { return ( mpoAttributes.CompletionTasks ); } }
 		public unsafe Int32 AppliedAttributes { get { return ( *(Int32*)mpoAttributes.mpoOut ); } }
 
 		//

@@ -38,6 +38,25 @@ namespace Matrox.PowerDesk.Escapes
 			return ( ( ( int* ) mpoOut )[0] == 1 ); // success='1'
 		}
 
+		unsafe public Transaction(string psAttachedDisplayName)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (TransactionIn*)Escape.AllocBuffer(sizeof(TransactionIn));
+			mpoOut = (TransactionOut*)Escape.AllocBuffer(sizeof(TransactionOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.TRANSACTION, sizeof(TransactionIn), sizeof(TransactionOut));
+		}
 
+		~Transaction()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
+		}
 	}
 }

@@ -63,8 +63,8 @@ namespace Matrox.PowerDesk.Escapes
 					{
 						poTask = new gcDrvCompletionTask();
 						poTask.lTaskID = *(Int32*)((Byte*)mpoOut + 4 + iIndex);
-						poTask.poTaskInfo.ulOutputIndex							= *(UInt32*)((Byte*)mpoOut + 40 + iIndex);
-						poTask.poTaskInfo.poChange.ulOutputIndex				= *(UInt32*)((Byte*)mpoOut + 8 + iIndex);
+						poTask.poTaskInfo.ulOutputIndex							= *(Int32*)((Byte*)mpoOut + 40 + iIndex);
+						poTask.poTaskInfo.poChange.ulOutputIndex				= *(Int32*)((Byte*)mpoOut + 8 + iIndex);
 						poTask.poTaskInfo.poChange.poMode.iDisplayWidth			= *(Int32*)((Byte*)mpoOut + 12 + iIndex);
 						poTask.poTaskInfo.poChange.poMode.iDisplayHeight		= *(Int32*)((Byte*)mpoOut + 16 + iIndex);
 						poTask.poTaskInfo.poChange.poMode.iPixelDepth			= *(Int32*)((Byte*)mpoOut + 20 + iIndex);
@@ -75,6 +75,28 @@ namespace Matrox.PowerDesk.Escapes
 
 				return ( poTasks );
 			}
+		}
+
+		unsafe public UpdateFeatureOutputs(string psAttachedDisplayName, uint hFeature)
+		{
+			mpoEscape = new Escape(psAttachedDisplayName);
+			mpoIn = (UpdateFeatureOutputsIn*)Escape.AllocBuffer(sizeof(UpdateFeatureOutputsIn));
+			mpoOut = (UpdateFeatureOutputsOut*)Escape.AllocBuffer(sizeof(UpdateFeatureOutputsOut));
+			Escape.InitHeader(mpoIn, EscapeFunction.UPDATEFEATUREOUTPUTS, sizeof(UpdateFeatureOutputsIn), sizeof(UpdateFeatureOutputsOut));
+			mpoIn->hFeature = (int)hFeature;
+		}
+
+		~UpdateFeatureOutputs()
+		{
+			Release();
+		}
+
+		unsafe private void Release()
+		{
+			Escape.FreeBuffer(mpoIn);
+			Escape.FreeBuffer(mpoOut);
+			mpoIn = null;
+			mpoOut = null;
 		}
 	}
 }

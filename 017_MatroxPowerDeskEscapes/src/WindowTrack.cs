@@ -77,4 +77,27 @@ public partial class WindowTrack
 		GC.SuppressFinalize(this);
 		ReleaseNative();
 	}
+
+	unsafe public WindowTrack(string psAttachedDisplayName)
+	{
+		mpoEscape = new Escape(psAttachedDisplayName);
+		// The window records follow one another from mpoIn->data, MAXWINDOWS of them.
+		int iSizeIn = sizeof(WndTrackIn) + (WndTrackIn.MAXWINDOWS - 1) * sizeof(WNDDATA);
+		mpoIn = (WndTrackIn*)Escape.AllocBuffer(iSizeIn);
+		mpoOut = (WndTrackOut*)Escape.AllocBuffer(sizeof(WndTrackOut));
+		Escape.InitHeader(mpoIn, EscapeFunction.WINDOWTRACK, iSizeIn, sizeof(WndTrackOut));
+	}
+
+	~WindowTrack()
+	{
+		ReleaseNative();
+	}
+
+	unsafe private void ReleaseNative()
+	{
+		Escape.FreeBuffer(mpoIn);
+		Escape.FreeBuffer(mpoOut);
+		mpoIn = null;
+		mpoOut = null;
+	}
 }

@@ -23,6 +23,29 @@ public partial class WndObjectSetup
 		}
 	}
 
+	public unsafe WndObjectSetup(string psAttachedDisplayName)
+	{
+		mpoEscape = new EscapeDDRAW(psAttachedDisplayName);
+		mpoIn = (IN_WINDOWTRACK*)Escape.AllocBuffer(sizeof(IN_WINDOWTRACK));
+		mpoOut = (OUT_WINDOWTRACK*)Escape.AllocBuffer(sizeof(OUT_WINDOWTRACK));
+		Escape.InitHeader(mpoIn, EscapeFunction.WNDOBJECTSETUP, sizeof(IN_WINDOWTRACK), sizeof(OUT_WINDOWTRACK));
+		mpoIn->ulCallerID = (uint)EWNDTRACK_CALLERID.WNDTRACK_CALLERID_DDRAW;
+	}
+
+	~WndObjectSetup()
+	{
+		ReleaseNative();
+	}
+
+	private unsafe void ReleaseNative()
+	{
+		Escape.FreeBuffer(mpoIn);
+		Escape.FreeBuffer(mpoOut);
+		mpoIn = null;
+		mpoOut = null;
+		mpoEscape?.Release();
+	}
+
 	public void Dispose()
 	{
 		GC.SuppressFinalize(this);

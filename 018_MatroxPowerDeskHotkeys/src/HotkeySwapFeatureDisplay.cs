@@ -26,14 +26,14 @@ namespace Matrox.PowerDesk.Hotkeys
 		static HotkeySwapFeatureDisplay()
 		{
 			mSetups = new Hashtable();
-			mSetups[DesktopUsageMode.DualWideModeFull] = DesktopUsageMode.DualWideModeOpposite;
-			mSetups[DesktopUsageMode.DualWideModeOpposite] = DesktopUsageMode.DualWideModeFull;
+			mSetups[DesktopUsageMode.SingleFeatureOnSecond] = DesktopUsageMode.SingleFeatureOnThird;
+			mSetups[DesktopUsageMode.SingleFeatureOnThird] = DesktopUsageMode.SingleFeatureOnSecond;
 
-			mSetups[DesktopUsageMode.DualWidePanAndScanModeFull] = DesktopUsageMode.DualWidePanAndScanModeOpposite;
-			mSetups[DesktopUsageMode.DualWidePanAndScanModeOpposite] = DesktopUsageMode.DualWidePanAndScanModeFull;
+			mSetups[DesktopUsageMode.Merge2FeatureOnThird] = DesktopUsageMode.Merge2FeatureOnFourth;
+			mSetups[DesktopUsageMode.Merge2FeatureOnFourth] = DesktopUsageMode.Merge2FeatureOnThird;
 
-			mSetups[DesktopUsageMode.DualTaskFull] = DesktopUsageMode.DualTaskOpposite;
-			mSetups[DesktopUsageMode.DualTaskOpposite] = DesktopUsageMode.DualTaskFull;
+			mSetups[DesktopUsageMode.MultiDisplayFeatureOnThird] = DesktopUsageMode.MultiDisplayFeatureOnFourth;
+			mSetups[DesktopUsageMode.MultiDisplayFeatureOnFourth] = DesktopUsageMode.MultiDisplayFeatureOnThird;
 		}
 
 		#region internals
@@ -52,12 +52,12 @@ namespace Matrox.PowerDesk.Hotkeys
 
 						// Supported when at least one complete Full/Opposite pair is available on
 						// some qualifying adapter.
-						if ((converter.IsDesktopUsageModeSupported(DesktopUsageMode.DualWideModeFull) &&
-							converter.IsDesktopUsageModeSupported(DesktopUsageMode.DualWideModeOpposite)) 
-							 || (converter.IsDesktopUsageModeSupported(DesktopUsageMode.DualWidePanAndScanModeFull) &&
-							converter.IsDesktopUsageModeSupported(DesktopUsageMode.DualWidePanAndScanModeOpposite))
-							 || (converter.IsDesktopUsageModeSupported(DesktopUsageMode.DualTaskFull) &&
-							converter.IsDesktopUsageModeSupported(DesktopUsageMode.DualTaskOpposite)) )
+						if ((converter.IsDesktopUsageModeSupported(DesktopUsageMode.SingleFeatureOnSecond) &&
+							converter.IsDesktopUsageModeSupported(DesktopUsageMode.SingleFeatureOnThird)) 
+							 || (converter.IsDesktopUsageModeSupported(DesktopUsageMode.Merge2FeatureOnThird) &&
+							converter.IsDesktopUsageModeSupported(DesktopUsageMode.Merge2FeatureOnFourth))
+							 || (converter.IsDesktopUsageModeSupported(DesktopUsageMode.MultiDisplayFeatureOnThird) &&
+							converter.IsDesktopUsageModeSupported(DesktopUsageMode.MultiDisplayFeatureOnFourth)) )
 						{
 							bResult = true;
 						}

@@ -83,9 +83,9 @@ namespace Matrox.PowerDesk.Hotkeys
                         
                         try
                         {
-                            // The binder rejects any type other than HotkeyInfo. A bad or foreign
-                            // setting is logged and skipped, so one corrupt entry does not stop
-                            // the other items from loading.
+                            // The binder rejects any type other than HotkeyInfo. A foreign setting
+                            // is read the older way below; a bad one is logged and skipped, so one
+                            // corrupt entry does not stop the other items from loading.
                             HotkeyInfo toRead = (HotkeyInfo)formatter.Deserialize(inputStream);
 
                             // The item's hash code is used as the Win32 hotkey id; ProcessHotkey
@@ -97,6 +97,19 @@ namespace Matrox.PowerDesk.Hotkeys
                                 // settings.
                                 mItemHotkeys[item] = toRead;
                             }
+                        }
+                        catch(SerializationException exception)
+                        {
+                            // Possibly a setting saved by an older version: read it the old way;
+                            // SetItemHotkey registers it and saves it again in the current format.
+                            HotkeyInfo toRead = HotkeyInfo.CreateHotkeyInfoFromBytes(serializedHotkeyInfo);
+                            if (toRead != null)
+                            {
+                                this.SetItemHotkey(toRead, item);
+                            }
+
+                            Log.WriteLine("Failed to deserialize the hotkey setting:" + settingName);
+                            Log.WriteException(exception);
                         }
                         catch(Exception exception)
                         {

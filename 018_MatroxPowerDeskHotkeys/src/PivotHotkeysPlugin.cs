@@ -17,16 +17,16 @@ namespace Matrox.PowerDesk.Hotkeys
 	{
 		private IHotkeysManager mManager;
 		/// <summary>
-		/// Index order fixes which item is which. The third item uses PivotOrientation.OneEighty
-		/// even though its strings and descriptor are the 90CCW ones.
+		/// Index order fixes which item is which: no rotation, 90 degrees clockwise, 90 degrees
+		/// counter-clockwise.
 		/// </summary>
 		private IHotkeysItem[] mHotkeysItems = new IHotkeysItem[3];
 		public PivotHotkeysPlugin()
 		{
-			mHotkeysItems[0] = new HotkeyRotation (PivotOrientation.NoRotation,StaticManagers.StringManager.GetString("HotkeysItem.PivotNoRotation.Name"),StaticManagers.StringManager.GetString("HotkeysItem.PivotNoRotation.Description"),"NoRotation");
-			mHotkeysItems[1] = new HotkeyRotation (PivotOrientation.Ninety,StaticManagers.StringManager.GetString("HotkeysItem.Pivot90CWRotation.Name"),StaticManagers.StringManager.GetString("HotkeysItem.Pivot90CWRotation.Description"),"90CWRotation");
+			mHotkeysItems[0] = new HotkeyRotation (PivotOrientation.Pivot_0,StaticManagers.StringManager.GetString("HotkeysItem.PivotNoRotation.Name"),StaticManagers.StringManager.GetString("HotkeysItem.PivotNoRotation.Description"),"NoRotation");
+			mHotkeysItems[1] = new HotkeyRotation (PivotOrientation.Pivot_90,StaticManagers.StringManager.GetString("HotkeysItem.Pivot90CWRotation.Name"),StaticManagers.StringManager.GetString("HotkeysItem.Pivot90CWRotation.Description"),"90CWRotation");
 			// Item descriptors such as "90CCWRotation" are part of the persisted setting names.
-			mHotkeysItems[2] = new HotkeyRotation (PivotOrientation.OneEighty,StaticManagers.StringManager.GetString("HotkeysItem.Pivot90CCWRotation.Name"),StaticManagers.StringManager.GetString("HotkeysItem.Pivot90CCWRotation.Description"),"90CCWRotation");
+			mHotkeysItems[2] = new HotkeyRotation (PivotOrientation.Pivot_270,StaticManagers.StringManager.GetString("HotkeysItem.Pivot90CCWRotation.Name"),StaticManagers.StringManager.GetString("HotkeysItem.Pivot90CCWRotation.Description"),"90CCWRotation");
 		}
 
 		#region IHotkeysPlugIn Members

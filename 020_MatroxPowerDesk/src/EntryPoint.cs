@@ -127,7 +127,7 @@ namespace Matrox.PowerDesk
                         bool hasG450Card = false;
                         foreach ( IMatroxAdapter adapter in MatroxAdapter.All )
                         {
-                            if ( adapter.AdapterFamily == AdapterFamily.g450g550 )
+                            if ( adapter.AdapterFamily == AdapterFamily.G4x0 || adapter.AdapterFamily == AdapterFamily.G550 )
                             {
                                 hasG450Card = true;
                                 break;

@@ -5,8 +5,6 @@ using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Escapes;
 using Matrox.PowerDesk.Features;
 using Matrox.PowerDesk.Hotkeys;
-using Matrox.PowerDesk.SettingsPersistence;
-using Matrox.PowerDesk.SettingsPersistence.Mappers;
 using Matrox.PowerDesk.Settings;
 
 namespace Matrox.PowerDesk.TheatreVue

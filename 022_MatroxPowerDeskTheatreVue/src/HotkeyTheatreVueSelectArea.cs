@@ -153,12 +153,12 @@ namespace Matrox.PowerDesk.TheatreVue
 						// landscape and 0.56 in portrait. Other orientations leave it at 0.
 						switch(theatreVue.DestinationAttributes.SelectedOrientation)
 						{
-							case TheatreVueOrientation.Landscape:
-							case TheatreVueOrientation.FlippedHorizontal:
+							case TheatreVueOrientation.NotRotated:
+							case TheatreVueOrientation.Rotate180:
 								outputRatio = (float)outputMode.Size.Width / (float)outputMode.Size.Height;
 								break;
-							case TheatreVueOrientation.Portrait:
-							case TheatreVueOrientation.FlippedVertical:
+							case TheatreVueOrientation.Rotate90:
+							case TheatreVueOrientation.Rotate270:
 								outputRatio = (float)outputMode.Size.Height / (float)outputMode.Size.Width;
 								break;
 						}

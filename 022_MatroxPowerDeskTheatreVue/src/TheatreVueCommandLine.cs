@@ -54,12 +54,12 @@ namespace Matrox.PowerDesk.TheatreVue
 					{
 						string filteringArg = reFiltering.Match(arg).Result("${FilteringStyle}");
 						// The comparison is case-sensitive even though the switch name is not, so
-						// only "percentage" and "fixedSize" spelled exactly are applied. Any other
+						// only "None" and "Bilinear" spelled exactly are applied. Any other
 						// value is ignored.
-						if(filteringArg == TheatreVueFilteringType.percentage.ToString())
-                            SetFiltering(TheatreVueFilteringType.percentage);
-						else if(filteringArg == TheatreVueFilteringType.fixedSize.ToString())
-							SetFiltering(TheatreVueFilteringType.fixedSize);
+						if(filteringArg == TheatreVueFilteringType.None.ToString())
+                            SetFiltering(TheatreVueFilteringType.None);
+						else if(filteringArg == TheatreVueFilteringType.Bilinear.ToString())
+							SetFiltering(TheatreVueFilteringType.Bilinear);
 					}
 					//Detect mode switch
 					else if(reMode.IsMatch(arg))
@@ -242,7 +242,7 @@ namespace Matrox.PowerDesk.TheatreVue
 					{
 						theatreVue = TheatreVueDualHeadSingleton.GetInstance(adapter);
 
-						if(theatreVue != null && theatreVue.DestinationAttributes.IsAdjustable(TheatreVueDestinationAttribute.Mode))
+						if(theatreVue != null && theatreVue.DestinationAttributes.IsAdjustable(TheatreVueDestinationAttribute.DisplayMode))
 						{
 							Mode mode = new Mode();
 							mode.Size = new Size(width, height);

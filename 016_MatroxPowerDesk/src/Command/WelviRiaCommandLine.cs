@@ -158,7 +158,7 @@ namespace Matrox.PowerDesk.Command
 					bool bSucceeded = Applier.Apply(welviRia);
 
 					//Save into settings
-					UserSharedSettings.SettingsEditor.SetSettingEx("Feature.WelviRia.Active." + welviRia.Adapter.UniqueId, welviRia.Adapter, welviRia.Active);
+					UserSharedSettings.SettingsEditor.SetSettingEx("Feature.WelviRia.Active", welviRia.Adapter, welviRia.Active);
 
 					return (bSucceeded);
 
@@ -193,7 +193,7 @@ namespace Matrox.PowerDesk.Command
 							bool bSucceeded = Applier.Apply(welviRia);
 
 							// saves into settings
-							UserSharedSettings.SettingsEditor.SetSettingEx("Feature.WelviRia.Active." + welviRia.Adapter.UniqueId, welviRia.Adapter, welviRia.Active);
+							UserSharedSettings.SettingsEditor.SetSettingEx("Feature.WelviRia.Active", welviRia.Adapter, welviRia.Active);
 
 							return (bSucceeded);
 						}

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.Runtime.InteropServices;
-using Matrox.PowerDesk.Stack;
-using Matrox.PowerDesk.Serialization;
 using Matrox.PowerDesk.Win32Wrapper;
 
 

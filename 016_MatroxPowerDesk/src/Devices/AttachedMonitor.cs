@@ -160,7 +160,7 @@ public sealed class AttachedMonitor
 
                 for (int i = 0; Win32Display.EnumDisplayDevices(mDisplay.Name, i, ref device, 0); i++)
                 {
-                    if ((device.StateFlags & Win32Display.DISPLAY_DEVICE_FLAGS.AttachedToDesktop) == Win32Display.DISPLAY_DEVICE_FLAGS.AttachedToDesktop)
+                    if ((device.StateFlags & Win32Display.DISPLAY_DEVICE_ATTACHED_TO_DESKTOP) == Win32Display.DISPLAY_DEVICE_ATTACHED_TO_DESKTOP)
                         return device;
                 }
 

@@ -241,8 +241,8 @@ namespace Matrox.PowerDesk.Devices
                     while (MY.Win32Display.EnumDisplaySettings(
                         Info.DeviceName, mode_number, ref devmode))
                     {
-                        PowerDesk.Devices.Mode mode 
-                            = new PowerDesk.Devices.Mode();
+                        PowerDesk.Mode mode 
+                            = new PowerDesk.Mode();
 
                         mode.Size = new System.Drawing.Size(
                             devmode.dmPelsWidth, devmode.dmPelsHeight);
@@ -252,8 +252,8 @@ namespace Matrox.PowerDesk.Devices
                         mode_number++;
                     }
 
-                    return (PowerDesk.Devices.Mode[])list.ToArray(
-                        typeof(PowerDesk.Devices.Mode));
+                    return (PowerDesk.Mode[])list.ToArray(
+                        typeof(PowerDesk.Mode));
                 }
             }
             Mode[] IDisplay.AvailableRawModes
@@ -273,7 +273,7 @@ namespace Matrox.PowerDesk.Devices
                     while (MY.Win32Display.EnumDisplaySettingsEx(Info.DeviceName, 
                                                           mode_number, ref devmode, 0x02))
                     {
-                        PowerDesk.Devices.Mode mode = new PowerDesk.Devices.Mode();
+                        PowerDesk.Mode mode = new PowerDesk.Mode();
                         mode.Size = new System.Drawing.Size(devmode.dmPelsWidth, 
                                                           devmode.dmPelsHeight);
                         mode.PixelDepth = devmode.dmBitsPerPel;
@@ -282,8 +282,8 @@ namespace Matrox.PowerDesk.Devices
                         mode_number++;
                     }
 
-                    return (PowerDesk.Devices.Mode[])list.ToArray(
-                        typeof(PowerDesk.Devices.Mode));
+                    return (PowerDesk.Mode[])list.ToArray(
+                        typeof(PowerDesk.Mode));
                 }
             }
             #endregion
@@ -325,7 +325,7 @@ namespace Matrox.PowerDesk.Devices
                 {
                     // FindValidMode always returns a mode, trying the registry first and falling
                     // back to an enumerated one.
-                    Matrox.PowerDesk.Devices.ModeChange mode = FindValidMode();
+                    Matrox.PowerDesk.ModeChange mode = FindValidMode();
                     return Attach(mode, test);
                 }
                 catch
@@ -334,7 +334,7 @@ namespace Matrox.PowerDesk.Devices
                 }
             }
             private bool Attach(
-                Devices.ModeChange mode, bool test)
+                ModeChange mode, bool test)
             {
                 try
                 {
@@ -349,7 +349,7 @@ namespace Matrox.PowerDesk.Devices
                 }
             }
             private bool Attach(
-                PowerDesk.Devices.ModeChange mode, Point position, bool test)
+                PowerDesk.ModeChange mode, Point position, bool test)
             {
                 // Any failure on either path, including a mode without a size, is reported as
                 // false by the catch below.
@@ -372,7 +372,7 @@ namespace Matrox.PowerDesk.Devices
                 }
             }
             private bool WindowsXPAttach(
-                Matrox.PowerDesk.Devices.ModeChange mode, Point position, bool test)
+                Matrox.PowerDesk.ModeChange mode, Point position, bool test)
             {
                 // First attach in registry, then...
 
@@ -403,7 +403,7 @@ namespace Matrox.PowerDesk.Devices
                 }
             }
             private bool Windows2000Attach(
-                Matrox.PowerDesk.Devices.ModeChange mode, Point position, bool test)
+                Matrox.PowerDesk.ModeChange mode, Point position, bool test)
             {
                 if (test)
                 {
@@ -469,7 +469,7 @@ namespace Matrox.PowerDesk.Devices
             /// enumerated mode of at least 800x600, trying 32, 24, 16 and then 8 bits per pixel.
             /// The result is always passed through FindNearestValidModeChange.
             /// </summary>
-            private Matrox.PowerDesk.Devices.ModeChange FindValidMode()
+            private Matrox.PowerDesk.ModeChange FindValidMode()
             {
                 MY.Win32Display.DEVMODE devmode = 
                     new MY.Win32Display.DEVMODE();
@@ -487,14 +487,14 @@ namespace Matrox.PowerDesk.Devices
                     // The registry mode is only usable if it states both width and height.
                     valid =
                         (devmode.dmFields & 
-                        MY.Win32Display.DEVMODE.DM_PELSWIDTH) 
+                        MY.Win32Display.DM_PELSWIDTH) 
                         ==
-                        MY.Win32Display.DEVMODE.DM_PELSWIDTH
+                        MY.Win32Display.DM_PELSWIDTH
                         &&
                         (devmode.dmFields & 
-                        MY.Win32Display.DEVMODE.DM_PELSHEIGHT)
+                        MY.Win32Display.DM_PELSHEIGHT)
                         ==
-                        MY.Win32Display.DEVMODE.DM_PELSHEIGHT;
+                        MY.Win32Display.DM_PELSHEIGHT;
                 }
                 if (valid)
                 {
@@ -502,16 +502,16 @@ namespace Matrox.PowerDesk.Devices
                     // sends the search to the fallbacks.
                     valid = false ==
                         ((devmode.dmFields & 
-                        MY.Win32Display.DEVMODE.DM_PELSWIDTH) 
+                        MY.Win32Display.DM_PELSWIDTH) 
                         == 
-                        MY.Win32Display.DEVMODE.DM_PELSWIDTH
+                        MY.Win32Display.DM_PELSWIDTH
                         &&
                         devmode.dmPelsWidth <= 0 
                         ||
                         (devmode.dmFields & 
-                        MY.Win32Display.DEVMODE.DM_PELSHEIGHT) 
+                        MY.Win32Display.DM_PELSHEIGHT) 
                         == 
-                        MY.Win32Display.DEVMODE.DM_PELSHEIGHT
+                        MY.Win32Display.DM_PELSHEIGHT
                         && 
                         devmode.dmPelsHeight <= 0);
                 }
@@ -546,15 +546,15 @@ namespace Matrox.PowerDesk.Devices
                             // Check if possible mode change at all
                             try
                             {
-                                PowerDesk.Devices.ModeChange mode =
-                                    new PowerDesk.Devices.ModeChange(
+                                PowerDesk.ModeChange mode =
+                                    new PowerDesk.ModeChange(
                                     new System.Drawing.Size(
                                     devmode.dmPelsWidth,
                                     devmode.dmPelsHeight),
                                     (int)devmode.dmBitsPerPel);
                                 // This may throw if no nearby mode exists. The catch then falls
                                 // through to the enumeration fallback.
-                                PowerDesk.Devices.ModeChange.FindNearestValidModeChange(
+                                PowerDesk.ModeChange.FindNearestValidModeChange(
                                     this, ref mode);
 
                                 devmode.dmBitsPerPel = mode.PixelDepth;
@@ -605,14 +605,14 @@ namespace Matrox.PowerDesk.Devices
                     }
                 }
 
-                PowerDesk.Devices.ModeChange desired = 
-                    new PowerDesk.Devices.ModeChange(
+                PowerDesk.ModeChange desired = 
+                    new PowerDesk.ModeChange(
                     new System.Drawing.Size(
                     devmode.dmPelsWidth, 
                     devmode.dmPelsHeight), 
                     (int)devmode.dmBitsPerPel);
 
-                Matrox.PowerDesk.Devices.ModeChange.FindNearestValidModeChange(
+                Matrox.PowerDesk.ModeChange.FindNearestValidModeChange(
                     this, ref desired);
 
                 return desired;
@@ -621,11 +621,11 @@ namespace Matrox.PowerDesk.Devices
             private Point FindValidPosition()
             {
                 int left = MY.Win32System.GetSystemMetrics((int)
-                    MY.Win32System.SystemMetric.SM_XVIRTUALSCREEN); 
+                    MY.Win32System.SM_INDEX.XVIRTUALSCREEN); 
                 int right = MY.Win32System.GetSystemMetrics((int)
-                    MY.Win32System.SystemMetric.SM_CXVIRTUALSCREEN); 
+                    MY.Win32System.SM_INDEX.CXVIRTUALSCREEN); 
                 int top = MY.Win32System.GetSystemMetrics((int)
-                    MY.Win32System.SystemMetric.SM_YVIRTUALSCREEN); 
+                    MY.Win32System.SM_INDEX.YVIRTUALSCREEN); 
 
                 return new Point(left + right, top);
             }
@@ -833,7 +833,7 @@ namespace Matrox.PowerDesk.Devices
           {
             // Removable devices are skipped, but deviceIndex still advances so enumeration
             // continues past them.
-            if ((displayDevice.StateFlags & MY.Win32Display.DISPLAY_DEVICE.DISPLAY_DEVICE_REMOVABLE) != 0)
+            if ((displayDevice.StateFlags & MY.Win32Display.DISPLAY_DEVICE_REMOVABLE) != 0)
             {
                 deviceIndex++;
                 continue;
@@ -850,9 +850,9 @@ namespace Matrox.PowerDesk.Devices
             info.EnumIndex = deviceIndex;
             info.DesktopIndex = desktopIndex;
             info.AttachedToDesktop = 
-              (MY.Win32Display.DISPLAY_DEVICE.DISPLAY_DEVICE_ATTACHED_TO_DESKTOP & 
+              (MY.Win32Display.DISPLAY_DEVICE_ATTACHED_TO_DESKTOP & 
               displayDevice.StateFlags) ==
-              MY.Win32Display.DISPLAY_DEVICE.DISPLAY_DEVICE_ATTACHED_TO_DESKTOP;
+              MY.Win32Display.DISPLAY_DEVICE_ATTACHED_TO_DESKTOP;
             sDisplayInfo[display] = info;
             sDisplayList.Add(display);
 
@@ -907,7 +907,7 @@ namespace Matrox.PowerDesk.Devices
                 while (MY.Win32Display.EnumDisplayDevices(null, deviceIndex,
                     ref displayDevice, 0))
                 {
-                    if ((displayDevice.StateFlags & MY.Win32Display.DISPLAY_DEVICE.DISPLAY_DEVICE_REMOVABLE) != 0)
+                    if ((displayDevice.StateFlags & MY.Win32Display.DISPLAY_DEVICE_REMOVABLE) != 0)
                     {
                         deviceIndex++;
                         continue;
@@ -924,9 +924,9 @@ namespace Matrox.PowerDesk.Devices
                         if (info.DeviceKey == displayDevice.DeviceKey)
                         {
                             info.AttachedToDesktop =
-                                (MY.Win32Display.DISPLAY_DEVICE.DISPLAY_DEVICE_ATTACHED_TO_DESKTOP &
+                                (MY.Win32Display.DISPLAY_DEVICE_ATTACHED_TO_DESKTOP &
                                 displayDevice.StateFlags) ==
-                                MY.Win32Display.DISPLAY_DEVICE.DISPLAY_DEVICE_ATTACHED_TO_DESKTOP;
+                                MY.Win32Display.DISPLAY_DEVICE_ATTACHED_TO_DESKTOP;
                         }
                     }
 

@@ -139,7 +139,7 @@ namespace Matrox.PowerDesk.Devices
 				if ( !( stateApplied || attributesApplied ) )
 					return;
 
-				Notifications.Notify( "Notifications.OutputSettings.Change", mOutput, sender );
+				Notifications.Notify( "Notifications.OutputSettings.Change", mOutput, new object[]{sender} );
 			}
 
 			bool IApplier.IsDirty
@@ -156,7 +156,7 @@ namespace Matrox.PowerDesk.Devices
 
 				t = mSetAttribs.Test();
 
-				tasks = CompletionTask.FromDriverData( mOutput.PowerDeskCompatibleAdapter.SafeDisplay, mSetAttribs.CompletionTasks );
+				tasks = CompletionTask.FromDriverData( mOutput.PowerDeskCompatibleAdapter.SafeDisplay, (gcDrvCompletionTask[]) mSetAttribs.CompletionTasks );
 
 				return t;
 			}
@@ -167,7 +167,7 @@ namespace Matrox.PowerDesk.Devices
 
 				t = mSetAttribs.Apply();
 
-				tasks = CompletionTask.FromDriverData( mOutput.PowerDeskCompatibleAdapter.SafeDisplay, mSetAttribs.CompletionTasks );
+				tasks = CompletionTask.FromDriverData( mOutput.PowerDeskCompatibleAdapter.SafeDisplay, (gcDrvCompletionTask[]) mSetAttribs.CompletionTasks );
 
 				// Cleared even when Apply returns false, so a failed apply leaves the staged value
 				// in place but no longer reports it as dirty.

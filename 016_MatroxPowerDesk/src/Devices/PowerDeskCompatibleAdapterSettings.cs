@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Matrox.Win32Wrapper;
 using Matrox.PowerDesk.Escapes;
 
 namespace Matrox.PowerDesk.Devices

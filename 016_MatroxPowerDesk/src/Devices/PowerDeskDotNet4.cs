@@ -427,8 +427,8 @@ namespace Matrox.PowerDesk.Devices
         /// TestMode checks a mode change without applying it. ChangeMode applies it, and
         /// ChangeModeInRegistry is the registry variant.
         /// </summary>
-        bool TestMode(Matrox.PowerDesk.Escapes.ModeChange mode);
-        bool ChangeMode(Matrox.PowerDesk.Escapes.ModeChange mode);
+        bool TestMode(ModeChange mode);
+        bool ChangeMode(ModeChange mode);
         bool ChangeModeInRegistry(ModeChange mode);
         bool ReEnable();
         void Detach();
@@ -485,10 +485,10 @@ namespace Matrox.PowerDesk.Devices
         /// </summary>
         bool AttachToDesktop();
         bool AttachToDesktop(bool test);
-        bool AttachToDesktop(Matrox.PowerDesk.Escapes.ModeChange mode);
-        bool AttachToDesktop(Matrox.PowerDesk.Escapes.ModeChange mode, bool test);
-        bool AttachToDesktop(Matrox.PowerDesk.Escapes.ModeChange mode, Point position);
-        bool AttachToDesktop(Matrox.PowerDesk.Escapes.ModeChange mode, Point position, bool test);
+        bool AttachToDesktop(ModeChange mode);
+        bool AttachToDesktop(ModeChange mode, bool test);
+        bool AttachToDesktop(ModeChange mode, Point position);
+        bool AttachToDesktop(ModeChange mode, Point position, bool test);
         Mode[] AvailableModes {get;}
         Mode[] AvailableRawModes {get; }
     }
@@ -704,7 +704,7 @@ namespace Matrox.PowerDesk.Devices
         GrayPaletteMode[] SupportedGrayPaletteModes { get; }
         UseKiloGray UseKiloGray { get; set; }
     
-        Matrox.PowerDesk.Escapes.UseColors UseColors { get; set; }
+        UseColors UseColors { get; set; }
 
         bool UseEdgeOverlapAdjustments { get; set; }
         /// <summary>

@@ -50,7 +50,7 @@ namespace Matrox.PowerDesk.Features
                                             rect.Width, rect.Height,
                                             handleDesktop,
                                             rect.X, rect.Y,
-                                            Win32Gdi.SRCCOPY);
+                                            Win32Gdi.ROP_FLAGS.SRCCOPY);
 
                 // Both device contexts must be released before the Graphics objects can be used
                 // again.

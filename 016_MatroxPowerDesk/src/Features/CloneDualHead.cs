@@ -34,7 +34,7 @@ namespace Matrox.PowerDesk.Features
             {
                 // The source is always Output0 of the adapter; only the destination is chosen by
                 // the caller.
-                mClone = Clone.FromOutputs(adapter, new IAttachedOutput[] { AttachedOutput.FromOutput(Output.FromAdapter(adapter, AdapterOutputId.Output0)) }, new IOutput[] { destOutput });
+                mClone = Clone.FromOutputs(adapter, new IAttachedOutput[] { AttachedOutput.FromOutput(Output.FromAdapter(adapter, 0)) }, new IOutput[] { destOutput });
             }
             #endregion
             #region ICloneDualHead
@@ -156,7 +156,7 @@ namespace Matrox.PowerDesk.Features
                 throw new ArgumentNullException("adapter");
             }
 
-            IOutput destOutput = Output.FromAdapter(adapter, AdapterOutputId.Output1);
+            IOutput destOutput = Output.FromAdapter(adapter, 1);
             // Throws if the adapter has no second output, since a dual-head clone needs one.
             if (destOutput == null)
             {

@@ -461,7 +461,7 @@ namespace Matrox.PowerDesk.Features
 					return new IDVDMaxSourceAttributesImpl(dvdMax, output);
 				}
 
-				private class IDVDMaxSourceAttributesImpl : IDVDMaxSourceAttributes, IAttributesApplier
+				private class IDVDMaxSourceAttributesImpl : IDVDMaxSourceAttributes, IAttributesApplier, IApplier, IAttributesUpdater
 				{
 					public IDVDMaxSourceAttributesImpl(IDVDMaxImpl dvdMax, dev.IAttachedOutput output)
 					{
@@ -488,22 +488,22 @@ namespace Matrox.PowerDesk.Features
 							ArrayList attribs = new ArrayList();
 							// An attribute is listed only when all bits of its flag are set in the
 							// driver mask.
-							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxAttribsHelper.SourceAttribs.PreserveAspectRatio) == (int)DVDMaxAttribsHelper.SourceAttribs.PreserveAspectRatio)
+							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxSourceAttribute.PreserveAspectRatio) == (int)DVDMaxSourceAttribute.PreserveAspectRatio)
 							{	
 								attribs.Add(DVDMaxSourceAttribute.PreserveAspectRatio);
 							}
 							
-							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxAttribsHelper.SourceAttribs.PreserveCropping) == (int)DVDMaxAttribsHelper.SourceAttribs.PreserveCropping)
+							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxSourceAttribute.PreserveCropping) == (int)DVDMaxSourceAttribute.PreserveCropping)
 							{
 								attribs.Add(DVDMaxSourceAttribute.PreserveCropping);
 							}
 							
-							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxAttribsHelper.SourceAttribs.SyncMethod) == (int)DVDMaxAttribsHelper.SourceAttribs.SyncMethod)
+							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxSourceAttribute.SyncMethod) == (int)DVDMaxSourceAttribute.SyncMethod)
 							{
 								attribs.Add(DVDMaxSourceAttribute.SyncMethod);
 							}
 
-							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxAttribsHelper.SourceAttribs.ChangeFieldOrder) == (int)DVDMaxAttribsHelper.SourceAttribs.ChangeFieldOrder)
+							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxSourceAttribute.ChangeFieldOrder) == (int)DVDMaxSourceAttribute.ChangeFieldOrder)
 							{
 								attribs.Add(DVDMaxSourceAttribute.ChangeFieldOrder);
 							}
@@ -520,22 +520,22 @@ namespace Matrox.PowerDesk.Features
 							FindFeatureSourcesAdjustableAttributes adjustableAttribs = new FindFeatureSourcesAdjustableAttributes(this.mDVDMax.mFeature.Adapter.SafeDisplay.Name, (uint)this.mDVDMax.mFeature.Handle, Feature.OutputCombination.FromOutputs(this.mDVDMax.mFeature.Sources));
 							
 							ArrayList attribs = new ArrayList();
-							if ((adjustableAttribs.AdjustableAttributes & (int)DVDMaxAttribsHelper.SourceAttribs.PreserveAspectRatio) == (int)DVDMaxAttribsHelper.SourceAttribs.PreserveAspectRatio)
+							if ((adjustableAttribs.AdjustableAttributes & (int)DVDMaxSourceAttribute.PreserveAspectRatio) == (int)DVDMaxSourceAttribute.PreserveAspectRatio)
 							{	
 								attribs.Add(DVDMaxSourceAttribute.PreserveAspectRatio);
 							}
 							
-							if ((adjustableAttribs.AdjustableAttributes & (int)DVDMaxAttribsHelper.SourceAttribs.PreserveCropping) == (int)DVDMaxAttribsHelper.SourceAttribs.PreserveCropping)
+							if ((adjustableAttribs.AdjustableAttributes & (int)DVDMaxSourceAttribute.PreserveCropping) == (int)DVDMaxSourceAttribute.PreserveCropping)
 							{
 								attribs.Add(DVDMaxSourceAttribute.PreserveCropping);
 							}
 							
-							if ((adjustableAttribs.AdjustableAttributes & (int)DVDMaxAttribsHelper.SourceAttribs.SyncMethod) == (int)DVDMaxAttribsHelper.SourceAttribs.SyncMethod)
+							if ((adjustableAttribs.AdjustableAttributes & (int)DVDMaxSourceAttribute.SyncMethod) == (int)DVDMaxSourceAttribute.SyncMethod)
 							{
 								attribs.Add(DVDMaxSourceAttribute.SyncMethod);
 							}
 
-							if ((adjustableAttribs.AdjustableAttributes & (int)DVDMaxAttribsHelper.SourceAttribs.ChangeFieldOrder) == (int)DVDMaxAttribsHelper.SourceAttribs.ChangeFieldOrder)
+							if ((adjustableAttribs.AdjustableAttributes & (int)DVDMaxSourceAttribute.ChangeFieldOrder) == (int)DVDMaxSourceAttribute.ChangeFieldOrder)
 							{
 								attribs.Add(DVDMaxSourceAttribute.ChangeFieldOrder);
 							}
@@ -748,22 +748,22 @@ namespace Matrox.PowerDesk.Features
 						object instanceSettings = new Feature.FeatureInstance(this.mDVDMax.mFeature);
 
 						// use features that were applied. this could have changed by sending the set of data down
-						if ((this.mSetAttribs.AppliedAttributes & (int)DVDMaxAttribsHelper.SourceAttribs.PreserveAspectRatio) == (int)DVDMaxAttribsHelper.SourceAttribs.PreserveAspectRatio)
+						if ((this.mSetAttribs.AppliedAttributes & (int)DVDMaxSourceAttribute.PreserveAspectRatio) == (int)DVDMaxSourceAttribute.PreserveAspectRatio)
 						{
 							editor.SetSettingEx("Feature.DVDMax.PreserveAspectRatio", instanceSettings, this.mNewPreserveAspectRatio);
 						}
 
-						if ((this.mSetAttribs.AppliedAttributes & (int)DVDMaxAttribsHelper.SourceAttribs.PreserveCropping) == (int)DVDMaxAttribsHelper.SourceAttribs.PreserveCropping)
+						if ((this.mSetAttribs.AppliedAttributes & (int)DVDMaxSourceAttribute.PreserveCropping) == (int)DVDMaxSourceAttribute.PreserveCropping)
 						{
 							editor.SetSettingEx("Feature.DVDMax.PreserveCropping", instanceSettings, this.mNewPreserveCropping);
 						}
 
-						if ((this.mSetAttribs.AppliedAttributes & (int)DVDMaxAttribsHelper.SourceAttribs.SyncMethod) == (int)DVDMaxAttribsHelper.SourceAttribs.SyncMethod)
+						if ((this.mSetAttribs.AppliedAttributes & (int)DVDMaxSourceAttribute.SyncMethod) == (int)DVDMaxSourceAttribute.SyncMethod)
 						{
 							editor.SetSettingEx("Feature.DVDMax.SyncMethod", instanceSettings, this.mNewSyncMethod);
 						}
 
-						if ((this.mSetAttribs.AppliedAttributes & (int)DVDMaxAttribsHelper.SourceAttribs.ChangeFieldOrder) == (int)DVDMaxAttribsHelper.SourceAttribs.ChangeFieldOrder)
+						if ((this.mSetAttribs.AppliedAttributes & (int)DVDMaxSourceAttribute.ChangeFieldOrder) == (int)DVDMaxSourceAttribute.ChangeFieldOrder)
 						{
 							editor.SetSettingEx("Feature.DVDMax.ChangeFieldOrder", instanceSettings, this.mNewChangeFieldOrder);
 						}
@@ -843,7 +843,7 @@ namespace Matrox.PowerDesk.Features
 					return new IDVDMaxDestinationAttributesImpl(dvdMax, output);
 				}
 
-				private class IDVDMaxDestinationAttributesImpl : IDVDMaxDestinationAttributes, IAttributesApplier
+				private class IDVDMaxDestinationAttributesImpl : IDVDMaxDestinationAttributes, IAttributesApplier, IApplier, IAttributesUpdater
 				{
 					public IDVDMaxDestinationAttributesImpl(IDVDMaxImpl dvdMax, dev.IOutput output)
 					{
@@ -864,12 +864,12 @@ namespace Matrox.PowerDesk.Features
 							FindFeatureDestinationSupportedAttributes supportedAttribs = new FindFeatureDestinationSupportedAttributes(this.mDVDMax.mFeature.Adapter.SafeDisplay.Name, (uint)this.mDVDMax.mFeature.Handle, Feature.OutputCombination.FromOutputs(this.mDVDMax.mFeature.Destinations));
 							
 							ArrayList attribs = new ArrayList();
-							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxAttribsHelper.DestAttribs.AspectRatio) == (int)DVDMaxAttribsHelper.DestAttribs.AspectRatio)
+							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxDestinationAttribute.AspectRatio) == (int)DVDMaxDestinationAttribute.AspectRatio)
 							{	
 								attribs.Add(DVDMaxDestinationAttribute.AspectRatio);
 							}
 							
-							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxAttribsHelper.DestAttribs.ToggleStream) == (int)DVDMaxAttribsHelper.DestAttribs.ToggleStream)
+							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxDestinationAttribute.ToggleStream) == (int)DVDMaxDestinationAttribute.ToggleStream)
 							{
 								attribs.Add(DVDMaxDestinationAttribute.ToggleStream);
 							}
@@ -886,12 +886,12 @@ namespace Matrox.PowerDesk.Features
 							FindFeatureDestinationsAdjustableAttributes adjustableAttribs = new FindFeatureDestinationsAdjustableAttributes(this.mDVDMax.mFeature.Adapter.SafeDisplay.Name, (uint)this.mDVDMax.mFeature.Handle, Feature.OutputCombination.FromOutputs(this.mDVDMax.mFeature.Destinations));
 							
 							ArrayList attribs = new ArrayList();
-							if ((adjustableAttribs.AdjustableAttributes & (int)DVDMaxAttribsHelper.DestAttribs.AspectRatio) == (int)DVDMaxAttribsHelper.DestAttribs.AspectRatio)
+							if ((adjustableAttribs.AdjustableAttributes & (int)DVDMaxDestinationAttribute.AspectRatio) == (int)DVDMaxDestinationAttribute.AspectRatio)
 							{	
 								attribs.Add(DVDMaxDestinationAttribute.AspectRatio);
 							}
 							
-							if ((adjustableAttribs.AdjustableAttributes & (int)DVDMaxAttribsHelper.DestAttribs.ToggleStream) == (int)DVDMaxAttribsHelper.DestAttribs.ToggleStream)
+							if ((adjustableAttribs.AdjustableAttributes & (int)DVDMaxDestinationAttribute.ToggleStream) == (int)DVDMaxDestinationAttribute.ToggleStream)
 							{
 								attribs.Add(DVDMaxDestinationAttribute.ToggleStream);
 							}
@@ -1064,7 +1064,7 @@ namespace Matrox.PowerDesk.Features
 						object instanceSettings = new Feature.FeatureInstance(this.mDVDMax.mFeature);
 
 						// use features that were applied. this could have changed by sending the set of data down
-						if ((this.mSetAttribs.AppliedAttributes & (int)DVDMaxAttribsHelper.DestAttribs.AspectRatio) == (int)DVDMaxAttribsHelper.DestAttribs.AspectRatio)
+						if ((this.mSetAttribs.AppliedAttributes & (int)DVDMaxDestinationAttribute.AspectRatio) == (int)DVDMaxDestinationAttribute.AspectRatio)
 						{
 							editor.SetSettingEx("Feature.DVDMax.AspectRatio", instanceSettings, this.mNewAspectRatio);
 						}

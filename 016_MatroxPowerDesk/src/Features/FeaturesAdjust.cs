@@ -266,7 +266,7 @@ namespace Matrox.PowerDesk.Features {
           return new IFeaturesAdjustDestinationAttributesImpl(featuresAdjust, output);
         }
         
-        private class IFeaturesAdjustDestinationAttributesImpl : IFeaturesAdjustDestinationAttributes, IAttributesApplier {
+        private class IFeaturesAdjustDestinationAttributesImpl : IFeaturesAdjustDestinationAttributes, IAttributesApplier, IApplier, IAttributesUpdater {
           private IFeaturesAdjustImpl mFeaturesAdjust;
           private IOutput mOutput;
 
@@ -441,7 +441,7 @@ namespace Matrox.PowerDesk.Features {
             // state
             result=mSetAttribs.Test();
 
-            tasks=CompletionTask.FromDriverData(mFeaturesAdjust.mFeature.Adapter.SafeDisplay, mSetAttribs.CompletionTasks);
+            tasks=CompletionTask.FromDriverData(mFeaturesAdjust.mFeature.Adapter.SafeDisplay, (gcDrvCompletionTask[])mSetAttribs.CompletionTasks);
 
             return result;
           }
@@ -453,7 +453,7 @@ namespace Matrox.PowerDesk.Features {
             // state
             result=mSetAttribs.Apply();
 
-            tasks=CompletionTask.FromDriverData(mFeaturesAdjust.mFeature.Adapter.SafeDisplay, mSetAttribs.CompletionTasks);
+            tasks=CompletionTask.FromDriverData(mFeaturesAdjust.mFeature.Adapter.SafeDisplay, (gcDrvCompletionTask[])mSetAttribs.CompletionTasks);
 
             // reset flags
             mFixedResolutionDirty=false;

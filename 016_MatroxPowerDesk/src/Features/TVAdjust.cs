@@ -546,7 +546,7 @@ public sealed class TVAdjust
 				// values.
 				tasks	= CompletionTask.FromDriverData(
 					mFeature.Adapter.SafeDisplay,
-					mSetAttribs.CompletionTasks);
+					(gcDrvCompletionTask[])mSetAttribs.CompletionTasks);
 	
 				return result;
 			}
@@ -557,7 +557,7 @@ public sealed class TVAdjust
 				result		= this.mSetAttribs.Apply();
 				tasks		= CompletionTask.FromDriverData(
 					mFeature.Adapter.SafeDisplay,
-					mSetAttribs.CompletionTasks);
+					(gcDrvCompletionTask[])mSetAttribs.CompletionTasks);
 
 				// The dirty flag is cleared even when Apply returns false, so a failed apply is
 				// not retried as dirty.

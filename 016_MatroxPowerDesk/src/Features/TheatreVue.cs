@@ -598,7 +598,7 @@ namespace Matrox.PowerDesk.Features
                         // from the same request object.
                         Boolean status = false; // pessimistic
                         status = mSetAttribs.Test();
-                        tasks = CompletionTask.FromDriverData(mTheatreVue.mFeature.Adapter.SafeDisplay, mSetAttribs.CompletionTasks);
+                        tasks = CompletionTask.FromDriverData(mTheatreVue.mFeature.Adapter.SafeDisplay, (gcDrvCompletionTask[])mSetAttribs.CompletionTasks);
                         return status;
                     }
 
@@ -610,7 +610,7 @@ namespace Matrox.PowerDesk.Features
                     {
                         Boolean status = false;
                         status = mSetAttribs.Apply();
-                        tasks = CompletionTask.FromDriverData(mTheatreVue.mFeature.Adapter.SafeDisplay, mSetAttribs.CompletionTasks);
+                        tasks = CompletionTask.FromDriverData(mTheatreVue.mFeature.Adapter.SafeDisplay, (gcDrvCompletionTask[])mSetAttribs.CompletionTasks);
 
                         // Source changes are cleared and saved even when the driver call fails;
                         // only the AppliedAttributes bits decide what gets stored.
@@ -890,7 +890,7 @@ namespace Matrox.PowerDesk.Features
 
                             for (int ix = 0; ix < theatreVueDestinations.SupportedModes.Length; ++ix)
                             {
-                                DisplayMode mode = theatreVueDestinations.SupportedModes[ix];
+                                DisplayMode mode = (DisplayMode)theatreVueDestinations.SupportedModes.GetValue(ix);
 
                                 // Mode is filled in place through the array element. That only
                                 // sticks if Mode is a value type, which the field assignments on
@@ -981,7 +981,7 @@ namespace Matrox.PowerDesk.Features
                             {
                                 // Driver values are cast without checking, so the list follows the
                                 // driver's order.
-                                supportedOrientations[i] = (TheatreVueOrientation) theatreVueDestinations.SupportedOrientations[i];
+                                supportedOrientations[i] = (TheatreVueOrientation)(int) theatreVueDestinations.SupportedOrientations.GetValue(i);
                             }
                             return supportedOrientations;
                         }
@@ -1056,7 +1056,7 @@ namespace Matrox.PowerDesk.Features
                     {
                         Boolean status = false; // pessimistic
                         status = mSetAttribs.Test();
-                        tasks = CompletionTask.FromDriverData(mTheatreVue.mFeature.Adapter.SafeDisplay, mSetAttribs.CompletionTasks);
+                        tasks = CompletionTask.FromDriverData(mTheatreVue.mFeature.Adapter.SafeDisplay, (gcDrvCompletionTask[])mSetAttribs.CompletionTasks);
                         return status;
                     }
 
@@ -1068,7 +1068,7 @@ namespace Matrox.PowerDesk.Features
                     {
                         Boolean status = false;
                         status = mSetAttribs.Apply();
-                        tasks = CompletionTask.FromDriverData(mTheatreVue.mFeature.Adapter.SafeDisplay, mSetAttribs.CompletionTasks);
+                        tasks = CompletionTask.FromDriverData(mTheatreVue.mFeature.Adapter.SafeDisplay, (gcDrvCompletionTask[])mSetAttribs.CompletionTasks);
 
                         mFilteringDirty = false;
                         mOrientationDirty = false;

@@ -7,7 +7,6 @@ using Microsoft.Win32;
 
 namespace Matrox.PowerDesk.Features
 {
-    using Matrox.PowerDesk.Resources.Strings;
 
     #region TheatreVue dual head
 

@@ -4,7 +4,6 @@ namespace Matrox.PowerDesk.Features
   using StaticManagers = Matrox.PowerDesk.StaticManagers;
 
   using Devices = Matrox.PowerDesk.Devices;
-  using DevicesHelper = Matrox.PowerDesk.Devices.Helper;
 
   /// <summary>
   /// Helper class for TheatreVue

@@ -266,7 +266,7 @@ namespace Matrox.PowerDesk.Features
                     return new IZoomSourceAttributesImpl(zoom, output);
                 }
             
-                private class IZoomSourceAttributesImpl : IZoomSourceAttributes, IAttributesApplier
+                private class IZoomSourceAttributesImpl : IZoomSourceAttributes, IAttributesApplier, IApplier, IAttributesUpdater
                 {
             
                     private IZoomImpl                       mZoom;
@@ -445,7 +445,7 @@ namespace Matrox.PowerDesk.Features
                         bool testResult = false;
                         
                         testResult = mSetAttribs.Test();
-                        tasks = CompletionTask.FromDriverData(mZoom.mFeature.Adapter.SafeDisplay, mSetAttribs.CompletionTasks);
+                        tasks = CompletionTask.FromDriverData(mZoom.mFeature.Adapter.SafeDisplay, (gcDrvCompletionTask[])mSetAttribs.CompletionTasks);
                     
                         return testResult;
                     }
@@ -455,7 +455,7 @@ namespace Matrox.PowerDesk.Features
                         bool applyResult = false;
                         
                         applyResult = mSetAttribs.Apply();
-                        tasks = CompletionTask.FromDriverData(mZoom.mFeature.Adapter.SafeDisplay, mSetAttribs.CompletionTasks);
+                        tasks = CompletionTask.FromDriverData(mZoom.mFeature.Adapter.SafeDisplay, (gcDrvCompletionTask[])mSetAttribs.CompletionTasks);
                         
                         // Dirty flags are cleared even when the driver's Apply returns false. Only
                         // attributes that the driver reports as applied are saved to the user
@@ -515,7 +515,7 @@ namespace Matrox.PowerDesk.Features
                 }
     
             
-                private class IZoomDestinationAttributesImpl : IZoomDestinationAttributes, IAttributesApplier
+                private class IZoomDestinationAttributesImpl : IZoomDestinationAttributes, IAttributesApplier, IApplier, IAttributesUpdater
                 {
             
                     private IZoomImpl               mZoom;
@@ -668,7 +668,7 @@ namespace Matrox.PowerDesk.Features
                         bool testResult = false;
                         
                         testResult = mSetAttribs.Test();
-                        tasks = CompletionTask.FromDriverData(mZoom.mFeature.Adapter.SafeDisplay, mSetAttribs.CompletionTasks);
+                        tasks = CompletionTask.FromDriverData(mZoom.mFeature.Adapter.SafeDisplay, (gcDrvCompletionTask[])mSetAttribs.CompletionTasks);
                     
                         return testResult;
                     }
@@ -678,7 +678,7 @@ namespace Matrox.PowerDesk.Features
                         bool applyResult = false;
                         
                         applyResult = mSetAttribs.Apply();
-                        tasks = CompletionTask.FromDriverData(mZoom.mFeature.Adapter.SafeDisplay, mSetAttribs.CompletionTasks);
+                        tasks = CompletionTask.FromDriverData(mZoom.mFeature.Adapter.SafeDisplay, (gcDrvCompletionTask[])mSetAttribs.CompletionTasks);
                         
                         // The dirty flag is cleared whatever the driver's result. Filtering is
                         // saved only when bit 1 is set in the applied mask.

@@ -6,7 +6,6 @@ using Matrox.PowerDesk.Devices;
 
 namespace Matrox.PowerDesk.Features
 {
-    using Matrox.PowerDesk.Resources.Strings;
 
     #region Zoom dual head
 

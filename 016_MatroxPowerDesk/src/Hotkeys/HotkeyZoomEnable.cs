@@ -5,7 +5,6 @@ using System.Drawing;
 using Matrox.PowerDesk.Features;
 using Matrox.PowerDesk.Escapes;
 using Matrox.PowerDesk.Devices;
-using Matrox.PowerDesk.Properties;
 using SolleNix;
 
 namespace Matrox.PowerDesk.Hotkeys

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Matrox.PowerDesk.Features;
 using Matrox.PowerDesk.Escapes;
 using Matrox.PowerDesk.Devices;
-using Matrox.PowerDesk.Properties;
 using SolleNix;
 
 namespace Matrox.PowerDesk.Hotkeys

@@ -44,6 +44,6 @@ namespace Matrox.PowerDesk.Hotkeys
 		/// It allows for PlugIns to be exchanged, added, or removed, 
 		/// without forcing configurations in PowerDesk's source code.
 		/// </summary>
-		string Descriptor { get; }
+		string PluginDescriptor { get; }
 	}
 }

@@ -55,7 +55,7 @@ namespace Matrox.PowerDesk.Hotkeys
 			}
 		}
 
-		string IHotkeysPlugIn.Descriptor
+		string IHotkeysPlugIn.PluginDescriptor
 		{
 			get
 			{

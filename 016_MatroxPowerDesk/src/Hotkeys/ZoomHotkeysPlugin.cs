@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Matrox.PowerDesk.Features;
 using Matrox.PowerDesk.Escapes;
 using Matrox.PowerDesk.Devices;
-using Matrox.PowerDesk.Properties;
 using SolleNix;
 
 namespace Matrox.PowerDesk.Hotkeys
@@ -85,7 +84,7 @@ namespace Matrox.PowerDesk.Hotkeys
 		/// <summary>
 		/// Gets this plug-in's descriptor, which should be unique and start with "HotkeyItem.".
 		/// </summary>
-		string IHotkeysPlugIn.Descriptor
+		string IHotkeysPlugIn.PluginDescriptor
 		{
 			get
 			{

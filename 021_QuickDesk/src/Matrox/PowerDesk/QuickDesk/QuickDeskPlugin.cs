@@ -4,15 +4,9 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Reflection;
 using Matrox.PowerDesk;
-using Matrox.PowerDesk.Configuration;
 using Matrox.PowerDesk.Plugins;
-using Matrox.PowerDesk.Installation;
 using Matrox.PowerDesk.Settings;
-using Matrox.PowerDesk.Security;
-using Matrox.PowerDesk.Icons;
 using Matrox.PowerDesk.Devices;
-using Matrox.PowerDesk.MainMenu;
-using Matrox.PowerDesk.EventsArguments;
 using Matrox.ResourceManagement;
 
 namespace Matrox.PowerDesk.QuickDesk
@@ -28,6 +22,7 @@ namespace Matrox.PowerDesk.QuickDesk
         bool ILifetimePlugIn.Initialize ()
         {
             CustomSystemEvents.DisplayChanged += new EventHandler (DisplayChanged);
+            SettingsEvents.SettingChanged += new EventHandler (SettingsChanged);
             return true;
         }
         
@@ -55,6 +50,7 @@ namespace Matrox.PowerDesk.QuickDesk
             // Removing a newly created delegate still works, because delegates that point to the
             // same target and method compare equal.
             CustomSystemEvents.DisplayChanged -= new EventHandler (DisplayChanged);
+            SettingsEvents.SettingChanged -= new EventHandler (SettingsChanged);
         }
 
         bool IQuickDeskIcon.Visible
@@ -102,6 +98,17 @@ namespace Matrox.PowerDesk.QuickDesk
             ((IQuickDeskIcon) this).Visible =
                 (bool) UserSettings.SettingsEditor.GetSetting
                 ("QuickDesk.ShowIcon", true);
+        }
+
+        /// <summary>
+        /// A changed setting (the saved preference or the admin-only policy) is applied to the
+        /// icon. The preference is only read here: saving it as the Visible setter does would
+        /// raise this event again.
+        /// </summary>
+        private void SettingsChanged (object sender, EventArgs args)
+        {
+            bool value = (bool) UserSettings.SettingsEditor.GetSetting ("QuickDesk.ShowIcon", true);
+            mIcon.Visible = value && (PowerDeskCompatibleAdapter.All.Length > 0) && UIShouldBeDisplayed;
         }
 
         /// <summary>
