@@ -10,7 +10,6 @@ using System.Drawing;
 
 
 using Matrox.PowerDesk.DeviceView;
-using Matrox.PowerDesk.PlugIns;
 using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Win32Wrapper;
 using Matrox.PowerDesk.Escapes;

@@ -13,19 +13,12 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
 
-using Matrox.Common;
 using SolleNix;
-using Matrox.Graphics;
 using Matrox.PowerDesk.Escapes;
-using Matrox.PowerDesk.Fonts;
 using Matrox.PowerDesk.Features;
-using Matrox.PowerDesk.Features.Including.SizeAndPosition;
 using Matrox.PowerDesk.Devices;
 
 using Matrox.PowerDesk.Win32Wrapper;
-using HookManagerLibrary;
-using Matrox.PowerDesk.Hook;
-using Matrox.PowerDesk.Security;
 
 
 namespace Matrox.PowerDesk.UI

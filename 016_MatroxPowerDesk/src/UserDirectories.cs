@@ -16,6 +16,9 @@ namespace Matrox.PowerDesk
 				DirectoryInfo	vRoot = new DirectoryInfo( Environment.GetFolderPath( System.Environment.SpecialFolder.LocalApplicationData ) );
 				DirectoryInfo	vMatroxDirectory = null;
 
+				// Outside Windows the local application data folder of a new user may not exist yet.
+				vRoot.Create();
+
 				// GetDirectories takes a search pattern, so the exact name check guards against
 				// any wider match; if none is found the folder is created.
 				foreach( DirectoryInfo vCurrentDirectory in vRoot.GetDirectories( "Matrox" ) )

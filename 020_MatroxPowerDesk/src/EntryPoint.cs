@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.IO;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Resources;
 using System.Runtime.Remoting;
@@ -45,6 +46,7 @@ namespace Matrox.PowerDesk
 
                 // Is there already a running Instance?
                 sPDHFMutex =new Mutex( true, "PowerDesk.Exists", out Result );
+                Result = Result && !IsInstanceListening( "Matrox.PowerDesk.IPCPipe." + Environment.UserName );
 
                 // Ensure log file
                 String lLogFileName = UserDirectories.CurrentPowerDesk.FullName+"\\PDeskNet.Log";
@@ -113,6 +115,11 @@ namespace Matrox.PowerDesk
 
                         // Register Ipc Channel //
                         ChannelServices.RegisterChannel( ipc, false );
+
+                        // Register a client channel of its own name for the proxies to the singletons //
+                        IDictionary ClientProps = new Hashtable();
+                        ClientProps["name"] = "ipcclient";
+                        ChannelServices.RegisterChannel( new IpcClientChannel( ClientProps, null ), false );
 
                         SingletonThread.Initialize();
 
@@ -207,6 +214,24 @@ namespace Matrox.PowerDesk
             {
                 if ( sPDHFMutex != null )
                     sPDHFMutex.Close();
+            }
+        }
+
+        // Named mutexes are not shared between processes under Mono: a running instance is
+        // also known by its IPC pipe answering.
+        private static bool IsInstanceListening( string pipeName )
+        {
+            try
+            {
+                using ( Socket Pipe = new Socket( AddressFamily.Unix, SocketType.Stream, ProtocolType.IP ) )
+                {
+                    Pipe.Connect( new Mono.Unix.UnixEndPoint( Path.Combine( Path.GetTempPath(), pipeName ) ) );
+                    return true;
+                }
+            }
+            catch ( SocketException )
+            {
+                return false;
             }
         }
 
