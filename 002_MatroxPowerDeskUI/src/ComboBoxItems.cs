@@ -1,7 +1,7 @@
 using System;
 using System.Text;
-using Matrox.PowerDesk.Hooks.MaxView;
-using Matrox.PowerDesk.Hooks.CenterDialog;
+using static Matrox.PowerDesk.Hooks.MaxView;
+using static Matrox.PowerDesk.Hooks.CenterDialog;
 
 namespace Matrox.PowerDesk.UI
 {
@@ -186,19 +186,19 @@ namespace Matrox.PowerDesk.UI
             System.Resources.ResourceManager resManager = new System.Resources.ResourceManager(typeof(Matrox.PowerDesk.UI.PanelDesktopManagement));
 
             string sReturn = "";
-            // SPAN and any policy without a case yield an empty string, so those items all show
+            // InDisplay and any policy without a case yield an empty string, so those items all show
             // the same blank text and hash.
             switch (mMaxViewPolicy)
             {
-                case MaxViewPolicy.MAXVIEW_POLICY_CENTER:
+                case MaxViewPolicy.InParentOutput:
                     // Center on desktop
                     sReturn = string.Format(resManager.GetString("ComboBoxMaxView.Items"));
                     break;
-                case MaxViewPolicy.MAXVIEW_POLICY_MAINONLY:
+                case MaxViewPolicy.InOutput:
                     // Main display ...(+ outputs)
                     sReturn = base.ToString();
                     break;
-                case MaxViewPolicy.MAXVIEW_POLICY_SPAN:
+                case MaxViewPolicy.InDisplay:
                     break;
             }
 
@@ -249,20 +249,20 @@ namespace Matrox.PowerDesk.UI
             System.Resources.ResourceManager resManager = new System.Resources.ResourceManager(typeof(Matrox.PowerDesk.UI.PanelDesktopManagement));
 
             string sReturn = "";
-            // Only SPAN shows the display and output text; the other listed policies use fixed
+            // Only InOutput shows the display and output text; the other listed policies use fixed
             // resource strings, and an unlisted policy shows an empty string.
             switch (mCenterDialogPolicy)
             {
-                case CenterDialog_Policy.CENTERDIALOG_POLICY_MAINONLY:
+                case CenterDialog_Policy.InWindow:
                     sReturn = string.Format(resManager.GetString("ComboBoxCenterPopup.Items"));
                     break;
-                case CenterDialog_Policy.CENTERDIALOG_POLICY_VIEW:
+                case CenterDialog_Policy.InMouseOutput:
                     sReturn = string.Format(resManager.GetString("ComboBoxCenterPopup.Items1"));
                     break;
-                case CenterDialog_Policy.CENTERDIALOG_POLICY_MAIN:
+                case CenterDialog_Policy.InParentOutput:
                     sReturn = string.Format(resManager.GetString("ComboBoxCenterPopup.Items2"));
                     break;
-                case CenterDialog_Policy.CENTERDIALOG_POLICY_SPAN:
+                case CenterDialog_Policy.InOutput:
                     sReturn = base.ToString();
                     break;
             }

@@ -72,7 +72,7 @@ namespace Matrox.PowerDesk.UI
                     x = outputBounds.X + output.Area.Width / 2 - outputTextSize.Width / 2;
                     y = outputBounds.Y + output.Area.Height / 2 - outputTextSize.Height / 2;
                 }
-                else if (position == IdentificationPosition.TopLeft)
+                else if (position == IdentificationPosition.UpperLeft)
                 {
                     x = outputBounds.X;
                     y = outputBounds.Y;

@@ -114,26 +114,19 @@ namespace Matrox.PowerDesk.UI
                 {
                     try
                     {
-                        string arg = "win32_logicaldisk.deviceid=\"";
-                        // The first two characters of "C:\" give "C:", which is the DeviceID key
-                        // of Win32_LogicalDisk.
-                        arg += drive.Substring(0, 2);
-                        arg += "\"";
+                        // DriveInfo gives the type and the volume name of each root, such as
+                        // "C:\" or "/", on every host. Any drive whose property read throws, such
+                        // as an empty removable drive, is left out of the list.
+                        System.IO.DriveInfo disk = new System.IO.DriveInfo(drive);
 
-                        System.Management.ManagementObject disk = new System.Management.ManagementObject(arg);
-                        // Get loads the properties. Any drive whose query or property read throws
-                        // is left out of the list.
-                        disk.Get();
-
-                        UInt32 type = (UInt32)disk["DriveType"];
-                        switch (type)
+                        switch (disk.DriveType)
                         {
-                            case 3: // Local Drives
+                            case System.IO.DriveType.Fixed: // Local Drives
                                 // Local drives start checked and network drives start unchecked.
-                                this.CheckedListBoxDrives.Items.Add(new Drive(disk["VolumeName"] + " (" + disk["Caption"] + ")", drive), true);
+                                this.CheckedListBoxDrives.Items.Add(new Drive(disk.VolumeLabel + " (" + disk.Name + ")", drive), true);
                                 break;
-                            case 4: // Mapped Network Drives
-                                this.CheckedListBoxDrives.Items.Add(new Drive(disk["ProviderName"] + " (" + disk["Caption"] + ")", drive), false);
+                            case System.IO.DriveType.Network: // Mapped Network Drives
+                                this.CheckedListBoxDrives.Items.Add(new Drive(disk.VolumeLabel + " (" + disk.Name + ")", drive), false);
                                 break;
                         }
                     }

@@ -299,6 +299,24 @@ namespace Matrox.PowerDesk.UI
             InitForm(manager, assigner, null, selectedItemText);
         }
 
+        /// <summary>
+        /// Opens the dialog with no preselected row; both dependencies are required.
+        /// </summary>
+        public FormHotkeys(IHotkeysManager manager, IHotkeysAssigner assigner)
+        {
+            if (manager == null)
+            {
+                throw new ArgumentNullException("hotkeys manager");
+            }
+
+            if (assigner == null)
+            {
+                throw new ArgumentNullException("hotkeys assigner");
+            }
+
+            InitForm(manager, assigner, null, null);
+        }
+
         protected override void WndProc(ref Message m)
         {
             if (m.Msg == 17)
@@ -691,13 +709,13 @@ namespace Matrox.PowerDesk.UI
 
             // set generic built-in error messages
             string needsModifier = StaticManagers.StringManager.GetString("HotkeysForm.GenericError.ModifierNeeded");
-            mHotkeyControl.SetGenericBuiltInErrorMessage(HotKeyControl.ErrorMessageID.NeedsModifier, needsModifier);
+            mHotkeyControl.SetGenericBuiltInErrorMessage(HotKeyControl.ErrorMessageID.ModifierNeeded, needsModifier);
 
             string shiftFKey = StaticManagers.StringManager.GetString("HotkeysForm.GenericError.ShiftFunctionKey");
             mHotkeyControl.SetGenericBuiltInErrorMessage(HotKeyControl.ErrorMessageID.ShiftFunctionKey, shiftFKey);
 
             string reservedKey = StaticManagers.StringManager.GetString("HotkeysForm.GenericError.KeyReservedForWindowsFunction");
-            mHotkeyControl.SetGenericBuiltInErrorMessage(HotKeyControl.ErrorMessageID.KeyReservedForWindows, reservedKey);
+            mHotkeyControl.SetGenericBuiltInErrorMessage(HotKeyControl.ErrorMessageID.KeyReservedForWindowsFunction, reservedKey);
 
             // set specific generic error
             mHotkeyControl.SetKeyErrorMessage(Keys.Left);
@@ -1127,7 +1145,7 @@ namespace Matrox.PowerDesk.UI
                     this,
                     msg,
                     caption,
-                    MessageBoxExButtons.Yes | MessageBoxExButtons.No,
+                    MessageBoxExButtons.YesNo,
                     MessageBoxIcon.Question,
                     MessageBoxExDefaultButton.Button1);
             }

@@ -350,11 +350,11 @@ namespace Matrox.PowerDesk.UI
 			ISettingsEditor se = UserSharedSettings.SettingsEditor;
 			DesktopMode mode = (Matrox.PowerDesk.Devices.DesktopMode)settings.DesktopMode;
 			string strMode = ""; 
-			if (settings.Adapter.IsMonitorTypeAttached(MonitorType.DigitalTV))
+			if (settings.Adapter.IsMonitorTypeAttached(MonitorType.TV))
 			{
 				strMode = "TVPresent";
 			}
-			if (settings.Adapter.IsMonitorTypeAttached(MonitorType.HDVideo))
+			if (settings.Adapter.IsMonitorTypeAttached(MonitorType.HDTV))
 			{
 				strMode += "HDTVPresent";
 			}

@@ -5,9 +5,8 @@ using System.Windows.Forms;
 
 using SolleNix;
 using Matrox.PowerDesk.Escapes;
-using Matrox.PowerDesk.OverlayWnd;
 using Matrox.PowerDesk.Devices;
-using Matrox.PowerDesk.Devices.Objects; 
+using Matrox.PowerDesk.DeviceView;
 using System.Runtime;
 using Microsoft.Win32;
 
@@ -192,7 +191,7 @@ namespace Matrox.PowerDesk.UI
                     {
                         Matrox.PowerDesk.Devices.Util.UserFriendlyOutputIndexTranslator translator = new Matrox.PowerDesk.Devices.Util.UserFriendlyOutputIndexTranslator(driverDevice);
                         int realIndex = 0;
-                        if (translator.GetRealIndex(outputIndex, out realIndex)
+                        if (translator.GetRealIndex(outputIndex, ref realIndex)
                             && realIndex == connector.Index)
                         {
                             mSelectedAttOutput = connector;
@@ -231,7 +230,7 @@ namespace Matrox.PowerDesk.UI
                 IPowerDeskCompatibleDisplay driverDevice = mSelectedAttOutput.PowerDeskCompatibleDisplay;
                 Matrox.PowerDesk.Devices.Util.UserFriendlyOutputIndexTranslator translator = new Matrox.PowerDesk.Devices.Util.UserFriendlyOutputIndexTranslator(driverDevice);
                 int relativeIndex = 0;
-                if (!translator.GetUserFriendlyIndex(mSelectedAttOutput.Index, out relativeIndex))
+                if (!translator.GetUserFriendlyIndex(mSelectedAttOutput.Index, ref relativeIndex))
                     return 0;
                 return relativeIndex;
             }
@@ -417,7 +416,7 @@ namespace Matrox.PowerDesk.UI
                 int outputIndex = 0;
                 // The return value is ignored. If the translation fails, outputIndex keeps
                 // whatever the call leaves, and the text shows that letter.
-                translator.GetUserFriendlyIndex(mSelectedAttOutput.Index, out outputIndex);
+                translator.GetUserFriendlyIndex(mSelectedAttOutput.Index, ref outputIndex);
 
                 parameters = new object[] { mSelectedAttDisplay.DesktopIndex, Conversions.IntIndexToChar(outputIndex), area.X, area.Y };
 

@@ -255,7 +255,7 @@ namespace Matrox.PowerDesk.UI
 												  StaticManagers.StringManager.GetString("Message.Text.Error"),
 												  exc.Message,
 												  StaticManagers.StringManager.GetString("Message.Caption.Error"),
-												  MessageBoxExButtons.Ok,
+												  MessageBoxExButtons.OK,
 												  MessageBoxIcon.Error );
 			}
 		}
@@ -314,9 +314,9 @@ namespace Matrox.PowerDesk.UI
 
 				// Pivot style only matters in these YH desktop modes, and only when more than one
 				// output is attached.
-				if ((DMode == DesktopMode.FlexibleYHSnappedHead) ||
-					(DMode == DesktopMode.FlexibleYHSnappedPair) ||
-					(DMode == DesktopMode.FlexibleYHDualHead ))
+				if ((DMode == DesktopMode.Merge2) ||
+					(DMode == DesktopMode.Merge2FeatureOnThird) ||
+					(DMode == DesktopMode.Merge2FeatureOnFourth))
 				{
 					if ( this.mPDDisplay.PowerDeskCompatibleAdapter.AttachedOutputs.Length > 1)
 					{
@@ -333,7 +333,7 @@ namespace Matrox.PowerDesk.UI
 				if ( pivotStyleAdjustable )
 				{
 					//Set control state
-					this.CheckBoxPivotStyle.Checked = ( mDisplaySettings.PivotStyle == PivotStyle.FullFrame );
+					this.CheckBoxPivotStyle.Checked = ( mDisplaySettings.PivotStyle == PivotStyle.MonitorsLinked );
 				}
 			}
 			catch( Exception exc )
@@ -343,7 +343,7 @@ namespace Matrox.PowerDesk.UI
 					StaticManagers.StringManager.GetString("Message.Text.Error"),
 					exc.Message,
 					StaticManagers.StringManager.GetString("Message.Caption.Error"),
-					MessageBoxExButtons.Ok,
+					MessageBoxExButtons.OK,
 					MessageBoxIcon.Error );
 			}
 		}
@@ -375,7 +375,7 @@ namespace Matrox.PowerDesk.UI
 					StaticManagers.StringManager.GetString("Message.Text.Error"),
 					exc.Message,
 					StaticManagers.StringManager.GetString("Message.Caption.Error"),
-					MessageBoxExButtons.Ok,
+					MessageBoxExButtons.OK,
 					MessageBoxIcon.Error );
 			}
 		}
@@ -474,7 +474,7 @@ namespace Matrox.PowerDesk.UI
 						StaticManagers.StringManager.GetString("Message.Text.PagesInvalid.Future"),
 						StaticManagers.StringManager.GetString("Message.Text.FeatureSupport"),
 						StaticManagers.StringManager.GetString("Message.Caption.Warning"),
-						MessageBoxExButtons.Ok,
+						MessageBoxExButtons.OK,
 						MessageBoxIcon.Warning );
 					Close();
 				} 
@@ -533,11 +533,11 @@ namespace Matrox.PowerDesk.UI
 			{
 				if (this.CheckBoxPivotStyle.Checked)
 				{
-						mDisplaySettings.PivotStyle = PivotStyle.FullFrame;
+						mDisplaySettings.PivotStyle = PivotStyle.MonitorsLinked;
 				}
 				else
 				{
-                    mDisplaySettings.PivotStyle = PivotStyle.HalfFrame;
+                    mDisplaySettings.PivotStyle = PivotStyle.MonitorsNotLinked;
 				}
 				ApplyDisplaySettingsWithCursorPatch( this, mDisplaySettings );
 			}

@@ -6,7 +6,6 @@ using SolleNix;
 using Microsoft.Win32;
 using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Escapes;
-using Matrox.PowerDesk.Hook;
 using Matrox.PowerDesk.Win32Wrapper;
 
 namespace Matrox.PowerDesk.UI 
@@ -201,7 +200,7 @@ namespace Matrox.PowerDesk.UI
             Win32Gdi.SaveDC(hdcGraphics);
             Win32Gdi.SelectObject(hdcGraphics, myHFont);
 
-            Win32Gdi.DrawText(hdcGraphics, "PowerDesk-HF", -1, ref rect, (uint)(Win32Gdi.DT_SINGLELINE | Win32Gdi.DT_VCENTER | Win32Gdi.DT_CENTER));
+            Win32Gdi.DrawText(hdcGraphics, "PowerDesk-HF", -1, ref rect, Win32Gdi.DT_FLAGS.SINGLELINE | Win32Gdi.DT_FLAGS.VCENTER | Win32Gdi.DT_FLAGS.CENTER);
 
             Win32Gdi.RestoreDC(hdcGraphics, -1);
             

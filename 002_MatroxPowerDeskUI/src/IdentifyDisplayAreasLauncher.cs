@@ -135,7 +135,7 @@ namespace Matrox.PowerDesk.UI
 					IPowerDeskCompatibleDisplaySettings settings = PowerDeskCompatibleDisplaySettings.FromDisplay(display);
 
 					// should we try to auto identify display areas for this display?
-					if (settings.IsSupported(PowerDeskCompatibleDisplaySettingsId.Identify))
+					if (settings.IsSupported(PowerDeskCompatibleDisplaySettingsId.ReorderSupport))
 					{
 						// A display with saved settings is always refused the window, so it falls
 						// through to the saved-settings branch; with auto-identify off and nothing
@@ -186,7 +186,7 @@ namespace Matrox.PowerDesk.UI
 				}
 
 				IPowerDeskCompatibleDisplaySettings settings = PowerDeskCompatibleDisplaySettings.FromDisplay(pdDisplay);
-				bool supportIdentificationFeature = settings.IsSupported(PowerDeskCompatibleDisplaySettingsId.Identify);
+				bool supportIdentificationFeature = settings.IsSupported(PowerDeskCompatibleDisplaySettingsId.ReorderSupport);
 
 				// test if "user saved settings" exists
 				return autoIdentifyDisplayAreas && supportIdentificationFeature && !IsSettingsSaved(pdDisplay);

@@ -1,3 +1,4 @@
+extern alias PixelTouchPlugIn;
 using System;
 using System.Drawing;
 using System.ComponentModel;
@@ -306,7 +307,7 @@ namespace Matrox.PowerDesk.UI
             try
             {
                 // Init hotkeys
-                IHotkeysPlugIn Hotkeys = new PixelTouchHotKeys ();
+                IHotkeysPlugIn Hotkeys = new PixelTouchPlugIn::Matrox.PowerDesk.PixelTouch.PixelTouchHotKeys ();
                 // The hotkeys link is shown if at least one PixelTouch hotkey is supported; with
                 // none supported, or an empty list, it is hidden.
                 bool bHotkeysSupported = false;
@@ -328,9 +329,9 @@ namespace Matrox.PowerDesk.UI
                 {
                     // Generic panel stuff
                     mPanningSupported = mPixelTouch.IsSupported (PixelTouchAttribute.PanningStyle);
-                    mZoomFactorSupported = mPixelTouch.IsSupported (PixelTouchAttribute.ZoomFactor);
+                    mZoomFactorSupported = mPixelTouch.IsSupported (PixelTouchAttribute.Zoom);
                     mPanningAdjustable = mPixelTouch.IsAdjustable (PixelTouchAttribute.PanningStyle);
-                    mZoomFactorAdjustable = mPixelTouch.IsAdjustable (PixelTouchAttribute.ZoomFactor);
+                    mZoomFactorAdjustable = mPixelTouch.IsAdjustable (PixelTouchAttribute.Zoom);
                 }
 
                 // Init specific PixelTouch panning control
@@ -372,7 +373,7 @@ namespace Matrox.PowerDesk.UI
                         StaticManagers.StringManager.GetString ("Message.Text.FeatureSupport"),
                         eException.Message,
                         StaticManagers.StringManager.GetString ("Message.Caption.Warning"), 
-                        MessageBoxExButtons.Ok, 
+                        MessageBoxExButtons.OK, 
                         MessageBoxIcon.Warning);
                     ClosePanel ();
                 } // end if
@@ -384,7 +385,7 @@ namespace Matrox.PowerDesk.UI
                         StaticManagers.StringManager.GetString ("Message.Text.Error"),
                         eException.Message,
                         StaticManagers.StringManager.GetString ("Message.Caption.Error"), 
-                        MessageBoxExButtons.Ok, 
+                        MessageBoxExButtons.OK, 
                         MessageBoxIcon.Error);
                 } // end else
             }
@@ -411,15 +412,14 @@ namespace Matrox.PowerDesk.UI
                     {
                         switch (mPixelTouch.CurrentZoom)
                         {
-                            case PixelTouchZoomFactor.X2:
+                            case PixelTouchZoomFactor.ZoomX2:
                                 RadioButtonZoomX2.Checked = true;
                                 if (bUpdateRadioButtonFocus) RadioButtonZoomX2.Focus ();
                                 break;
-                            case PixelTouchZoomFactor.X4:
+                            case PixelTouchZoomFactor.ZoomX4:
                                 RadioButtonZoomX4.Checked = true;
                                 if (bUpdateRadioButtonFocus) RadioButtonZoomX4.Focus ();
                                 break;
-                            case PixelTouchZoomFactor.X1:
                             // An unrecognised zoom factor is shown as X1 as well.
                             default:
                                 RadioButtonZoomX1.Checked = true;
@@ -438,13 +438,13 @@ namespace Matrox.PowerDesk.UI
                     {
                         switch (mPixelTouch.PanningStyle)
                         {
-                            case PixelTouchPanningStyle.Destination:
+                            case PixelTouchPanningStyle.Edge:
                                 // These indices must stay in step with
                                 // ComboBoxPanningStyle_SelectedIndexChanged. An unknown style
                                 // clears the selection with -1 rather than showing a wrong one.
                                 ComboBoxPanningStyle.SelectedIndex = 0;
                                 break;
-                            case PixelTouchPanningStyle.Region:
+                            case PixelTouchPanningStyle.Center:
                                 ComboBoxPanningStyle.SelectedIndex = 1;
                                 break;
                             default:
@@ -472,7 +472,7 @@ namespace Matrox.PowerDesk.UI
                         StaticManagers.StringManager.GetString ("Message.Text.FeatureSupport"),
                         eException.Message,
                         StaticManagers.StringManager.GetString ("Message.Caption.Warning"), 
-                        MessageBoxExButtons.Ok, 
+                        MessageBoxExButtons.OK, 
                         MessageBoxIcon.Warning);
                     ClosePanel ();
                 } // end if
@@ -484,7 +484,7 @@ namespace Matrox.PowerDesk.UI
                         StaticManagers.StringManager.GetString ("Message.Text.Error"),
                         eException.Message,
                         StaticManagers.StringManager.GetString ("Message.Caption.Error"), 
-                        MessageBoxExButtons.Ok, 
+                        MessageBoxExButtons.OK, 
                         MessageBoxIcon.Error);
                 } // end else
             }
@@ -516,8 +516,8 @@ namespace Matrox.PowerDesk.UI
                 if (sender != this)
                 {
                     // if Device or Feature changed
-                    if (((changes & FeatureChanges.IsDeviceChanged) == FeatureChanges.IsDeviceChanged) ||
-                        ((changes & FeatureChanges.IsActivationChanged) == FeatureChanges.IsActivationChanged))
+                    if (((changes & FeatureChanges.Support) == FeatureChanges.Support) ||
+                        ((changes & FeatureChanges.State) == FeatureChanges.State))
                     {
                         ClosePanel ();
                     }
@@ -591,7 +591,7 @@ namespace Matrox.PowerDesk.UI
                 {
                     // The zoom factor is set before activation, so the feature is switched on
                     // already at the chosen factor.
-                    mPixelTouch.CurrentZoom = PixelTouchZoomFactor.X2;
+                    mPixelTouch.CurrentZoom = PixelTouchZoomFactor.ZoomX2;
                     if (!mPixelTouch.Active)
                     {
                         mPixelTouch.Active = true;
@@ -599,7 +599,7 @@ namespace Matrox.PowerDesk.UI
                 }
                 else if (RadioButtonZoomX4.Checked)
                 {
-                    mPixelTouch.CurrentZoom = PixelTouchZoomFactor.X4;
+                    mPixelTouch.CurrentZoom = PixelTouchZoomFactor.ZoomX4;
                     if (!mPixelTouch.Active)
                     {
                         mPixelTouch.Active = true;
@@ -611,7 +611,7 @@ namespace Matrox.PowerDesk.UI
                 // instead of being left with controls that do nothing.
                 if (!Applier.PromptAndApply (this, mPixelTouch))
                 {
-                    mZoomFactorAdjustable = mPixelTouch.IsAdjustable (PixelTouchAttribute.ZoomFactor);
+                    mZoomFactorAdjustable = mPixelTouch.IsAdjustable (PixelTouchAttribute.Zoom);
 
                     if (!mZoomFactorAdjustable)
                     {
@@ -619,7 +619,7 @@ namespace Matrox.PowerDesk.UI
                             this, 
                             StaticManagers.StringManager.GetString ("Message.Text.FeatureSupport"),
                             StaticManagers.StringManager.GetString ("Message.Caption.Warning"), 
-                            MessageBoxExButtons.Ok, 
+                            MessageBoxExButtons.OK, 
                             MessageBoxIcon.Warning);
                         ClosePanel ();
                     }
@@ -640,7 +640,7 @@ namespace Matrox.PowerDesk.UI
                 // On failure, either the zoom factor is no longer adjustable or the output no
                 // longer supports the feature. That is treated as a loss of support and the page
                 // is closed; anything else is reported as a plain error and the page stays open.
-                mZoomFactorAdjustable = mPixelTouch.IsAdjustable (PixelTouchAttribute.ZoomFactor);
+                mZoomFactorAdjustable = mPixelTouch.IsAdjustable (PixelTouchAttribute.Zoom);
 
                 if (!mZoomFactorAdjustable || (mSourceOutput != null &&
                     !PixelTouch.IsOutputValid (mSourceOutput)))
@@ -651,7 +651,7 @@ namespace Matrox.PowerDesk.UI
                         StaticManagers.StringManager.GetString ("Message.Text.FeatureSupport"),
                         thisException.Message,
                         StaticManagers.StringManager.GetString ("Message.Caption.Warning"), 
-                        MessageBoxExButtons.Ok, 
+                        MessageBoxExButtons.OK, 
                         MessageBoxIcon.Warning);
                     ClosePanel ();
                 } // end if
@@ -663,7 +663,7 @@ namespace Matrox.PowerDesk.UI
                         StaticManagers.StringManager.GetString ("Message.Text.Error"),
                         thisException.Message,
                         StaticManagers.StringManager.GetString ("Message.Caption.Error"), 
-                        MessageBoxExButtons.Ok, 
+                        MessageBoxExButtons.OK, 
                         MessageBoxIcon.Error);
                 } // end else
             }
@@ -684,16 +684,16 @@ namespace Matrox.PowerDesk.UI
             try
             {
                 // Combo indices are tied to the order in which the items are added in
-                // InitializeComponent: 0 is Destination, 1 is Region. Any other index, including
-                // -1, falls back to Region.
+                // InitializeComponent: 0 is Destination (Edge), 1 is Region (Center). Any other
+                // index, including -1, falls back to Region (Center).
                 switch (ComboBoxPanningStyle.SelectedIndex)
                 {
                     case 0:
-                        mPixelTouch.PanningStyle = PixelTouchPanningStyle.Destination;
+                        mPixelTouch.PanningStyle = PixelTouchPanningStyle.Edge;
                         break;
                     case 1:
                     default:
-                        mPixelTouch.PanningStyle = PixelTouchPanningStyle.Region;
+                        mPixelTouch.PanningStyle = PixelTouchPanningStyle.Center;
                         break;
                 }
 
@@ -718,7 +718,7 @@ namespace Matrox.PowerDesk.UI
                         StaticManagers.StringManager.GetString ("Message.Text.FeatureSupport"),
                         thisException.Message,
                         StaticManagers.StringManager.GetString ("Message.Caption.Warning"), 
-                        MessageBoxExButtons.Ok, 
+                        MessageBoxExButtons.OK, 
                         MessageBoxIcon.Warning);
                     ClosePanel ();
                 } // end if
@@ -730,7 +730,7 @@ namespace Matrox.PowerDesk.UI
                         StaticManagers.StringManager.GetString ("Message.Text.Error"),
                         thisException.Message,
                         StaticManagers.StringManager.GetString ("Message.Caption.Error"), 
-                        MessageBoxExButtons.Ok, 
+                        MessageBoxExButtons.OK, 
                         MessageBoxIcon.Error);
                 } // end else
             }
@@ -744,7 +744,7 @@ namespace Matrox.PowerDesk.UI
         private void ImageLinkHotKeys_Click (object sender, EventArgs e)
         {
             // prepare PixelTouch specific Hotkeys
-            IHotkeysPlugIn hotkeys = new PixelTouchHotKeys ();
+            IHotkeysPlugIn hotkeys = new PixelTouchPlugIn::Matrox.PowerDesk.PixelTouch.PixelTouchHotKeys ();
 
             // Create the dialog and populate it with hotkeys from our plug-ins.
             FormHotkeys dlg = new FormHotkeys (hotkeys.Caption);

@@ -31,13 +31,13 @@ namespace Matrox.PowerDesk.UI
 			this.InitializeComponent( );
 			Matrox.PowerDesk.Settings.FileSettingsReader reader;
 			FileInfo info = new FileInfo( Application.ExecutablePath );
-			if( info.DirectoryName.EndsWith( "\\" ) )
+			if( info.DirectoryName.EndsWith( Path.DirectorySeparatorChar.ToString() ) )
 			{
 				reader = new Matrox.PowerDesk.Settings.FileSettingsReader( info.DirectoryName + "Presets.dat" );
 			}
 			else
 			{
-				reader = new Matrox.PowerDesk.Settings.FileSettingsReader( info.DirectoryName + "\\" + "Presets.dat" );
+				reader = new Matrox.PowerDesk.Settings.FileSettingsReader( info.DirectoryName + Path.DirectorySeparatorChar + "Presets.dat" );
 			}
 			this.mPresetsDB = Matrox.PowerDesk.AppHints.AppHintsDB.FromReader( reader );
 		}
@@ -305,7 +305,7 @@ namespace Matrox.PowerDesk.UI
 
 			Panel p = null;
 
-			if( s.ApplicationType == Matrox.PowerDesk.AppHints.ApplicationType.Application )
+			if( s.ApplicationType == Matrox.PowerDesk.AppHints.ApplicationType.Cad )
 			{
 				p = this.PanelApplications;
 			}
@@ -505,7 +505,7 @@ namespace Matrox.PowerDesk.UI
 			foreach( string name in mPresetsDB.GetApplicationsName() )
 			{
 				appS = mPresetsDB.GetApplication( name );
-				if( appS.ApplicationType == Matrox.PowerDesk.AppHints.ApplicationType.Application )
+				if( appS.ApplicationType == Matrox.PowerDesk.AppHints.ApplicationType.Cad )
 				{
 					if( !appNames.Contains( appS.ApplicationName ) )
 					{
@@ -640,7 +640,7 @@ namespace Matrox.PowerDesk.UI
 									string e1 = StaticManagers.StringManager.GetString( "PanelApplicationScan.AppExist.Msg" );
 									string e2 = e1.Replace( "%s", pathName );
 									string e3 = StaticManagers.StringManager.GetString( "PanelApplicationScan.AppExist.Caption" );
-									DialogResultEx result = MessageBoxEx.ShowOwned( ( Form )this.TopLevelControl, e2, e3, MessageBoxExButtons.YesNoNoAllYesAll );
+									DialogResultEx result = MessageBoxEx.ShowOwned( ( Form )this.TopLevelControl, e2, e3, MessageBoxExButtons.YesYesAllNoNoAll );
 									if( result == DialogResultEx.Yes || result == DialogResultEx.YesAll )
 									{
 										appToRemove.Add( name );
@@ -673,8 +673,8 @@ namespace Matrox.PowerDesk.UI
 
 			foreach( string name in appToRemove )
 			{
+				deleteApp.Delete( mAppHintsDB.GetApplication( name ).PathName );
 				mAppHintsDB.DeleteApplication( name );
-				deleteApp.Delete( name );
 			}
 
 			// Add new application

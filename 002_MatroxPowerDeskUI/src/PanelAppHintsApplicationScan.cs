@@ -1339,7 +1339,7 @@ namespace Matrox.PowerDesk.UI
                                 }
                                 else
                                 {
-                                    if (result == DialogResultEx.YesToAll)
+                                    if (result == DialogResultEx.NoAll)
                                     {
                                         mOverwriteAction = OverwriteAction.OverwriteNone;
                                     }

@@ -164,16 +164,16 @@ namespace Matrox.PowerDesk.UI
 
 			FileSettingsReader r;
 			FileInfo info = new FileInfo( System.Windows.Forms.Application.ExecutablePath );
-			// DirectoryName ends with a backslash only at a drive root, so "C:\" gives
+			// DirectoryName ends with a separator only at a drive root, so "C:\" gives
 			// "C:\Presets.dat" and "C:\PowerDesk" gives "C:\PowerDesk\Presets.dat", never a
 			// doubled separator.
-			if( info.DirectoryName.EndsWith( @"\" ) )
+			if( info.DirectoryName.EndsWith( Path.DirectorySeparatorChar.ToString() ) )
 			{
 				r = new FileSettingsReader( info.DirectoryName + @"Presets.dat" );
 			}
 			else
 			{
-				r = new FileSettingsReader( info.DirectoryName + @"\Presets.dat" );
+				r = new FileSettingsReader( info.DirectoryName + Path.DirectorySeparatorChar + @"Presets.dat" );
 			}
 			// A null result here is what VisibleChanged reports as missing presets.
 			mDB = AppHintsDB.FromReader( r );
@@ -339,7 +339,7 @@ namespace Matrox.PowerDesk.UI
 
 			if( RadioButtonApplications.Checked )
 			{
-				appType = ApplicationType.Application;
+				appType = ApplicationType.Cad;
 			}
 			else
 			{

@@ -1199,7 +1199,7 @@ namespace Matrox.PowerDesk.UI
 
 		#endregion
 		#region IPowerDeskDevice Members
-		object IPageDeviceSpecific.InitialDevice
+		IDevice IPageDeviceSpecific.InitialDevice
 		{
 			get
 			{
@@ -1536,11 +1536,11 @@ namespace Matrox.PowerDesk.UI
 				// by application, supersampling forced, then off. The order follows the capability
 				// flags, not the list index.
 				ComboBoxAntialiasing.Items.Clear();
-				ConditionalAddItem(caps.FAA16xByApplication, ComboBoxAntialiasing, StaticManagers.StringManager.GetString("PanelAppHintsSettings.FAA16xByApplication"),AntialiasingMode.FSAA16xByApplication);
-				ConditionalAddItem(caps.FAA16xForced, ComboBoxAntialiasing, StaticManagers.StringManager.GetString("PanelAppHintsSettings.FAA16xForced"),AntialiasingMode.FSAA16xForced);
-				ConditionalAddItem(caps.SuperSampling4xByApplication, ComboBoxAntialiasing, StaticManagers.StringManager.GetString("PanelAppHintsSettings.SuperSampling4xByApplication"),AntialiasingMode.SuperSampling4xByApplication);
+				ConditionalAddItem(caps.FAA16xByApplication, ComboBoxAntialiasing, StaticManagers.StringManager.GetString("PanelAppHintsSettings.FAA16xByApplication"),AntialiasingMode.FAA16App);
+				ConditionalAddItem(caps.FAA16xForced, ComboBoxAntialiasing, StaticManagers.StringManager.GetString("PanelAppHintsSettings.FAA16xForced"),AntialiasingMode.FAA16Forced);
+				ConditionalAddItem(caps.SuperSampling4xByApplication, ComboBoxAntialiasing, StaticManagers.StringManager.GetString("PanelAppHintsSettings.SuperSampling4xByApplication"),AntialiasingMode.SuperSampling4xApp);
 				ConditionalAddItem(caps.SuperSampling4xForced, ComboBoxAntialiasing, StaticManagers.StringManager.GetString("PanelAppHintsSettings.SuperSampling4xForced"),AntialiasingMode.SuperSampling4xForced);
-				ConditionalAddItem(caps.AntialiasingOff, ComboBoxAntialiasing, StaticManagers.StringManager.GetString("PanelAppHintsSettings.NoAntialiasing"),AntialiasingMode.Off);
+				ConditionalAddItem(caps.AntialiasingOff, ComboBoxAntialiasing, StaticManagers.StringManager.GetString("PanelAppHintsSettings.NoAntialiasing"),AntialiasingMode.AntialiasingOff);
 			}
 
 			// Texture filtering
@@ -1550,9 +1550,9 @@ namespace Matrox.PowerDesk.UI
 				// The application-decides choice is always first. For example, if only
 				// TrilinearForced is reported, the list holds application-decides and trilinear.
 				ComboBoxTextureFiltering.Items.Clear();
-				ConditionalAddItem(true,ComboBoxTextureFiltering, StaticManagers.StringManager.GetString("PanelAppHintsSettings.AppDecideFiltering"),TextureFilteringMode.AppDecideFiltering);
-				ConditionalAddItem(caps.TrilinearForced, ComboBoxTextureFiltering, StaticManagers.StringManager.GetString("PanelAppHintsSettings.TrilinearFiltering"),TextureFilteringMode.TrilinearFilteringForced);
-				ConditionalAddItem(caps.AnisotropicForced, ComboBoxTextureFiltering, StaticManagers.StringManager.GetString("PanelAppHintsSettings.AnisotropicFiltering"),TextureFilteringMode.AnisotropicFilteringForced);
+				ConditionalAddItem(true,ComboBoxTextureFiltering, StaticManagers.StringManager.GetString("PanelAppHintsSettings.AppDecideFiltering"),TextureFilteringMode.AppDecide);
+				ConditionalAddItem(caps.TrilinearForced, ComboBoxTextureFiltering, StaticManagers.StringManager.GetString("PanelAppHintsSettings.TrilinearFiltering"),TextureFilteringMode.Trilinear);
+				ConditionalAddItem(caps.AnisotropicForced, ComboBoxTextureFiltering, StaticManagers.StringManager.GetString("PanelAppHintsSettings.AnisotropicFiltering"),TextureFilteringMode.Anisotropic);
 			}
 
 			// Flip
@@ -1562,9 +1562,9 @@ namespace Matrox.PowerDesk.UI
 				ComboBoxFlip.Items.Clear();
 				// Application-decides is always offered. The forced vertical-blank and immediate
 				// flips are added only when the driver reports them.
-				ConditionalAddItem(true,ComboBoxFlip, StaticManagers.StringManager.GetString("PanelAppHintsSettings.AppDecideFlip"),FlipMode.AppDecideFlip);
-				ConditionalAddItem(caps.FlipOnVBlankForced, ComboBoxFlip, StaticManagers.StringManager.GetString("PanelAppHintsSettings.FlipOnVBlank"),FlipMode.FlipOnVBlankForced);
-				ConditionalAddItem(caps.FlipNowForced, ComboBoxFlip, StaticManagers.StringManager.GetString("PanelAppHintsSettings.FlipNow"),FlipMode.FlipNowForced);
+				ConditionalAddItem(true,ComboBoxFlip, StaticManagers.StringManager.GetString("PanelAppHintsSettings.AppDecideFlip"),FlipMode.AppDecide);
+				ConditionalAddItem(caps.FlipOnVBlankForced, ComboBoxFlip, StaticManagers.StringManager.GetString("PanelAppHintsSettings.FlipOnVBlank"),FlipMode.OnVBlank);
+				ConditionalAddItem(caps.FlipNowForced, ComboBoxFlip, StaticManagers.StringManager.GetString("PanelAppHintsSettings.FlipNow"),FlipMode.NoWait);
 			}
 
 			// Others
@@ -1578,9 +1578,9 @@ namespace Matrox.PowerDesk.UI
 			if (PanelUseOGLVersion.Visible)
 			{
 				ComboBoxUseOGLVersion.Items.Clear();
-				ConditionalAddItem(caps.OGLVersion_1_1,ComboBoxUseOGLVersion, StaticManagers.StringManager.GetString("PanelAppHintsSettings.OGLVersion1_1"),OGLVersion.v1_1);
-				ConditionalAddItem(caps.OGLVersion_1_2, ComboBoxUseOGLVersion, StaticManagers.StringManager.GetString("PanelAppHintsSettings.OGLVersion1_2"),OGLVersion.v1_2);
-				ConditionalAddItem(caps.OGLVersion_1_3, ComboBoxUseOGLVersion, StaticManagers.StringManager.GetString("PanelAppHintsSettings.OGLVersion1_3"),OGLVersion.v1_3);
+				ConditionalAddItem(caps.OGLVersion_1_1,ComboBoxUseOGLVersion, StaticManagers.StringManager.GetString("PanelAppHintsSettings.OGLVersion1_1"),OGLVersion.Version1_1);
+				ConditionalAddItem(caps.OGLVersion_1_2, ComboBoxUseOGLVersion, StaticManagers.StringManager.GetString("PanelAppHintsSettings.OGLVersion1_2"),OGLVersion.Version1_2);
+				ConditionalAddItem(caps.OGLVersion_1_3, ComboBoxUseOGLVersion, StaticManagers.StringManager.GetString("PanelAppHintsSettings.OGLVersion1_3"),OGLVersion.Version1_3);
 			}
 
 
@@ -1706,8 +1706,8 @@ namespace Matrox.PowerDesk.UI
 				// renamed or replaced entry leaves no stale hint behind.
 				foreach (string appName in duplicatedApps)
 				{
+					deleteAppHints.Delete(mDB.GetApplication(appName).PathName);
 					mDB.DeleteApplication(appName);
-					deleteAppHints.Delete(appName);
 				}
 
 				// The entry is recreated under the entered name rather than updated in place,

@@ -403,14 +403,14 @@ namespace Matrox.PowerDesk.UI
 					mSyncMethodSupported = mDVDMaxDH.SourceAttributes.IsSupported(DVDMaxSourceAttribute.SyncMethod);
 					mAspectRatioSupported = mDVDMaxDH.DestinationAttributes.IsSupported(DVDMaxDestinationAttribute.AspectRatio);
 					mPreserveAspectRatioSupported = mDVDMaxDH.SourceAttributes.IsSupported(DVDMaxSourceAttribute.PreserveAspectRatio);
-					mChangeFieldOrderSupported = mDVDMaxDH.SourceAttributes.IsSupported(DVDMaxSourceAttribute.ReverseFieldOrder);
+					mChangeFieldOrderSupported = mDVDMaxDH.SourceAttributes.IsSupported(DVDMaxSourceAttribute.ChangeFieldOrder);
 
 					// Get the adjustable functions
 					mPreserveCroppingAdjustable = mDVDMaxDH.SourceAttributes.IsAdjustable(DVDMaxSourceAttribute.PreserveCropping);
 					mSyncMethodAdjustable = mDVDMaxDH.SourceAttributes.IsAdjustable(DVDMaxSourceAttribute.SyncMethod);
 					mAspectRatioAdjustable = mDVDMaxDH.DestinationAttributes.IsAdjustable(DVDMaxDestinationAttribute.AspectRatio);
 					mPreserveAspectRatioAdjustable = mDVDMaxDH.SourceAttributes.IsAdjustable(DVDMaxSourceAttribute.PreserveAspectRatio);
-					mChangeFieldOrderAdjustable = mDVDMaxDH.SourceAttributes.IsAdjustable(DVDMaxSourceAttribute.ReverseFieldOrder);
+					mChangeFieldOrderAdjustable = mDVDMaxDH.SourceAttributes.IsAdjustable(DVDMaxSourceAttribute.ChangeFieldOrder);
 
 					CheckBoxPreserveSourceCropping.Enabled = mPreserveCroppingAdjustable;
 					CheckBoxScaleOnPageFlip.Enabled = mSyncMethodAdjustable;
@@ -490,7 +490,7 @@ namespace Matrox.PowerDesk.UI
 					CheckBoxPreserveSourceCropping.Checked = mDVDMaxDH.SourceAttributes.PreserveCropping;
 
 				if ( mSyncMethodSupported )
-					CheckBoxScaleOnPageFlip.Checked = (mDVDMaxDH.SourceAttributes.SyncMethod == DVDMaxSyncMethod.SyncToVideoSource);
+					CheckBoxScaleOnPageFlip.Checked = (mDVDMaxDH.SourceAttributes.SyncMethod == DVDMaxSyncMethod.OnPageFlip);
 					
 				if ( mChangeFieldOrderSupported )
 					CheckBoxReverseFieldOrderTV.Checked = mDVDMaxDH.SourceAttributes.ChangeFieldOrder;
@@ -501,10 +501,10 @@ namespace Matrox.PowerDesk.UI
 					// Any unknown driver value shows as 4:3.
 					switch ( mDVDMaxDH.DestinationAttributes.AspectRatio )
 					{
-						case DVDMaxAspectRatio.WideScreenDestination:
+						case DVDMaxAspectRatio.Aspect16x9:
 							ComboBoxTVAspectRatio.SelectedIndex = 1;
 							break;
-						case DVDMaxAspectRatio.FourThreeDestination:
+						case DVDMaxAspectRatio.Aspect4x3:
 						default:
 							ComboBoxTVAspectRatio.SelectedIndex = 0;
 							break;
@@ -513,23 +513,23 @@ namespace Matrox.PowerDesk.UI
 				
 				if ( mPreserveAspectRatioSupported )
 				{
-					// PreserveAspectRatio holds both the mode and the source ratio. A FullScreen
+					// PreserveAspectRatio holds both the mode and the source ratio. A DontPreserve
 					// or PreserveSourceSize value falls to index 0 in this first switch. The
 					// second switch picks the radio button, and any value other than those two
 					// means preserve aspect ratio.
 					switch ( mDVDMaxDH.SourceAttributes.PreserveAspectRatio )
 					{
-						case DVDMaxPreserveAspectRatioMethod.WideScreenSource:
+						case DVDMaxPreserveAspectRatioMethod.UseWndSize:
 							ComboBoxVideoAspectRatio.SelectedIndex = 1;
 							break;
-						case DVDMaxPreserveAspectRatioMethod.FourThreeSource:
+						case DVDMaxPreserveAspectRatioMethod.UseClipSize:
 						default:
 							ComboBoxVideoAspectRatio.SelectedIndex = 0;
 							break;
 					}
 					switch ( mDVDMaxDH.SourceAttributes.PreserveAspectRatio )
 					{
-						case DVDMaxPreserveAspectRatioMethod.FullScreen:
+						case DVDMaxPreserveAspectRatioMethod.DontPreserve:
 							RadioButtonFullScreen.Checked = true;
 							this.RadioButtonFullScreen.Focus();
 							RadioButtonPreserveAspectRatio.Checked = false;
@@ -657,7 +657,7 @@ namespace Matrox.PowerDesk.UI
 				if ( RadioButtonFullScreen.Checked )
 				{
 					if(mPreserveAspectRatioSupported && (RadioButtonFullScreen.Checked != mRadioButtonPreserveFullScreenSelected))
-						mDVDMaxDH.SourceAttributes.PreserveAspectRatio = DVDMaxPreserveAspectRatioMethod.FullScreen;
+						mDVDMaxDH.SourceAttributes.PreserveAspectRatio = DVDMaxPreserveAspectRatioMethod.DontPreserve;
 				}
 				else if ( RadioButtonPreserveSourceSize.Checked )
 				{
@@ -673,11 +673,11 @@ namespace Matrox.PowerDesk.UI
 						switch( ComboBoxTVAspectRatio.SelectedIndex )
 						{
 							case 1:
-								mDVDMaxDH.DestinationAttributes.AspectRatio = DVDMaxAspectRatio.WideScreenDestination;
+								mDVDMaxDH.DestinationAttributes.AspectRatio = DVDMaxAspectRatio.Aspect16x9;
 								break;
 							case 0:
 							default:
-								mDVDMaxDH.DestinationAttributes.AspectRatio = DVDMaxAspectRatio.FourThreeDestination;
+								mDVDMaxDH.DestinationAttributes.AspectRatio = DVDMaxAspectRatio.Aspect4x3;
 								break;
 						}
 					}
@@ -685,11 +685,11 @@ namespace Matrox.PowerDesk.UI
 					{
 						if ( ComboBoxVideoAspectRatio.SelectedIndex == 0 )
 						{
-							mDVDMaxDH.SourceAttributes.PreserveAspectRatio = DVDMaxPreserveAspectRatioMethod.FourThreeSource;
+							mDVDMaxDH.SourceAttributes.PreserveAspectRatio = DVDMaxPreserveAspectRatioMethod.UseClipSize;
 						}
 						else
 						{
-							mDVDMaxDH.SourceAttributes.PreserveAspectRatio = DVDMaxPreserveAspectRatioMethod.WideScreenSource;
+							mDVDMaxDH.SourceAttributes.PreserveAspectRatio = DVDMaxPreserveAspectRatioMethod.UseWndSize;
 						}
 					}
 				}
@@ -699,11 +699,11 @@ namespace Matrox.PowerDesk.UI
 				{
 					if ( CheckBoxScaleOnPageFlip.Checked )
 					{
-						mDVDMaxDH.SourceAttributes.SyncMethod = DVDMaxSyncMethod.SyncToVideoSource;
+						mDVDMaxDH.SourceAttributes.SyncMethod = DVDMaxSyncMethod.OnPageFlip;
 					}
 					else
 					{
-						mDVDMaxDH.SourceAttributes.SyncMethod = DVDMaxSyncMethod.SyncToDisplayFlags;
+						mDVDMaxDH.SourceAttributes.SyncMethod = DVDMaxSyncMethod.OnLockUnlock;
 					}
 				}
 
@@ -776,13 +776,13 @@ namespace Matrox.PowerDesk.UI
 			{
 				// The mask tests allow a combined flag value, so any notification that includes a
 				// source or destination change closes the page.
-				if ( (changes & FeatureChanges.DVDMaxSourceChanged) == FeatureChanges.DVDMaxSourceChanged
-						|| (changes & FeatureChanges.DVDMaxDestinationChanged) == FeatureChanges.DVDMaxDestinationChanged )
+				if ( (changes & FeatureChanges.Support) == FeatureChanges.Support
+						|| (changes & FeatureChanges.Availability) == FeatureChanges.Availability )
 				{
 					// Can't handle those changes, quit this panel
 					ClosePanel();
 				}
-				else if ( (changes & FeatureChanges.DVDMaxSourceAdjustmentsChanged) == FeatureChanges.DVDMaxSourceAdjustmentsChanged )
+				else if ( (changes & FeatureChanges.Attributes) == FeatureChanges.Attributes )
 				{
 					// Just update the controls
 					InitAllControls();

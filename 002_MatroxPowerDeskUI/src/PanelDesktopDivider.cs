@@ -10,8 +10,6 @@ using Matrox.PowerDesk.Win32Wrapper;
 
 using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Escapes;
-using Matrox.PowerDesk.Loggers;
-using Matrox.PowerDesk.Exceptions;
 
 namespace Matrox.PowerDesk.UI
 {

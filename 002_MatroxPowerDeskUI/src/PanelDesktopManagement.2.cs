@@ -10,18 +10,10 @@ using Microsoft.Win32;
 using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Devices.Util;
 using Matrox.PowerDesk.Escapes;
-using Matrox.PowerDesk.ExtendedEscapeAccess;
 using Matrox.PowerDesk.Hooks;
-using Matrox.PowerDesk.Hooks.CenterDialog;
-using Matrox.PowerDesk.Hooks.MaxView;
-using Matrox.PowerDesk.Hooks.ProcessMonitor;
-using Matrox.PowerDesk.Hooks.PromptBalloon;
-using Matrox.PowerDesk.Hooks.WndSaveRestorePos;
-using Matrox.PowerDesk.Hooks.WndSavePosConfig;
-using Matrox.PowerDesk.OverlayWnd;
+using static Matrox.PowerDesk.Hooks.CenterDialog;
+using static Matrox.PowerDesk.Hooks.MaxView;
 using Matrox.PowerDesk.Plugins;
-using Matrox.PowerDesk.Plugins.PropertyDialog;
-using Matrox.PowerDesk.View;
 using Matrox.PowerDesk.Win32Wrapper;
 using SolleNix;
 
@@ -602,8 +594,8 @@ namespace Matrox.PowerDesk.UI
 
             // Forcing to all users is read from the load mode, not the save mode; both listed load
             // modes save to user and machine.
-            bool isForcingToAllUsers = (HookManager.LoadLocationSwitchMode == HookMgr.LoadLocationSwitch.HookMgr_LoadFromUserOrMachine_SaveToUserAndMachine ||
-                                        HookManager.LoadLocationSwitchMode == HookMgr.LoadLocationSwitch.HookMgr_LoadFromMachine_SaveToUserAndMachine);
+            bool isForcingToAllUsers = (HookManager.LoadLocationSwitchMode == HookMgr.LoadLocationSwitch.LocalMachineThenCurrentUser ||
+                                        HookManager.LoadLocationSwitchMode == HookMgr.LoadLocationSwitch.LocalMachine);
 
             CheckBox_ForceToAllUsers.Visible = isAdmin;
             // Non-administrators never see the box checked, even when forcing is active, since the
@@ -663,7 +655,7 @@ namespace Matrox.PowerDesk.UI
 
             // Maximize window in monitor feature
             CheckBoxMaxView.Checked = HookManager.MaxViewFeature.Enabled &&
-                                      (HookManager.MaxViewFeature.Policy != MaxViewPolicy.NONE);
+                                      (HookManager.MaxViewFeature.Policy != MaxViewPolicy.InDisplay);
             // An index of 0 (the rotate entry) is used when the stored combination matches no
             // item, for example after a monitor was removed.
             ComboBoxMaxView.SelectedIndex = GetMaxViewSelectedIndexFromHookMgrMaxviewIndex();
@@ -815,16 +807,16 @@ namespace Matrox.PowerDesk.UI
             {
                 if (ComboBoxMaxView.SelectedIndex == 0)
                 {
-                    return (int)MaxViewPolicy.ROTATE;
+                    return (int)MaxViewPolicy.InParentOutput;
                 }
                 else
                 {
-                    return (int)MaxViewPolicy.UNIQUE;
+                    return (int)MaxViewPolicy.InOutput;
                 }
             }
             else
             {
-                return (int)MaxViewPolicy.NONE;
+                return (int)MaxViewPolicy.InDisplay;
             }
         }
 
@@ -850,7 +842,7 @@ namespace Matrox.PowerDesk.UI
                 if (CheckBoxMaxToDesktop.Checked == true && CheckBoxMaxView.Checked == false)
                 {
                     HookManager.MaxViewFeature.Enabled = true;
-                    HookManager.MaxViewFeature.Policy = MaxViewPolicy.NONE;
+                    HookManager.MaxViewFeature.Policy = MaxViewPolicy.InDisplay;
                 }
                 else
                 {
@@ -917,7 +909,7 @@ namespace Matrox.PowerDesk.UI
             ComboBoxMaxView.BeginUpdate();
             ComboBoxMaxView.Items.Clear();
             MaxViewComboBoxItem mavViewItem = new MaxViewComboBoxItem();
-            mavViewItem.MaxViewPolicy = MaxViewPolicy.ROTATE;
+            mavViewItem.MaxViewPolicy = MaxViewPolicy.InParentOutput;
             ComboBoxMaxView.Items.Add(mavViewItem);
             
             foreach (IAttachedDisplay display in AttachedDisplay.All)
@@ -935,7 +927,7 @@ namespace Matrox.PowerDesk.UI
                             // Cells are numbered row by row. Example: a 3 by 2 layout gives cell
                             // (i=2, j=1) the output 2 + 1*3 = 5.
                             mavViewItem.OutputIndex = i + j * displayLayout.CurrentCellWidth;
-                            mavViewItem.MaxViewPolicy = MaxViewPolicy.UNIQUE;
+                            mavViewItem.MaxViewPolicy = MaxViewPolicy.InOutput;
                             ComboBoxMaxView.Items.Add(mavViewItem);
                         }
                     }
@@ -959,7 +951,7 @@ namespace Matrox.PowerDesk.UI
                             mavViewItem = new MaxViewComboBoxItem();
                             mavViewItem.DisplayIndex = display.DesktopIndex;
                             mavViewItem.OutputIndex = index;
-                            mavViewItem.MaxViewPolicy = MaxViewPolicy.UNIQUE;
+                            mavViewItem.MaxViewPolicy = MaxViewPolicy.InOutput;
 
                             // Marks the item as coming from a stretched display; the lookup
                             // methods set the same flag so that IndexOf can match these entries.
@@ -975,7 +967,7 @@ namespace Matrox.PowerDesk.UI
                     // default.
                     mavViewItem = new MaxViewComboBoxItem();
                     mavViewItem.DisplayIndex = display.DesktopIndex;
-                    mavViewItem.MaxViewPolicy = MaxViewPolicy.UNIQUE;
+                    mavViewItem.MaxViewPolicy = MaxViewPolicy.InOutput;
 
                     ComboBoxMaxView.Items.Add(mavViewItem);
                 }
@@ -1057,7 +1049,7 @@ namespace Matrox.PowerDesk.UI
 
             // The stretch flag is set only for a single-monitor policy in stretched mode without
             // multi-cell layouts, mirroring how the list marks stretched entries.
-            maxViewItem.StretchDefault = maxViewItem.MaxViewPolicy == MaxViewPolicy.UNIQUE && 
+            maxViewItem.StretchDefault = maxViewItem.MaxViewPolicy == MaxViewPolicy.InOutput && 
                                          !IsMultiCellMonitor() &&
                                          IsStretchedModeEnabled();
 
@@ -1125,13 +1117,13 @@ namespace Matrox.PowerDesk.UI
             ComboBoxCenterPopup.BeginUpdate();
             ComboBoxCenterPopup.Items.Clear();
             CenterPopupComboBoxItem centerPopupItem = new CenterPopupComboBoxItem();
-            centerPopupItem.CenterDialogPolicy = CenterDialog_Policy.LIKE_LAST_DIALOG;
+            centerPopupItem.CenterDialogPolicy = CenterDialog_Policy.InWindow;
             ComboBoxCenterPopup.Items.Add(centerPopupItem);
             centerPopupItem = new CenterPopupComboBoxItem();
-            centerPopupItem.CenterDialogPolicy = CenterDialog_Policy.OUTPUT;
+            centerPopupItem.CenterDialogPolicy = CenterDialog_Policy.InMouseOutput;
             ComboBoxCenterPopup.Items.Add(centerPopupItem);
             centerPopupItem = new CenterPopupComboBoxItem();
-            centerPopupItem.CenterDialogPolicy = CenterDialog_Policy.DORMANT;
+            centerPopupItem.CenterDialogPolicy = CenterDialog_Policy.InParentOutput;
             ComboBoxCenterPopup.Items.Add(centerPopupItem);
 
             foreach (IAttachedDisplay display in AttachedDisplay.All)
@@ -1147,7 +1139,7 @@ namespace Matrox.PowerDesk.UI
                             centerPopupItem = new CenterPopupComboBoxItem(i + 1, j + 1);
                             centerPopupItem.DisplayIndex = display.DesktopIndex;
                             centerPopupItem.OutputIndex = i + j * displayLayout.CurrentCellWidth;
-                            centerPopupItem.CenterDialogPolicy = CenterDialog_Policy.MONITOR_INDEX;
+                            centerPopupItem.CenterDialogPolicy = CenterDialog_Policy.InOutput;
                             ComboBoxCenterPopup.Items.Add(centerPopupItem);
                         }
                     }
@@ -1168,7 +1160,7 @@ namespace Matrox.PowerDesk.UI
                             centerPopupItem = new CenterPopupComboBoxItem();
                             centerPopupItem.DisplayIndex = display.DesktopIndex;
                             centerPopupItem.OutputIndex = index;
-                            centerPopupItem.CenterDialogPolicy = CenterDialog_Policy.MONITOR_INDEX;
+                            centerPopupItem.CenterDialogPolicy = CenterDialog_Policy.InOutput;
                             centerPopupItem.StretchDefault = true;
 
                             ComboBoxCenterPopup.Items.Add(centerPopupItem);
@@ -1179,7 +1171,7 @@ namespace Matrox.PowerDesk.UI
                 {
                     centerPopupItem = new CenterPopupComboBoxItem();
                     centerPopupItem.DisplayIndex = display.DesktopIndex;
-                    centerPopupItem.CenterDialogPolicy = CenterDialog_Policy.MONITOR_INDEX;
+                    centerPopupItem.CenterDialogPolicy = CenterDialog_Policy.InOutput;
 
                     ComboBoxCenterPopup.Items.Add(centerPopupItem);
                 }
@@ -1197,7 +1189,7 @@ namespace Matrox.PowerDesk.UI
             centerPopupItem.OutputIndex = HookManager.CenterDialogFeature.Output;
             centerPopupItem.CenterDialogPolicy = HookManager.CenterDialogFeature.Policy;
 
-            centerPopupItem.StretchDefault = centerPopupItem.CenterDialogPolicy == CenterDialog_Policy.MONITOR_INDEX && 
+            centerPopupItem.StretchDefault = centerPopupItem.CenterDialogPolicy == CenterDialog_Policy.InOutput && 
                                              !IsMultiCellMonitor() &&
                                              IsStretchedModeEnabled();
 
@@ -1385,13 +1377,13 @@ namespace Matrox.PowerDesk.UI
             // Every feature is saved afterwards so the chosen location takes effect at once.
             if (CheckBox_ForceToAllUsers.Checked)
             {
-                HookManager.SaveLocationSwitchMode = HookMgr.SaveLocationSwitch.HookMgr_SaveToUserAndMachine;
-                HookManager.LoadLocationSwitchMode = HookMgr.LoadLocationSwitch.HookMgr_LoadFromUserOrMachine_SaveToUserAndMachine;
+                HookManager.SaveLocationSwitchMode = HookMgr.SaveLocationSwitch.LocalMachineAndCurrentUser;
+                HookManager.LoadLocationSwitchMode = HookMgr.LoadLocationSwitch.LocalMachineThenCurrentUser;
             }
             else
             {
-                HookManager.SaveLocationSwitchMode = HookMgr.SaveLocationSwitch.HookMgr_SaveToCurrentUser;
-                HookManager.LoadLocationSwitchMode = HookMgr.LoadLocationSwitch.HookMgr_LoadFromUserOrMachine_SaveToCurrentUser;
+                HookManager.SaveLocationSwitchMode = HookMgr.SaveLocationSwitch.CurrentUser;
+                HookManager.LoadLocationSwitchMode = HookMgr.LoadLocationSwitch.CurrentUserThenLocalMachine;
             }
             HookManager.SaveAllToRegistry();
         }

@@ -2,7 +2,7 @@
 
 using Matrox.PowerDesk.Hooks;
 using Matrox.PowerDesk.UI.Properties;
-using StaticManagers;
+using static Matrox.PowerDesk.UI.StaticManagers;
 using System;
 using System.Collections;
 using System.Drawing;

@@ -558,8 +558,8 @@ namespace Matrox.PowerDesk.UI
 			{
 				if(sender != this)
 				{
-					if(((changes & FeatureChanges.ApplySucceeded)==FeatureChanges.ApplySucceeded) ||
-					   ((changes & FeatureChanges.CustomApply)==FeatureChanges.CustomApply))
+					if(((changes & FeatureChanges.State)==FeatureChanges.State) ||
+					   ((changes & FeatureChanges.Attributes)==FeatureChanges.Attributes))
 					{
 						QuitPanel();
 					}
@@ -701,7 +701,7 @@ namespace Matrox.PowerDesk.UI
             try
             {
 				mFixedResolutionSupported = mFeaturesAdjust.DestinationAttributes.IsSupported(FeaturesAdjustDestinationAttribute.FixedResolution);
-				mChangeModeSupported = mFeaturesAdjust.DestinationAttributes.IsSupported(FeaturesAdjustDestinationAttribute.ChangeMode);
+				mChangeModeSupported = mFeaturesAdjust.DestinationAttributes.IsSupported(FeaturesAdjustDestinationAttribute.DisplayMode);
 
 				int modesCount = mFeaturesAdjust.DestinationAttributes.SupportedModes.Length;
 				int filteredCount = FeatureFilteredDestinationModes.Count;
@@ -713,9 +713,9 @@ namespace Matrox.PowerDesk.UI
                 PanelShowAllModes.Visible = !mFeaturesAdjustSupported ? false : filteredListAvailable;
                 // Fixed resolution versus best match is never offered on HD outputs. The mode
                 // description is shown only on HD outputs.
-                PanelRadioButtons.Visible = mFeaturesAdjustSupported && mFixedResolutionSupported && (mFeatureDestinationOutput.PowerDeskCompatibleMonitor.Type != MonitorType.Hd);
+                PanelRadioButtons.Visible = mFeaturesAdjustSupported && mFixedResolutionSupported && (mFeatureDestinationOutput.PowerDeskCompatibleMonitor.Type != MonitorType.HDTV);
                 PanelModesInfo.Visible = mFeaturesAdjustSupported && mChangeModeSupported;
-				PanelModeDescription.Visible = mFeatureDestinationOutput.PowerDeskCompatibleMonitor.Type == MonitorType.Hd;
+				PanelModeDescription.Visible = mFeatureDestinationOutput.PowerDeskCompatibleMonitor.Type == MonitorType.HDTV;
 
                 if(PanelAvailablesModes.Visible)
                 {
@@ -744,7 +744,7 @@ namespace Matrox.PowerDesk.UI
             {
                 if (PanelRadioButtons.Visible)
                 {
-                    if (mFeaturesAdjust.DestinationAttributes.FixedResolution == FeaturesAdjustFixedResolution.BestMatch)
+                    if (mFeaturesAdjust.DestinationAttributes.FixedResolution == FeaturesAdjustFixedResolution.Off)
                     {
                         RadioButtonBestMatch.Checked = true;
                         RadioButtonUseFixedResolution.Checked = false;
@@ -846,11 +846,11 @@ namespace Matrox.PowerDesk.UI
                 {
                     if (RadioButtonBestMatch.Checked)
                     {
-                        mFeaturesAdjust.DestinationAttributes.FixedResolution = FeaturesAdjustFixedResolution.BestMatch;
+                        mFeaturesAdjust.DestinationAttributes.FixedResolution = FeaturesAdjustFixedResolution.Off;
                     }
                     else
                     {
-                        mFeaturesAdjust.DestinationAttributes.FixedResolution = FeaturesAdjustFixedResolution.UseFixed;
+                        mFeaturesAdjust.DestinationAttributes.FixedResolution = FeaturesAdjustFixedResolution.On;
                     }
                 }
 
@@ -863,7 +863,7 @@ namespace Matrox.PowerDesk.UI
 
                 if (!Applier.PromptAndApply(this, mFeaturesAdjust))
                 {
-                    MessageBoxEx.ShowOwned(this, StaticManagers.StringManager.GetString("Message.Text.ApplyFailed"), StaticManagers.StringManager.GetString("Message.Caption.Error"), MessageBoxExButtons.Ok, MessageBoxIcon.Error);
+                    MessageBoxEx.ShowOwned(this, StaticManagers.StringManager.GetString("Message.Text.ApplyFailed"), StaticManagers.StringManager.GetString("Message.Caption.Error"), MessageBoxExButtons.OK, MessageBoxIcon.Error);
                 }
             }
             catch (DriverStateInvalidException exceptionDriverStateInvalid)
@@ -927,7 +927,7 @@ namespace Matrox.PowerDesk.UI
                                         StaticManagers.StringManager.GetString("Message.Text.Error"),
                                         ex.Message,
                                         StaticManagers.StringManager.GetString("Message.Caption.Error"),
-                                        MessageBoxExButtons.Ok,
+                                        MessageBoxExButtons.OK,
                                         MessageBoxIcon.Error);
         }
 		#endregion
@@ -969,7 +969,7 @@ namespace Matrox.PowerDesk.UI
 
 				// HD outputs keep every mode whose category is not 2. An HD output always counts
 				// as filtered, even when that leaves the same number of modes.
-				if(mFeatureDestinationOutput.PowerDeskCompatibleMonitor.Type == MonitorType.Hd)
+				if(mFeatureDestinationOutput.PowerDeskCompatibleMonitor.Type == MonitorType.HDTV)
 				{
 					found = true;
 					foreach(DisplayModeEx mode in supportedModes)

@@ -312,7 +312,7 @@ namespace Matrox.PowerDesk.UI
 				psta = PowerDeskCompatibleAdapter.FromAdapter(adapter);
                 // The page is offered only for the two medical UI styles; any other adapter style
                 // hides it at once.
-                if ((psta.UIStyle != UIStyle.Medical) && (psta.UIStyle != UIStyle.Med))
+                if ((psta.UIStyle != UIStyle.Medical) && (psta.UIStyle != UIStyle.Aurora))
 				{
 					return false;
 				}
@@ -383,9 +383,9 @@ namespace Matrox.PowerDesk.UI
 			string radioButtonUseKiloGray = "";
 			string radioButtonUse256GrayPalette = "";
 
-			// The Med style takes the radio titles and the 10-bit description from the string
+			// The Aurora style takes the radio titles and the 10-bit description from the string
 			// manager, while the other style reads the titles from this control's own resources.
-			if(mAdapter.UIStyle == UIStyle.Med)
+			if(mAdapter.UIStyle == UIStyle.Aurora)
 			{
 				radioButtonUseKiloGray = StaticManagers.StringManager.GetString(
 					"PanelGrayscaleSettings.RADDescription.UseKiloGray");
@@ -501,7 +501,7 @@ namespace Matrox.PowerDesk.UI
 
 					if(RadioButton8Bits.Visible)
 					{
-						RadioButton8Bits.Checked = (prgbs.UseGrayPalette == UseGrayPalette.Yes);
+						RadioButton8Bits.Checked = (prgbs.UseGrayPalette == UseGrayPalette.On);
 					}
 					
 					if(ComboBoxGrayPaletteModes.Visible)
@@ -514,10 +514,10 @@ namespace Matrox.PowerDesk.UI
 							default:
 								ComboBoxGrayPaletteModes.SelectedIndex = 0;
 								break;
-							case GrayPaletteMode.Palettized:
+							case GrayPaletteMode.FixedNonLinear:
 								ComboBoxGrayPaletteModes.SelectedIndex = 1;
 								break;
-							case GrayPaletteMode.Hybrid:
+							case GrayPaletteMode.Programmable:
 								ComboBoxGrayPaletteModes.SelectedIndex = 2;
 								break;
 						}
@@ -525,7 +525,7 @@ namespace Matrox.PowerDesk.UI
 
 					if(RadioButton10Bits.Visible)
 					{
-						RadioButton10Bits.Checked = (prgbs.UseKiloGray == UseKiloGray.Yes);
+						RadioButton10Bits.Checked = (prgbs.UseKiloGray == UseKiloGray.On);
 					}
 
 					// Colours is the fallback choice when neither gray mode is on, so one visible
@@ -728,9 +728,9 @@ namespace Matrox.PowerDesk.UI
 							if((radioButtonColorsChecked_Old != radioButtonColorsChecked_New) &&
 								prdds.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.UseColors))
 							{
-								// Only the newly chosen option is written as Yes. The options that
-								// were turned off are not set to No in this method.
-								if(radioButtonColorsChecked_New == true) prdds.UseColors = UseColors.Yes;
+								// Only the newly chosen option is written as On. The options that
+								// were turned off are not set to Off in this method.
+								if(radioButtonColorsChecked_New == true) prdds.UseColors = UseColors.On;
 							}
 
 							// CHECK BOX:: 8 bits
@@ -741,7 +741,7 @@ namespace Matrox.PowerDesk.UI
 							{
 								if(radioButton8BitsChecked_New == true) 
 								{
-									prdds.UseGrayPalette = UseGrayPalette.Yes;
+									prdds.UseGrayPalette = UseGrayPalette.On;
 								}
 								
 							}
@@ -755,18 +755,18 @@ namespace Matrox.PowerDesk.UI
 									prdds.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.GrayPaletteMode))
 								{
 									// Same index order as in UpdateAvailableOptions: 1 is
-									// Palettized, 2 is Hybrid, and anything else is
-									// PassThroughCursor.
+									// FixedNonLinear, 2 is Programmable, and anything else is
+									// FixedLinear.
 									switch(comboBoxGrayPaletteModesIndex_New)
 									{
 										default:
-											prdds.GrayPaletteMode = GrayPaletteMode.PassThroughCursor;
+											prdds.GrayPaletteMode = GrayPaletteMode.FixedLinear;
 											break;
 										case 1:
-											prdds.GrayPaletteMode = GrayPaletteMode.Palettized;
+											prdds.GrayPaletteMode = GrayPaletteMode.FixedNonLinear;
 											break;
 										case 2:
-											prdds.GrayPaletteMode = GrayPaletteMode.Hybrid;
+											prdds.GrayPaletteMode = GrayPaletteMode.Programmable;
 											break;
 									}
 								}
@@ -777,7 +777,7 @@ namespace Matrox.PowerDesk.UI
 							bool radioButton10BitsChecked_New = ((ControlStateByDevice)mCachedControlsStatus[pstd]).radioButton10BitsChecked;
 							if(radioButton10BitsChecked_Old != radioButton10BitsChecked_New)
 							{
-								if(radioButton10BitsChecked_New == true) prdds.UseKiloGray = UseKiloGray.Yes;
+								if(radioButton10BitsChecked_New == true) prdds.UseKiloGray = UseKiloGray.On;
 							}
 						}
 					}

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using Matrox.PowerDesk.Devices;
-using Matrox.PowerDesk.Security;
 
 using Matrox.PowerDesk.UI.Properties;
 
@@ -233,11 +232,6 @@ namespace Matrox.PowerDesk.UI
             {
                 // The troubleshooting link has no Tag, so its visibility is set only here and the
                 // loop below never overrides it.
-                case UIStyle.MarvinPro:
-                case UIStyle.Marvin2:
-                    ImageLinkTroubleshootingSettings.Visible = false;
-                   
-                    break;
                 default:
                     ImageLinkTroubleshootingSettings.Visible = true;
                     break;

@@ -427,18 +427,18 @@ namespace Matrox.PowerDesk.UI
 				case MemoryType.SDRAM:
 					return "SDRAM";
 				case MemoryType.SGRAM:
-				case MemoryType.SGRAMAsyncClkDDR:
-				case MemoryType.SGRAMBurstDDR:
-				case MemoryType.SGRAMBurstBgmSdrOnly:
-				case MemoryType.SGRAMBurstDualRd:
-				case MemoryType.SGRAMBurstDualRdDdr:
+				case MemoryType.SGRAM_SSTL_8Mb:
+				case MemoryType.SGRAM_SSTL_16Mb:
+				case MemoryType.SGRAM_LVTTL_8Mb:
+				case MemoryType.SGRAM_LVTTL_16Mb:
+				case MemoryType.SGRAM_32Mb:
 					return "SGRAM";
-				case MemoryType.DDRSyncClk2To1:
-				case MemoryType.DDR:
+				case MemoryType.SDRAM_DDR:
+				case MemoryType.SGRAM_DDR:
 					return "DDR";
 				case MemoryType.FCRAM:
 					return "FCRAM";
-				case MemoryType.DDRFCRAM:
+				case MemoryType.FCRAM_DDR:
 					return "DDR FCRAM";
 				default:	// Unknown ??
 					return StaticManagers.StringManager.GetString("Generic.Unknown");
@@ -465,7 +465,7 @@ namespace Matrox.PowerDesk.UI
 
 			switch (monitor.Type)
 			{
-				case MonitorType.Monitor:
+				case MonitorType.CRT:
 					monitorTitle = StaticManagers.StringManager.GetString("InformationPanel.Title.Monitor");
 					break;
 				case MonitorType.FlatPanel:
@@ -474,7 +474,7 @@ namespace Matrox.PowerDesk.UI
 				case MonitorType.TV:
 					monitorTitle = StaticManagers.StringManager.GetString("InformationPanel.Title.TV");
 					break;
-				case MonitorType.HighDefinitionTV:
+				case MonitorType.HDTV:
 					monitorTitle = StaticManagers.StringManager.GetString("InformationPanel.Title.HDTV");
 					break;
 				default:
@@ -486,7 +486,7 @@ namespace Matrox.PowerDesk.UI
 
 			// TV and HDTV entries get only the title row. The interface and identity rows apply to
 			// other monitor types.
-			if ((monitor.Type != MonitorType.TV) && (monitor.Type != MonitorType.HighDefinitionTV))
+			if ((monitor.Type != MonitorType.TV) && (monitor.Type != MonitorType.HDTV))
 			{
 			   subItems[0] = StaticManagers.StringManager.GetString("InformationPanel.Item.SupportedInterfaces");
 			   string s = "";
@@ -569,7 +569,7 @@ namespace Matrox.PowerDesk.UI
 
 			// The feature-destination row appears only when the owning adapter uses the advanced
 			// UI style.
-			if (output.PowerDeskCompatibleAdapter.UIStyle == UIStyle.Advanced)
+			if (output.PowerDeskCompatibleAdapter.UIStyle == UIStyle.Generic)
 			{
 				subItems[0] = StaticManagers.StringManager.GetString("InformationPanel.Item.UsableAsFeatureDestination");
 				if (output.UsableForFeatures == true)

@@ -428,7 +428,7 @@ namespace Matrox.PowerDesk.UI
             this.Controls.Add(this.ImageLinkMonitorsAndTVs);
             this.Controls.Add(this.ImageLinkMultiDisplaySettings);
             this.ItemMargins = new SolleNix.Margins(10, 0, 0, 0);
-            this.LayoutStyle = SolleNix.MultiColumnPanelLayoutStyle.Centered;
+            this.LayoutStyle = SolleNix.MultiColumnPanelLayoutStyle.BalanceColumns;
             this.Name = "PanelMain";
             this.VisibleChanged += new System.EventHandler(this.PanelMain_VisibleChanged);
             this.Load += new System.EventHandler(this.PanelMain_Load);
@@ -496,9 +496,9 @@ namespace Matrox.PowerDesk.UI
         {
             ResourceManager rm = StaticManagers.StringManager;
 
-            // An adapter that is missing or not compatible gets the Full style and the standard
+            // An adapter that is missing or not compatible gets the Generic style and the standard
             // multi-display description.
-            UIStyle uiStyle = UIStyle.Full;
+            UIStyle uiStyle = UIStyle.Generic;
 
             if (( PowerDeskCompatibleAdapter.IsCompatible(mSelectedAdapter) )) 
             {
@@ -507,7 +507,7 @@ namespace Matrox.PowerDesk.UI
                 uiStyle = adapter.UIStyle;
             }
 
-            if ( ( uiStyle == UIStyle.Med ) || ( uiStyle == UIStyle.MMon ) ) 
+            if ( ( uiStyle == UIStyle.Medical ) || ( uiStyle == UIStyle.Aurora ) ) 
             {
                 // Deleting before adding keeps exactly one description entry for this tile, since
                 // this runs on every show and every adapter change.
@@ -562,14 +562,14 @@ namespace Matrox.PowerDesk.UI
         }
         private string GetPowerDeskNameByAdapter(IAdapter adapter)
         {
-            // The generic title is the default. Only compatible adapters with the Med or MMon
+            // The generic title is the default. Only compatible adapters with the Medical or Aurora
             // style switch to the Med title, and a null adapter keeps the generic one.
             string title = StaticManagers.StringManager.GetString("Application.Title.Generic");
 
 			if (( adapter != null ) && PowerDeskCompatibleAdapter.IsCompatible(adapter ) )
             {
                 IPowerDeskCompatibleAdapter pdAdapter = PowerDeskCompatibleAdapter.FromAdapter(adapter );
-                if ( ( pdAdapter.UIStyle== UIStyle.Med ) || ( pdAdapter.UIStyle== UIStyle.MMon ) )
+                if ( ( pdAdapter.UIStyle== UIStyle.Medical ) || ( pdAdapter.UIStyle== UIStyle.Aurora ) )
 				{
 					title = StaticManagers.StringManager.GetString("Application.Title.Med");
 				}

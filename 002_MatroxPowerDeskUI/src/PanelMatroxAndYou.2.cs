@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using SolleNix;
 using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Escapes;
-using Matrox.PowerDesk.ProcessModel.RemotePowerDesk;
 
 namespace Matrox.PowerDesk.UI
 {
@@ -191,11 +190,7 @@ namespace Matrox.PowerDesk.UI
       {
         if ( PowerDeskCompatibleAdapter.IsCompatible( adapter ) )
         {
-          IPowerDeskCompatibleAdapter panelAdapter = PowerDeskCompatibleAdapter.FromAdapter( adapter );
-          if ( ( panelAdapter.UIStyle != UIStyle.Panel ) && ( panelAdapter.UIStyle != UIStyle.Expert ) )
-          {
-            bRet = true;
-          }
+          bRet = true;
         }
       }
       catch ( Exception epanel )
@@ -230,7 +225,9 @@ namespace Matrox.PowerDesk.UI
 
     private void PanelMatroxAndYou_VisibleChanged( object sender, EventArgs e )
     {
-      if ( this.Visible )
+      // Before InitialDevice has run there is no launcher yet; the setter refreshes the links
+      // when the device arrives while the page is shown.
+      if ( this.Visible && mHelpTopicLauncher != null )
       {
         InitAllControls();
       }
@@ -243,8 +240,8 @@ namespace Matrox.PowerDesk.UI
     {
       // These tags drive both link visibility and which topic is opened on click.
       ImageLinkGoToWebSite.Tag = URLHelpTopic.MatroxWebSite;
-      ImageLinkGetLatestDriver.Tag = URLHelpTopic.MatroxDrivers;
-      ImageLinkRegister.Tag = URLHelpTopic.MatroxRegistration;
+      ImageLinkGetLatestDriver.Tag = URLHelpTopic.DriverDownload;
+      ImageLinkRegister.Tag = URLHelpTopic.Registration;
     }
 
     /// <summary>

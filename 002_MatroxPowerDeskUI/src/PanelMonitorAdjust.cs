@@ -455,8 +455,8 @@ namespace Matrox.PowerDesk.UI
 
         #region IPageDeviceSpecific implemented methods
         /// <summary>
-        /// A device that is not an IAttachedOutput throws, but only after mSourceOutput has already
-        /// been overwritten with null.
+        /// A device that is neither an IAttachedOutput nor an output on the desktop throws, but only
+        /// after mSourceOutput has already been overwritten with null.
         /// </summary>
         IDevice IPageDeviceSpecific.InitialDevice
         {
@@ -465,6 +465,10 @@ namespace Matrox.PowerDesk.UI
             {
                 IAttachedOutput beforeSetSourceOutput = mSourceOutput;
                 mSourceOutput = value as IAttachedOutput;
+                // The monitors and TVs page offers the adapter's outputs as IOutput; one that is on
+                // the desktop is taken as its attached output.
+                if (mSourceOutput == null && value is IOutput && ((IOutput)value).AttachedToDesktop)
+                    mSourceOutput = AttachedOutput.FromOutput((IOutput)value);
                 if (mSourceOutput == null)
                 {
                     throw new ArgumentException(@"InitialDevice", @"The type of the device is not compatible with the type intended");
@@ -714,9 +718,9 @@ namespace Matrox.PowerDesk.UI
             IPowerDeskCompatibleAdapterSettings adapterSettings = PowerDeskCompatibleAdapterSettings.FromAdapter(mSourceOutput.PowerDeskCompatibleAdapter);
 
             // The warning is shown only for these three adapter desktop modes.
-            PanelMerge3OrMoreWarning.Visible = (adapterSettings.DesktopMode == DesktopMode.Stretch ||
-                                               adapterSettings.DesktopMode == DesktopMode.CloneContinuous ||
-                                               adapterSettings.DesktopMode == DesktopMode.Mosaic);
+            PanelMerge3OrMoreWarning.Visible = (adapterSettings.DesktopMode == DesktopMode.Merge3 ||
+                                               adapterSettings.DesktopMode == DesktopMode.Merge4x1 ||
+                                               adapterSettings.DesktopMode == DesktopMode.Merge2x2);
         }
 
         /// <summary>
@@ -777,17 +781,17 @@ namespace Matrox.PowerDesk.UI
             {
                 // The first matching branch wins. An adjusting-state or availability change always
                 // closes the page, even when display attributes changed as well.
-                if (((changes & FeatureChanges.IsAdjustingChanges) == FeatureChanges.IsAdjustingChanges) ||
-                    ((changes & FeatureChanges.AvailableAdjustmentsChanged) == FeatureChanges.AvailableAdjustmentsChanged))
+                if (((changes & FeatureChanges.State) == FeatureChanges.State) ||
+                    ((changes & FeatureChanges.AdjustableAttributes) == FeatureChanges.AdjustableAttributes))
                 {
                     CancelOperation();
                 }
-                else if (((changes & FeatureChanges.DisplaySpecificAttributes) == FeatureChanges.DisplaySpecificAttributes))
+                else if (((changes & FeatureChanges.Attributes) == FeatureChanges.Attributes))
                 {
                     UpdateAllControls(false, false);
                     ResetProgressBarAndTimer(false);
                 }
-                else if (((changes & FeatureChanges.Disabled) == FeatureChanges.Disabled) && !mMonitorAdjuster.Adjusting)
+                else if (((changes & FeatureChanges.Availability) == FeatureChanges.Availability) && !mMonitorAdjuster.Adjusting)
                 {
                     ClosePanel();
                 }

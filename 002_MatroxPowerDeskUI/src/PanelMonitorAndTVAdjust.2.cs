@@ -206,8 +206,8 @@ namespace Matrox.PowerDesk.UI
 							PowerDeskCompatibleDisplaySettings.FromDisplay(powerDeskCompatibleDisplay);
 
 						// The adapter is added only once, when any compatible display supports
-						// clone view adjustment; the break stops the search at the first match.
-						if (settings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.CloneViewAdjustment))
+						// edge overlap adjustment; the break stops the search at the first match.
+						if (settings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.UseEdgeOverlapAdjustments))
 						{	
 							// We only want to add the adapter once
 							selectables.Add(mAdapterFromThePreviousPage);
@@ -468,7 +468,7 @@ namespace Matrox.PowerDesk.UI
 
 						// Edge Overlap
 						edgeOverlapVisible = edgeOverlapEnabled = 
-							settings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.CloneViewAdjustment);
+							settings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.UseEdgeOverlapAdjustments);
 					}
 				}
 
@@ -484,7 +484,6 @@ namespace Matrox.PowerDesk.UI
 					{
 						case MonitorType.CRT :
 						case MonitorType.FlatPanel :
-						case MonitorType.Projector :
 						// Default shares this branch, so any monitor type other than TV is handled
 						// like a monitor.
 						default :
@@ -498,8 +497,8 @@ namespace Matrox.PowerDesk.UI
 							{
 								// Visible Area And Refresh adjustment
 								visibleAreaAndRefreshVisible = 
-									(output.PowerDeskCompatibleAdapter.UIStyle == UIStyle.UI2) ? true : false;
-								// The link is visible only for UI2 adapters, and enabled only if
+									(output.PowerDeskCompatibleAdapter.UIStyle == UIStyle.Generic) ? true : false;
+								// The link is visible only for Generic adapters, and enabled only if
 								// the monitor is also adjustable.
 								visibleAreaAndRefreshEnabled = (visibleAreaAndRefreshVisible == true) && (powerDeskCompatibleMonitor.Adjustable == true) ? true : false;
 							
@@ -507,7 +506,7 @@ namespace Matrox.PowerDesk.UI
 								IPowerDeskCompatibleDisplaySettings settings = 
 									PowerDeskCompatibleDisplaySettings.FromDisplay(AttachedOutput.FromOutput(output).PowerDeskCompatibleDisplay);	
 								adjustOrientationVisible =
-									(settings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.Pivot));
+									(settings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.PivotOrientation));
 								// The link is shown whenever pivot is adjustable, but it is
 								// enabled only with more than one orientation. For example, a
 								// display with a single supported orientation shows the link
@@ -520,7 +519,7 @@ namespace Matrox.PowerDesk.UI
 							bool tvAdjustSupported = TVAdjust.IsSupported(powerDeskAdapter);
 							IOutputSettings outputSettings = OutputSettings.FromOutput(powerDeskCompatibleMonitor.Output); 
 							bool tvStandards = outputSettings.IsAdjustable(OutputSettingsId.TVStandard) ? true : false;
-							IProcAmp[] tvAdj = ProcAmp.GetAdjustable(powerDeskAdapter, ProcAmpCategory.Video);
+							IProcAmp[] tvAdj = ProcAmp.GetAdjustable(powerDeskAdapter, ProcAmpCategory.DesktopOnTV);
 							bool tvFeatures = tvAdj.Length > 0 ? true : false;
 
 							// TV Standards

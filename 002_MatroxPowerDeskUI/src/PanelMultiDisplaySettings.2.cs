@@ -833,8 +833,8 @@ namespace Matrox.PowerDesk.UI
 				{
 					IPowerDeskCompatibleAdapter device = PowerDeskCompatibleAdapter.FromAdapter(adapter);
 					IPowerDeskCompatibleAdapterSettings settings = PowerDeskCompatibleAdapterSettings.FromAdapter(device);
-					display = (settings.IsSupported(PowerDeskCompatibleAdapterSettingsId.DesktopUsageMode) && 
-							   settings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.DesktopUsageMode));
+					display = (settings.IsSupported(PowerDeskCompatibleAdapterSettingsId.DisplaySetup) && 
+							   settings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.DisplaySetup));
 				}
 			}
 			catch(Exception e)
@@ -863,20 +863,20 @@ namespace Matrox.PowerDesk.UI
 		{
 			switch(mDesktopUsageModeConverter.CurrentDesktopUsageMode)
 			{
-				case DesktopUsageMode.Single:
+				case DesktopUsageMode.SingleNoFeature:
 					RadioButtonOne.Checked = true;
 					break;
-				case DesktopUsageMode.SingleFeaturesOnSecondOutput:
-				case DesktopUsageMode.SingleFeaturesOnThirdOutput:
+				case DesktopUsageMode.SingleFeatureOnSecond:
+				case DesktopUsageMode.SingleFeatureOnThird:
 				case DesktopUsageMode.MultiDisplay:
 				case DesktopUsageMode.Merge2: 
 				case DesktopUsageMode.Clone:
 					RadioButtonTwo.Checked = true;
 					break;
-				case DesktopUsageMode.MultiDisplayFeaturesOnThirdOutput:
-				case DesktopUsageMode.MultiDisplayFeaturesOnFourthOutput:
-				case DesktopUsageMode.Merge2FeaturesOnThirdOutput:
-				case DesktopUsageMode.Merge2FeaturesOnFourthOutput:
+				case DesktopUsageMode.MultiDisplayFeatureOnThird:
+				case DesktopUsageMode.MultiDisplayFeatureOnFourth:
+				case DesktopUsageMode.Merge2FeatureOnThird:
+				case DesktopUsageMode.Merge2FeatureOnFourth:
 				case DesktopUsageMode.Merge3:
 					RadioButtonThree.Checked = true;
 					break;		
@@ -895,9 +895,9 @@ namespace Matrox.PowerDesk.UI
 			// The attached monitor types pick the image variants. TV replaces several splash and
 			// icon images, HDTV fills the third/fourth output ones, and no-feature boards then
 			// override the Merge2 and MultiDisplay ones; the order decides which one wins.
-			bool tvAttached = mAdapter.IsMonitorTypeAttached(MonitorType.NTSC_PAL);
+			bool tvAttached = mAdapter.IsMonitorTypeAttached(MonitorType.TV);
 			bool hdtvAttached = mAdapter.IsMonitorTypeAttached(MonitorType.HDTV);
-			bool boardIsNoFeature = (mAdapter.UIStyle == UIStyle.NoFeatures || mAdapter.UIStyle == UIStyle.Matrox2);
+			bool boardIsNoFeature = (mAdapter.UIStyle == UIStyle.Medical);
 
 			string descSingleNoFeature = string.Empty;
 			string descMerge2 = string.Empty;
@@ -1077,25 +1077,25 @@ namespace Matrox.PowerDesk.UI
 
 			// The Tag carries the mode and monitor count that the click handler and the filtering
 			// loops rely on. Links without a DesktopModeData tag are ignored everywhere.
-			ImageLinkSingle.Tag = new DesktopModeData(DesktopUsageMode.SingleFeaturesOnSecondOutput, 2, mSingleFeaturesOnSecondSplash, mSingleFeaturesOnSecondIcon, descSingle);
+			ImageLinkSingle.Tag = new DesktopModeData(DesktopUsageMode.SingleFeatureOnSecond, 2, mSingleFeaturesOnSecondSplash, mSingleFeaturesOnSecondIcon, descSingle);
 			ImageLinkSingle.Image = mSingleFeaturesOnSecondIcon;
-			ImageLinkSingleFeatureOnThirdOutput.Tag = new DesktopModeData(DesktopUsageMode.SingleFeaturesOnThirdOutput, 2, mSingleFeaturesOnThirdSplash, mSingleFeaturesOnThirdIcon, descSingle);
+			ImageLinkSingleFeatureOnThirdOutput.Tag = new DesktopModeData(DesktopUsageMode.SingleFeatureOnThird, 2, mSingleFeaturesOnThirdSplash, mSingleFeaturesOnThirdIcon, descSingle);
 			ImageLinkSingleFeatureOnThirdOutput.Image = mSingleFeaturesOnThirdIcon;
-			ImageLinkSingleNoFeature.Tag = new DesktopModeData(DesktopUsageMode.Single, 1, mSingleNoFeatureSplash, mSingleNoFeatureIcon, descSingleNoFeature);
+			ImageLinkSingleNoFeature.Tag = new DesktopModeData(DesktopUsageMode.SingleNoFeature, 1, mSingleNoFeatureSplash, mSingleNoFeatureIcon, descSingleNoFeature);
 			ImageLinkSingleNoFeature.Image = mSingleNoFeatureIcon;
 			ImageLinkClone.Tag = new DesktopModeData(DesktopUsageMode.Clone, 2, mCloneSplash, mCloneIcon, descClone);
 			ImageLinkClone.Image = mCloneIcon;
 			ImageLinkMultiDisplays.Tag = new DesktopModeData(DesktopUsageMode.MultiDisplay, 2, mMultiDisplaySplash, mMultiDisplayIcon, descMultiDisplay);
 			ImageLinkMultiDisplays.Image = mMultiDisplayIcon;
-			ImageLinkMultiDisplaysFeaturesOnThird.Tag = new DesktopModeData(DesktopUsageMode.MultiDisplayFeaturesOnThirdOutput, 3, mMultiDisplayFeaturesOnThirdSplash, mMultiDisplayFeaturesOnThirdIcon, descMultiDisplayFeaturesOnThird);
+			ImageLinkMultiDisplaysFeaturesOnThird.Tag = new DesktopModeData(DesktopUsageMode.MultiDisplayFeatureOnThird, 3, mMultiDisplayFeaturesOnThirdSplash, mMultiDisplayFeaturesOnThirdIcon, descMultiDisplayFeaturesOnThird);
 			ImageLinkMultiDisplaysFeaturesOnThird.Image = mMultiDisplayFeaturesOnThirdIcon;
-			ImageLinkMultiDisplaysFeaturesOnFourth.Tag = new DesktopModeData(DesktopUsageMode.MultiDisplayFeaturesOnFourthOutput, 3, mMultiDisplayFeaturesOnFourthSplash, mMultiDisplayFeaturesOnFourthIcon, descMultiDisplayFeaturesOnFourth);
+			ImageLinkMultiDisplaysFeaturesOnFourth.Tag = new DesktopModeData(DesktopUsageMode.MultiDisplayFeatureOnFourth, 3, mMultiDisplayFeaturesOnFourthSplash, mMultiDisplayFeaturesOnFourthIcon, descMultiDisplayFeaturesOnFourth);
 			ImageLinkMultiDisplaysFeaturesOnFourth.Image = mMultiDisplayFeaturesOnFourthIcon;
 			ImageLinkMerge2.Tag = new DesktopModeData(DesktopUsageMode.Merge2, 2, mMerge2Splash, mMerge2Icon, descMerge2);
 			ImageLinkMerge2.Image = mMerge2Icon;
-			ImageLinkMerge2FeaturesOnThird.Tag = new DesktopModeData(DesktopUsageMode.Merge2FeaturesOnThirdOutput, 3, mMerge2FeaturesOnThirdSplash, mMerge2FeaturesOnThirdIcon, descMerge2FeaturesOnThird);
+			ImageLinkMerge2FeaturesOnThird.Tag = new DesktopModeData(DesktopUsageMode.Merge2FeatureOnThird, 3, mMerge2FeaturesOnThirdSplash, mMerge2FeaturesOnThirdIcon, descMerge2FeaturesOnThird);
 			ImageLinkMerge2FeaturesOnThird.Image = mMerge2FeaturesOnThirdIcon;
-			ImageLinkMerge2FeaturesOnFourth.Tag = new DesktopModeData(DesktopUsageMode.Merge2FeaturesOnFourthOutput, 3, mMerge2FeaturesOnFourthSplash, mMerge2FeaturesOnFourthIcon, descMerge2FeaturesOnFourth);
+			ImageLinkMerge2FeaturesOnFourth.Tag = new DesktopModeData(DesktopUsageMode.Merge2FeatureOnFourth, 3, mMerge2FeaturesOnFourthSplash, mMerge2FeaturesOnFourthIcon, descMerge2FeaturesOnFourth);
 			ImageLinkMerge2FeaturesOnFourth.Image = mMerge2FeaturesOnFourthIcon;
 			ImageLinkMerge3.Tag = new DesktopModeData(DesktopUsageMode.Merge3, 3, mMerge3Splash, mMerge3Icon, descMerge3);
 			ImageLinkMerge3.Image = mMerge3Icon;
@@ -1208,7 +1208,7 @@ namespace Matrox.PowerDesk.UI
 				bool displaySetupSupported = false;
 				IPowerDeskCompatibleDisplaySettings settings = PowerDeskCompatibleDisplaySettings.FromDisplay(mAdapter.SafeDisplay);
 
-				displaySetupSupported = settings.IsSupported(PowerDeskCompatibleDisplaySettingsId.SetupProfile);
+				displaySetupSupported = settings.IsSupported(PowerDeskCompatibleDisplaySettingsId.ReorderSupport);
 				ImageLinkSetMergeOutputsLayout.Visible = PanelSetMergeOutputsLayoutTopMargin.Visible = displaySetupSupported;
 				ImageLinkSetupWizard.Visible = ShowWizardLink;
 
@@ -1233,12 +1233,12 @@ namespace Matrox.PowerDesk.UI
 					// Hotkeys are enabled only when both variants of some pair (features on the
 					// second/third output, or on the third/fourth) are supported, presumably so
 					// there are two modes to switch between.
-					if ((mDesktopUsageModeConverter.IsDesktopUsageModeSupported(DesktopUsageMode.SingleFeaturesOnSecondOutput) &&
-						 mDesktopUsageModeConverter.IsDesktopUsageModeSupported(DesktopUsageMode.SingleFeaturesOnThirdOutput)) ||
-						(mDesktopUsageModeConverter.IsDesktopUsageModeSupported(DesktopUsageMode.Merge2FeaturesOnThirdOutput) &&
-						 mDesktopUsageModeConverter.IsDesktopUsageModeSupported(DesktopUsageMode.Merge2FeaturesOnFourthOutput)) ||
-						(mDesktopUsageModeConverter.IsDesktopUsageModeSupported(DesktopUsageMode.MultiDisplayFeaturesOnThirdOutput) &&
-						 mDesktopUsageModeConverter.IsDesktopUsageModeSupported(DesktopUsageMode.MultiDisplayFeaturesOnFourthOutput)))
+					if ((mDesktopUsageModeConverter.IsDesktopUsageModeSupported(DesktopUsageMode.SingleFeatureOnSecond) &&
+						 mDesktopUsageModeConverter.IsDesktopUsageModeSupported(DesktopUsageMode.SingleFeatureOnThird)) ||
+						(mDesktopUsageModeConverter.IsDesktopUsageModeSupported(DesktopUsageMode.Merge2FeatureOnThird) &&
+						 mDesktopUsageModeConverter.IsDesktopUsageModeSupported(DesktopUsageMode.Merge2FeatureOnFourth)) ||
+						(mDesktopUsageModeConverter.IsDesktopUsageModeSupported(DesktopUsageMode.MultiDisplayFeatureOnThird) &&
+						 mDesktopUsageModeConverter.IsDesktopUsageModeSupported(DesktopUsageMode.MultiDisplayFeatureOnFourth)))
 					{
 						hotkeysEnabled = true;
 					}
@@ -1394,7 +1394,7 @@ namespace Matrox.PowerDesk.UI
 				// If availability or usage of clone changes, the mode list may no longer hold, so
 				// the page closes instead of refreshing.
 				if((changes & FeatureChanges.Availability) == FeatureChanges.Availability || 
-					(changes & FeatureChanges.Usage) == FeatureChanges.Usage)
+					(changes & FeatureChanges.State) == FeatureChanges.State)
 					ClosePanel();
 				else
 					UpdateAllControls();
@@ -1421,7 +1421,7 @@ namespace Matrox.PowerDesk.UI
 		{
 			get
 			{
-				DisplaySetup mode = DesktopModeConverter.FromDesktopMode(DesktopMode.Merge3Screens);
+				DisplaySetup mode = DesktopModeConverter.FromDesktopMode(DesktopMode.Merge3);
 				return DVDMax.IsSupported(mAdapter, mode) || Zoom.IsSupported(mAdapter, mode);
 			}
 		}

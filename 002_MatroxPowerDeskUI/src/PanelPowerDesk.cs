@@ -20,13 +20,10 @@ using Matrox.ResourceManagement;
 using Matrox.PowerDesk;
 using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Escapes;
-using Matrox.PowerDesk.OverlayWnd;
 using Matrox.PowerDesk.Features;
 using Matrox.PowerDesk.QuickDesk;
 using Matrox.PowerDesk.Hotkeys;
-using Matrox.PowerDesk.ScreenCapture;
 using Matrox.PowerDesk.Plugins;
-using Matrox.PowerDesk.Security;
 using Matrox.PowerDesk.Settings;
 using Matrox.PowerDesk.UI;
 
@@ -475,7 +472,7 @@ namespace Matrox.PowerDesk.UI
 		///		Generate if device is of unappropriate type for the page.
 		/// </exception>
 		/// <remarks>Inherited from IPageDeviceSpecific</remarks>
-		object IPageDeviceSpecific.InitialDevice
+		IDevice IPageDeviceSpecific.InitialDevice
 		{
 			get 
 			{
@@ -658,15 +655,8 @@ namespace Matrox.PowerDesk.UI
 			// Do not force a update of the device...
 			mInternalUpdate = true;
 
-			// The two UI styles listed here hide the panic button without reading its stored
-			// setting.
 			switch(mAdapter.UIStyle)
 			{
-				case UIStyle.LowEnd:
-				case UIStyle.Undefined:
-					CheckBoxPanicButton.Visible = false;
-					break;
-
 				default:
 					// Check if any card supports DVD Max or Zoom
 					bool bPanicButtonVisible = false;
@@ -675,7 +665,7 @@ namespace Matrox.PowerDesk.UI
 					ICollection compatibleAdapters = PowerDeskCompatibleAdapter.All;
 					foreach (IPowerDeskCompatibleAdapter adapter in compatibleAdapters)
 					{
-						if (DVDMax.IsSupported(adapter) || Zoom.IsSupported( adapter ))
+						if (Features.DVDMax.IsSupported(adapter) || Zoom.IsSupported( adapter ))
 						{
 							bPanicButtonVisible = true;
 						}
@@ -847,7 +837,7 @@ namespace Matrox.PowerDesk.UI
 		private void ImageLinkSnapToFile_Click(object sender, System.EventArgs e)
 		{
 			// The capture helper handles the capture and saving to a file.
-			Matrox.PowerDesk.ScreenCapture.Capture.SaveToFile();
+			Matrox.PowerDesk.Features.Capture.SaveToFile();
 		}
 
 		/// <summary>
@@ -858,7 +848,7 @@ namespace Matrox.PowerDesk.UI
 		private void ImageLinkSnapToClipBoard_Click(object sender, System.EventArgs e)
 		{
 			// The same capture sent to the clipboard instead of a file.
-			Matrox.PowerDesk.ScreenCapture.Capture.SaveToClipBoard();
+			Matrox.PowerDesk.Features.Capture.SaveToClipBoard();
 		}
 
 		/// <summary>

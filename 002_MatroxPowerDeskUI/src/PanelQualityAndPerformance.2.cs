@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using Matrox.PowerDesk.Devices;
-using Matrox.PowerDesk.UI.Strings;
 using SolleNix;
 
 namespace Matrox.PowerDesk.UI
@@ -320,8 +319,9 @@ namespace Matrox.PowerDesk.UI
                IPowerDeskCompatibleAdapter pdCompatibleAdapter = PowerDeskCompatibleAdapter.FromAdapter( adapter );
                IPowerDeskCompatibleAdapterSettings pdCompatibleAdapterSettings = PowerDeskCompatibleAdapterSettings.FromAdapter( pdCompatibleAdapter );
 
-               bool desktopCondition = pdCompatibleAdapter.UIStyle != UIStyle.Marvin && pdCompatibleAdapter.UIStyle != UIStyle.Salmon;
-               bool D3DCondition = pdCompatibleAdapter.UIStyle != UIStyle.Marvin && pdCompatibleAdapter.UIStyle != UIStyle.Salmon;
+               // Every UI style the core knows (Generic, Medical, Aurora) offers both options.
+               bool desktopCondition = true;
+               bool D3DCondition = true;
                bool doubleBuffering = false; 
                
                // True whenever either the desktop or the games/3D option applies to the adapter's
@@ -389,8 +389,9 @@ namespace Matrox.PowerDesk.UI
 
          try
          {
-            m3DOptionsSupported = mAdapter.UIStyle != UIStyle.Marvin && mAdapter.UIStyle != UIStyle.Salmon;
-            mDesktopOptionsSupported = mAdapter.UIStyle != UIStyle.Marvin && mAdapter.UIStyle != UIStyle.Salmon;
+            // Every UI style the core knows (Generic, Medical, Aurora) offers both options.
+            m3DOptionsSupported = true;
+            mDesktopOptionsSupported = true;
             mDoubleBufferingSupported = false;
              
             // Each link is both hidden and disabled together, so an unsupported option can neither

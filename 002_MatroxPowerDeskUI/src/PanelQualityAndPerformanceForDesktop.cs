@@ -262,19 +262,19 @@ namespace Matrox.PowerDesk.UI
 				// through the child's Visible check, so settings that cannot be adjusted are never
 				// written.
 				PanelTextAntiAliasing.Visible = PanelTextAntiAliasing.Enabled = 
-					mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.DP_ADAPTER_SETTING_TEXT_ANTI_ALIASING);
+					mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.DesktopTextAntiAliasingGamma);
 
 				PanelLargeCursors.Visible = PanelLargeCursors.Enabled = 
-					mDisplaySettings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.DP_DISPLAY_SETTING_LARGE_CURSOR);
+					mDisplaySettings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.LargeCursors);
 
 				PanelAlphaCursors.Visible = PanelAlphaCursors.Enabled = 
-					mDisplaySettings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.DP_DISPLAY_SETTING_ALPHA_CURSOR);
+					mDisplaySettings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.AlphaCursors);
 
 				PanelColorCursors.Visible = PanelColorCursors.Enabled = 
-					mDisplaySettings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.DP_DISPLAY_SETTING_COLOR_CURSOR);
+					mDisplaySettings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.ColorCursors);
 
 				Panel10BitsColors.Visible = Panel10BitsColors.Enabled = 
-					mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.DP_ADAPTER_SETTING_DESKTOP_10BITS);
+					mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.Desktop10bits);
 			}
 			catch (DriverStateInvalidException ex)
 			{
@@ -318,11 +318,11 @@ namespace Matrox.PowerDesk.UI
 					// ENABLED_8BPP is shown as index 0.
 					switch (mAdapterSettings.Desktop10bits)
 					{
-						case Matrox.PowerDesk.Devices.Desktop10bits.DISABLED:
+						case Matrox.PowerDesk.Devices.Desktop10bits.Off:
 						default:
 							ComboBox10BitsColors.SelectedIndex = 0;
 							break;
-						case Matrox.PowerDesk.Devices.Desktop10bits.ENABLED_8BPP:
+						case Matrox.PowerDesk.Devices.Desktop10bits.On:
 							ComboBox10BitsColors.SelectedIndex = 1;
 							break;
 					}
@@ -410,10 +410,10 @@ namespace Matrox.PowerDesk.UI
 					{
 						case 0:
 						default:
-							mAdapterSettings.Desktop10bits = Matrox.PowerDesk.Devices.Desktop10bits.DISABLED;
+							mAdapterSettings.Desktop10bits = Matrox.PowerDesk.Devices.Desktop10bits.Off;
 							break;
 						case 1:
-							mAdapterSettings.Desktop10bits = Matrox.PowerDesk.Devices.Desktop10bits.ENABLED_8BPP;
+							mAdapterSettings.Desktop10bits = Matrox.PowerDesk.Devices.Desktop10bits.On;
 							break;
 					} 
 				}

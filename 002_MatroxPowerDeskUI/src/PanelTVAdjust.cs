@@ -525,33 +525,33 @@ namespace Matrox.PowerDesk.UI
 			// Expand, shrink and move buttons share the same direction commands; the handler a
 			// button is wired to decides the action, and the Tag only gives the direction. Only
 			// the move group has AdjustCenter.
-			LinkButtonExpandUpLeft.Tag = TVAdjustCommand.AdjustUpLeft;
-			LinkButtonExpandUp.Tag = TVAdjustCommand.AdjustUp;
-			LinkButtonExpandUpRight.Tag = TVAdjustCommand.AdjustUpRight;
-			LinkButtonExpandLeft.Tag = TVAdjustCommand.AdjustLeft;
-			LinkButtonExpandRight.Tag = TVAdjustCommand.AdjustRight;
-			LinkButtonExpandDownLeft.Tag = TVAdjustCommand.AdjustDownLeft;
-			LinkButtonExpandDown.Tag = TVAdjustCommand.AdjustDown;
-			LinkButtonExpandDownRight.Tag = TVAdjustCommand.AdjustDownRight;
+			LinkButtonExpandUpLeft.Tag = TVAdjustCommand.UpLeft;
+			LinkButtonExpandUp.Tag = TVAdjustCommand.Up;
+			LinkButtonExpandUpRight.Tag = TVAdjustCommand.UpRight;
+			LinkButtonExpandLeft.Tag = TVAdjustCommand.Left;
+			LinkButtonExpandRight.Tag = TVAdjustCommand.Right;
+			LinkButtonExpandDownLeft.Tag = TVAdjustCommand.DownLeft;
+			LinkButtonExpandDown.Tag = TVAdjustCommand.Down;
+			LinkButtonExpandDownRight.Tag = TVAdjustCommand.DownRight;
 
-			LinkButtonShrinkUpLeft.Tag = TVAdjustCommand.AdjustUpLeft;
-			LinkButtonShrinkUp.Tag = TVAdjustCommand.AdjustUp;
-			LinkButtonShrinkUpRight.Tag = TVAdjustCommand.AdjustUpRight;
-			LinkButtonShrinkLeft.Tag = TVAdjustCommand.AdjustLeft;
-			LinkButtonShrinkRight.Tag = TVAdjustCommand.AdjustRight;
-			LinkButtonShrinkDownLeft.Tag = TVAdjustCommand.AdjustDownLeft;
-			LinkButtonShrinkDown.Tag = TVAdjustCommand.AdjustDown;
-			LinkButtonShrinkDownRight.Tag = TVAdjustCommand.AdjustDownRight;
+			LinkButtonShrinkUpLeft.Tag = TVAdjustCommand.UpLeft;
+			LinkButtonShrinkUp.Tag = TVAdjustCommand.Up;
+			LinkButtonShrinkUpRight.Tag = TVAdjustCommand.UpRight;
+			LinkButtonShrinkLeft.Tag = TVAdjustCommand.Left;
+			LinkButtonShrinkRight.Tag = TVAdjustCommand.Right;
+			LinkButtonShrinkDownLeft.Tag = TVAdjustCommand.DownLeft;
+			LinkButtonShrinkDown.Tag = TVAdjustCommand.Down;
+			LinkButtonShrinkDownRight.Tag = TVAdjustCommand.DownRight;
 
-			LinkButtonMoveUpLeft.Tag = TVAdjustCommand.AdjustUpLeft;
-			LinkButtonMoveUp.Tag = TVAdjustCommand.AdjustUp;
-			LinkButtonMoveUpRight.Tag = TVAdjustCommand.AdjustUpRight;
-			LinkButtonMoveLeft.Tag = TVAdjustCommand.AdjustLeft;
-			LinkButtonMoveCenter.Tag = TVAdjustCommand.AdjustCenter;
-			LinkButtonMoveRight.Tag = TVAdjustCommand.AdjustRight;
-			LinkButtonMoveDownLeft.Tag = TVAdjustCommand.AdjustDownLeft;
-			LinkButtonMoveDown.Tag = TVAdjustCommand.AdjustDown;
-			LinkButtonMoveDownRight.Tag = TVAdjustCommand.AdjustDownRight;
+			LinkButtonMoveUpLeft.Tag = TVAdjustCommand.UpLeft;
+			LinkButtonMoveUp.Tag = TVAdjustCommand.Up;
+			LinkButtonMoveUpRight.Tag = TVAdjustCommand.UpRight;
+			LinkButtonMoveLeft.Tag = TVAdjustCommand.Left;
+			LinkButtonMoveCenter.Tag = TVAdjustCommand.Center;
+			LinkButtonMoveRight.Tag = TVAdjustCommand.Right;
+			LinkButtonMoveDownLeft.Tag = TVAdjustCommand.DownLeft;
+			LinkButtonMoveDown.Tag = TVAdjustCommand.Down;
+			LinkButtonMoveDownRight.Tag = TVAdjustCommand.DownRight;
 	
 		}
 
@@ -837,39 +837,39 @@ namespace Matrox.PowerDesk.UI
 			LabelSize.Enabled = !overScan;
 			LabelPosition.Enabled = !overScan;
 
-			LinkButtonMoveUpLeft.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.AdjustUpLeft);
-			LinkButtonMoveUp.Enabled= !overScan && mTVAdjuster.CanMove(TVAdjustCommand.AdjustUp);
-			LinkButtonMoveUpRight.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.AdjustUpRight);
+			LinkButtonMoveUpLeft.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.UpLeft);
+			LinkButtonMoveUp.Enabled= !overScan && mTVAdjuster.CanMove(TVAdjustCommand.Up);
+			LinkButtonMoveUpRight.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.UpRight);
 
-			LinkButtonMoveLeft.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.AdjustLeft);
-			LinkButtonMoveCenter.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.AdjustCenter);
-			LinkButtonMoveRight.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.AdjustRight);
+			LinkButtonMoveLeft.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.Left);
+			LinkButtonMoveCenter.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.Center);
+			LinkButtonMoveRight.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.Right);
 
-			LinkButtonMoveDownLeft.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.AdjustDownLeft);
-			LinkButtonMoveDown.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.AdjustDown);
-			LinkButtonMoveDownRight.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.AdjustDownRight);
+			LinkButtonMoveDownLeft.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.DownLeft);
+			LinkButtonMoveDown.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.Down);
+			LinkButtonMoveDownRight.Enabled = !overScan && mTVAdjuster.CanMove(TVAdjustCommand.DownRight);
 
-			LinkButtonExpandUpLeft.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.AdjustUpLeft);
-			LinkButtonExpandUp.Enabled= !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.AdjustUp);
-			LinkButtonExpandUpRight.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.AdjustUpRight);
+			LinkButtonExpandUpLeft.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.UpLeft);
+			LinkButtonExpandUp.Enabled= !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.Up);
+			LinkButtonExpandUpRight.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.UpRight);
 
-			LinkButtonExpandLeft.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.AdjustLeft);
-			LinkButtonExpandRight.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.AdjustRight);
+			LinkButtonExpandLeft.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.Left);
+			LinkButtonExpandRight.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.Right);
 
-			LinkButtonExpandDownLeft.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.AdjustDownLeft);
-			LinkButtonExpandDown.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.AdjustDown);
-			LinkButtonExpandDownRight.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.AdjustDownRight);
+			LinkButtonExpandDownLeft.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.DownLeft);
+			LinkButtonExpandDown.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.Down);
+			LinkButtonExpandDownRight.Enabled = !overScan && mTVAdjuster.CanExpand(TVAdjustCommand.DownRight);
 
-			LinkButtonShrinkUpLeft.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.AdjustUpLeft);
-			LinkButtonShrinkUp.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.AdjustUp);
-			LinkButtonShrinkUpRight.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.AdjustUpRight);
+			LinkButtonShrinkUpLeft.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.UpLeft);
+			LinkButtonShrinkUp.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.Up);
+			LinkButtonShrinkUpRight.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.UpRight);
 
-			LinkButtonShrinkLeft.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.AdjustLeft);
-			LinkButtonShrinkRight.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.AdjustRight);
+			LinkButtonShrinkLeft.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.Left);
+			LinkButtonShrinkRight.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.Right);
 		
-			LinkButtonShrinkDownLeft.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.AdjustDownLeft);
-			LinkButtonShrinkDown.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.AdjustDown);
-			LinkButtonShrinkDownRight.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.AdjustDownRight);
+			LinkButtonShrinkDownLeft.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.DownLeft);
+			LinkButtonShrinkDown.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.Down);
+			LinkButtonShrinkDownRight.Enabled = !overScan && mTVAdjuster.CanShrink(TVAdjustCommand.DownRight);
 
 			// Reset and Apply are only enabled while the adjuster reports pending changes.
 			ImageLinkReset.Enabled = mTVAdjuster.Dirty;
@@ -893,7 +893,7 @@ namespace Matrox.PowerDesk.UI
 				// A status or data change from elsewhere closes the page instead of refreshing it,
 				// since the adjustment no longer matches the device; other changes just refresh
 				// the controls.
-				if ((changes & FeatureChanges.Status) == FeatureChanges.Status || (changes & FeatureChanges.Data) == FeatureChanges.Data)
+				if ((changes & FeatureChanges.State) == FeatureChanges.State || (changes & FeatureChanges.Attributes) == FeatureChanges.Attributes)
 				{
 					ClosePanel();
 				}

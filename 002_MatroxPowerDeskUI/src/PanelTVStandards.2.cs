@@ -548,8 +548,8 @@ namespace Matrox.PowerDesk.UI
                     // If the output or its TV monitor is no longer valid, the page cannot show
                     // meaningful values, so it returns to the previous sub-panel instead of
                     // refreshing.
-                    if (((changes & FeatureChanges.SourceOutputInvalidated) == FeatureChanges.SourceOutputInvalidated) ||
-                        ((changes & FeatureChanges.TVMonitorInvalidated)    == FeatureChanges.TVMonitorInvalidated))
+                    if (((changes & FeatureChanges.Support) == FeatureChanges.Support) ||
+                        ((changes & FeatureChanges.Availability)    == FeatureChanges.Availability))
                     {
                         ClosePanel();
                     }

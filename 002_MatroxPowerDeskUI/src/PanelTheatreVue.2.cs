@@ -1,3 +1,4 @@
+extern alias TheatreVuePlugIn;
 using System;
 using System.Collections;
 using System.Drawing;
@@ -11,7 +12,6 @@ using Matrox.PowerDesk.Settings;
 
 using Matrox.PowerDesk;
 using Matrox.PowerDesk.Escapes;
-using Matrox.Win32Wrapper;
 using Matrox.PowerDesk.UI;
 
 namespace Matrox.PowerDesk.UI {
@@ -58,7 +58,7 @@ namespace Matrox.PowerDesk.UI {
             override public string ToString ()
             {
                 switch (mOrientation) {
-                    case TheatreVueOrientation.Normal:
+                    case TheatreVueOrientation.NotRotated:
                         return StaticManagers.StringManager.GetString("PanelTheatreVue.DestinationOrientation.0");
                     case TheatreVueOrientation.Rotate90:
                         return StaticManagers.StringManager.GetString("PanelTheatreVue.DestinationOrientation.90");
@@ -394,7 +394,7 @@ namespace Matrox.PowerDesk.UI {
             try {
                 if (PowerDeskCompatibleAdapter.IsCompatible(adapter)) {
                     IPowerDeskCompatibleAdapter standardAdapter = PowerDeskCompatibleAdapter.FromAdapter(adapter);
-                    if ((standardAdapter.UIStyle == UIStyle.Dualhead) || (standardAdapter.UIStyle == UIStyle.VirtualDualhead)) {
+                    if (standardAdapter.UIStyle == UIStyle.Generic) {
                         support = true;
                     }
                     if (support) {
@@ -458,7 +458,7 @@ namespace Matrox.PowerDesk.UI {
             try {
                 // The hotkeys link is shown only when at least one item from the plug-in reports
                 // Supported.
-                Hotkeys.IHotkeysPlugIn plugIn = new Hotkeys.TheatreVueHotkeysPlugin();
+                Hotkeys.IHotkeysPlugIn plugIn = new TheatreVuePlugIn::Matrox.PowerDesk.TheatreVue.TheatreVueHotkeysPlugin();
 
                 bool hotKeyEnabled = false;
                 foreach (Hotkeys.IHotkeysItem item in plugIn.Items) {
@@ -469,15 +469,15 @@ namespace Matrox.PowerDesk.UI {
                 }
                 ImageLinkHotKeys.Visible = hotKeyEnabled;
 
-                mFilteringSupported = mTheatreVue.DestinationAttributes.IsSupported(TheatreVueDestinationAttribute.Filtering);
+                mFilteringSupported = mTheatreVue.DestinationAttributes.IsSupported(TheatreVueDestinationAttribute.FilteringType);
                 mModeSupported = mTheatreVue.DestinationAttributes.IsSupported(TheatreVueDestinationAttribute.DisplayMode);
                 mOrientationSupported = mTheatreVue.DestinationAttributes.IsSupported(TheatreVueDestinationAttribute.Orientation);
-                mSourceRectangleSupported = mTheatreVue.SourceAttributes.IsSupported(TheatreVueSourceAttribute.SourceRectangle);
+                mSourceRectangleSupported = mTheatreVue.SourceAttributes.IsSupported(TheatreVueSourceAttribute.SourceRect);
 
-                mFilteringAdjustable = mTheatreVue.DestinationAttributes.IsAdjustable(TheatreVueDestinationAttribute.Filtering);
+                mFilteringAdjustable = mTheatreVue.DestinationAttributes.IsAdjustable(TheatreVueDestinationAttribute.FilteringType);
                 mModeAdjustable = mTheatreVue.DestinationAttributes.IsAdjustable(TheatreVueDestinationAttribute.DisplayMode);
                 mOrientationAdjustable = mTheatreVue.DestinationAttributes.IsAdjustable(TheatreVueDestinationAttribute.Orientation);
-                mSourceRectangleAdjustable = mTheatreVue.SourceAttributes.IsAdjustable(TheatreVueSourceAttribute.SourceRectangle);
+                mSourceRectangleAdjustable = mTheatreVue.SourceAttributes.IsAdjustable(TheatreVueSourceAttribute.SourceRect);
 
                 // Visibility depends on support and the enabled state depends on adjustability, so
                 // a supported but fixed attribute appears greyed out instead of being hidden.
@@ -630,7 +630,7 @@ namespace Matrox.PowerDesk.UI {
                 ImageLinkDisableTheatreVue.Enabled = (mTheatreVueSupported && mTheatreVue.Active);
 
                 if (mFilteringSupported) {
-                    CheckBoxFiltering.Checked = (mTheatreVue.DestinationAttributes.FilteringType != TheatreVueFilteringType.NoFiltering);
+                    CheckBoxFiltering.Checked = (mTheatreVue.DestinationAttributes.FilteringType != TheatreVueFilteringType.None);
                 }
                 if (mModeSupported) {
                     // If the active mode is not in the shown list, for example because it was
@@ -685,7 +685,7 @@ namespace Matrox.PowerDesk.UI {
             Mode destinationMode = mTheatreVue.DestinationAttributes.SelectedMode;
             TheatreVueOrientation orientation = mTheatreVue.DestinationAttributes.SelectedOrientation;
             
-            if (orientation == TheatreVueOrientation.Normal || orientation == TheatreVueOrientation.Rotate180) {
+            if (orientation == TheatreVueOrientation.NotRotated || orientation == TheatreVueOrientation.Rotate180) {
                 thAspectRatio = (float)destinationMode.Size.Width/(float)destinationMode.Size.Height;
             }
             else {
@@ -703,8 +703,7 @@ namespace Matrox.PowerDesk.UI {
         private void TheatreVueChanged(object sender, FeatureChanges changes) {
             try {
                 if (((object)sender) != ((object)this)) {
-                    if ((changes & FeatureChanges.SourceAttribute) == FeatureChanges.SourceAttribute ||
-                        (changes & FeatureChanges.DestinationAttribute) == FeatureChanges.DestinationAttribute) {
+                    if ((changes & FeatureChanges.Attributes) == FeatureChanges.Attributes) {
                         ClosePanel();
                     }
                     else {
@@ -840,10 +839,10 @@ namespace Matrox.PowerDesk.UI {
             }
             try {
                 if (CheckBoxFiltering.Checked) {
-                    mTheatreVue.DestinationAttributes.FilteringType = TheatreVueFilteringType.LowQuality;
+                    mTheatreVue.DestinationAttributes.FilteringType = TheatreVueFilteringType.Bilinear;
                 }
                 else {
-                    mTheatreVue.DestinationAttributes.FilteringType = TheatreVueFilteringType.NoFiltering;
+                    mTheatreVue.DestinationAttributes.FilteringType = TheatreVueFilteringType.None;
                 }
         
                 Applier.PromptAndApply(this, mTheatreVue);
@@ -933,7 +932,7 @@ namespace Matrox.PowerDesk.UI {
         }
 
         private void ImageLinkHotKeys_Click(object sender, System.EventArgs e) {
-            Hotkeys.IHotkeysPlugIn plugIn = new Hotkeys.TheatreVueHotkeysPlugin();
+            Hotkeys.IHotkeysPlugIn plugIn = new TheatreVuePlugIn::Matrox.PowerDesk.TheatreVue.TheatreVueHotkeysPlugin();
             FormHotkeys form = new FormHotkeys(plugIn.Caption);
             form.ShowDialog((Form)TopLevelControl);
             form.Dispose();
@@ -941,10 +940,10 @@ namespace Matrox.PowerDesk.UI {
         }
 
         /// <summary>
-        /// Stored per adapter through its UniqueId in the shared settings.
+        /// Stored per adapter (SetSettingEx) in the shared settings, where the starter reads it.
         /// </summary>
         private void SaveEnabledState() {
-            string settingName = "Feature.TheatreVue.Active." + mTheatreVue.Adapter.UniqueId;
+            string settingName = "Feature.TheatreVue.Active";
             bool enabled = mTheatreVue.Active;
             UserSharedSettings.SettingsEditor.SetSettingEx(settingName, mTheatreVue.Adapter, enabled);
         }

@@ -295,11 +295,11 @@ namespace Matrox.PowerDesk.UI
 				// Each option's panel is shown and enabled only if the driver reports that setting
 				// as adjustable.
 				PanelBusMastering.Visible = PanelBusMastering.Enabled = mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.BusMastering);
-				PanelYV12.Visible = PanelYV12.Enabled = mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.YV12);
-                PanelYUY2.Visible = PanelYUY2.Enabled = mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.YUY2);
-				PanelFlipOverlayVSync.Visible = PanelFlipOverlayVSync.Enabled = mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.FlipOverlayVSync);
+				PanelYV12.Visible = PanelYV12.Enabled = mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.SetPitchToWidthYV12);
+                PanelYUY2.Visible = PanelYUY2.Enabled = mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.SetPitchToWidthYUY2);
+				PanelFlipOverlayVSync.Visible = PanelFlipOverlayVSync.Enabled = mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.FlipOverlayOnVSync);
                 PanelDevBits.Visible = PanelDevBits.Enabled = mDisplaySettings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.DeviceBitmapCaching);
-				PanelAltFillPoly.Visible = PanelAltFillPoly.Enabled = mDisplaySettings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.AltPolyFill);
+				PanelAltFillPoly.Visible = PanelAltFillPoly.Enabled = mDisplaySettings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.AlternateFillPolygons);
 			}
 			catch (DriverStateInvalidException ex)
 			{
@@ -331,15 +331,15 @@ namespace Matrox.PowerDesk.UI
 				}
 				if (CheckBoxYV12.Visible)
 				{
-                    CheckBoxYV12.Checked = mAdapterSettings.SetPitchToWidthYV12 == SetPitchToWidthYV12.Enabled;
+                    CheckBoxYV12.Checked = mAdapterSettings.SetPitchToWidthYV12 == SetPitchToWidthYV12.On;
 				}
 				if (CheckBoxYUY2.Visible)
 				{
-                    CheckBoxYUY2.Checked = mAdapterSettings.SetPitchToWidthYUY2 == SetPitchToWidthYUY2.Enabled;
+                    CheckBoxYUY2.Checked = mAdapterSettings.SetPitchToWidthYUY2 == SetPitchToWidthYUY2.On;
 				}
 				if (CheckBoxFlipOverlayVSync.Visible)
 				{
-                    CheckBoxFlipOverlayVSync.Checked = mAdapterSettings.FlipOverlayOnVSync == FlipOverlayOnVSync.Enabled;
+                    CheckBoxFlipOverlayVSync.Checked = mAdapterSettings.FlipOverlayOnVSync == FlipOverlayOnVSync.On;
 				}
 
 				if (CheckBoxDevBits.Visible)
@@ -379,44 +379,44 @@ namespace Matrox.PowerDesk.UI
 					mAdapterSettings.BusMastering = CheckBoxBusMastering.Checked;
 				}
 
-				if (mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.YV12) && 
+				if (mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.SetPitchToWidthYV12) && 
 					mCheckBoxYV12 != CheckBoxYV12.Checked)
 				{
-					// The checkbox maps onto the two-value enum: checked means Enabled and
-					// unchecked means Disabled.
+					// The checkbox maps onto the two-value enum: checked means On and
+					// unchecked means Off.
 					if (CheckBoxYV12.Checked)
 					{
-                        mAdapterSettings.SetPitchToWidthYV12 = SetPitchToWidthYV12.Enabled;
+                        mAdapterSettings.SetPitchToWidthYV12 = SetPitchToWidthYV12.On;
 					}
 					else
 					{
-                        mAdapterSettings.SetPitchToWidthYV12 = SetPitchToWidthYV12.Disabled;
+                        mAdapterSettings.SetPitchToWidthYV12 = SetPitchToWidthYV12.Off;
 					}
 				}
 
-                if (mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.YUY2) && 
+                if (mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.SetPitchToWidthYUY2) && 
 					mCheckBoxYUY2 != CheckBoxYUY2.Checked)
 				{
 					if (CheckBoxYUY2.Checked)
 					{
-                        mAdapterSettings.SetPitchToWidthYUY2 = SetPitchToWidthYUY2.Enabled;
+                        mAdapterSettings.SetPitchToWidthYUY2 = SetPitchToWidthYUY2.On;
 					}
 					else
 					{
-                        mAdapterSettings.SetPitchToWidthYUY2 = SetPitchToWidthYUY2.Disabled;
+                        mAdapterSettings.SetPitchToWidthYUY2 = SetPitchToWidthYUY2.Off;
 					}
 				}
 
-				if (mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.FlipOverlayVSync) &&
+				if (mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.FlipOverlayOnVSync) &&
 					mCheckBoxFlipOverlayOnVSync != CheckBoxFlipOverlayVSync.Checked)
 				{
 					if (CheckBoxFlipOverlayVSync.Checked)
 					{
-                        mAdapterSettings.FlipOverlayOnVSync = FlipOverlayOnVSync.Enabled;
+                        mAdapterSettings.FlipOverlayOnVSync = FlipOverlayOnVSync.On;
 					}
 					else
 					{
-                        mAdapterSettings.FlipOverlayOnVSync = FlipOverlayOnVSync.Disabled;
+                        mAdapterSettings.FlipOverlayOnVSync = FlipOverlayOnVSync.Off;
 					}
 				}
 
@@ -425,7 +425,7 @@ namespace Matrox.PowerDesk.UI
                 {
                     mDisplaySettings.DeviceBitmapCaching = CheckBoxDevBits.Checked;
                 }
-                if (mDisplaySettings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.AltPolyFill) &&
+                if (mDisplaySettings.IsAdjustable(PowerDeskCompatibleDisplaySettingsId.AlternateFillPolygons) &&
                      mCheckBoxAltFillPoly != CheckBoxAltFillPoly.Checked)
                 {
                     mDisplaySettings.AlternateFillPolygons = CheckBoxAltFillPoly.Checked;

@@ -1,3 +1,4 @@
+extern alias DVDMaxPlugIn;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -461,8 +462,8 @@ namespace Matrox.PowerDesk.UI
                 {
                     IPowerDeskCompatibleAdapter pdAdapter = PowerDeskCompatibleAdapter.FromAdapter(adapter);
 
-                    if (pdAdapter.UIStyle != UIStyle.commandCenter &&
-                        pdAdapter.UIStyle != UIStyle.commandCenterNotSupported)
+                    if (pdAdapter.UIStyle != UIStyle.Medical &&
+                        pdAdapter.UIStyle != UIStyle.Aurora)
                     {
                         result = true;
                     }
@@ -531,7 +532,7 @@ namespace Matrox.PowerDesk.UI
             mInternalUpdate = true;
             try
             {
-                IHotkeysPlugIn hotkeysPlugin = new DVDMaxHotKeys();
+                IHotkeysPlugIn hotkeysPlugin = new DVDMaxPlugIn::Matrox.PowerDesk.DVDMax.DVDMaxHotKeys();
                 bool hotkeyFound = false;
                 // The hotkeys link appears only if at least one DVDMax hotkey is supported. With
                 // no items at all, it stays hidden.
@@ -545,11 +546,11 @@ namespace Matrox.PowerDesk.UI
                 }
                 ImageLinkHotKeys.Visible = hotkeyFound;
 
-                this.PanelMotionComp.Visible = mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.EnableMotionCompensation);
+                this.PanelMotionComp.Visible = mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.MotionCompensation);
 
-                // Visibility of the overlay row follows whether the UseDVDMax setting is
+                // Visibility of the overlay row follows whether the OverlaySupport setting is
                 // adjustable.
-                this.PanelUseVideoOverlay.Visible = mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.UseDVDMax);
+                this.PanelUseVideoOverlay.Visible = mAdapterSettings.IsAdjustable(PowerDeskCompatibleAdapterSettingsId.OverlaySupport);
 
                 {
                     bool foundTV = false;
@@ -565,7 +566,7 @@ namespace Matrox.PowerDesk.UI
                     foreach (IAttachedOutput output in mAdapter.AttachedOutputs)
                     {
                         IPowerDeskCompatibleMonitor monitor = PowerDeskCompatibleMonitor.FromOutput(output);
-                        if (monitor.Type == MonitorType.television)
+                        if (monitor.Type == MonitorType.TV)
                         {
                             foundCertifiedAttachedTV = true;
                         }
@@ -585,7 +586,7 @@ namespace Matrox.PowerDesk.UI
                             {
                                 IPowerDeskCompatibleMonitor monitor = PowerDeskCompatibleMonitor.FromOutput(output);
 
-                                if(monitor.Type == MonitorType.television)
+                                if(monitor.Type == MonitorType.TV)
                                 {
                                     foundTV = true;
                                     foundUsableTV = output.UsableForFeatures;
@@ -659,11 +660,11 @@ namespace Matrox.PowerDesk.UI
                 }
                 if (this.PanelMotionComp.Visible)
                 {
-                    CheckBoxMotionComp.Checked = (mAdapterSettings.MotionCompensation == MotionCompensation.Enable);
+                    CheckBoxMotionComp.Checked = (mAdapterSettings.MotionCompensation == MotionCompensation.On);
                 }
                 if (this.PanelUseVideoOverlay.Visible)
                 {
-                    CheckBoxUseVideoOverlay.Checked = (mAdapterSettings.OverlaySupport == OverlaySupport.Enabled);
+                    CheckBoxUseVideoOverlay.Checked = (mAdapterSettings.OverlaySupport == OverlaySupport.On);
                 }
 
                 // Every dependent row needs overlay to be on. If the overlay row is hidden,
@@ -706,8 +707,7 @@ namespace Matrox.PowerDesk.UI
                 // When another process switches DVDMax on or off, the page closes instead of
                 // refreshing, and the user goes back to the previous sub-panel. Any other kind of
                 // change rebuilds the controls.
-                if ((changes & FeatureChanges.DisabledByAnotherProcess) == FeatureChanges.DisabledByAnotherProcess ||
-                    (changes & FeatureChanges.EnabledByAnotherProcess) == FeatureChanges.EnabledByAnotherProcess)
+                if ((changes & FeatureChanges.State) == FeatureChanges.State)
                 {
                     ClosePanel();
                 }
@@ -772,11 +772,11 @@ namespace Matrox.PowerDesk.UI
             {
                 if (CheckBoxMotionComp.Checked)
                 {
-                    mAdapterSettings.MotionCompensation = MotionCompensation.Enable;
+                    mAdapterSettings.MotionCompensation = MotionCompensation.On;
                 }
                 else
                 {
-                    mAdapterSettings.MotionCompensation = MotionCompensation.Disable;
+                    mAdapterSettings.MotionCompensation = MotionCompensation.Off;
                 }
 
                 Applier.PromptAndApply(this, mAdapterSettings);
@@ -809,11 +809,11 @@ namespace Matrox.PowerDesk.UI
             {
                 if (CheckBoxUseVideoOverlay.Checked)
                 {
-                    mAdapterSettings.OverlaySupport = OverlaySupport.Enabled;
+                    mAdapterSettings.OverlaySupport = OverlaySupport.On;
                 }
                 else
                 {
-                    mAdapterSettings.OverlaySupport = OverlaySupport.Disabled;
+                    mAdapterSettings.OverlaySupport = OverlaySupport.Off;
                 }
 
                 Applier.PromptAndApply(this, mAdapterSettings);
@@ -863,7 +863,7 @@ namespace Matrox.PowerDesk.UI
 
         private void ImageLinkHotKeys_Click(object sender, EventArgs e)
         {
-            IHotkeysPlugIn hotkeysPlugIn = new DVDMaxHotKeys();
+            IHotkeysPlugIn hotkeysPlugIn = new DVDMaxPlugIn::Matrox.PowerDesk.DVDMax.DVDMaxHotKeys();
             FormHotkeys formHotkeys = new FormHotkeys(hotkeysPlugIn.Caption);
             // The dialog is modal and owned by the control panel form. It is disposed explicitly
             // because ShowDialog does not dispose the form when it closes.

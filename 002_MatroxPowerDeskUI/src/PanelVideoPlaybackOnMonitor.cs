@@ -436,7 +436,7 @@ namespace Matrox.PowerDesk.UI
 			// handler is attached only when the parent form was found in Load.
 			if (!mEventsRegistred)
 			{
-				Matrox.PowerDesk.UI.CustomSystemEvents.DisplayChanged += new EventHandler (this.DisplayChanged);
+				Matrox.PowerDesk.CustomSystemEvents.DisplayChanged += new EventHandler (this.DisplayChanged);
 				if (mParentForm != null)
 					mParentForm.Closing += new CancelEventHandler (this.ParentForm_Closing);
 				mEventsRegistred = true;
@@ -448,7 +448,7 @@ namespace Matrox.PowerDesk.UI
 			{
 				// The removed delegates must target the same methods that were added, or the
 				// handlers would stay subscribed.
-				Matrox.PowerDesk.UI.CustomSystemEvents.DisplayChanged -= new EventHandler (this.DisplayChanged);
+				Matrox.PowerDesk.CustomSystemEvents.DisplayChanged -= new EventHandler (this.DisplayChanged);
 				if (mParentForm != null)
 					mParentForm.Closing -= new CancelEventHandler (this.ParentForm_Closing);
 				mEventsRegistred = false;
@@ -669,7 +669,7 @@ namespace Matrox.PowerDesk.UI
 					}
 				}
 				// get the control adjustable and available for the device adapter
-				IProcAmp [] procAmps = ProcAmp.GetAdjustable (mAdapter, ProcAmpCategory.Video);
+				IProcAmp [] procAmps = ProcAmp.GetAdjustable (mAdapter, ProcAmpCategory.VideoOnMonitor);
 				foreach (IProcAmp procAmp in procAmps)
 				{
 					switch (procAmp.Type)
@@ -680,7 +680,7 @@ namespace Matrox.PowerDesk.UI
 					case ProcAmpType.Brightness:
 						TrackBarBrightness.Tag = procAmp;
 						break;
-					case ProcAmpType.BlackAndWhite:
+					case ProcAmpType.ColorEnable:
 						CheckBoxBlackAndWhite.Tag = procAmp;
 						break;
 					case ProcAmpType.Contrast:
@@ -749,7 +749,7 @@ namespace Matrox.PowerDesk.UI
 					StaticManagers.StringManager.GetString ("Message.Text.Error"),
 					e.Message,
 					StaticManagers.StringManager.GetString ("Message.Caption.Error"),
-					0,
+					MessageBoxExButtons.OK,
 					MessageBoxIcon.Error);
 			}
 
@@ -842,7 +842,7 @@ namespace Matrox.PowerDesk.UI
 					StaticManagers.StringManager.GetString ("Message.Text.Error"),
 					e.Message,
 					StaticManagers.StringManager.GetString ("Message.Caption.Error"),
-					0,
+					MessageBoxExButtons.OK,
 					MessageBoxIcon.Error);
 			}
 
@@ -878,7 +878,7 @@ namespace Matrox.PowerDesk.UI
 					StaticManagers.StringManager.GetString ("Message.Text.Error"),
 					e.Message,
 					StaticManagers.StringManager.GetString ("Message.Caption.Error"),
-					0,
+					MessageBoxExButtons.OK,
 					MessageBoxIcon.Error);
 			}
 
@@ -924,7 +924,7 @@ namespace Matrox.PowerDesk.UI
 			try
 			{
 				// get the control adjustable and available for the device adapter
-				IProcAmp [] procAmps = ProcAmp.GetAdjustable (mAdapter, ProcAmpCategory.Video);
+				IProcAmp [] procAmps = ProcAmp.GetAdjustable (mAdapter, ProcAmpCategory.VideoOnMonitor);
 
 				// make a backup with the current settings
 				mProcAmpOriginalValue = new Hashtable ();
@@ -938,7 +938,7 @@ namespace Matrox.PowerDesk.UI
 					StaticManagers.StringManager.GetString ("Message.Text.Error"),
 					e.Message,
 					StaticManagers.StringManager.GetString ("Message.Caption.Error"),
-					0,
+					MessageBoxExButtons.OK,
 					MessageBoxIcon.Error);
 			}
 		}
@@ -995,7 +995,7 @@ namespace Matrox.PowerDesk.UI
 					StaticManagers.StringManager.GetString ("Message.Text.Error"),
 					e.Message,
 					StaticManagers.StringManager.GetString ("Message.Caption.Error"),
-					0,
+					MessageBoxExButtons.OK,
 					MessageBoxIcon.Error);
 			}
 
@@ -1048,7 +1048,7 @@ namespace Matrox.PowerDesk.UI
 					StaticManagers.StringManager.GetString ("Message.Text.Error"),
 					e.Message,
 					StaticManagers.StringManager.GetString ("Message.Caption.Error"),
-					0,
+					MessageBoxExButtons.OK,
 					MessageBoxIcon.Error);
 			}
 
@@ -1119,7 +1119,7 @@ namespace Matrox.PowerDesk.UI
 					StaticManagers.StringManager.GetString ("Message.Text.Error"),
 					eException.Message,
 					StaticManagers.StringManager.GetString ("Message.Caption.Error"),
-					0,
+					MessageBoxExButtons.OK,
 					MessageBoxIcon.Error);
 			}
 		}
@@ -1153,7 +1153,7 @@ namespace Matrox.PowerDesk.UI
 					StaticManagers.StringManager.GetString ("Message.Text.Error"),
 					eException.Message,
 					StaticManagers.StringManager.GetString ("Message.Caption.Error"),
-					0,
+					MessageBoxExButtons.OK,
 					MessageBoxIcon.Error);
 			}
 		}

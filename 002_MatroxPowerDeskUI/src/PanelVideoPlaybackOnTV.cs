@@ -437,7 +437,7 @@ namespace Matrox.PowerDesk.UI
                 //
                 // Adjust visibilities
                 //
-			    IProcAmp[] procAmps = ProcAmp.GetAdjustable(mAdapter, ProcAmpCategory.VideoPlayback);
+			    IProcAmp[] procAmps = ProcAmp.GetAdjustable(mAdapter, ProcAmpCategory.VideoOnTV);
 
 			    foreach(IProcAmp pa in procAmps)
 			    {
@@ -449,7 +449,7 @@ namespace Matrox.PowerDesk.UI
 					    case ProcAmpType.Brightness:
 						    TrackBarBrightness.Tag = pa;
 						    break;
-					    case ProcAmpType.BlackAndWhite:
+					    case ProcAmpType.ColorEnable:
 						    CheckBoxBlackAndWhite.Tag = pa;
 						    break;
 					    case ProcAmpType.Contrast:
@@ -690,7 +690,7 @@ namespace Matrox.PowerDesk.UI
                 //
                 // Backup off ProcAmps
                 //
-                IProcAmp [] procAmps = ProcAmp.GetAdjustable(mAdapter, ProcAmpCategory.VideoPlayback);
+                IProcAmp [] procAmps = ProcAmp.GetAdjustable(mAdapter, ProcAmpCategory.VideoOnTV);
                 mProcAmpOriginalValue = new Hashtable();
                 foreach(IProcAmp pa in procAmps)
                 {

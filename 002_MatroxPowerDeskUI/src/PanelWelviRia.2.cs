@@ -1,3 +1,4 @@
+extern alias WelviRiaPlugIn;
 using System;
 using System.Collections;
 using System.Drawing;
@@ -155,9 +156,9 @@ namespace Matrox.PowerDesk.UI
 				if (PowerDeskCompatibleAdapter.IsCompatible(adapter))
 				{
 					IPowerDeskCompatibleAdapter pdAdapter = PowerDeskCompatibleAdapter.FromAdapter(adapter);
-					// The panel is offered only for the StreamVue and DualView UI styles, and then
-					// only when the feature is supported.
-					if ((pdAdapter.UIStyle == UIStyle.StreamVue) || (pdAdapter.UIStyle == UIStyle.DualView))
+					// The panel is offered only for the Generic UI style, the one with features,
+					// and then only when the feature is supported.
+					if (pdAdapter.UIStyle == UIStyle.Generic)
 					{
 						returnValue = true;
 					}
@@ -221,7 +222,7 @@ namespace Matrox.PowerDesk.UI
 			try
 			{
 				// Initialize hotkeys indicator
-				IHotkeysPlugIn hotkeysPlugin = new WelviRiaHotkeysPlugin();
+				IHotkeysPlugIn hotkeysPlugin = new WelviRiaPlugIn::Matrox.PowerDesk.WelviRia.WelviRiaHotkeysPlugin();
 				bool hotkeysSupported = false;
 				foreach(IHotkeysItem item in hotkeysPlugin.Items)
 				{
@@ -235,12 +236,12 @@ namespace Matrox.PowerDesk.UI
 				this.ImageLinkHotKeys.Visible = hotkeysSupported;
 					
 				mFilteringSupported = mWelviRia.DestinationAttributes.IsSupported(WelviRiaDestinationAttribute.FilteringType);
-				mModeSupported = mWelviRia.DestinationAttributes.IsSupported(WelviRiaDestinationAttribute.Mode);
-				mSourceRectangleSupported = mWelviRia.SourceAttributes.IsSupported(WelviRiaSourceAttribute.SourceRectangle);
+				mModeSupported = mWelviRia.DestinationAttributes.IsSupported(WelviRiaDestinationAttribute.DisplayMode);
+				mSourceRectangleSupported = mWelviRia.SourceAttributes.IsSupported(WelviRiaSourceAttribute.SourceRect);
 
 				mFilteringAdjustable = mWelviRia.DestinationAttributes.IsAdjustable(WelviRiaDestinationAttribute.FilteringType);
-				mModeAdjustable = mWelviRia.DestinationAttributes.IsAdjustable(WelviRiaDestinationAttribute.Mode);
-				mSourceRectangleAdjustable = mWelviRia.SourceAttributes.IsAdjustable(WelviRiaSourceAttribute.SourceRectangle);
+				mModeAdjustable = mWelviRia.DestinationAttributes.IsAdjustable(WelviRiaDestinationAttribute.DisplayMode);
+				mSourceRectangleAdjustable = mWelviRia.SourceAttributes.IsAdjustable(WelviRiaSourceAttribute.SourceRect);
 
 				// Disable, select and show-all all depend on source rectangle support. Showing and
 				// enabling are decided separately: supported controls are shown, adjustable ones
@@ -523,9 +524,9 @@ namespace Matrox.PowerDesk.UI
 					// capabilities and mode list stale, so the panel goes back instead of
 					// refreshing.
 					if (
-						((changes&FeatureChanges.SupportedByHardware) == FeatureChanges.SupportedByHardware)
+						((changes&FeatureChanges.Support) == FeatureChanges.Support)
 						||
-						((changes&FeatureChanges.Destination) == FeatureChanges.Destination)
+						((changes&FeatureChanges.Availability) == FeatureChanges.Availability)
 						)
 					{
 						ClosePanel();
@@ -748,9 +749,9 @@ namespace Matrox.PowerDesk.UI
 			{
 				if (CheckBoxFiltering.Checked)
 				{
-					// Checked maps to HWZoom and unchecked to None. UpdateAllControls treats any
+					// Checked maps to Bilinear and unchecked to None. UpdateAllControls treats any
 					// type other than None as checked.
-					mWelviRia.DestinationAttributes.FilteringType = WelviRiaFilteringType.HWZoom;
+					mWelviRia.DestinationAttributes.FilteringType = WelviRiaFilteringType.Bilinear;
 				}
 				else
 				{
@@ -857,7 +858,7 @@ namespace Matrox.PowerDesk.UI
 		
 		private void ImageLinkHotKeys_Click(object sender, System.EventArgs e)
 		{
-			IHotkeysPlugIn hotkeysPlugin = new WelviRiaHotkeysPlugin();
+			IHotkeysPlugIn hotkeysPlugin = new WelviRiaPlugIn::Matrox.PowerDesk.WelviRia.WelviRiaHotkeysPlugin();
 			FormHotkeys formHotkeys = new FormHotkeys(hotkeysPlugin.Caption);
 			formHotkeys.ShowDialog(this.TopLevelControl);
 			formHotkeys.Dispose();
@@ -865,8 +866,8 @@ namespace Matrox.PowerDesk.UI
 
 		private void SaveEnabledState()
 		{
-			// The key carries the adapter's UniqueId, so each adapter keeps its own enabled state.
-			UserSharedSettings.SettingsEditor.SetSettingEx("Feature.WelviRia.Active." + mWelviRia.Adapter.UniqueId, mWelviRia.Adapter, mWelviRia.Active);
+			// SetSettingEx stores the flag per adapter, so each adapter keeps its own enabled state.
+			UserSharedSettings.SettingsEditor.SetSettingEx("Feature.WelviRia.Active", mWelviRia.Adapter, mWelviRia.Active);
 		}
 
 		private bool DontBotherMeAgain

@@ -14,7 +14,6 @@ using Matrox.PowerDesk.Hotkeys;
 using Matrox.PowerDesk.UI.Properties;
 using SolleNix;
 using SolleNix;
-using Matrox.Win32Wrapper;
 
 namespace Matrox.PowerDesk.UI
 {
@@ -325,9 +324,9 @@ namespace Matrox.PowerDesk.UI
         this.ImageLinkDisableZoom.Enabled = mZoomSupported && mZoomDH.Active;
 
         // Any filtering type other than point sampling shows as checked, while the handler below
-        // only writes BiLinear or PointSampling.
+        // only writes Bilinear or None.
         if (mFilteringSupported)
-          this.CheckBoxFiltering.Checked = (mZoomDH.DestinationAttributes.FilteringType == ZoomFilteringType.PointSampling) ? false : true;
+          this.CheckBoxFiltering.Checked = (mZoomDH.DestinationAttributes.FilteringType == ZoomFilteringType.None) ? false : true;
 
         if (mPanningSupported)
         {
@@ -335,14 +334,14 @@ namespace Matrox.PowerDesk.UI
           {
             // Unknown panning styles fall back to index 0, so the combo box always has a
             // selection.
-            case ZoomPanningStyle.PointPresent:
+            case ZoomPanningStyle.None:
             default:
               this.ComboBoxPanning.SelectedIndex = 0;
               break;
-            case ZoomPanningStyle.CursorPresent:
+            case ZoomPanningStyle.Edge:
               this.ComboBoxPanning.SelectedIndex = 1;
               break;
-            case ZoomPanningStyle.CursorCentered:
+            case ZoomPanningStyle.Center:
               this.ComboBoxPanning.SelectedIndex = 2;
               break;
           }
@@ -389,8 +388,8 @@ namespace Matrox.PowerDesk.UI
         {
           // When the OS or a hotkey changes the device or adapter, this page's adapter and zoom
           // object may no longer fit, so the page is closed instead of refreshed.
-          if ((changes & FeatureChanges.DeviceChangedByOS) == FeatureChanges.DeviceChangedByOS ||
-            (changes & FeatureChanges.AdapterChangedByHotKey) == FeatureChanges.AdapterChangedByHotKey)
+          if ((changes & FeatureChanges.Support) == FeatureChanges.Support ||
+            (changes & FeatureChanges.Availability) == FeatureChanges.Availability)
           {
             ClosePanel();
           }
@@ -434,7 +433,7 @@ namespace Matrox.PowerDesk.UI
 
           // In centered panning the zoom follows the cursor, so the cursor is moved into the new
           // region after the source rect changes.
-          if (mZoomDH.SourceAttributes.PanningStyle == ZoomPanningStyle.CursorCentered)
+          if (mZoomDH.SourceAttributes.PanningStyle == ZoomPanningStyle.Center)
           {
             //we changed the source rect, we have to put the cusor in the center afterwards
             int x = selectedArea.Left + selectedArea.Width/2 + mSourceOutput.Area.Left;
@@ -444,7 +443,7 @@ namespace Matrox.PowerDesk.UI
           }
           // A false result from PromptAndApply means the change was not applied. The controls are
           // refreshed afterwards to show the driver's actual state.
-          if (!Matrox.PowerDesk.UI.Applier.PromptAndApply(this, mZoomDH))
+          if (!Matrox.PowerDesk.Applier.PromptAndApply(this, mZoomDH))
           {
             string message = StaticManagers.StringManager.GetString("Message.Text.FeatureApplicationFailed");
             string caption = StaticManagers.StringManager.GetString("Application.Title.Generic");
@@ -491,7 +490,7 @@ namespace Matrox.PowerDesk.UI
         if (mZoomDH.Active)
         {
           mZoomDH.Active = false;
-          Matrox.PowerDesk.UI.Applier.PromptAndApply(this, mZoomDH);
+          Matrox.PowerDesk.Applier.PromptAndApply(this, mZoomDH);
         }
         UpdateAllControls();
       }
@@ -530,16 +529,16 @@ namespace Matrox.PowerDesk.UI
         switch (this.ComboBoxPanning.SelectedIndex)
         {
           case 0: //point present
-            mZoomDH.SourceAttributes.PanningStyle = ZoomPanningStyle.PointPresent;
+            mZoomDH.SourceAttributes.PanningStyle = ZoomPanningStyle.None;
             break;
           case 1: //cursor present
-            mZoomDH.SourceAttributes.PanningStyle = ZoomPanningStyle.CursorPresent;
+            mZoomDH.SourceAttributes.PanningStyle = ZoomPanningStyle.Edge;
             break;
           case 2: //cursor centered
-            mZoomDH.SourceAttributes.PanningStyle = ZoomPanningStyle.CursorCentered;
+            mZoomDH.SourceAttributes.PanningStyle = ZoomPanningStyle.Center;
             break;
         }
-        if (!Matrox.PowerDesk.UI.Applier.PromptAndApply(this, mZoomDH))
+        if (!Matrox.PowerDesk.Applier.PromptAndApply(this, mZoomDH))
         {
           string message = StaticManagers.StringManager.GetString("Message.Text.FeatureApplicationFailed");
           string caption = StaticManagers.StringManager.GetString("Application.Title.Generic");
@@ -579,11 +578,11 @@ namespace Matrox.PowerDesk.UI
         // Checked selects bilinear smoothing and unchecked selects point sampling, matching the
         // mapping in UpdateAllControls.
         if (this.CheckBoxFiltering.Checked)
-          mZoomDH.DestinationAttributes.FilteringType = ZoomFilteringType.BiLinear;
+          mZoomDH.DestinationAttributes.FilteringType = ZoomFilteringType.Bilinear;
         else
-          mZoomDH.DestinationAttributes.FilteringType = ZoomFilteringType.PointSampling;
+          mZoomDH.DestinationAttributes.FilteringType = ZoomFilteringType.None;
 
-        if (!Matrox.PowerDesk.UI.Applier.PromptAndApply(this, mZoomDH))
+        if (!Matrox.PowerDesk.Applier.PromptAndApply(this, mZoomDH))
         {
           string message = StaticManagers.StringManager.GetString("Message.Text.FeatureApplicationFailed");
           string caption = StaticManagers.StringManager.GetString("Application.Title.Generic");

@@ -9,7 +9,6 @@ using Matrox;
 using SolleNix;
 using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Features;
-using Matrox.PowerDesk.UI.Rules;
 
 namespace Matrox.PowerDesk.UI
 {
@@ -402,8 +401,8 @@ namespace Matrox.PowerDesk.UI
                         PowerDeskCompatibleAdapter.FromAdapter(adapter);
 
                     // Filter out managed display driver
-                    if (pdAdapter.UIStyle != UIStyle.FocusNotifyDriverControlled &&
-                        pdAdapter.UIStyle != UIStyle.ProgrammedByOtherComponent)
+                    if (pdAdapter.UIStyle != UIStyle.Medical &&
+                        pdAdapter.UIStyle != UIStyle.Aurora)
                     {
                         result = true;
                     }

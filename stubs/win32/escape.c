@@ -714,7 +714,7 @@ static int valid_output(int output)
     return output >= 0 && output < OUTPUTS;
 }
 
-/* 128-byte EDID of the monitor on an output: a CRT on output 0, a flat panel on output 1. */
+/* 128-byte EDID of the monitor on an output: a CRT on output 0, a TV on output 1. */
 static void make_edid(int output, uint8_t *edid)
 {
     static const uint8_t header[8] = { 0, 255, 255, 255, 255, 255, 255, 0 };
@@ -1130,7 +1130,7 @@ static int driver_function(int function, const void *in, void *out, int display)
         OUT(3) = OUT(7) = s->y;
         OUT(4) = OUT(8) = s->x + s->width;
         OUT(5) = OUT(9) = s->y + s->height;
-        OUT(10) = (IN(3) == 0 ? 1 : 0) | 2 | 4 | 8;
+        OUT(10) = (IN(3) == 0 ? 1 : 8) | 2 | 4;     /* the second output carries the features */
         OUT(11) = output_properties(IN(3));
         return 1;
     }
@@ -1141,7 +1141,7 @@ static int driver_function(int function, const void *in, void *out, int display)
         if (!valid_output(o))
             return 0;
         OUT(0) = o;
-        OUT(1) = o == 0 ? 2 : 4;                /* CRT, flat panel */
+        OUT(1) = o == 0 ? 2 : 3;                /* CRT, TV */
         OUT(2) = o == 0 ? 1 | 2 : 2;            /* adjustable, features adjustable */
         OUT(3) = 128;
         make_edid(o, (uint8_t *)out + 16);

@@ -219,11 +219,11 @@ namespace Matrox.PowerDesk.Devices
             get {
                Validate();
                switch(ThisMonitorInfo.MonitorType) {
-                  case MonitorInfo.MONITORINFOTYPE_UNKNOWN: return MonitorType.Unknown;
-                  case MonitorInfo.MONITORINFOTYPE_CRT: return MonitorType.CRT;
-                  case MonitorInfo.MONITORINFOTYPE_FLATPANEL: return MonitorType.FlatPanel;
-                  case MonitorInfo.MONITORINFOTYPE_TV: return MonitorType.TV;
-                  case MonitorInfo.MONITORINFOTYPE_HDTV: return MonitorType.HDTV;
+                  case MonitorInfo.KnownMonitorType.UNKNOWN: return MonitorType.Unknown;
+                  case MonitorInfo.KnownMonitorType.CRT: return MonitorType.CRT;
+                  case MonitorInfo.KnownMonitorType.DirectFlatDigitalPanel: return MonitorType.FlatPanel;
+                  case MonitorInfo.KnownMonitorType.DigitalTelevision: return MonitorType.TV;
+                  case MonitorInfo.KnownMonitorType.DigitalHighDefinitionTelevision: return MonitorType.HDTV;
                   default: return MonitorType.Unknown;
                }
             }
@@ -236,7 +236,7 @@ namespace Matrox.PowerDesk.Devices
                // current state.
                MonitorInfo monitorinfo = new MonitorInfo(mOutput.PowerDeskCompatibleAdapter.SafeDisplay.Name, mOutput.Index);
                // True only when all bits of ADJUSTABLE are set in the flags.
-               return (((int)MonitorInfo.MONITORINFOFLAG_ADJUSTABLE & monitorinfo.MonitorFlags) == (int)MonitorInfo.MONITORINFOFLAG_ADJUSTABLE);
+               return (((int)MonitorInfo.Properties.ADJUSTABLE & monitorinfo.MonitorFlags) == (int)MonitorInfo.Properties.ADJUSTABLE);
             }
          }
 
@@ -244,7 +244,7 @@ namespace Matrox.PowerDesk.Devices
             get {
                Validate();
                MonitorInfo monitorinfo = new MonitorInfo(mOutput.PowerDeskCompatibleAdapter.SafeDisplay.Name, mOutput.Index);
-               return (((int)MonitorInfo.MONITORINFOFLAG_FEATURESADJUSTABLE & monitorinfo.MonitorFlags) == (int)MonitorInfo.MONITORINFOFLAG_FEATURESADJUSTABLE);
+               return (((int)MonitorInfo.Properties.FEATUREADJUSTABLE & monitorinfo.MonitorFlags) == (int)MonitorInfo.Properties.FEATUREADJUSTABLE);
             }
          }
 
@@ -293,7 +293,7 @@ namespace Matrox.PowerDesk.Devices
             get {
                Validate();
                MonitorInfo monitorinfo = ThisMonitorInfo;
-               DisplayMode[] displaymodes = (DisplayMode[])monitorinfo.SupportedModes;
+               DisplayMode[] displaymodes = monitorinfo.SupportedModes;
                ArrayList list = new ArrayList();
 
                Mode mode;

@@ -23,8 +23,8 @@ namespace Matrox.PowerDesk
 				}
 
 				// The change is written to the user profile and broadcast to open windows.
-				Win32System.SystemParametersInfo(Win32System.SPI_SETFONTSMOOTHING,
-					value, IntPtr.Zero, Win32System.SPIF_UPDATEINIFILE | Win32System.SPIF_SENDCHANGE);
+				Win32System.SystemParametersInfo(Win32System.SPI_INDEX.SETFONTSMOOTHING,
+					value, IntPtr.Zero, Win32System.SPIF_FLAGS.UPDATEINIFILE | Win32System.SPIF_FLAGS.SENDCHANGE);
 
 				if ( value )
 				{
@@ -33,8 +33,8 @@ namespace Matrox.PowerDesk
 
 					if ( Environment.OSVersion.Version.CompareTo(minimumVersion) >= 0 )
 					{
-						Win32System.SystemParametersInfo(Win32System.SPI_SETFONTSMOOTHINGTYPE, 0, IntPtr.Zero,
-							Win32System.SPIF_UPDATEINIFILE | Win32System.SPIF_SENDCHANGE);
+						Win32System.SystemParametersInfo(Win32System.SPI_INDEX.SETFONTSMOOTHINGTYPE, 0, IntPtr.Zero,
+							Win32System.SPIF_FLAGS.UPDATEINIFILE | Win32System.SPIF_FLAGS.SENDCHANGE);
 					}
 				}
 			}
@@ -42,7 +42,7 @@ namespace Matrox.PowerDesk
 			get
 			{
 				bool enabled = false;
-				Win32System.SystemParametersInfo( Win32System.SPI_GETFONTSMOOTHING, 0, ref enabled, 0 );
+				Win32System.SystemParametersInfo( Win32System.SPI_INDEX.GETFONTSMOOTHING, 0, ref enabled, 0 );
 
 				//ClearType is available for XP and higher
 				if ( enabled )
@@ -51,10 +51,10 @@ namespace Matrox.PowerDesk
 					if ( Environment.OSVersion.Version >= minimumVersion )
 					{
 						int windowsXPAntiAliasingType = 0;
-						Win32System.SystemParametersInfo( Win32System.SPI_GETFONTSMOOTHINGTYPE, 0, ref windowsXPAntiAliasingType, 0 );
+						Win32System.SystemParametersInfo( Win32System.SPI_INDEX.GETFONTSMOOTHINGTYPE, 0, ref windowsXPAntiAliasingType, 0 );
 						// If smoothing is on but its type is above FE_FONTSMOOTHINGSTANDARD, the
 						// getter reports false, so only standard smoothing counts as enabled here.
-						enabled = (windowsXPAntiAliasingType <= Win32System.FE_FONTSMOOTHINGSTANDARD);
+						enabled = (windowsXPAntiAliasingType <= Win32System.FE_INDEX.FONTSMOOTHINGSTANDARD);
 					}
 				}
 

@@ -15,6 +15,8 @@ namespace Matrox.PowerDesk.QuickDesk
     {
         private ContextMenu mContextMenu = new ContextMenu ();
         private NotifyIcon mIcon = new System.Windows.Forms.NotifyIcon();
+        // Created by Start, on the thread that owns the icon's window
+        private Control mIconThread = new Control ();
         private IQuickDeskPlugIn[] mAddedPlugins;
 
         private IQuickDeskItem mDefaultItem;
@@ -28,6 +30,8 @@ namespace Matrox.PowerDesk.QuickDesk
         
         bool ILifetimePlugIn.Start ()
         {
+            IntPtr handle = mIconThread.Handle;  // make sure the handle is created
+
             this.mIcon.Icon = 
                 SolvitraResourceReader.ReadIcon
                     (Assembly.GetExecutingAssembly(), "Matrox.ico");
@@ -69,7 +73,7 @@ namespace Matrox.PowerDesk.QuickDesk
                 if (value)
                     value = (PowerDeskCompatibleAdapter.All.Length > 0);
                     
-                mIcon.Visible = value && UIShouldBeDisplayed;
+                SetIconVisible (value && UIShouldBeDisplayed);
             }
         }
 
@@ -108,7 +112,22 @@ namespace Matrox.PowerDesk.QuickDesk
         private void SettingsChanged (object sender, EventArgs args)
         {
             bool value = (bool) UserSettings.SettingsEditor.GetSetting ("QuickDesk.ShowIcon", true);
-            mIcon.Visible = value && (PowerDeskCompatibleAdapter.All.Length > 0) && UIShouldBeDisplayed;
+            SetIconVisible (value && (PowerDeskCompatibleAdapter.All.Length > 0) && UIShouldBeDisplayed);
+        }
+
+        private delegate void SetIconVisibleHandler (bool visible);
+
+        /// <summary>
+        /// Settings and display changes arrive on other threads; the icon is shown or hidden on the
+        /// thread that started the plug-in, which owns its window (under Mono, hiding it from
+        /// another thread never returns).
+        /// </summary>
+        private void SetIconVisible (bool visible)
+        {
+            if (mIconThread.InvokeRequired)
+                mIconThread.BeginInvoke (new SetIconVisibleHandler (SetIconVisible), new object[] {visible});
+            else
+                mIcon.Visible = visible;
         }
 
         /// <summary>

@@ -1,0 +1,81 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Combinatorial;
+using Matrox.PowerDesk.Devices;
+using Matrox.PowerDesk.Escapes;
+using Matrox.PowerDesk.Plugins;
+using Matrox.PowerDesk.Settings;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Matrox.PowerDesk.Tests
+{
+    [Collection( "Program" )]
+    public class CoreTests
+    {
+        public static readonly DirectoryInfo ProgramDirectory = new DirectoryInfo( Path.Combine( Path.GetDirectoryName( typeof( CoreTests ).Assembly.Location ), "../../bin" ) );
+
+        [Fact]
+        public void PluginDiscoveryFindsTheLifetimePluginsBesideTheProgram()
+        {
+            Assembly[] plugins = PluginFinder.FilterByAttribute( PluginFinder.Find( new[] { ProgramDirectory }, false, "*.dll" ), typeof( PowerDeskRequiredVersionAttribute ) );
+            string[] lifetime = PluginFinder.GetTypesByInterface( plugins, typeof( ILifetimePlugIn ) ).Select( t => t.Name ).ToArray();
+
+            Assert.Empty( new[] { "TasksAtReboot", "AutonomousCompletionTasks", "HardwareNotifications", "SessionManager", "AppHintsStarter", "MonitorRangeManager", "HookMgr", "Hotkeys" }.Except( lifetime ) );
+            Assert.DoesNotContain( plugins, a => a.GetName().Name == "SolleNix" );
+        }
+
+        [Fact]
+        public void CompletionTasksOfUnknownOrDisplayChangeIdsDoNothing()
+        {
+            IDisplay display = PowerDeskCompatibleDisplay.All[0];
+
+            foreach ( int id in new[] { (int)CompletionTask.TaskId.ActiveDisplayChanged, 0x7777 } )
+            {
+                gcDrvCompletionTask task = new gcDrvCompletionTask();
+                task.lTaskID = id;
+                Assert.Equal( CompletionTask.FromProxyData( display, new gcDrvCompletionTask { lTaskID = (int)eEscDrvCompletionType.Nop } ), CompletionTask.FromProxyData( display, task ) );
+            }
+        }
+
+        static string[] All( IEnumerator sequence )
+        {
+            ArrayList all = new ArrayList();
+            while ( sequence.MoveNext() )
+                all.Add( string.Concat( (object[])sequence.Current ) );
+            return (string[])all.ToArray( typeof( string ) );
+        }
+
+        [Fact]
+        public void CombinatorialSequencesGiveEachArrangementOnce()
+        {
+            Assert.Equal( new[] { "abc", "acb", "bac", "bca", "cab", "cba" }, All( new Permutations( new[] { "a", "b", "c" } ) ) );
+            Assert.Equal( new[] { "ab", "ac", "ad", "bc", "bd", "cd" }, All( new Combinations( new[] { "a", "b", "c", "d" }, 2 ) ) );
+            Assert.Equal( new[] { "ab", "ba", "ac", "ca", "bc", "cb" }, All( new Variations( new[] { "a", "b", "c" }, 2 ) ) );
+        }
+
+        [Fact]
+        public void SettingsEditorsWriteWhatTheReadersRead()
+        {
+            string file = Path.GetTempFileName();
+            ISettingsEditor[] editors = { new FileSettingsEditor( file ), new RegistrySettingsEditor( Registry.CurrentUser, @"Software\Matrox\PowerDesk\Tests" ) };
+            foreach ( ISettingsEditor editor in editors )
+            {
+                editor.DeleteAll();
+                editor.SetSetting( "Group.One", 1 );
+                editor.SetSetting( "Group.Two", "two" );
+                editor.SetSetting( "Other", new[] { 3, 4 } );
+                editor.DeleteSettings( "Group.T" );
+
+                ISettingsReader reader = editor is FileSettingsEditor ? (ISettingsReader)new FileSettingsReader( file ) : new RegistrySettingsReader( Registry.CurrentUser, @"Software\Matrox\PowerDesk\Tests" );
+                Assert.Equal( 1, reader.GetSetting( "Group.One" ) );
+                Assert.Equal( "none", reader.GetSetting( "Group.Two", "none" ) );
+                Assert.Equal( new[] { 3, 4 }, reader.GetSetting( "Other" ) );
+            }
+            File.Delete( file );
+        }
+    }
+}
