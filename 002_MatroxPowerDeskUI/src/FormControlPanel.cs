@@ -29,6 +29,7 @@ namespace Matrox.PowerDesk.UI
 		#region designer generated Code (variables)
 		private System.Windows.Forms.Panel PanelLeft;
 		private SolleNix.RenderPanel PanelDeviceView;
+		private System.Windows.Forms.Panel PanelDescription;
 		private System.Windows.Forms.PictureBox PictureBoxDescription;
 		private System.Windows.Forms.Label LabelDescription;
 		private System.Windows.Forms.Label LabelTitle;
@@ -58,6 +59,10 @@ namespace Matrox.PowerDesk.UI
 		/// The device last selected for a page; the next page gets it as InitialDevice.
 		/// </summary>
 		private IDevice mCurrentDevice = null;
+		/// <summary>
+		/// Each page's designed size: PanelPages scrolls when it is smaller than the page shown.
+		/// </summary>
+		private Hashtable mPageSizes = new Hashtable();
 		#endregion
 
 		#region constructor
@@ -117,22 +122,23 @@ namespace Matrox.PowerDesk.UI
 		{
 			this.PanelLeft = new System.Windows.Forms.Panel();
 			this.PanelDeviceView = new SolleNix.RenderPanel();
+			this.PanelDescription = new System.Windows.Forms.Panel();
 			this.PictureBoxDescription = new System.Windows.Forms.PictureBox();
 			this.LabelDescription = new System.Windows.Forms.Label();
 			this.LabelTitle = new System.Windows.Forms.Label();
 			this.PanelPages = new System.Windows.Forms.Panel();
 			this.PanelLeft.SuspendLayout();
+			this.PanelDescription.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// PanelLeft
 			// 
 			this.PanelLeft.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(67)), ((System.Byte)(78)), ((System.Byte)(203)));
-			this.PanelLeft.Controls.Add(this.LabelDescription);
-			this.PanelLeft.Controls.Add(this.PictureBoxDescription);
+			this.PanelLeft.Controls.Add(this.PanelDescription);
 			this.PanelLeft.Controls.Add(this.PanelDeviceView);
 			this.PanelLeft.Dock = System.Windows.Forms.DockStyle.Left;
 			this.PanelLeft.Name = "PanelLeft";
-			this.PanelLeft.Size = new System.Drawing.Size(224, 560);
+			this.PanelLeft.Size = new System.Drawing.Size(224, 640);
 			this.PanelLeft.TabIndex = 2;
 			// 
 			// PanelDeviceView
@@ -147,9 +153,18 @@ namespace Matrox.PowerDesk.UI
 			this.PanelDeviceView.TabStop = true;
 			this.PanelDeviceView.Visible = false;
 			// 
+			// PanelDescription
+			// 
+			this.PanelDescription.Controls.Add(this.LabelDescription);
+			this.PanelDescription.Controls.Add(this.PictureBoxDescription);
+			this.PanelDescription.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.PanelDescription.Name = "PanelDescription";
+			this.PanelDescription.Size = new System.Drawing.Size(224, 440);
+			this.PanelDescription.TabIndex = 1;
+			// 
 			// PictureBoxDescription
 			// 
-			this.PictureBoxDescription.Location = new System.Drawing.Point(16, 216);
+			this.PictureBoxDescription.Location = new System.Drawing.Point(16, 16);
 			this.PictureBoxDescription.Name = "PictureBoxDescription";
 			this.PictureBoxDescription.Size = new System.Drawing.Size(64, 64);
 			this.PictureBoxDescription.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
@@ -162,9 +177,9 @@ namespace Matrox.PowerDesk.UI
 				| System.Windows.Forms.AnchorStyles.Left)
 				| System.Windows.Forms.AnchorStyles.Right)));
 			this.LabelDescription.ForeColor = System.Drawing.Color.White;
-			this.LabelDescription.Location = new System.Drawing.Point(16, 288);
+			this.LabelDescription.Location = new System.Drawing.Point(16, 88);
 			this.LabelDescription.Name = "LabelDescription";
-			this.LabelDescription.Size = new System.Drawing.Size(196, 260);
+			this.LabelDescription.Size = new System.Drawing.Size(196, 336);
 			this.LabelDescription.TabIndex = 2;
 			// 
 			// LabelTitle
@@ -174,12 +189,13 @@ namespace Matrox.PowerDesk.UI
 			this.LabelTitle.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(32)), ((System.Byte)(40)), ((System.Byte)(120)));
 			this.LabelTitle.Name = "LabelTitle";
 			this.LabelTitle.Padding = new System.Windows.Forms.Padding(12, 0, 0, 0);
-			this.LabelTitle.Size = new System.Drawing.Size(576, 40);
+			this.LabelTitle.Size = new System.Drawing.Size(584, 40);
 			this.LabelTitle.TabIndex = 0;
 			this.LabelTitle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// PanelPages
 			// 
+			this.PanelPages.AutoScroll = true;
 			this.PanelPages.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.PanelPages.Name = "PanelPages";
 			this.PanelPages.TabIndex = 1;
@@ -188,7 +204,7 @@ namespace Matrox.PowerDesk.UI
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(160)), ((System.Byte)(184)), ((System.Byte)(248)));
-			this.ClientSize = new System.Drawing.Size(800, 560);
+			this.ClientSize = new System.Drawing.Size(808, 640);
 			this.Controls.Add(this.PanelPages);
 			this.Controls.Add(this.LabelTitle);
 			this.Controls.Add(this.PanelLeft);
@@ -197,6 +213,7 @@ namespace Matrox.PowerDesk.UI
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Load += new System.EventHandler(this.FormControlPanel_Load);
 			this.Closed += new System.EventHandler(this.FormControlPanel_Closed);
+			this.PanelDescription.ResumeLayout(false);
 			this.PanelLeft.ResumeLayout(false);
 			this.ResumeLayout(false);
 
@@ -222,6 +239,7 @@ namespace Matrox.PowerDesk.UI
 			if (FindSubPanel(panelType) == null)
 			{
 				Control page = (Control)Activator.CreateInstance(panelType);
+				mPageSizes[page] = page.Size;
 				page.Visible = false;
 				page.Dock = DockStyle.Fill;
 				PanelPages.Controls.Add(page);
@@ -316,6 +334,8 @@ namespace Matrox.PowerDesk.UI
 
 			mCurrentPage = page;
 			ApplyDeviceView(page, visible, selectable, selected);
+			PanelPages.AutoScrollPosition = new Point(0, 0);
+			PanelPages.AutoScrollMinSize = (Size)mPageSizes[page];
 
 			IPowerDeskPage newPage = page as IPowerDeskPage;
 			if (newPage != null)

@@ -766,7 +766,7 @@ namespace Matrox.PowerDesk.UI
         /// Maps the two checkboxes onto one stored feature: both off turns it off; only the max
         /// view box on enables it without process control; otherwise, when maximize-to-desktop is
         /// checked, it is enabled with process control. The policy comes from the max view box and
-        /// combo, so it is NONE whenever the max view box is clear.
+        /// combo, so it is InDisplay whenever the max view box is clear.
         /// </summary>
         private void UpdateMaxViewFeature()
         {
@@ -836,7 +836,7 @@ namespace Matrox.PowerDesk.UI
             if (mInternalUpdate == false)
             {
                 // When maximize-to-desktop remains checked the feature must stay enabled, so
-                // clearing the max view box only drops the policy to NONE.
+                // clearing the max view box only drops the policy to InDisplay.
                 HookManager.MaxViewFeature.Enabled = CheckBoxMaxView.Checked;
 
                 if (CheckBoxMaxToDesktop.Checked == true && CheckBoxMaxView.Checked == false)

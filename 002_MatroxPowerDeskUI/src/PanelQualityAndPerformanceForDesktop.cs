@@ -315,7 +315,7 @@ namespace Matrox.PowerDesk.UI
 				if (Panel10BitsColors.Visible)
 				{
 					// The combo box has only two entries. Any Desktop10bits value other than
-					// ENABLED_8BPP is shown as index 0.
+					// On is shown as index 0.
 					switch (mAdapterSettings.Desktop10bits)
 					{
 						case Matrox.PowerDesk.Devices.Desktop10bits.Off:
@@ -404,8 +404,8 @@ namespace Matrox.PowerDesk.UI
 				}
 				if (ComboBox10BitsColors.Visible && (mComboBox10BitsColorsIndex != ComboBox10BitsColors.SelectedIndex))
 				{
-					// Indexes map back the same way they are read: 1 is ENABLED_8BPP, and anything
-					// else is DISABLED.
+					// Indexes map back the same way they are read: 1 is On, and anything
+					// else is Off.
 					switch (ComboBox10BitsColors.SelectedIndex)
 					{
 						case 0:

@@ -40,30 +40,30 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 				if(setupMode.Length > 0)
 				{				
 					// Convert the user string into an Usage
-					DesktopUsageMode newUsage = DesktopUsageMode.MergedSingleDisplayCenterEqual;
+					DesktopUsageMode newUsage = DesktopUsageMode.SingleFeatureOnSecond;
 					bool  matched = true;
 					switch(setupMode.ToLower())
 					{
 						case "singlenofeature":
-							newUsage = DesktopUsageMode.SingleNonFeature;
+							newUsage = DesktopUsageMode.SingleNoFeature;
 							break;
 						case "single":
-							newUsage = DesktopUsageMode.MergedSingleDisplayCenterEqual;
+							newUsage = DesktopUsageMode.SingleFeatureOnSecond;
 							break;
 						case "merge2":
-							newUsage = DesktopUsageMode.MergedHorizontalSpanNonEqual;
+							newUsage = DesktopUsageMode.Merge2;
 							break;
 						case "merge3":
-							newUsage = DesktopUsageMode.MergedHorizontalZoom;
+							newUsage = DesktopUsageMode.Merge3;
 							break;
 						case "merge4x1":
-							newUsage = DesktopUsageMode.MergedHorizontalQuadSpan;
+							newUsage = DesktopUsageMode.Merge4x1;
 							break;
 						case "merge2x2":
-							newUsage = DesktopUsageMode.MergedHorizontalVerticalQuad;
+							newUsage = DesktopUsageMode.Merge2x2;
 							break;
 						case "clone":
-							newUsage = DesktopUsageMode.Cloned;
+							newUsage = DesktopUsageMode.Clone;
 							break;
 						default:
 							SetupPostProcessing.LogMessage("ApplyDisplaySetup command - unknown display setup: " + setupMode);

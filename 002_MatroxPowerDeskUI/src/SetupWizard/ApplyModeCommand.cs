@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Text.RegularExpressions;
 
-using Matrox.PowerDesk.Stages;
 using Matrox.PowerDesk.Devices;
 
 namespace Matrox.PowerDesk.UI.SetupWizard

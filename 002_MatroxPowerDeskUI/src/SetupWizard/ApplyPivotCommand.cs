@@ -133,7 +133,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
                                 // Apply runs once per adapter and commits orientation and, when
                                 // given, linking together; a failure here is logged but the loop
                                 // still goes on to the next adapter.
-                                if (!Matrox.PowerDesk.UI.SetupWizard.Applier.Apply((IApplicable) settings))
+                                if (!Matrox.PowerDesk.Applier.Apply((IApplicable) settings))
                                 {
                                     SetupPostProcessing.LogMessage("ApplyPivot failed on adapter " + adapter.ToString());
                                     allSucceeded = false;
@@ -191,16 +191,16 @@ namespace Matrox.PowerDesk.UI.SetupWizard
                 string orientationName;
                 if (((orientationName = orientationString) != null) && (orientationName == "clockwise"))
                 {
-                    orientation = PivotOrientation.Clockwise;
+                    orientation = PivotOrientation.Pivot_90;
                 }
                 else if (orientationName == "counterclockwise")
                 {
-                    orientation = PivotOrientation.CounterClockwise;
+                    orientation = PivotOrientation.Pivot_270;
                 }
                 else if (orientationName == "notpivoted")
                 {
-                    // "notpivoted" is the script keyword for the Landscape orientation.
-                    orientation = PivotOrientation.Landscape;
+                    // "notpivoted" is the script keyword for the Pivot_0 (landscape) orientation.
+                    orientation = PivotOrientation.Pivot_0;
                 }
                 else
                 {
@@ -214,12 +214,12 @@ namespace Matrox.PowerDesk.UI.SetupWizard
                     switch (styleString)
                     {
                         case "linked":
-                            style = PivotStyle.Linked;
+                            style = PivotStyle.MonitorsLinked;
                             styleSpecified = true;
                             break;
 
                         case "unlinked":
-                            style = PivotStyle.Unlinked;
+                            style = PivotStyle.MonitorsNotLinked;
                             styleSpecified = true;
                             break;
 

@@ -2,7 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 using System.Collections;
 
-using Matrox.PowerDesk.Stages;
 using Matrox.PowerDesk.Devices;
 
 namespace Matrox.PowerDesk.UI.SetupWizard
@@ -49,22 +48,22 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 				if (tvStandard.Length > 0)
 				{
                     //convert string to enumeration
-                    TVStandard tvStd = TVStandard.TVStandard_NTSC_System_M;
+                    TVStandard tvStd = TVStandard.NTSC;
 					bool tvStdFound = true;
 					// Only NTSC, PAL and PAL60 are accepted, in any letter case; any other name is
 					// logged and the command returns false.
 					switch (tvStandard.ToUpper())
 					{
 						case "NTSC":
-							tvStd = TVStandard.TVStandard_NTSC_System_M;
+							tvStd = TVStandard.NTSC;
 							break;
 
 						case "PAL":
-							tvStd = TVStandard.TVStandard_PAL_System_B_D_G_H;
+							tvStd = TVStandard.PAL;
 							break;
 
 						case "PAL60":
-							tvStd = TVStandard.TVStandard_PAL60;
+							tvStd = TVStandard.PAL60;
 							break;
 
 						default:

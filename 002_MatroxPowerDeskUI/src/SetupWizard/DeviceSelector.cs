@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using Matrox.PowerDesk.Devices;
+using Matrox.PowerDesk.DeviceView;
 using System.Windows.Forms;
 
 namespace Matrox.PowerDesk.UI.SetupWizard

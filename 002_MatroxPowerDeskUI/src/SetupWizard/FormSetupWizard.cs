@@ -7,6 +7,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
     using System.Windows.Forms;
     using SolleNix;
     using Matrox.PowerDesk.Devices;
+    using Matrox.PowerDesk.DeviceView;
     using Matrox.PowerDesk.Settings;
     using Matrox.PowerDesk.Win32Wrapper;
 
@@ -244,9 +245,9 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             
             foreach (IMatroxAdapter adapter in adaptersToConfigure)
             {
-                // Only adapters of the MAG family that are not yet in the stored list are
+                // Only adapters of the Parhelia family that are not yet in the stored list are
                 // considered.
-                if (Array.IndexOf(configuredAdapters, adapter.UniqueId) == -1 && adapter.AdapterFamily == AdapterFamily.MAG)
+                if (Array.IndexOf(configuredAdapters, adapter.UniqueId) == -1 && adapter.AdapterFamily == AdapterFamily.Parhelia)
                 {
                     // For an incompatible adapter, its first display is attached to the desktop,
                     // and compatibility is then checked again. The adapter is kept only if that

@@ -28,7 +28,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 
         /// <summary>
         /// False whenever the adapter is not PowerDesk-compatible. Otherwise it is true only for
-        /// the two Dolphin UI styles.
+        /// the Medical UI style.
         /// </summary>
         public bool IsMedicalBoard
         {
@@ -38,7 +38,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
                 if (PowerDeskCompatibleAdapter.IsCompatible(mAdapter))
                 {
                     IPowerDeskCompatibleAdapter pAdapter = PowerDeskCompatibleAdapter.FromAdapter(mAdapter);
-                    if (pAdapter.UIStyle == UIStyle.Dolphin || pAdapter.UIStyle == UIStyle.Dolphin2)
+                    if (pAdapter.UIStyle == UIStyle.Medical)
                     {
                         b = true;
                     }
@@ -441,16 +441,16 @@ namespace Matrox.PowerDesk.UI.SetupWizard
         /// </summary>
         public bool IsSecondResShouldBeAdjustedInIndependent(AdapterConfiguration adapterConfig)
         {
-            if ((adapterConfig.DesktopUsageMode == DesktopUsageMode.IndependentPlusTv
-                || adapterConfig.DesktopUsageMode == DesktopUsageMode.IndependentPlusHDTv))
+            if ((adapterConfig.DesktopUsageMode == DesktopUsageMode.MultiDisplayFeatureOnThird
+                || adapterConfig.DesktopUsageMode == DesktopUsageMode.MultiDisplayFeatureOnFourth))
             {
                 if (adapterConfig.Adapter.DeviceId.Equals("2538") && adapterConfig.Adapter.SubSysId.Equals("0947"))
                     return false;
             }
 
-            if ((adapterConfig.DesktopUsageMode == DesktopUsageMode.TvPlusOneDisplay
-                || adapterConfig.DesktopUsageMode == DesktopUsageMode.IndependentPlusTv
-                || adapterConfig.DesktopUsageMode == DesktopUsageMode.IndependentPlusHDTv))
+            if ((adapterConfig.DesktopUsageMode == DesktopUsageMode.SingleFeatureOnSecond
+                || adapterConfig.DesktopUsageMode == DesktopUsageMode.MultiDisplayFeatureOnThird
+                || adapterConfig.DesktopUsageMode == DesktopUsageMode.MultiDisplayFeatureOnFourth))
             {
                 // For DeviceId 0527 or 0528 in any of the three TV modes, exactly two DVI displays
                 // gives false. One or three DVI displays still give true.

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 
 using SolleNix;
 using Matrox.PowerDesk.Devices;
-using Matrox.PowerDesk.Profile;
 using Matrox.PowerDesk.UI.Properties;
-using Matrox.PowerDesk.TaskHelper;
 
 namespace Matrox.PowerDesk.UI.SetupWizard
 {

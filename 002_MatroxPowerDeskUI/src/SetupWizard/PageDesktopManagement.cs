@@ -3,10 +3,9 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Matrox.PowerDesk.Hooks;
-using Matrox.PowerDesk.Hooks.CenterDialog;
-using Matrox.PowerDesk.Hooks.MaxView;
+using static Matrox.PowerDesk.Hooks.CenterDialog;
+using static Matrox.PowerDesk.Hooks.MaxView;
 using Matrox.PowerDesk.Plugins;
-using Matrox.PowerDesk.Stages;
 using Matrox.PowerDesk.UI.Properties;
 
 namespace Matrox.PowerDesk.UI.SetupWizard
@@ -475,11 +474,11 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 			bool userIsAdmin = EnvironmentEx.CurrentUser.IsAdministrator;
 
 			//only allow setting changes if the app and hooks proxy are loaded in system scope or if the user is an admin
-			bool appSystemInstalled			= hookMgr.LoadLocationSwitchMode == HookMgr.LoadLocationSwitch.LoadLocationSwitch_AlwaysSystem
-											   || hookMgr.LoadLocationSwitchMode == HookMgr.LoadLocationSwitch.LoadLocationSwitch_RememberLast;
+			bool appSystemInstalled			= hookMgr.LoadLocationSwitchMode == HookMgr.LoadLocationSwitch.LocalMachine
+											   || hookMgr.LoadLocationSwitchMode == HookMgr.LoadLocationSwitch.LocalMachineThenCurrentUser;
 
-			bool hookProxySaveInSystemScope	= hookMgr.SaveLocationSwitchMode == HookMgr.SaveLocationSwitch.SaveToScope_AlwaysSystem
-											   || hookMgr.SaveLocationSwitchMode == HookMgr.SaveLocationSwitch.SaveToScope_RememberLastLoad;
+			bool hookProxySaveInSystemScope	= hookMgr.SaveLocationSwitchMode == HookMgr.SaveLocationSwitch.LocalMachine
+											   || hookMgr.SaveLocationSwitchMode == HookMgr.SaveLocationSwitch.LocalMachineAndCurrentUser;
 
 			// Changes need both the system load location and the system save scope; an
 			// administrator may change settings regardless.
@@ -495,7 +494,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 			CheckBoxCenterPopup.Checked	= hookMgr.CenterDialogFeature.Enabled;
 			CheckBoxCenterPopup.Enabled	= allowModification;
 			int centerPopupIndex = GetCenterPopupSelectedComboboxIndex();
-			// -1 means the current policy is contextmenu_menu; the whole centering panel is hidden
+			// -1 means the current policy is InOutput; the whole centering panel is hidden
 			// and mShowCenterPopup keeps GetObjectsToApply from reading it.
 			if (centerPopupIndex == -1) 
 			{
@@ -516,11 +515,11 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 			CheckBoxMaxToDesktop.Checked	= hookMgr.MaxViewFeature.Enabled && hookMgr.MaxViewFeature.ProcessControl;
 			CheckBoxMaxToDesktop.Enabled	= allowModification;
 
-			// The MaxView option is shown only when the stored policy is MaximizeUserForced;
+			// The MaxView option is shown only when the stored policy is InParentOutput;
 			// otherwise it is hidden and left out of the settings to apply.
-			if (hookMgr.MaxViewFeature.Policy == MaxViewPolicy.MaximizeUserForced)
+			if (hookMgr.MaxViewFeature.Policy == MaxViewPolicy.InParentOutput)
 			{
-				CheckBoxMaxView.Checked			= hookMgr.MaxViewFeature.Enabled && hookMgr.MaxViewFeature.Policy == MaxViewPolicy.MaximizeUserForced;
+				CheckBoxMaxView.Checked			= hookMgr.MaxViewFeature.Enabled && hookMgr.MaxViewFeature.Policy == MaxViewPolicy.InParentOutput;
 			}
 			else
 			{
@@ -535,7 +534,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 		{
 			// This policy has no combo box entry, so the option is hidden instead of showing a
 			// wrong selection.
-			if (HookManager.CenterDialogFeature.Policy == CenterDialog_Policy.contextmenu_menu)
+			if (HookManager.CenterDialogFeature.Policy == CenterDialog_Policy.InOutput)
 			{
 				return -1;
 			}
@@ -602,9 +601,9 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 			if (mShowMaxView)
 			{
 				hookSettings.MaxViewEnabled = CheckBoxMaxView.Checked;
-				// The policy is always written as MaximizeUserForced, the only policy for which
+				// The policy is always written as InParentOutput, the only policy for which
 				// this checkbox is shown.
-				hookSettings.MaxViewPolicy	= MaxViewPolicy.MaximizeUserForced;
+				hookSettings.MaxViewPolicy	= MaxViewPolicy.InParentOutput;
 			}
 
 			// Uses the cached field; this assumes InitControls has already run, that is, the page

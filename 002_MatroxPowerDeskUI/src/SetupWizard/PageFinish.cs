@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Matrox.PowerDesk.Escapes;
 using Matrox.PowerDesk.UI.Properties;
-using Matrox.Win32Wrapper;
 using System;
 
 namespace Matrox.PowerDesk.UI.SetupWizard

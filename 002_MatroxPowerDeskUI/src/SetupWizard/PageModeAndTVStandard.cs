@@ -83,11 +83,11 @@ namespace Matrox.PowerDesk.UI.SetupWizard
                     {
                         IPowerDeskCompatibleMonitor pdCompMonitor = output.PowerDeskCompatibleMonitor;
 
-                        if (mOutputSettings == null && pdCompMonitor.Type == Devices.MonitorType.TVSet)
+                        if (mOutputSettings == null && pdCompMonitor.Type == Devices.MonitorType.TV)
                             mOutputSettings = Devices.OutputSettings.FromOutput(output);
 
                         if (mFeaturesAdjust == null && output.PowerDeskCompatibleMonitor.FeaturesAdjustable
-                            && pdCompMonitor.Type == Devices.MonitorType.DigitalFlatPanel)
+                            && pdCompMonitor.Type == Devices.MonitorType.FlatPanel)
                             mFeaturesAdjust = FeaturesAdjusterSingleton.GetInstance(powerDeskAdapter, output);
 
                         if (mOutputSettings != null && mFeaturesAdjust != null)
@@ -253,7 +253,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             if (PowerDeskCompatibleAdapter.IsCompatible(mConfig.Adapter))
             {
                 IPowerDeskCompatibleAdapter powerDeskAdapter = Devices.PowerDeskCompatibleAdapter.FromAdapter(mConfig.Adapter);
-                canAdjustTVStandard = powerDeskAdapter.IsMonitorTypeAttached(Devices.MonitorType.TVSet);
+                canAdjustTVStandard = powerDeskAdapter.IsMonitorTypeAttached(Devices.MonitorType.TV);
             }
 
             if (canAdjustTVStandard && mOutputSettings.IsSupported(Devices.OutputSettingsId.TVStandard))
@@ -319,7 +319,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             if (PowerDeskCompatibleAdapter.IsCompatible(mConfig.Adapter))
             {
                 IPowerDeskCompatibleAdapter powerDeskAdapter = Devices.PowerDeskCompatibleAdapter.FromAdapter(mConfig.Adapter);
-                canAdjustHDTVModes = powerDeskAdapter.IsMonitorTypeAttached(Devices.MonitorType.DigitalFlatPanel);
+                canAdjustHDTVModes = powerDeskAdapter.IsMonitorTypeAttached(Devices.MonitorType.FlatPanel);
             }
 
             // Needs both an attached digital flat panel and an adjuster found on a flat panel
@@ -376,9 +376,9 @@ namespace Matrox.PowerDesk.UI.SetupWizard
         {
             Devices.IPowerDeskCompatibleAdapter powerDeskAdapter = Devices.PowerDeskCompatibleAdapter.FromAdapter(mConfig.Adapter);
 
-            // Split and extended modes show one combo per display when each display keeps its own
-            // resolution.
-            if (mConfig.DesktopUsageMode == DesktopUsageMode.HorizontalSplit || mConfig.DesktopUsageMode == DesktopUsageMode.VerticalSplit || mConfig.DesktopUsageMode == DesktopUsageMode.ExtendedDesktop)
+            // Independent (multi-display) modes show one combo per display when each display keeps
+            // its own resolution.
+            if (mConfig.DesktopUsageMode == DesktopUsageMode.MultiDisplay || mConfig.DesktopUsageMode == DesktopUsageMode.MultiDisplayFeatureOnThird || mConfig.DesktopUsageMode == DesktopUsageMode.MultiDisplayFeatureOnFourth)
             {
                 PanelDisplay1.Visible = true;
                 PanelDisplay2.Visible = true;
@@ -443,7 +443,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
                     }
                 }
             }
-            else if (mConfig.DesktopUsageMode == DesktopUsageMode.DualView || mConfig.DesktopUsageMode == DesktopUsageMode.MultiView || mConfig.DesktopUsageMode == DesktopUsageMode.DigitalColumn || mConfig.DesktopUsageMode == DesktopUsageMode.TVAndPC || mConfig.DesktopUsageMode == DesktopUsageMode.NetworkDisplayWall || mConfig.DesktopUsageMode == DesktopUsageMode.AutoSpanning)
+            else if (mConfig.DesktopUsageMode == DesktopUsageMode.Merge2 || mConfig.DesktopUsageMode == DesktopUsageMode.Merge2FeatureOnThird || mConfig.DesktopUsageMode == DesktopUsageMode.Merge2FeatureOnFourth || mConfig.DesktopUsageMode == DesktopUsageMode.Merge3 || mConfig.DesktopUsageMode == DesktopUsageMode.Merge4x1 || mConfig.DesktopUsageMode == DesktopUsageMode.Merge2x2)
             {
                 PanelEachDisplay.Visible = true;
                 PanelDisplay1.Visible = false;

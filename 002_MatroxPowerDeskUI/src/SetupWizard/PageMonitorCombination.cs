@@ -385,16 +385,16 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 					{
 						switch(output.PowerDeskCompatibleMonitor.Type)
 						{
-							case MonitorType.StandardCrt : 
+							case MonitorType.CRT : 
 								++crtCount; 
 								break;
-							case MonitorType.DVI : 
+							case MonitorType.FlatPanel : 
 								++dviCount; 
 								break;
-							case MonitorType.StandardTv : 
+							case MonitorType.TV : 
 								++tvCount; 
 								break;
-							case MonitorType.HDTv : 
+							case MonitorType.HDTV : 
 								++hdTvCount; 
 								break;
 						}

@@ -60,13 +60,13 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 
 		#region Operator(s)
 		/// <summary>
-		/// Modifies and returns the left operand, replacing its entry, comment and continuation
-		/// flag with the right operand's values.
+		/// Modifies and returns the left operand, appending the right operand's entry and comment
+		/// to its own and taking the right operand's continuation flag.
 		/// </summary>
 		public static SectionLine operator+(SectionLine sectionLine1, SectionLine sectionLine2)
 		{
-			sectionLine1.mEntry = sectionLine2.Entry;
-			sectionLine1.mComment = sectionLine2.Comment;
+			sectionLine1.mEntry += sectionLine2.Entry;
+			sectionLine1.mComment += sectionLine2.Comment;
 			sectionLine1.mContinuesOnNextLine = sectionLine2.mContinuesOnNextLine;
 
 			sectionLine1.InitAssignment();

@@ -8,27 +8,20 @@ using System.Collections;
 using Microsoft.Win32;
 
 using SolleNix;
-using Message = Matrox.PowerDesk.Mmi.Message;
 using Matrox.PowerDesk.Escapes;
-using Matrox.PowerDesk.UI.ServicesUtilities;
-using Matrox.PowerDesk.Definitions;
 using Matrox.PowerDesk.Settings;
-using Matrox.PowerDesk.Macrovision;
 using Matrox.PowerDesk.Devices;
-using Matrox.PowerDesk.MediaIdentification;
-using Matrox.PowerDesk.Utilities;
-using Matrox.PowerDesk.Win32;
 
 namespace Matrox.PowerDesk.UI.SetupWizard
 {
 	public class SetupPostProcessing : IStartupPlugIn
 	{
 		/// <summary>
-		/// Matches a line such as "[Command.0525]"; the four digits are later read as hexadecimal,
-		/// so "0525" becomes 0x525 = 1317, not 525.
+		/// Matches a line such as "[Command.0525]" or "[Command.051A]"; the four hexadecimal digits
+		/// are later read as hexadecimal, so "0525" becomes 0x525 = 1317, not 525.
 		/// </summary>
 		private static Regex sRegExCommandWithDeviceId = 
-			new Regex( @"^\[Command\.(?<DeviceId>\d{4})]\s*$", RegexOptions.Compiled | RegexOptions.Multiline
+			new Regex( @"^\[Command\.(?<DeviceId>[0123456789ABCDEF]{4})]\s*$", RegexOptions.Compiled | RegexOptions.Multiline
 			           | RegexOptions.IgnoreCase );
 
 		/// <summary>
@@ -36,7 +29,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 		/// subsystem id are read as hexadecimal.
 		/// </summary>
 		private static Regex sRegExCommandWithDeviceIdSubsysId = 
-			new Regex( @"^\[Command\.(?<DeviceId>\d{4})\.(?<SubsysId>[0123456789ABCDEF]{8})]\s*$", 
+			new Regex( @"^\[Command\.(?<DeviceId>[0123456789ABCDEF]{4})\.(?<SubsysId>[0123456789ABCDEF]{8})]\s*$", 
 			           RegexOptions.Compiled | RegexOptions.Multiline | RegexOptions.IgnoreCase );
 
 		/// <summary>

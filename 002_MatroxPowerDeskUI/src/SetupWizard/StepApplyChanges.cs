@@ -83,6 +83,44 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 		}
 		#endregion
 	}
+
+	internal class StepComparerByOrder : IComparer
+	{
+		#region IComparer Members
+
+		public int Compare(object x, object y)
+		{
+            IWizardStep xStep = x as IWizardStep;
+            IWizardStep yStep = y as IWizardStep;
+
+            // Null or non-step entries sort before real steps and compare equal to each other.
+            if (xStep == null)
+            {
+                if ( yStep == null)
+                {
+                    return 0;
+                }
+                else
+                {
+                    return -1;
+                }
+            }
+            else
+            {
+                if( yStep == null  )
+                {
+                    return 1;
+                }
+            }
+
+            // Multiplying by 1000 before the cast keeps differences down to 0.001; smaller ones
+            // truncate to 0. Example: orders 2.5 and 2.25 give 250, while 1.0005 and 1.0 give 0
+            // and count as equal.
+            return (int)((xStep.ApplicationOrder-yStep.ApplicationOrder)*1000);
+		}
+
+		#endregion
+	}
 	#region AdapterConfiguration class
 	[Serializable]
 	internal class AdapterConfiguration : ICloneable

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Matrox.PowerDesk.TaskHelper;
 
 namespace Matrox.PowerDesk.UI.SetupWizard
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Matrox.PowerDesk.Devices;
-using Matrox.PowerDesk.TaskHelper;
 
 namespace Matrox.PowerDesk.UI.SetupWizard
 {

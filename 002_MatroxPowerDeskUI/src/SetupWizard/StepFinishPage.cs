@@ -17,9 +17,9 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             mOrder = order;
         }
 
-        public Matrox.PowerDesk.Features.IApplicable[] ObjectsToApply
+        public Matrox.PowerDesk.IApplicable[] ObjectsToApply
         {
-            get { return new Features.IApplicable[0]; }
+            get { return new IApplicable[0]; }
         }
 
         public float ApplicationOrder

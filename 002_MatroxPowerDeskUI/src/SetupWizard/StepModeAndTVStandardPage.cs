@@ -3,12 +3,9 @@ using System.Collections;
 using System.Windows.Forms;
 
 using SolleNix;
-using Message = Matrox.PowerDesk.Mmi.Message;
 using Matrox.PowerDesk.Escapes;
 using Matrox.PowerDesk.Settings;
 using Matrox.PowerDesk.Devices;
-using Matrox.PowerDesk.Win32;
-using Matrox.PowerDesk.Utilities;
 
 namespace Matrox.PowerDesk.UI.SetupWizard
 {

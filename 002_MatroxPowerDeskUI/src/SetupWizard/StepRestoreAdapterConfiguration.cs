@@ -1,4 +1,3 @@
-using Matrox.Platform.Windows;
 using Matrox.PowerDesk.Devices;
 
 namespace Matrox.PowerDesk.UI.SetupWizard

@@ -85,23 +85,23 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 				ArrayList supportedDesktopUsageMode = 
 					new ArrayList(mDesktopUsageModeConverter.SupportedDesktopUsageMode); 
 
-				// Modes are tried in a fixed preference order. When Hydra is supported the mode
-				// set is HydraEmbedded, not Hydra. If none match, the mode is left unchanged but
-				// the switch is still flagged.
-				if(supportedDesktopUsageMode.Contains(DesktopUsageMode.MxPerspective))
+				// Modes are tried in a fixed preference order: two-display stretch, two-display
+				// stretch with features on the third output, then independent displays. If none
+				// match, the mode is left unchanged but the switch is still flagged.
+				if(supportedDesktopUsageMode.Contains(DesktopUsageMode.Merge2))
 				{
 					mDesktopUsageModeConverter.CurrentDesktopUsageMode =
-						DesktopUsageMode.MxPerspective;
+						DesktopUsageMode.Merge2;
 				}
-				else if(supportedDesktopUsageMode.Contains(DesktopUsageMode.Hydra))
+				else if(supportedDesktopUsageMode.Contains(DesktopUsageMode.Merge2FeatureOnThird))
 				{
 					mDesktopUsageModeConverter.CurrentDesktopUsageMode =
-						DesktopUsageMode.HydraEmbedded;
+						DesktopUsageMode.Merge2FeatureOnThird;
 				}
-				else if(supportedDesktopUsageMode.Contains(DesktopUsageMode.Surround))
+				else if(supportedDesktopUsageMode.Contains(DesktopUsageMode.MultiDisplay))
 				{
 					mDesktopUsageModeConverter.CurrentDesktopUsageMode = 
-						DesktopUsageMode.Surround;
+						DesktopUsageMode.MultiDisplay;
 				}
 
 				mWizardConfiguration.SwitchToValidConfigRequired = true;
@@ -173,13 +173,13 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 			}
  
 			/// <summary>
-			/// Test and Apply both queue the same AeroRestore driver task against the first display
+			/// Test and Apply both queue the same ShutDown completion task against the first display
 			/// and always report success.
 			/// </summary>
 			public bool Test(out ICompletionTask[] tasks)
 			{
 				gcDrvCompletionTask mDrvCompletionTask = new gcDrvCompletionTask();
-				mDrvCompletionTask.lTaskID = (int)DeviceCommand.AeroRestore;
+				mDrvCompletionTask.lTaskID = (int)eEscDrvCompletionType.ShutDown;
 
 				tasks = new ICompletionTask[1];
 				tasks[0] = CompletionTask.FromDriverData(Display.All[0], mDrvCompletionTask);
@@ -190,7 +190,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 			public bool Apply(out ICompletionTask[] tasks)
 			{
 				gcDrvCompletionTask mDrvCompletionTask = new gcDrvCompletionTask();
-				mDrvCompletionTask.lTaskID = (int)DeviceCommand.AeroRestore;
+				mDrvCompletionTask.lTaskID = (int)eEscDrvCompletionType.ShutDown;
 
 				tasks = new ICompletionTask[1];
 				tasks[0] = CompletionTask.FromDriverData(Display.All[0], mDrvCompletionTask);

@@ -6,7 +6,6 @@ using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Escapes;
 using Matrox.PowerDesk.Features;
 using Matrox.PowerDesk.UI.Properties;
-using Matrox.PowerDesk.Diagnostics;
 using System.Reflection;
 using System.Resources;
 using System.Drawing;
@@ -117,7 +116,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
         {
             // Update the flags
             Boolean isPAL = this.mAdapter.IsMonitorTypeAttached(MonitorType.TV);
-            Boolean is2InputChain = this.mAdapter.IsMonitorTypeAttached(MonitorType.LCDONGREEN);
+            Boolean is2InputChain = this.mAdapter.IsMonitorTypeAttached(MonitorType.HDTV);
 
             // Initialize assembly
             Assembly thisAssembly = Assembly.GetExecutingAssembly();
@@ -227,10 +226,10 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             #region Set the image tags
 
             // 1 Screen Supported
-            this.ImageLinkSingle.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.SingleFeaturesOnSecondOutput, 2);
+            this.ImageLinkSingle.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.SingleFeatureOnSecond, 2);
             this.ImageLinkSingle.Image = mSingleFeaturesOnSecondIcon;
 
-            this.ImageLinkSingleFeatureOnThirdOutput.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.SingleFeaturesOnThirdOutput, 2);
+            this.ImageLinkSingleFeatureOnThirdOutput.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.SingleFeatureOnThird, 2);
             this.ImageLinkSingleFeatureOnThirdOutput.Image = mSingleFeaturesOnThirdIcon;
 
             this.ImageLinkSingleNoFeature.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.SingleNoFeature, 1);
@@ -240,22 +239,22 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             this.ImageLinkClone.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.Clone, 2);
             this.ImageLinkClone.Image = mCloneIcon;
 
-            this.ImageLinkMultiDisplays.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.Multi2Screens, 2);
+            this.ImageLinkMultiDisplays.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.MultiDisplay, 2);
             this.ImageLinkMultiDisplays.Image = mMultiDisplayIcon;
 
-            this.ImageLinkMultiDisplaysFeaturesOnThird.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.MultiFeaturesOnSecondOutput, 3);
+            this.ImageLinkMultiDisplaysFeaturesOnThird.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.MultiDisplayFeatureOnThird, 3);
             this.ImageLinkMultiDisplaysFeaturesOnThird.Image = mMultiDisplayFeaturesOnThirdIcon;
 
-            this.ImageLinkMultiDisplaysFeaturesOnFourth.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.MultiFeaturesOnThirdOutput, 3);
+            this.ImageLinkMultiDisplaysFeaturesOnFourth.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.MultiDisplayFeatureOnFourth, 3);
             this.ImageLinkMultiDisplaysFeaturesOnFourth.Image = mMultiDisplayFeaturesOnFourthIcon;
 
-            this.ImageLinkMerge2.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.Merge2HoriNoFeature, 2);
+            this.ImageLinkMerge2.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.Merge2, 2);
             this.ImageLinkMerge2.Image = mMerge2Icon;
 
-            this.ImageLinkMerge2FeaturesOnThird.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.Merge2HoriFeaturesOnSecondOutput, 3);
+            this.ImageLinkMerge2FeaturesOnThird.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.Merge2FeatureOnThird, 3);
             this.ImageLinkMerge2FeaturesOnThird.Image = mMerge2FeaturesOnThirdIcon;
 
-            this.ImageLinkMerge2FeaturesOnFourth.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.Merge2HoriFeaturesOnThirdOutput, 3);
+            this.ImageLinkMerge2FeaturesOnFourth.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.Merge2FeatureOnFourth, 3);
             this.ImageLinkMerge2FeaturesOnFourth.Image = mMerge2FeaturesOnFourthIcon;
 
             // 3 Screens supported
@@ -263,10 +262,10 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             this.ImageLinkMerge3.Image = mMerge3Icon;
 
             // 4 Screens supported
-            this.ImageLinkMerge4x1.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.Merge4, 4);
+            this.ImageLinkMerge4x1.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.Merge4x1, 4);
             this.ImageLinkMerge4x1.Image = mMerge4x1Icon;
 
-            this.ImageLinkMerge2x2.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.Merge4Max2, 4);
+            this.ImageLinkMerge2x2.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.Merge2x2, 4);
             this.ImageLinkMerge2x2.Image = mMerge2x2Icon;
             #endregion Set the image tags
         }
@@ -371,7 +370,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
         private void UpdateSelectedControl()
         {
             // Uninitialized management mode means it was never updated or it has changed, update action
-            if (this.mConfig.DesktopUsageMode == DesktopUsageMode.None)
+            if (this.mConfig.DesktopUsageMode == DesktopUsageModeNone)
             {
                 this.mConfig.DesktopUsageMode = this.mDesktopUsageModeConverter.CurrentDesktopUsageMode;
             }
@@ -429,15 +428,15 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             if (ai.IsMedicalBoard == true)
             {
                 if ((mode == DesktopUsageMode.Clone) ||
-                    (mode == DesktopUsageMode.SingleFeaturesOnSecondOutput) ||
-                    (mode == DesktopUsageMode.SingleFeaturesOnThirdOutput) ||
-                    (mode == DesktopUsageMode.Merge2HoriFeaturesOnSecondOutput) ||
-                    (mode == DesktopUsageMode.Merge2HoriFeaturesOnThirdOutput) ||
-                    (mode == DesktopUsageMode.MultiFeaturesOnSecondOutput) ||
-                    (mode == DesktopUsageMode.MultiFeaturesOnThirdOutput) ||
+                    (mode == DesktopUsageMode.SingleFeatureOnSecond) ||
+                    (mode == DesktopUsageMode.SingleFeatureOnThird) ||
+                    (mode == DesktopUsageMode.Merge2FeatureOnThird) ||
+                    (mode == DesktopUsageMode.Merge2FeatureOnFourth) ||
+                    (mode == DesktopUsageMode.MultiDisplayFeatureOnThird) ||
+                    (mode == DesktopUsageMode.MultiDisplayFeatureOnFourth) ||
                     (mode == DesktopUsageMode.Merge3) ||
-                    (mode == DesktopUsageMode.Merge4Max2) ||
-                    (mode == DesktopUsageMode.Merge4))
+                    (mode == DesktopUsageMode.Merge2x2) ||
+                    (mode == DesktopUsageMode.Merge4x1))
                 {
                     doNotReturn = true;
                 }
@@ -534,6 +533,9 @@ namespace Matrox.PowerDesk.UI.SetupWizard
         #endregion // Internal Members
 
         #region Private Members
+
+        // DesktopUsageMode starts at 1, so a configuration never updated holds 0.
+        private const DesktopUsageMode DesktopUsageModeNone = (DesktopUsageMode)0;
 
         private DesktopUsageModeConverter mDesktopUsageModeConverter = null;
         private AdapterConfiguration mConfig = null;
