@@ -1126,10 +1126,11 @@ static int driver_function(int function, const void *in, void *out, int display)
         const pd_settings *s = &pd_displays[IN(3)].current;
         OUT(0) = IN(3);
         OUT(1) = 1;
-        OUT(2) = OUT(6) = s->x;
-        OUT(3) = OUT(7) = s->y;
-        OUT(4) = OUT(8) = s->x + s->width;
-        OUT(5) = OUT(9) = s->y + s->height;
+        /* The output's area within its display: each display shows one output. */
+        OUT(2) = OUT(6) = 0;
+        OUT(3) = OUT(7) = 0;
+        OUT(4) = OUT(8) = s->width;
+        OUT(5) = OUT(9) = s->height;
         OUT(10) = (IN(3) == 0 ? 1 : 8) | 2 | 4;     /* the second output carries the features */
         OUT(11) = output_properties(IN(3));
         return 1;
