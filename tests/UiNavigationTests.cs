@@ -43,6 +43,23 @@ namespace Matrox.PowerDesk.Tests
             return (T)target.GetType().GetField( name, Any ).GetValue( target );
         }
 
+        public static void SetField( object target, string name, object value )
+        {
+            target.GetType().GetField( name, Any ).SetValue( target, value );
+        }
+
+        // Creates the page in the control panel, sets its fields as the program's plug-ins would, and shows it.
+        public static Control ShowPage( FormControlPanel form, string page, params object[] fields )
+        {
+            Type type = Type( page );
+            form.AddPanel( type );
+            Control shown = form.FindSubPanel( type );
+            for ( int i = 0; i < fields.Length; i += 2 )
+                SetField( shown, (string)fields[i], fields[i + 1] );
+            form.ShowSubPanel( type );
+            return shown;
+        }
+
         public static T Control<T>( Control parent, string name ) where T : Control
         {
             return (T)parent.Controls.Find( name, true ).Single();

@@ -157,6 +157,7 @@ namespace Matrox.PowerDesk.Tests
                 Ui.Call( wizard, "ImageLinkPrevious_Click", wizard, EventArgs.Empty );
                 Assert.Equal( welcome, title.Text );
                 Assert.False( view.Visible );
+                wizard.Close();
             }
         }
 

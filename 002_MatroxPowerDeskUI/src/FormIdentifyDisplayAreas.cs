@@ -171,7 +171,7 @@ namespace Matrox.PowerDesk.UI
 
             DialogResultEx response_to_open_modal_dialogbox = SolleNix.MessageBoxEx.ShowOwned
                 (this, dialoghost_message, dialoghost_title,
-                MessageBoxExButtons.YesNo, MessageBoxIcon.Question,
+                MessageBoxExButtons.YesNoIgnore, MessageBoxIcon.Question,
                 MessageBoxExDefaultButton.Button2);
 
             // No closes the overlay without saving anything.

@@ -1397,15 +1397,28 @@ namespace Matrox.PowerDesk.UI
 		}
 
 		/// <summary>
-		/// Expects the four mode combo boxes to have a selected item; a null SelectedItem would
-		/// throw when its Tag is read.
+		/// Expects each visible mode combo box to have a selected item; a null SelectedItem would
+		/// throw when its Tag is read. A mode whose panel the driver capabilities hide keeps its
+		/// previous value, like the OpenGL version.
 		/// </summary>
 		private void FillSettingsWithUI(ApplicationSettings applicationSettings)
 		{
-			applicationSettings.GigacolorMode = (GigacolorMode) ((ComboBoxItem) ComboBoxGigacolor.SelectedItem).Tag;
-			applicationSettings.AntialiasingMode = (AntialiasingMode) ((ComboBoxItem) ComboBoxAntialiasing.SelectedItem).Tag;
-			applicationSettings.TextureFilteringMode = (TextureFilteringMode) ((ComboBoxItem) ComboBoxTextureFiltering.SelectedItem).Tag;
-			applicationSettings.FlipMode = (FlipMode) ((ComboBoxItem) ComboBoxFlip.SelectedItem).Tag;
+			if (ComboBoxGigacolor.Visible)
+			{
+				applicationSettings.GigacolorMode = (GigacolorMode) ((ComboBoxItem) ComboBoxGigacolor.SelectedItem).Tag;
+			}
+			if (ComboBoxAntialiasing.Visible)
+			{
+				applicationSettings.AntialiasingMode = (AntialiasingMode) ((ComboBoxItem) ComboBoxAntialiasing.SelectedItem).Tag;
+			}
+			if (ComboBoxTextureFiltering.Visible)
+			{
+				applicationSettings.TextureFilteringMode = (TextureFilteringMode) ((ComboBoxItem) ComboBoxTextureFiltering.SelectedItem).Tag;
+			}
+			if (ComboBoxFlip.Visible)
+			{
+				applicationSettings.FlipMode = (FlipMode) ((ComboBoxItem) ComboBoxFlip.SelectedItem).Tag;
+			}
 
 			if (CheckBoxHUD.Checked)
 			{
@@ -1458,7 +1471,8 @@ namespace Matrox.PowerDesk.UI
 		/// <summary>
 		/// Compares each item's Tag with Equals on the boxed enum, which matches only the same enum
 		/// type and value. The loop does not stop at a match, so the last match wins. With no
-		/// match, the current selection stays as it was.
+		/// match, the current selection stays as it was; a list left without a selection, such as
+		/// one just refilled for a Default value, shows its first choice, so Ok can read it.
 		/// </summary>
 		private void SelectComboBoxItem(ComboBox comboBox, object tag)
 		{
@@ -1468,6 +1482,10 @@ namespace Matrox.PowerDesk.UI
 				{
 					comboBox.SelectedItem = item;
 				}
+			}
+			if (comboBox.SelectedItem == null && comboBox.Items.Count > 0)
+			{
+				comboBox.SelectedIndex = 0;
 			}
 		}
 

@@ -289,42 +289,42 @@ namespace Matrox.PowerDesk.UI
                 RichTextBoxDescription.SelectionBullet = true;
 
                 // With mExcludeAll set, one line replaces the feature list. Otherwise a feature is
-                // listed only when its flag is false, meaning the program is excluded from it.
+                // listed only when its flag is true, meaning the program is excluded from it.
                 if (app.mExcludeAll)
                 {
                     RichTextBoxDescription.AppendText(mDescriptionExcludeAll + "\n");
                 }
                 else
                 {
-                    if (!app.Features.mSnapToBorder)
+                    if (app.Features.mSnapToBorder)
                     {
                         RichTextBoxDescription.AppendText(mDescriptionSnapToBorder + "\n");
                     }
-                    if (!app.Features.mRollUpWindow)
+                    if (app.Features.mRollUpWindow)
                     {
                         RichTextBoxDescription.AppendText(mDescriptionRollUpWindow + "\n");
                     }
-                    if (!app.Features.mSaveRestoreWndPos)
+                    if (app.Features.mSaveRestoreWndPos)
                     {
                         RichTextBoxDescription.AppendText(mDescriptionSaveRestoreWndPos + "\n");
                     }
-                    if (!app.Features.mOpenAppOnDisplay)
+                    if (app.Features.mOpenAppOnDisplay)
                     {
                         RichTextBoxDescription.AppendText(mDescriptionOpenAppOnDisplay + "\n");
                     }
-                    if (!app.Features.mCenterPopup)
+                    if (app.Features.mCenterPopup)
                     {
                         RichTextBoxDescription.AppendText(mDescriptionCenterPopup + "\n");
                     }
-                    if (!app.Features.mMaxView)
+                    if (app.Features.mMaxView)
                     {
                         RichTextBoxDescription.AppendText(mDescriptionMaxView + "\n");
                     }
-                    if (!app.Features.mPreventMnuSpanning)
+                    if (app.Features.mPreventMnuSpanning)
                     {
                         RichTextBoxDescription.AppendText(mDescriptionPreventMenuSpanning + "\n");
                     }
-                    if (!app.Features.mPreventToolTipSpanning)
+                    if (app.Features.mPreventToolTipSpanning)
                     {
                         RichTextBoxDescription.AppendText(mDescriptionPreventTooltipSpanning + "\n");
                     }

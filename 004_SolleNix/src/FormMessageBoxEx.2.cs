@@ -475,6 +475,9 @@ namespace SolleNix
                 case MessageBoxExButtons.YesNo:
                     ResultArrayList.AddRange(new ImageLink[] {ImageLinkYes, ImageLinkNo});
                     break;
+                case MessageBoxExButtons.YesNoIgnore:
+                    ResultArrayList.AddRange(new ImageLink[] {ImageLinkYes, ImageLinkNo, ImageLinkIgnore});
+                    break;
                 case MessageBoxExButtons.YesNoCancel:
                     ResultArrayList.AddRange(new ImageLink[] {ImageLinkYes, ImageLinkNo, ImageLinkCancel});
                     break;
@@ -513,6 +516,7 @@ namespace SolleNix
                     result = true;
                     break;
                 case MessageBoxExButtons.YesNo:
+                case MessageBoxExButtons.YesNoIgnore:
                     result = false;
                     break;
                 case MessageBoxExButtons.YesNoCancel:
@@ -553,6 +557,7 @@ namespace SolleNix
                     result = ImageLinkCancel;
                     break;
                 case MessageBoxExButtons.YesNo:
+                case MessageBoxExButtons.YesNoIgnore:
                     result = null;
                     break;
                 case MessageBoxExButtons.YesNoCancel:

@@ -1,7 +1,7 @@
 /*
  * Button sets for an extended message box, YesYesAllNoNoAll and YesYesAllNoNoAllCancel adding
- * YesAll and NoAll and OKDontAskAgain adding the "do not ask again" check box to OK, plus a
- * zero-based choice of default button among up to five.
+ * YesAll and NoAll, OKDontAskAgain adding the "do not ask again" check box to OK and YesNoIgnore
+ * adding Ignore to Yes and No, plus a zero-based choice of default button among up to five.
  */
 namespace SolleNix
 {
@@ -15,7 +15,8 @@ namespace SolleNix
         RetryCancel,
         YesYesAllNoNoAll,
         YesYesAllNoNoAllCancel,
-        OKDontAskAgain
+        OKDontAskAgain,
+        YesNoIgnore
     }
 
     public enum MessageBoxExDefaultButton

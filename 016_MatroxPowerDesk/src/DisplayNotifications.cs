@@ -252,8 +252,9 @@ namespace Matrox.PowerDesk
             AutoResetEvent[] eventList = { this.mDriverEvent, this.mStopEvent };
             bool bThreadRun = true;
             do
-            {  // Wait for notification
-               int iEvt = AutoResetEvent.WaitAny(eventList);
+            {  // Wait for notification; the driver can't signal a Mono event, so the list is also
+               // read every half second.
+               int iEvt = AutoResetEvent.WaitAny(eventList, 500);
                // Exceptions are logged and the loop continues, so one bad notification does not
                // end monitoring for the display.
                try
@@ -261,6 +262,7 @@ namespace Matrox.PowerDesk
                   switch (iEvt)
                   {
                   case 0:
+                  case WaitHandle.WaitTimeout:
                         this.ProcessDriverNotificationList();
                      break;
                   case 1:

@@ -9,7 +9,8 @@
  * the program's notification thread): Get functions return the board's data or what a Set last
  * stored, Set functions store and report success (a Test only checks), features keep their
  * activation, outputs and attributes. The outputs' modes and positions are win32.c's display
- * settings (pdwin32.h): output n is pd_displays[n].
+ * settings (pdwin32.h): output n is pd_displays[n], but for a display setup that merges both
+ * outputs, shown side by side on pd_displays[0].
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -65,7 +66,7 @@ typedef struct
     int32_t output;
 } drv_task;
 
-typedef struct { int32_t width, height; int8_t sequence[4]; } drv_layout;
+typedef struct { int32_t width, height; uint8_t sequence[4]; } drv_layout;
 typedef struct { int32_t layouts; drv_layout layout[4]; int32_t reserved; } drv_setup;
 
 /* AdapterAttributeValues, 33 ints */
@@ -78,6 +79,8 @@ typedef struct
             pitchYV12, pitchYUY2, flipOverlayOnVSync, oglStereo, doubleBuffered;
 } adapter_values;
 
+/* Edge overlap: the overlap and its bound in hundredths of a percent of the reference mode's
+   width (height for M), the step in pixels. */
 typedef struct { int32_t overlap, maxOverlap, granularity; } drv_overlap;
 
 /* DisplayAttributeValues, 24 ints */
@@ -163,8 +166,9 @@ static const int32_t sStdTimings[][12] =
 /* Attribute support: adapter ids 1 to 20, display ids 1 to 18. Ids missing from a list are
    not supported by this board; read-only ids are supported but not adjustable. */
 static const int sAdapterSupported[] = { 1, 2, 3, 4, 7, 8, 9, 13, 14, 15, 16, 17, 18, 19, 20 };
-static const int sDisplaySupported[] = { 1, 2, 3, 4, 5, 6, 7, 17, 18 };
+static const int sDisplaySupported[] = { 1, 2, 3, 4, 5, 6, 7, 11, 12, 13, 14, 15, 16, 17, 18 };
 static const int sDisplayReadOnly[] = { 16, 17 };
+#define NO_OUTPUT 255                /* an empty slot of a layout's output sequence */
 #define OUTPUT_ATTRIBUTE_TVSTANDARD 1
 #define TV_OUTPUT 1                 /* the output that drives a TV */
 
@@ -301,9 +305,9 @@ static void put_stretch_modes(uint8_t *fields)
 
 /* Feature adjust: 43 records of 48 bytes at field 4 (mode, then one byte per property: mode
    id, scanning method, refresh divider, copy protection, category), the selection at 2068. */
-static void put_adjust_mode(uint8_t *fields, int offset, int width, int height)
+static void put_adjust_mode(uint8_t *fields, int offset, int width, int height, int refresh)
 {
-    put_mode(fields, offset, width, height, 32, 60);
+    put_mode(fields, offset, width, height, 32, refresh);
     fields[offset + 16] = 255;  /* mode id: not applicable */
     fields[offset + 17] = 1;    /* progressive */
     fields[offset + 18] = 1;    /* no refresh divider */
@@ -324,7 +328,14 @@ static feature *feature_of(int32_t handle)
 /* Features shown on their own source outputs; the others show their sources on other outputs. */
 static int on_own_outputs(int type)
 {
-    return type == F_DESKTOP || type == F_PIXELTOUCH || type == F_ADJUST_TV || type == F_ADJUST_MONITOR;
+    return type == F_DESKTOP || type == F_PIXELTOUCH || type == F_ADJUST_TV || type == F_ADJUST_MONITOR ||
+           type == F_ADJUST_FEATURES;
+}
+
+/* Refresh rates the monitor on an output takes: the CRT all of them, the TV the first. */
+static int monitor_rates(int output)
+{
+    return output == 0 ? MODE_RATES : 1;
 }
 
 /* Source combinations of a feature type: one output, the TV output for the TV adjustments. */
@@ -394,6 +405,7 @@ static void notify(int id)
 }
 
 #define NOTIFICATION_FEATURESCHANGED 3
+#define FEATURECHANGE_VISIBILITY    8
 #define FEATURECHANGE_STATE         16
 #define FEATURECHANGE_ATTRIBUTES    32
 
@@ -412,6 +424,28 @@ static void feature_changed(int32_t handle, int32_t changes)
     }
     sChanges[i][1] |= changes;
     notify(NOTIFICATION_FEATURESCHANGED);
+}
+
+/* The feature on top of each output's stack, 0 for none. */
+static void stack_tops(int32_t *tops)
+{
+    for (int o = 0; o < OUTPUTS; o++)
+        tops[o] = sStackCount[o] > 0 ? sStack[o][0] : 0;
+}
+
+/* Reports the features covered or uncovered since the tops were taken. */
+static void tops_changed(const int32_t *before)
+{
+    int32_t after[OUTPUTS];
+    stack_tops(after);
+    for (int o = 0; o < OUTPUTS; o++)
+        if (after[o] != before[o])
+        {
+            if (feature_of(before[o]))
+                feature_changed(before[o], FEATURECHANGE_VISIBILITY);
+            if (feature_of(after[o]))
+                feature_changed(after[o], FEATURECHANGE_VISIBILITY);
+        }
 }
 
 /* A new instance of a feature type, not activated and without outputs, its attributes at the
@@ -474,10 +508,12 @@ static feature *new_feature(int type)
             put_stretch_modes(dst);
             break;
         case F_ADJUST_FEATURES:
+            /* The modes of the output's monitor */
             put_int(dst, 0, 1);                         /* fixed resolution off */
             for (int i = 0; i < MODE_SIZES; i++)
-                put_adjust_mode(dst, 4 + i * 48, sModeSizes[i][0], sModeSizes[i][1]);
-            put_adjust_mode(dst, 2068, 1024, 768);
+                for (int r = 0; r < monitor_rates(o); r++)
+                    put_adjust_mode(dst, 4 + (i * monitor_rates(o) + r) * 48, sModeSizes[i][0], sModeSizes[i][1], sModeRates[r]);
+            put_adjust_mode(dst, 2068, 1024, 768, 60);
             break;
         }
     }
@@ -550,7 +586,7 @@ static void init_board(void)
     d->useEdgeOverlap = 0;
     for (int i = 0; i < 4; i++)
     {
-        d->overlap[i].maxOverlap = 256;
+        d->overlap[i].maxOverlap = 2500;
         d->overlap[i].granularity = 8;
     }
     for (int i = 0; i < PD_DISPLAY_COUNT; i++)
@@ -605,10 +641,11 @@ static int adapter_field(int id, int *count)
     return id >= 1 && id <= 20 ? place[id] : -1;
 }
 
+/* An edge overlap's bound and step are the board's: a Set stores the overlap alone. */
 static int display_field(int id, int *count)
 {
     static const int place[19] = { -1, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 11, 12, 15, 18, 21, -1, -1, 10 };
-    *count = id >= 12 && id <= 15 ? 3 : 1;
+    *count = 1;
     return id >= 1 && id <= 18 ? place[id] : -1;
 }
 
@@ -771,6 +808,98 @@ static int output_properties(int output)
     return properties;
 }
 
+/* Nonzero if the board has a display setup of these layouts and reserved outputs. */
+static int setup_supported(const drv_setup *setup)
+{
+    for (int i = 0; i < sSetupCount; i++)
+    {
+        const drv_setup *s = &sSetups[i];
+        int same = s->layouts == setup->layouts && s->reserved == setup->reserved;
+        for (int l = 0; same && l < s->layouts; l++)
+            same = s->layout[l].width == setup->layout[l].width && s->layout[l].height == setup->layout[l].height;
+        if (same)
+            return 1;
+    }
+    return 0;
+}
+
+/* A layout that merges both outputs lists them from the left: the slots the program leaves
+   empty take the outputs not listed yet, in order. Returns 1 for a merged setup, 0 for
+   another, -1 for a sequence naming an output twice or none of the board's. */
+static int merge_sequence(drv_setup *setup)
+{
+    drv_layout *l = &setup->layout[0];
+    int used = 0;
+    if (setup->layouts != 1 || l->width * l->height != OUTPUTS)
+        return 0;
+    for (int i = 0; i < OUTPUTS; i++)
+        if (l->sequence[i] != NO_OUTPUT)
+        {
+            if (!valid_output(l->sequence[i]) || (used & (1 << l->sequence[i])))
+                return -1;
+            used |= 1 << l->sequence[i];
+        }
+    for (int i = 0; i < OUTPUTS; i++)
+        for (int o = 0; o < OUTPUTS && l->sequence[i] == NO_OUTPUT; o++)
+            if (!(used & (1 << o)))
+            {
+                l->sequence[i] = (uint8_t)o;
+                used |= 1 << o;
+            }
+    return 1;
+}
+
+/* Shows the outputs as the display setup arranges them, in use and stored alike: a merged
+   setup puts them side by side on the first display, in the layout's order, and detaches the
+   second display; the others show each output on its own display. */
+static void arrange_displays(const drv_setup *setup, int merged)
+{
+    pd_display *first = &pd_displays[0], *second = &pd_displays[1];
+    if (merged && first->outputCount == 1)
+    {
+        if (!PD_ATTACHED(first->current))
+            first->current = second->current;
+        if (!PD_ATTACHED(first->registry))
+            first->registry = second->registry;
+        first->current.width *= OUTPUTS;
+        first->registry.width *= OUTPUTS;
+        first->current.x = first->current.y = first->registry.x = first->registry.y = 0;
+        second->current.width = second->current.height = 0;
+        second->registry.width = second->registry.height = 0;
+        pd_primary = pd_registry_primary = 0;
+    }
+    else if (!merged && first->outputCount > 1)
+    {
+        first->current.width /= first->outputCount;
+        first->registry.width /= first->outputCount;
+        second->current = first->current;
+        second->current.x = first->current.x + first->current.width;
+        second->registry = first->registry;
+        second->registry.x = first->registry.x + first->registry.width;
+    }
+    for (int d = 0; d < PD_DISPLAY_COUNT; d++)
+    {
+        pd_displays[d].outputCount = merged ? (d == 0 ? OUTPUTS : 0) : 1;
+        for (int o = 0; o < OUTPUTS; o++)
+            pd_displays[d].outputs[o] = merged ? setup->layout[0].sequence[o] : d;
+    }
+}
+
+/* The display that shows an output and the output's place on it from the left; an output no
+   display shows is placed alone on its own display. */
+static int output_display(int output, int *place)
+{
+    for (int d = 0; d < PD_DISPLAY_COUNT; d++)
+        for (int i = 0; i < pd_displays[d].outputCount; i++)
+            if (pd_displays[d].outputs[i] == output)
+            {
+                *place = i;
+                return d;
+            }
+    *place = 0;
+    return output;
+}
+
 /* A Set the board cannot take: answered, nothing stored, result 0. */
 static int refuse(set_out *o)
 {
@@ -797,15 +926,19 @@ static int set_attributes(int function, const void *in, void *out, int display)
                 values.registered &= 0xFF;      /* a one-byte flag */
             o->results[n] = 1;
         }
-        if (values.agpSpeed != AGP_1X && values.agpSpeed != AGP_2X && values.agpSpeed != AGP_4X)
+        int merged = merge_sequence(&values.setup);
+        if ((values.agpSpeed != AGP_1X && values.agpSpeed != AGP_2X && values.agpSpeed != AGP_4X) ||
+            !setup_supported(&values.setup) || merged < 0)
             return refuse(o);
         if (!i->test)
         {
-            /* Another display setup takes effect once the desktop is reset. */
+            /* Another display setup arranges the displays anew; the desktop takes it once it
+               is reset. */
             if (memcmp(&values.setup, &sAdapter.setup, sizeof(drv_setup)) != 0)
             {
                 task->id = 1;                   /* COMPTASKID_RESETDISPLAY */
                 task->changeOutput = task->output = 0;
+                arrange_displays(&values.setup, merged);
             }
             sAdapter = values;
         }
@@ -825,6 +958,9 @@ static int set_attributes(int function, const void *in, void *out, int display)
         if (values.pivotOrientation < 1 || values.pivotOrientation > 4 ||
             values.pivotStyle < 1 || values.pivotStyle > 2)
             return refuse(o);
+        for (int n = 0; n < 4; n++)
+            if (values.overlap[n].overlap < -values.overlap[n].maxOverlap || values.overlap[n].overlap > values.overlap[n].maxOverlap)
+                return refuse(o);
         if (!i->test)
             sDisplay[display] = values;
     }
@@ -987,6 +1123,8 @@ static int features(int function, const void *in, void *out)
         OUT(0) = 1;
         if (!IN(4) && f->enabled != enable)
         {
+            int32_t tops[OUTPUTS];
+            stack_tops(tops);
             f->enabled = enable;
             for (int o = 0; o < OUTPUTS; o++)
                 if (f->destinations & (1 << o))
@@ -997,6 +1135,7 @@ static int features(int function, const void *in, void *out)
                         stack_remove(IN(3));
                 }
             feature_changed(IN(3), FEATURECHANGE_STATE);
+            tops_changed(tops);
         }
         return 1;
     }
@@ -1024,10 +1163,12 @@ static int features(int function, const void *in, void *out)
         feature *f = feature_of(IN(3));
         if (f == NULL || !f->enabled)
             return 1;
-        int32_t brought = IN(4) & (f->sources | f->destinations);
+        int32_t brought = IN(4) & (f->sources | f->destinations), tops[OUTPUTS];
+        stack_tops(tops);
         for (int o = 0; o < OUTPUTS; o++)
             if (brought & (1 << o))
                 stack_push(o, IN(3));
+        tops_changed(tops);
         OUT(0) = brought;
         return 1;
     }
@@ -1058,8 +1199,6 @@ static app_hints *find_hints(const char *name)
 
 static int driver_function(int function, const void *in, void *out, int display)
 {
-    const int output = display;                 /* output n is displayed by display n */
-
     switch (function)
     {
     case QUERYVERSION:
@@ -1114,22 +1253,24 @@ static int driver_function(int function, const void *in, void *out, int display)
         return 1;
 
     case ENUMDISPLAYOUTPUTS:
-        /* Each display shows one output. */
-        OUT(0) = IN(3) == 0;
-        OUT(1) = IN(3) == 0 ? output : 0;
+        /* The outputs the display shows, from the left. */
+        OUT(0) = IN(3) >= 0 && IN(3) < pd_displays[display].outputCount;
+        OUT(1) = OUT(0) ? pd_displays[display].outputs[IN(3)] : 0;
         return 1;
 
     case GETOUTPUTINFO:
     {
         if (!valid_output(IN(3)))
             return 0;
-        const pd_settings *s = &pd_displays[IN(3)].current;
+        int place, shown = output_display(IN(3), &place);
+        const pd_settings *s = &pd_displays[shown].current;
+        int width = s->width / (pd_displays[shown].outputCount > 1 ? pd_displays[shown].outputCount : 1);
         OUT(0) = IN(3);
         OUT(1) = 1;
-        /* The output's area within its display: each display shows one output. */
-        OUT(2) = OUT(6) = 0;
+        /* The output's area within its display: its share of the display's width. */
+        OUT(2) = OUT(6) = place * width;
         OUT(3) = OUT(7) = 0;
-        OUT(4) = OUT(8) = s->width;
+        OUT(4) = OUT(8) = (place + 1) * width;
         OUT(5) = OUT(9) = s->height;
         OUT(10) = (IN(3) == 0 ? 1 : 8) | 2 | 4;     /* the second output carries the features */
         OUT(11) = output_properties(IN(3));
@@ -1148,7 +1289,7 @@ static int driver_function(int function, const void *in, void *out, int display)
         make_edid(o, (uint8_t *)out + 16);
         OUT(68) = 0x50 + o;                     /* monitor id */
         OUT(69) = 0;
-        int rates = o == 0 ? MODE_RATES : 1;
+        int rates = monitor_rates(o);
         OUT(70) = 1280; OUT(71) = 1024; OUT(72) = 32; OUT(73) = o == 0 ? 85 : 60;
         int n = 74;
         for (int i = 0; i < MODE_SIZES; i++)
@@ -1156,7 +1297,7 @@ static int driver_function(int function, const void *in, void *out, int display)
             {
                 OUT(n++) = sModeSizes[i][0];
                 OUT(n++) = sModeSizes[i][1];
-                OUT(n++) = 32;
+                OUT(n++) = 0;                   /* a monitor's modes have no pixel depth */
                 OUT(n++) = sModeRates[r];
             }
         return 1;

@@ -40,7 +40,7 @@ void pd_set_last_error(int error);
 #define PD_VIDEO_KEY       "\\Registry\\Machine\\System\\CurrentControlSet\\Control\\Video\\{5C2D6E8A-3F41-4B7C-9A0E-2D17B4C86F3E}"
 #define PD_DISPLAY_COUNT   2
 
-/* Settings of one output: the mode and where it sits on the desktop. An output whose width
+/* Settings of one display: the mode and where it sits on the desktop. A display whose width
    or height is 0 is detached from the desktop. */
 typedef struct pd_settings
 {
@@ -56,6 +56,9 @@ typedef struct pd_display
     const char *key;        /* PD_VIDEO_KEY\000n */
     pd_settings current;    /* in use */
     pd_settings registry;   /* stored with CDS_UPDATEREGISTRY, applied by a reset */
+    int outputCount;        /* outputs it shows side by side, each with an equal share of its
+                               width: 1, more in a merged display setup, 0 for none */
+    int outputs[PD_DISPLAY_COUNT];  /* their indexes, from the left; set by the driver */
 } pd_display;
 
 extern pthread_mutex_t pd_lock;

@@ -7,7 +7,8 @@
  * It answers with one small model of the machine:
  * - one board of the G550 family with two outputs, \\.\DISPLAY1 (primary, at 0,0) and
  *   \\.\DISPLAY2 (at 1024,0), both at 1024x768, 32 bpp, 60 Hz; a list of modes; settings
- *   that ChangeDisplaySettingsEx changes, stores (registry) or tests;
+ *   that ChangeDisplaySettingsEx changes, stores (registry) or tests; the driver's merged
+ *   display setup shows both outputs on \\.\DISPLAY1, its modes twice as wide;
  * - a desktop without foreign windows: window calls know only the windows the program
  *   itself handed to them;
  * - hotkeys, session notifications, window messages, device nodes and GDI objects kept in
@@ -66,8 +67,8 @@ EXPORT int GetLastError(void)
 
 pd_display pd_displays[PD_DISPLAY_COUNT] =
 {
-    { "\\\\.\\DISPLAY1", PD_VIDEO_KEY "\\0000", {    0, 0, 1024, 768, 32, 60 }, {    0, 0, 1024, 768, 32, 60 } },
-    { "\\\\.\\DISPLAY2", PD_VIDEO_KEY "\\0001", { 1024, 0, 1024, 768, 32, 60 }, { 1024, 0, 1024, 768, 32, 60 } },
+    { "\\\\.\\DISPLAY1", PD_VIDEO_KEY "\\0000", {    0, 0, 1024, 768, 32, 60 }, {    0, 0, 1024, 768, 32, 60 }, 1, { 0 } },
+    { "\\\\.\\DISPLAY2", PD_VIDEO_KEY "\\0001", { 1024, 0, 1024, 768, 32, 60 }, { 1024, 0, 1024, 768, 32, 60 }, 1, { 1 } },
 };
 int pd_primary = 0;
 int pd_registry_primary = 0;
@@ -98,24 +99,31 @@ static int mode_count(int raw)
     return (raw ? SIZE_COUNT : MONITOR_SIZES) * DEPTH_COUNT * FREQ_COUNT;
 }
 
-/* Mode n, ordered by depth, then size, then frequency. */
-static void mode_at(int n, int raw, pd_settings *mode)
+/* Outputs side by side on a display: its modes are as many output modes wide. */
+static int display_span(int display)
+{
+    return pd_displays[display].outputCount > 1 ? pd_displays[display].outputCount : 1;
+}
+
+/* Mode n of a display spanning that many outputs, ordered by depth, then size, then
+   frequency. */
+static void mode_at(int n, int raw, int span, pd_settings *mode)
 {
     int sizes = raw ? SIZE_COUNT : MONITOR_SIZES;
     mode->frequency = sFrequencies[n % FREQ_COUNT];
     n /= FREQ_COUNT;
-    mode->width = sSizes[n % sizes][0];
+    mode->width = sSizes[n % sizes][0] * span;
     mode->height = sSizes[n % sizes][1];
     mode->bpp = sDepths[n / sizes];
     mode->x = mode->y = 0;
 }
 
-static int mode_valid(const pd_settings *s)
+static int mode_valid(const pd_settings *s, int span)
 {
     pd_settings mode;
     for (int n = 0; n < mode_count(0); n++)
     {
-        mode_at(n, 0, &mode);
+        mode_at(n, 0, span, &mode);
         if (mode.width == s->width && mode.height == s->height &&
             mode.bpp == s->bpp && mode.frequency == s->frequency)
             return 1;
@@ -342,7 +350,7 @@ EXPORT BOOL EnumDisplaySettingsEx(const char *lpszDeviceName, int iModeNum, DEVM
         else if (iModeNum >= 0 && iModeNum < mode_count(dwFlags & EDS_RAWMODE))
         {
             pd_settings mode;
-            mode_at(iModeNum, dwFlags & EDS_RAWMODE, &mode);
+            mode_at(iModeNum, dwFlags & EDS_RAWMODE, display_span(i), &mode);
             fill_devmode(dm, &mode, 0);
             found = TRUE;
         }
@@ -406,7 +414,12 @@ EXPORT int ChangeDisplaySettingsEx(const char *lpszDeviceName, DEVMODEA *dm, voi
         if (setPrimary || i == (toRegistry ? pd_registry_primary : pd_primary))
             result = DISP_CHANGE_FAILED;
     }
-    else if (!mode_valid(&s))
+    else if (pd_displays[i].outputCount == 0)
+    {
+        /* A display that shows no output (the second one of a merged setup) can't be attached */
+        result = DISP_CHANGE_FAILED;
+    }
+    else if (!mode_valid(&s, display_span(i)))
     {
         result = DISP_CHANGE_BADMODE;
     }

@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Matrox.PowerDesk.AppHints;
+using Matrox.PowerDesk.Hooks;
+using Matrox.PowerDesk.Hotkeys;
+using Matrox.PowerDesk.Plugins;
+using Matrox.PowerDesk.Settings;
+using Matrox.PowerDesk.UI;
+using Microsoft.Win32;
+using SolleNix;
+using Xunit;
+
+namespace Matrox.PowerDesk.Tests
+{
+    [Collection( "Program" )]
+    public class UiProgramPagesTests
+    {
+        [Fact]
+        public void DesktopManagementCombosStoreTheHookPolicies()
+        {
+            HookMgr hooks = (HookMgr)PluginInstances.GetPlugin( typeof( HookMgr ) );
+            try
+            {
+                using ( FormControlPanel form = new FormControlPanel() )
+                {
+                    form.Show();
+                    Control page = Ui.ShowPage( form, "PanelDesktopManagement", "mHookMgr", hooks );
+                    ComboBox center = Ui.Control<ComboBox>( page, "ComboBoxCenterPopup" );
+                    ComboBox maxView = Ui.Control<ComboBox>( page, "ComboBoxMaxView" );
+
+                    center.SelectedIndex = 1;
+                    Assert.Equal( CenterDialog.CenterDialog_Policy.InMouseOutput, new HookMgr().CenterDialogFeature.Policy );
+                    center.SelectedIndex = 2;
+                    Assert.Equal( CenterDialog.CenterDialog_Policy.InParentOutput, new HookMgr().CenterDialogFeature.Policy );
+                    center.SelectedIndex = 4;
+                    Assert.Equal( CenterDialog.CenterDialog_Policy.InOutput, new HookMgr().CenterDialogFeature.Policy );
+                    Assert.Equal( 2, new HookMgr().CenterDialogFeature.Display );
+
+                    maxView.SelectedIndex = 0;
+                    Assert.Equal( MaxView.MaxViewPolicy.InParentOutput, new HookMgr().MaxViewFeature.Policy );
+                    maxView.SelectedIndex = 2;
+                    Assert.Equal( MaxView.MaxViewPolicy.InOutput, new HookMgr().MaxViewFeature.Policy );
+                    Assert.Equal( 2, new HookMgr().MaxViewFeature.Display );
+                }
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree( HookMgr.HookFeaturesPath, false );
+                hooks.RestoreAllFromRegistry();
+            }
+        }
+
+        [Fact]
+        public void ScannedApplicationsJoinTheHintsListAndNoToAllKeepsTheOldOnes()
+        {
+            object before = UserSettings.SettingsEditor.GetSetting( "AppHints" );
+            AppHintsDB db = new AppHintsDB();
+            db.AddApplication( "" );
+            db.AddApplication( "Old" ).PathName = "/games/a.exe";
+            db.Save( UserSettings.SettingsEditor );
+            string presets = Path.Combine( CoreTests.ProgramDirectory.FullName, "../002_MatroxPowerDeskUI/Presets.dat" );
+            try
+            {
+                using ( FormControlPanel form = new FormControlPanel() )
+                {
+                    form.Show();
+                    Control hints = Ui.ShowPage( form, "PanelAppHints" );
+                    form.AddPanel( Ui.Type( "PanelAppHintsApplicationScan" ) );
+                    Control scan = form.FindSubPanel( Ui.Type( "PanelAppHintsApplicationScan" ) );
+                    Ui.SetField( scan, "mPresetsDB", AppHintsDB.FromReader( new FileSettingsReader( presets ) ) );
+                    Ui.Call( hints, "ImageLinkScan_Click", null, EventArgs.Empty );
+
+                    Func<bool> asked = Ui.AnswerMessageBox( "ImageLinkNoAll" );
+                    Ui.Call( scan, "AddPreset", "A", "/games/a.exe", "3D game - quality" );
+                    Assert.True( asked() );
+                    asked = Ui.AnswerMessageBox( "ImageLinkNoAll" );
+                    Ui.Call( scan, "AddPreset", "A2", "/games/a.exe", "3D game - quality" );
+                    Assert.False( asked() );
+                    Ui.Call( scan, "AddPreset", "B", "/games/b.exe", "3D game - quality" );
+                    Ui.Call( scan, "ImageLinkOk_Click", null, EventArgs.Empty );
+
+                    Assert.True( hints.Visible );
+                    Assert.Equal( new[] { "", "B", "Old" }, Ui.Control<ListView>( hints, "ListViewApplications" ).Items.Cast<ListViewItem>().Select( i => (string)i.Tag ) );
+                    Assert.Equal( "/games/b.exe", AppHintsDB.FromReader( UserSettings.SettingsEditor ).GetApplication( "B" ).PathName );
+                }
+            }
+            finally
+            {
+                if ( before == null )
+                    UserSettings.SettingsEditor.DeleteSetting( "AppHints" );
+                else
+                    UserSettings.SettingsEditor.SetSetting( "AppHints", before );
+            }
+        }
+
+        [Fact]
+        public void TheHotkeysDialogRefusesToSaveConflictingKeys()
+        {
+            Hotkeys.Hotkeys manager = new Hotkeys.Hotkeys();
+            IHotkeysPlugIn pivot = (IHotkeysPlugIn)PluginInstances.GetPlugin( typeof( Hotkeys.PivotHotkeysPlugin ) );
+            using ( FormHotkeys form = new FormHotkeys( manager, manager ) )
+            {
+                form.Show();
+                ListView list = Ui.Control<ListView>( form, "ListViewHotkeys" );
+                list.Items.AddRange( (ListViewItem[])Ui.Call( form, "BuildListViewItems", pivot.Items, pivot, 0 ) );
+                HotKeyControl editor = Ui.Field<HotKeyControl>( form, "mHotkeyControl" );
+                foreach ( int row in new[] { 0, 1 } )
+                {
+                    Ui.SetField( form, "mEditedItem", list.Items[row] );
+                    editor.Hotkey = new KeyEventArgs( Keys.Control | Keys.Alt | Keys.P );
+                    Ui.Call( form, "HotkeyControl_Leave", editor, EventArgs.Empty );
+                }
+
+                Func<bool> asked = Ui.AnswerMessageBox( "ImageLinkYes" );
+                Ui.Call( form, "ImageLinkOK_Click", null, EventArgs.Empty );
+                Assert.True( asked() );
+                Assert.True( form.Visible );
+                HotkeyInfo saved;
+                Assert.False( manager.GetItemHotkey( pivot.Items[0], out saved ) );
+            }
+        }
+    }
+}
