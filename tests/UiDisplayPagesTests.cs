@@ -49,8 +49,7 @@ namespace Matrox.PowerDesk.Tests
             }
         }
 
-        // The stand-in keeps one output a display in every desktop mode, so the layout list is
-        // empty there: the layout is saved as the dialog saves it, and found as the launcher looks.
+        // The layout is saved as the dialog saves it, and found as the launcher looks.
         [Fact]
         public void AMergeLayoutIsSavedWhereTheLauncherReadsIt()
         {

@@ -91,5 +91,27 @@ namespace Matrox.PowerDesk.Tests
                 Assert.False( TheatreVueFlag );
             }
         }
+
+        [Fact]
+        public void TheWelviRiaPageSavesTheActiveFlagTheStarterRestores()
+        {
+            using ( FormControlPanel form = new FormControlPanel() )
+            {
+                form.Show();
+                Control page = Ui.ShowPage( form, "PanelWelviRia" );
+                Ui.Call( page, "ImageLinkShowAll_Click", null, EventArgs.Empty );
+                IWelviRiaDualHead welviRia = WelviRiaDualHeadSingleton.GetInstance( Adapter );
+                Assert.True( welviRia.Active );
+
+                welviRia.Active = false;
+                Applier.Apply( welviRia );
+                Ui.Call( Activator.CreateInstance( Type.GetType( "Matrox.PowerDesk.WelviRia.WelviRiaStarter, Matrox.PowerDesk.WelviRia", true ) ), "RestoreTheFeature" );
+                Assert.True( WelviRiaDualHeadSingleton.GetInstance( Adapter ).Active );
+
+                Ui.Call( page, "ImageLinkDisableWelviRia_Click", null, EventArgs.Empty );
+                Assert.False( WelviRiaDualHeadSingleton.GetInstance( Adapter ).Active );
+                Assert.False( (bool)UserSharedSettings.SettingsEditor.GetSettingEx( "Feature.WelviRia.Active", Adapter, true ) );
+            }
+        }
     }
 }

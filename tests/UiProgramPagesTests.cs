@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Matrox.PowerDesk.AppHints;
+using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Hooks;
 using Matrox.PowerDesk.Hotkeys;
 using Matrox.PowerDesk.Plugins;
@@ -119,6 +120,26 @@ namespace Matrox.PowerDesk.Tests
                 Assert.True( form.Visible );
                 HotkeyInfo saved;
                 Assert.False( manager.GetItemHotkey( pivot.Items[0], out saved ) );
+            }
+        }
+
+        [Fact]
+        public void TroubleshootingBoxesSetTheirOwnPitchSettings()
+        {
+            using ( FormControlPanel form = new FormControlPanel() )
+            {
+                form.Show();
+                Control page = Ui.ShowPage( form, "PanelTroubleshooting" );
+                foreach ( bool on in new[] { true, false } )
+                {
+                    Ui.Control<CheckBox>( page, "CheckBoxYV12" ).Checked = on;
+                    Func<bool> prompted = Ui.AnswerMessageBox( "ImageLinkOK" );
+                    Ui.Call( page, "ImageLinkApply_Click", null, EventArgs.Empty );
+                    prompted();
+                    IPowerDeskCompatibleAdapterSettings settings = PowerDeskCompatibleAdapterSettings.FromAdapter( PowerDeskCompatibleAdapter.All.Single() );
+                    Assert.Equal( on ? SetPitchToWidthYV12.On : SetPitchToWidthYV12.Off, settings.SetPitchToWidthYV12 );
+                    Assert.Equal( SetPitchToWidthYUY2.Off, settings.SetPitchToWidthYUY2 );
+                }
             }
         }
     }

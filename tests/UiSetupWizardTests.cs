@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Matrox.PowerDesk.Devices;
-using Matrox.PowerDesk.DeviceView;
 using Matrox.PowerDesk.Features;
 using Matrox.PowerDesk.UI.SetupWizard;
 using Microsoft.Win32;

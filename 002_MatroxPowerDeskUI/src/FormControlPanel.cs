@@ -410,14 +410,15 @@ namespace Matrox.PowerDesk.UI
 		}
 
 		/// <summary>
-		/// Shows the device view for a page that asks for it: the kinds of devices the page lists
-		/// are drawn, only those it lists as selectable can be picked, and its first selected
-		/// device is selected and becomes the current device.
+		/// Shows the device view for a page that configures one: the kinds of devices the page
+		/// lists are drawn, only those it lists as selectable can be picked (none when the page's
+		/// ShowDeviceView is false, e.g. a single board), and its first selected device is
+		/// selected and becomes the current device.
 		/// </summary>
 		private void ApplyDeviceView(Control page, IDevice[] visible, IDevice[] selectable, IDevice[] selected)
 		{
 			IPageDeviceViewManager viewPage = page as IPageDeviceViewManager;
-			bool showDeviceView = (viewPage != null) && (visible != null) && viewPage.ShowDeviceView;
+			bool showDeviceView = (viewPage != null) && (visible != null);
 
 			if (showDeviceView)
 			{
@@ -436,9 +437,12 @@ namespace Matrox.PowerDesk.UI
 				mView.MakeAllAdaptersSelectable(false);
 				mView.MakeAllOutputsSelectable(false);
 				mView.MakeAllDesktopComponentsSelectable(false);
-				foreach (IDevice device in selectable)
+				if (viewPage.ShowDeviceView)
 				{
-					mView.MakeDeviceSelectable(device, true);
+					foreach (IDevice device in selectable)
+					{
+						mView.MakeDeviceSelectable(device, true);
+					}
 				}
 				mView.SelectDevice((selected.Length != 0) ? selected[0] : null);
 				mView.ResumeRender();

@@ -360,6 +360,12 @@ namespace Matrox.PowerDesk.UI
 					if( ( string )c.Tag == s.ApplicationName )
 					{
 						int ptX = p.Controls.IndexOf( c ) - 1;
+						// -1 means the end of the collection, which Mono's SetChildIndex only takes
+						// as an explicit index.
+						if( ptX < 0 )
+						{
+							ptX = p.Controls.Count - 1;
+						}
 						p.Controls.SetChildIndex( pAppPanel, ptX );
 					}
 				}

@@ -165,7 +165,7 @@ static const int32_t sStdTimings[][12] =
 
 /* Attribute support: adapter ids 1 to 20, display ids 1 to 18. Ids missing from a list are
    not supported by this board; read-only ids are supported but not adjustable. */
-static const int sAdapterSupported[] = { 1, 2, 3, 4, 7, 8, 9, 13, 14, 15, 16, 17, 18, 19, 20 };
+static const int sAdapterSupported[] = { 1, 2, 3, 4, 7, 8, 9, 10, 12, 13, 14, 15, 16, 17, 18, 19, 20 };
 static const int sDisplaySupported[] = { 1, 2, 3, 4, 5, 6, 7, 11, 12, 13, 14, 15, 16, 17, 18 };
 static const int sDisplayReadOnly[] = { 16, 17 };
 #define NO_OUTPUT 255                /* an empty slot of a layout's output sequence */
@@ -560,7 +560,7 @@ static void init_board(void)
     a->dxPolygonOffset = 1;
     a->desktop10Bits = 2;
     a->lineAntiAliasing = 2;
-    a->textGamma = 0;
+    a->textGamma = 22;
     a->motionComp = 1;
     a->overlay = 1;
     a->portraitModes = 2;
