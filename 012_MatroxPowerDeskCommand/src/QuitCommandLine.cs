@@ -30,7 +30,8 @@ namespace Matrox.PowerDesk.Command
                 // whole argument, with no value attached.
                 if ((tempArg.CompareTo("/quit") == 0) || (tempArg.CompareTo("-quit") == 0))
                 {
-                    Application.Exit();
+                    // A second start calls in on a remoting thread: the forms are closed on theirs.
+                    SingletonThread.Invoke(new MethodInvoker(Application.Exit), null);
                 }
             }
         }

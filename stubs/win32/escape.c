@@ -1285,7 +1285,8 @@ static int driver_function(int function, const void *in, void *out, int display)
         OUT(0) = o;
         OUT(1) = o == 0 ? 2 : 3;                /* CRT, TV */
         OUT(2) = o == 0 ? 1 | 2 : 2;            /* adjustable, features adjustable */
-        OUT(3) = 128;
+        OUT(3) = 256;                           /* the base block and an empty extension block */
+        memset((uint8_t *)out + 16 + 128, 0, 128);
         make_edid(o, (uint8_t *)out + 16);
         OUT(68) = 0x50 + o;                     /* monitor id */
         OUT(69) = 0;
