@@ -142,5 +142,66 @@ namespace Matrox.PowerDesk.Tests
                 }
             }
         }
+
+        [Fact]
+        public void TheSupportPageShowsTheInstalledWebLinksAndRegisters()
+        {
+            // The document opener falls back to cmd.exe, which stands in bin/ as Windows has it on its path.
+            string path = Environment.GetEnvironmentVariable( "PATH" );
+            Environment.SetEnvironmentVariable( "PATH", Path.GetFullPath( Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "../../bin" ) ) + ":" + path );
+            try
+            {
+                using ( FormControlPanel form = new FormControlPanel() )
+                {
+                    form.Show();
+                    Control page = Ui.ShowPage( form, "PanelMatroxAndYou" );
+                    foreach ( string link in new[] { "ImageLinkGoToWebSite", "ImageLinkGetLatestDriver", "ImageLinkRegister" } )
+                        Assert.True( Ui.Control<ImageLink>( page, link ).Visible, link );
+
+                    Func<bool> shown = Ui.AnswerMessageBox( "ImageLinkOK" );
+                    Ui.Call( page, "ImageLinkRegister_Click", Ui.Control<ImageLink>( page, "ImageLinkRegister" ), EventArgs.Empty );
+                    Assert.True( shown() );
+                    Assert.True( PowerDeskCompatibleAdapterSettings.FromAdapter( PowerDeskCompatibleAdapter.All.Single() ).Registration );
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable( "PATH", path );
+            }
+        }
+
+        [Fact]
+        public void TheGrayscalePageSwitchesAMedicalBoardBetweenTheGrayPaletteAndColours()
+        {
+            // The installer marks a medical board by its UIStyles entry; the stand-in's board is then its medical variant.
+            RegistryKey styles = Registry.LocalMachine.CreateSubKey( @"Software\Matrox\PowerDesk\Version8\CurrentSettings\UIStyles" );
+            styles.SetValue( "VEN_102B&DEV_2527", (int)UIStyle.Medical );
+            Environment.SetEnvironmentVariable( "PDWIN32_GRAYSCALE", "1" );
+            try
+            {
+                Assert.True( PanelGrayscaleSettingsMed.PanelShouldBeDisplayed( PowerDeskCompatibleAdapter.All.Single() ) );
+                using ( FormControlPanel form = new FormControlPanel() )
+                {
+                    form.Show();
+                    Control page = Ui.ShowPage( form, "PanelGrayscaleSettingsMed" );
+                    IPowerDeskCompatibleDisplaySettings settings = PowerDeskCompatibleDisplaySettings.FromDisplay( Ui.Field<IPowerDeskCompatibleDisplay>( page, "mSelectedDisplay" ) );
+                    foreach ( string mode in new[] { "RadioButton8Bits", "RadioButtonColors" } )
+                    {
+                        Ui.Control<RadioButton>( page, mode ).Checked = true;
+                        Func<bool> prompted = Ui.AnswerMessageBox( "ImageLinkOK" );
+                        Ui.Call( page, "ImageLinkApply_Click", null, EventArgs.Empty );
+                        prompted();
+                        Assert.Equal( mode == "RadioButton8Bits" ? UseGrayPalette.On : UseGrayPalette.Off, settings.UseGrayPalette );
+                        Assert.Equal( mode == "RadioButton8Bits" ? UseColors.Off : UseColors.On, settings.UseColors );
+                    }
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable( "PDWIN32_GRAYSCALE", null );
+                styles.DeleteValue( "VEN_102B&DEV_2527" );
+                styles.Close();
+            }
+        }
     }
 }

@@ -14,6 +14,7 @@
  */
 #include <stdint.h>
 #include <stdio.h>
+#include <stdlib.h>
 #include <string.h>
 #include <strings.h>
 #include <unistd.h>
@@ -633,6 +634,15 @@ static int in_list(const int *list, int count, int id)
 }
 #define IN_LIST(list, id) in_list(list, (int)(sizeof(list) / sizeof(list[0])), id)
 
+/* The board's medical variant, which the installer marks with a UIStyles registry entry, also
+   has the gray-palette attributes (display ids 8 to 10); PDWIN32_GRAYSCALE=1 makes the board
+   that variant. */
+static const int sDisplayGrayscale[] = { 8, 9, 10 };
+static int display_supported(int id)
+{
+    return IN_LIST(sDisplaySupported, id) || (getenv("PDWIN32_GRAYSCALE") && IN_LIST(sDisplayGrayscale, id));
+}
+
 /* Place of an attribute in the value blocks, in ints. */
 static int adapter_field(int id, int *count)
 {
@@ -950,11 +960,21 @@ static int set_attributes(int function, const void *in, void *out, int display)
         for (int n = 0; n < 32 && i->ids[n] != 0; n++)
         {
             int count, place = display_field(i->ids[n], &count);
-            if (place < 0 || !IN_LIST(sDisplaySupported, i->ids[n]) || IN_LIST(sDisplayReadOnly, i->ids[n]))
+            if (place < 0 || !display_supported(i->ids[n]) || IN_LIST(sDisplayReadOnly, i->ids[n]))
                 return refuse(o);
             memcpy((int32_t *)&values + place, (const int32_t *)&i->values + place, count * 4);
             o->results[n] = 1;
         }
+        /* A display runs in colours, the gray palette or 10-bit gray: the mode a set turns on
+           (1) turns the other two off (2). */
+        int32_t *mode[] = { &values.useColors, &values.useGrayPalette, &values.useKiloGray };
+        static const int modeId[] = { 18, 8, 10 };
+        for (int n = 0; n < 32 && i->ids[n] != 0; n++)
+            for (int m = 0; m < 3; m++)
+                if (i->ids[n] == modeId[m] && *mode[m] == 1)
+                    for (int k = 0; k < 3; k++)
+                        if (k != m)
+                            *mode[k] = 2;
         if (values.pivotOrientation < 1 || values.pivotOrientation > 4 ||
             values.pivotStyle < 1 || values.pivotStyle > 2)
             return refuse(o);
@@ -1318,11 +1338,11 @@ static int driver_function(int function, const void *in, void *out, int display)
         return 1;
 
     case ISDISPLAYATTRIBUTESUPPORTED:
-        OUT(0) = IN_LIST(sDisplaySupported, IN(3));
+        OUT(0) = display_supported(IN(3));
         return 1;
 
     case ISDISPLAYATTRIBUTEADJUSTABLE:
-        OUT(0) = IN_LIST(sDisplaySupported, IN(3)) && !IN_LIST(sDisplayReadOnly, IN(3));
+        OUT(0) = display_supported(IN(3)) && !IN_LIST(sDisplayReadOnly, IN(3));
         return 1;
 
     case ISOUTPUTATTRIBUTESUPPORTED:
