@@ -56,6 +56,7 @@ namespace Matrox.PowerDesk.Tests
             IPowerDeskCompatibleAdapterSettings settings = PowerDeskCompatibleAdapterSettings.FromAdapter( Adapter );
             IPowerDeskCompatibleDisplay display = PowerDeskCompatibleDisplay.FromDisplay( Display.FromName( @"\\.\DISPLAY1" ) );
             object launcher = Activator.CreateInstance( Ui.Type( "IdentifyDisplayAreasLauncher" ), true );
+            UserSharedSettings.SettingsEditor.DeleteSettings( settings.DesktopMode.ToString() );
             try
             {
                 Assert.False( (bool)Ui.Call( launcher, "IsSettingsSaved", display ) );
