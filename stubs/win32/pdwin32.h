@@ -9,6 +9,7 @@
 
 #include <pthread.h>
 #include <stdint.h>
+#include <X11/Xlib.h>
 
 typedef int32_t BOOL;
 typedef void *HANDLE;
@@ -33,6 +34,10 @@ typedef void *HANDLE;
 #define ERROR_HOTKEY_NOT_REGISTERED     1419
 
 void pd_set_last_error(int error);
+
+/* The stand-in's own connection to the X display (DISPLAY) that Mono shows the program's
+   windows on, opened at first use; NULL where there is none. Any thread may use it. */
+Display *pd_x_display(void);
 
 /* The board */
 #define PD_BOARD_NAME      "Matrox G550 - English"

@@ -62,6 +62,23 @@ EXPORT int GetLastError(void)
 }
 
 /* ------------------------------------------------------------------------------------------
+ * The X display
+ * ---------------------------------------------------------------------------------------- */
+
+/* Under Mono the program's windows are X windows; their handles are X window ids. Xlib 1.8
+   and later locks each connection itself, so the stand-in's threads share this one. */
+Display *pd_x_display(void)
+{
+    static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
+    static Display *display;
+    pthread_mutex_lock(&lock);
+    if (display == NULL)
+        display = XOpenDisplay(NULL);
+    pthread_mutex_unlock(&lock);
+    return display;
+}
+
+/* ------------------------------------------------------------------------------------------
  * Displays
  * ---------------------------------------------------------------------------------------- */
 
