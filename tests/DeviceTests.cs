@@ -13,6 +13,7 @@ namespace Matrox.PowerDesk.Tests
         {
             IPowerDeskCompatibleAdapter adapter = PowerDeskCompatibleAdapter.All.Single();
 
+            Assert.Equal( AdapterFamily.G550, adapter.AdapterFamily );
             Assert.NotEmpty( adapter.SerialNumber );
             Assert.Equal( 2, adapter.PowerDeskCompatibleDisplays.Length );
             Assert.Equal( 2, adapter.OutputCount );

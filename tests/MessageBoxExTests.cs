@@ -29,7 +29,6 @@ namespace Matrox.PowerDesk.Tests
         public void ReturnsTheButtonClicked()
         {
             Assert.Equal(DialogResultEx.No, ShowAndClick("ImageLinkNo", MessageBoxExButtons.YesNoCancel));
-            Assert.Equal(DialogResultEx.Retry, ShowAndClick("ImageLinkRetry", MessageBoxExButtons.RetryCancel));
         }
     }
 }

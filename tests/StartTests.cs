@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Matrox.PowerDesk.Devices;
 using Xunit;
 
 namespace Matrox.PowerDesk.Tests
@@ -14,15 +13,6 @@ namespace Matrox.PowerDesk.Tests
         {
             MethodInfo method = typeof( EntryPoint ).GetMethod( name, BindingFlags.NonPublic | BindingFlags.Static );
             return method.Invoke( null, args );
-        }
-
-        [Fact]
-        public void FindsTheStandInBoardOfTheG550Family()
-        {
-            IMatroxAdapter[] adapters = MatroxAdapter.All.Cast<IMatroxAdapter>().ToArray();
-
-            Assert.Single( adapters );
-            Assert.Equal( AdapterFamily.G550, adapters[0].AdapterFamily );
         }
 
         [CommandLineOrder( 5 )] public class Late : MarshalByRefObject, ICommandLine { public void ParseCommandLine( string[] args ) { } }
