@@ -289,10 +289,19 @@ namespace Matrox.PowerDesk.UI
 
 		/// <summary>
 		/// Goes back to the last page replaced that can still be shown; does nothing when there
-		/// is none.
+		/// is none. A page closed by a change another thread reports (a command line, the
+		/// driver's notifications) goes back on the form's own thread.
 		/// </summary>
 		public void ShowPreviousSubPanel()
 		{
+			if (InvokeRequired)
+			{
+				if (IsHandleCreated)
+				{
+					BeginInvoke(new MethodInvoker(ShowPreviousSubPanel));
+				}
+				return;
+			}
 			while (mHistory.Count != 0)
 			{
 				Control page = (Control)mHistory.Pop();

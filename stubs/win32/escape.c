@@ -184,6 +184,15 @@ static int sSetupCount;
 typedef struct { int supported, current, def, min, max, increment; } procamp;
 static procamp sProcAmp[5][8];
 
+/* The image of the monitor on each output as the monitor adjust feature shapes it: its refresh
+   rate and its position and size in steps from the mode's default. The mode's customization
+   (Save, Restore, Delete, Reset) and the snapshot of a trial adjustment (SaveSnapshot,
+   RestoreSnapshot) hold the same. */
+typedef struct { int32_t refresh, x, y, width, height; } monitor_image;
+static const monitor_image sDefaultImage = { 60, 0, 0, 0, 0 };
+static monitor_image sImage[OUTPUTS], sCustomization[OUTPUTS], sSnapshot[OUTPUTS];
+static int sCustomized[OUTPUTS];
+
 static drv_range sRanges[16];
 static int sRangeCount;
 static int sTransactions;
@@ -408,8 +417,9 @@ static void notify(int id)
 #define NOTIFICATION_FEATURESCHANGED 3
 #define FEATURECHANGE_VISIBILITY    8
 #define FEATURECHANGE_STATE         16
-#define FEATURECHANGE_ATTRIBUTES    32
 
+/* The change list holds what the driver changed on its own: the client learns of its own Sets
+   from their results, so a feature it acts on is not reported back to it. */
 static void feature_changed(int32_t handle, int32_t changes)
 {
     int i;
@@ -434,19 +444,35 @@ static void stack_tops(int32_t *tops)
         tops[o] = sStackCount[o] > 0 ? sStack[o][0] : 0;
 }
 
-/* Reports the features covered or uncovered since the tops were taken. */
-static void tops_changed(const int32_t *before)
+/* Reports the features covered or uncovered since the tops were taken, but the one acted on. */
+static void tops_changed(const int32_t *before, int32_t acted)
 {
     int32_t after[OUTPUTS];
     stack_tops(after);
     for (int o = 0; o < OUTPUTS; o++)
         if (after[o] != before[o])
         {
-            if (feature_of(before[o]))
+            if (feature_of(before[o]) && before[o] != acted)
                 feature_changed(before[o], FEATURECHANGE_VISIBILITY);
-            if (feature_of(after[o]))
+            if (feature_of(after[o]) && after[o] != acted)
                 feature_changed(after[o], FEATURECHANGE_VISIBILITY);
         }
+}
+
+/* A display setup that merges the outputs into one display leaves none to the features shown
+   on other outputs than their sources: the driver ends them. */
+static void end_features_on_other_outputs(void)
+{
+    int32_t tops[OUTPUTS];
+    stack_tops(tops);
+    for (int i = 0; i < INSTANCES; i++)
+        if (sFeatures[i].type != 0 && sFeatures[i].enabled && !on_own_outputs(sFeatures[i].type))
+        {
+            sFeatures[i].enabled = 0;
+            stack_remove(handle_of(&sFeatures[i]));
+            feature_changed(handle_of(&sFeatures[i]), FEATURECHANGE_STATE);
+        }
+    tops_changed(tops, 0);
 }
 
 /* A new instance of a feature type, not activated and without outputs, its attributes at the
@@ -521,6 +547,8 @@ static feature *new_feature(int type)
     return f;
 }
 
+static int fill_sequences(drv_setup *setup);
+
 static drv_setup make_setup(int layouts, int width, int height, int reserved)
 {
     drv_setup s;
@@ -531,8 +559,9 @@ static drv_setup make_setup(int layouts, int width, int height, int reserved)
     {
         s.layout[i].width = i == 0 ? width : 1;
         s.layout[i].height = i == 0 ? height : 1;
-        memset(s.layout[i].sequence, 255, 4);
+        memset(s.layout[i].sequence, NO_OUTPUT, 4);
     }
+    fill_sequences(&s);
     return s;
 }
 
@@ -594,7 +623,10 @@ static void init_board(void)
         sDisplay[i] = sDisplayDefaults;
 
     for (int o = 0; o < OUTPUTS; o++)
+    {
         sTVStandard[o] = 1;
+        sImage[o] = sCustomization[o] = sSnapshot[o] = sDefaultImage;
+    }
 
     /* ProcAmp ranges: brightness, contrast, saturation 0..255; hue -180..180; gamma 50..300;
        anti-flicker 0..3; color 0..1. */
@@ -833,30 +865,31 @@ static int setup_supported(const drv_setup *setup)
     return 0;
 }
 
-/* A layout that merges both outputs lists them from the left: the slots the program leaves
-   empty take the outputs not listed yet, in order. Returns 1 for a merged setup, 0 for
-   another, -1 for a sequence naming an output twice or none of the board's. */
-static int merge_sequence(drv_setup *setup)
+/* Each layout's sequence names the outputs its display shows, from the left (a layout that
+   merges both outputs lists both): the slots the program leaves empty take the outputs not
+   listed yet, in order. Returns 1 for a merged setup, 0 for another, -1 for a sequence naming
+   an output twice or none of the board's. */
+static int fill_sequences(drv_setup *setup)
 {
-    drv_layout *l = &setup->layout[0];
     int used = 0;
-    if (setup->layouts != 1 || l->width * l->height != OUTPUTS)
-        return 0;
-    for (int i = 0; i < OUTPUTS; i++)
-        if (l->sequence[i] != NO_OUTPUT)
+    for (int l = 0; l < setup->layouts && l < 4; l++)
+        for (int i = 0; i < 4; i++)
         {
-            if (!valid_output(l->sequence[i]) || (used & (1 << l->sequence[i])))
+            uint8_t o = setup->layout[l].sequence[i];
+            if (o != NO_OUTPUT && (!valid_output(o) || (used & (1 << o))))
                 return -1;
-            used |= 1 << l->sequence[i];
-        }
-    for (int i = 0; i < OUTPUTS; i++)
-        for (int o = 0; o < OUTPUTS && l->sequence[i] == NO_OUTPUT; o++)
-            if (!(used & (1 << o)))
-            {
-                l->sequence[i] = (uint8_t)o;
+            if (o != NO_OUTPUT)
                 used |= 1 << o;
-            }
-    return 1;
+        }
+    for (int l = 0; l < setup->layouts && l < 4; l++)
+        for (int i = 0; i < setup->layout[l].width * setup->layout[l].height && i < 4; i++)
+            for (int o = 0; o < OUTPUTS && setup->layout[l].sequence[i] == NO_OUTPUT; o++)
+                if (!(used & (1 << o)))
+                {
+                    setup->layout[l].sequence[i] = (uint8_t)o;
+                    used |= 1 << o;
+                }
+    return setup->layouts == 1 && setup->layout[0].width * setup->layout[0].height == OUTPUTS;
 }
 
 /* Shows the outputs as the display setup arranges them, in use and stored alike: a merged
@@ -936,7 +969,7 @@ static int set_attributes(int function, const void *in, void *out, int display)
                 values.registered &= 0xFF;      /* a one-byte flag */
             o->results[n] = 1;
         }
-        int merged = merge_sequence(&values.setup);
+        int merged = fill_sequences(&values.setup);
         if ((values.agpSpeed != AGP_1X && values.agpSpeed != AGP_2X && values.agpSpeed != AGP_4X) ||
             !setup_supported(&values.setup) || merged < 0)
             return refuse(o);
@@ -949,6 +982,8 @@ static int set_attributes(int function, const void *in, void *out, int display)
                 task->id = 1;                   /* COMPTASKID_RESETDISPLAY */
                 task->changeOutput = task->output = 0;
                 arrange_displays(&values.setup, merged);
+                if (merged)
+                    end_features_on_other_outputs();
             }
             sAdapter = values;
         }
@@ -982,7 +1017,27 @@ static int set_attributes(int function, const void *in, void *out, int display)
             if (values.overlap[n].overlap < -values.overlap[n].maxOverlap || values.overlap[n].overlap > values.overlap[n].maxOverlap)
                 return refuse(o);
         if (!i->test)
+        {
+            /* A quarter turn swaps the display's width and height, a half turn keeps them; the
+               displays on its right stay beside it. */
+            pd_display *d = &pd_displays[display];
+            int pivoted = values.pivotOrientation == 2 || values.pivotOrientation == 4;
+            for (int n = 0; n < 2 && pivoted != d->pivoted; n++)
+            {
+                pd_settings *s = n == 0 ? &d->current : &d->registry;
+                int right = s->x + s->width, width = s->width;
+                s->width = s->height;
+                s->height = width;
+                for (int other = 0; other < PD_DISPLAY_COUNT; other++)
+                {
+                    pd_settings *o = n == 0 ? &pd_displays[other].current : &pd_displays[other].registry;
+                    if (other != display && PD_ATTACHED(*o) && o->x >= right)
+                        o->x += s->width - width;
+                }
+            }
+            d->pivoted = pivoted;
             sDisplay[display] = values;
+        }
     }
     else
     {
@@ -1002,6 +1057,78 @@ static int set_attributes(int function, const void *in, void *out, int display)
             sTVStandard[i->output] = standard;
     }
     o->result = 1;
+    return 1;
+}
+
+#define IMAGE_STEPS 32              /* how far the image moves, grows or shrinks each way */
+#define MIN_REFRESH 50              /* the monitor's vertical range, as its EDID gives it */
+#define MAX_REFRESH 85
+enum { ADJUST_REFRESH = 0x2, ADJUST_CUSTOMIZED = 0x4, ADJUST_CUSTOMIZATION = 0x10, ADJUST_IMAGE = 0x20 };
+
+/* Applies a monitor adjust Set to the image of an output, or only tests it; 0 if the image
+   can't take it: a refresh outside the monitor's range, a step past the bounds, an unknown
+   command. */
+static int adjust_image(int output, int32_t actions, const uint8_t *fields, int apply)
+{
+    /* Image commands 1 to 8: move left, right, up, down; shrink and expand horizontally, then
+       vertically. */
+    static const int8_t steps[9][4] = { { 0 }, { -1 }, { 1 }, { 0, -1 }, { 0, 1 },
+                                        { 0, 0, -1 }, { 0, 0, 1 }, { 0, 0, 0, -1 }, { 0, 0, 0, 1 } };
+    monitor_image image = sImage[output];
+    int customized = sCustomized[output];
+    int32_t value;
+    if (actions & ADJUST_REFRESH)
+    {
+        memcpy(&image.refresh, fields + 4, 4);
+        if (image.refresh < MIN_REFRESH || image.refresh > MAX_REFRESH)
+            return 0;
+    }
+    if (actions & ADJUST_CUSTOMIZED)
+        memcpy(&customized, fields + 8, 4);
+    if (actions & ADJUST_IMAGE)
+    {
+        memcpy(&value, fields + 20, 4);
+        if (value < 0 || value > 8)
+            return 0;
+        image.x += steps[value][0];
+        image.y += steps[value][1];
+        image.width += steps[value][2];
+        image.height += steps[value][3];
+        if (abs(image.x) > IMAGE_STEPS || abs(image.y) > IMAGE_STEPS ||
+            abs(image.width) > IMAGE_STEPS || abs(image.height) > IMAGE_STEPS)
+            return 0;
+    }
+    value = 0;
+    if (actions & ADJUST_CUSTOMIZATION)
+        memcpy(&value, fields + 16, 4);
+    if (value < 0 || value > 6)
+        return 0;
+    if (!apply)
+        return 1;
+    switch (value)
+    {
+    case 1:                                     /* save */
+        sCustomization[output] = image;
+        customized = 1;
+        break;
+    case 2:                                     /* delete */
+        customized = 0;
+        break;
+    case 3:                                     /* restore */
+        image = customized ? sCustomization[output] : sDefaultImage;
+        break;
+    case 4:                                     /* reset */
+        image = sDefaultImage;
+        break;
+    case 5:                                     /* save snapshot */
+        sSnapshot[output] = image;
+        break;
+    case 6:                                     /* restore snapshot */
+        image = sSnapshot[output];
+        break;
+    }
+    sImage[output] = image;
+    sCustomized[output] = customized != 0;
     return 1;
 }
 
@@ -1025,6 +1152,11 @@ static int feature_attributes(int function, const void *in, void *out)
         if (!valid_output(output))
             return 0;
         memcpy(o->fields, f->fields[dest][output], FIELDS_SIZE);
+        if (id == F_ADJUST_MONITOR && dest)
+        {
+            put_int(o->fields, 4, sImage[output].refresh);
+            put_int(o->fields, 8, sCustomized[output]);
+        }
         o->result = (outputs & (1 << output)) ? 1 : 0;
         return 1;
     }
@@ -1045,6 +1177,10 @@ static int feature_attributes(int function, const void *in, void *out)
         const set_feature_in *i = in;
         set_feature_out *o = out;
         int32_t targets = i->outputs & outputs;
+        for (int output = 0; output < OUTPUTS; output++)
+            if (id == F_ADJUST_MONITOR && dest && (targets & (1 << output)) &&
+                !adjust_image(output, i->actions, i->fields, !i->test))
+                return 1;                       /* nothing applied */
         for (int n = 0; n < FIELD_COUNT; n++)
         {
             const field_desc *d = &sFields[n];
@@ -1057,8 +1193,6 @@ static int feature_attributes(int function, const void *in, void *out)
                 if (targets & (1 << output))
                     memcpy(f->fields[dest][output] + d->offset, i->fields + d->offset, d->size);
         }
-        if (!i->test && o->applied)
-            feature_changed(IN(3), FEATURECHANGE_ATTRIBUTES);
         return 1;
     }
     }
@@ -1154,8 +1288,7 @@ static int features(int function, const void *in, void *out)
                     else
                         stack_remove(IN(3));
                 }
-            feature_changed(IN(3), FEATURECHANGE_STATE);
-            tops_changed(tops);
+            tops_changed(tops, IN(3));
         }
         return 1;
     }
@@ -1188,7 +1321,7 @@ static int features(int function, const void *in, void *out)
         for (int o = 0; o < OUTPUTS; o++)
             if (brought & (1 << o))
                 stack_push(o, IN(3));
-        tops_changed(tops);
+        tops_changed(tops, IN(3));
         OUT(0) = brought;
         return 1;
     }
@@ -1268,8 +1401,9 @@ static int driver_function(int function, const void *in, void *out, int display)
     case GETRAMDACINFO:
         if (!valid_output(IN(3)))
             return 0;
-        OUT(0) = IN(3) == 0 ? 360000 : 230000;
-        OUT(1) = IN(3) == 0 ? 165000 : 0;
+        /* Maximum analog and digital pixel clocks, in MHz */
+        OUT(0) = IN(3) == 0 ? 360 : 230;
+        OUT(1) = IN(3) == 0 ? 165 : 0;
         return 1;
 
     case ENUMDISPLAYOUTPUTS:

@@ -64,6 +64,8 @@ typedef struct pd_display
     int outputCount;        /* outputs it shows side by side, each with an equal share of its
                                width: 1, more in a merged display setup, 0 for none */
     int outputs[PD_DISPLAY_COUNT];  /* their indexes, from the left; set by the driver */
+    int pivoted;            /* turned a quarter (90 or 270 degrees) by the driver: its modes
+                               are as wide as they are high otherwise */
 } pd_display;
 
 extern pthread_mutex_t pd_lock;

@@ -122,25 +122,26 @@ static int display_span(int display)
     return pd_displays[display].outputCount > 1 ? pd_displays[display].outputCount : 1;
 }
 
-/* Mode n of a display spanning that many outputs, ordered by depth, then size, then
-   frequency. */
-static void mode_at(int n, int raw, int span, pd_settings *mode)
+/* Mode n of a display, ordered by depth, then size, then frequency: as many output modes
+   wide as the outputs it spans, its width and height swapped while it is pivoted a quarter. */
+static void mode_at(int n, int raw, int display, pd_settings *mode)
 {
     int sizes = raw ? SIZE_COUNT : MONITOR_SIZES;
+    int pivoted = pd_displays[display].pivoted;
     mode->frequency = sFrequencies[n % FREQ_COUNT];
     n /= FREQ_COUNT;
-    mode->width = sSizes[n % sizes][0] * span;
-    mode->height = sSizes[n % sizes][1];
+    mode->width = sSizes[n % sizes][pivoted] * (pivoted ? 1 : display_span(display));
+    mode->height = sSizes[n % sizes][!pivoted] * (pivoted ? display_span(display) : 1);
     mode->bpp = sDepths[n / sizes];
     mode->x = mode->y = 0;
 }
 
-static int mode_valid(const pd_settings *s, int span)
+static int mode_valid(const pd_settings *s, int display)
 {
     pd_settings mode;
     for (int n = 0; n < mode_count(0); n++)
     {
-        mode_at(n, 0, span, &mode);
+        mode_at(n, 0, display, &mode);
         if (mode.width == s->width && mode.height == s->height &&
             mode.bpp == s->bpp && mode.frequency == s->frequency)
             return 1;
@@ -367,7 +368,7 @@ EXPORT BOOL EnumDisplaySettingsEx(const char *lpszDeviceName, int iModeNum, DEVM
         else if (iModeNum >= 0 && iModeNum < mode_count(dwFlags & EDS_RAWMODE))
         {
             pd_settings mode;
-            mode_at(iModeNum, dwFlags & EDS_RAWMODE, display_span(i), &mode);
+            mode_at(iModeNum, dwFlags & EDS_RAWMODE, i, &mode);
             fill_devmode(dm, &mode, 0);
             found = TRUE;
         }
@@ -436,7 +437,7 @@ EXPORT int ChangeDisplaySettingsEx(const char *lpszDeviceName, DEVMODEA *dm, voi
         /* A display that shows no output (the second one of a merged setup) can't be attached */
         result = DISP_CHANGE_FAILED;
     }
-    else if (!mode_valid(&s, display_span(i)))
+    else if (!mode_valid(&s, i))
     {
         result = DISP_CHANGE_BADMODE;
     }
