@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Matrox.PowerDesk.Command;
 using Matrox.PowerDesk.Devices;
@@ -89,6 +90,35 @@ namespace Matrox.PowerDesk.Tests
                 Ui.Call( page, "ImageLinkDisableTheatreVue_Click", null, EventArgs.Empty );
                 Assert.False( TheatreVueDualHeadSingleton.GetInstance( Adapter ).Active );
                 Assert.False( TheatreVueFlag );
+            }
+        }
+
+        [Fact]
+        public void TheTheatreVuePageStaysOpenAfterItsOwnChangeAndClosesOnAnotherSendersOnTheFormsThread()
+        {
+            using ( FormControlPanel form = new FormControlPanel() )
+            {
+                form.Show();
+                Control page = Ui.ShowPage( form, "PanelTheatreVue" );
+                Ui.Call( page, "ImageLinkShowAll_Click", null, EventArgs.Empty );
+                CheckBox filtering = Ui.Control<CheckBox>( page, "CheckBoxFiltering" );
+                filtering.Checked = !filtering.Checked;
+                Application.DoEvents();
+                Assert.True( page.Visible );
+
+                // A forwarded command line runs on the IPC server's thread.
+                int closedOn = 0;
+                page.VisibleChanged += ( s, e ) => closedOn = Thread.CurrentThread.ManagedThreadId;
+                Thread commandLine = new Thread( () => ( (ICommandLine)new TheatreVue.TheatreVueCommandLine() ).ParseCommandLine( new[] { "/TheatreVueFiltering(Bilinear)" } ) );
+                commandLine.Start();
+                commandLine.Join();
+                for ( int i = 0; i < 100 && page.Visible; i++ )
+                {
+                    Application.DoEvents();
+                    Thread.Sleep( 20 );
+                }
+                Assert.False( page.Visible );
+                Assert.Equal( Thread.CurrentThread.ManagedThreadId, closedOn );
             }
         }
 
