@@ -36,6 +36,8 @@
 #include <time.h>
 #include <unistd.h>
 
+#include <X11/Xutil.h>
+
 #include "pdwin32.h"
 
 #define EXPORT __attribute__((visibility("default")))
@@ -831,11 +833,12 @@ EXPORT intptr_t GetForegroundWindow(void)
     return hwnd;
 }
 
-/* Under Mono, window handle zero stands for the root window of the X display, the desktop
-   behind every window; Graphics.FromHwnd draws on it. */
+/* The desktop behind every window is the root window of the X display; Graphics.FromHwnd
+   draws on it (under Mono, handle zero stands for it too). */
 EXPORT intptr_t GetDesktopWindow(void)
 {
-    return 0;
+    Display *display = pd_x_display();
+    return display ? (intptr_t)DefaultRootWindow(display) : 0;
 }
 
 EXPORT intptr_t GetParent(intptr_t hWnd)
@@ -1890,7 +1893,8 @@ EXPORT intptr_t HtmlHelp(intptr_t hWnd, const char *pszFile, int uCommand, intpt
 /* ------------------------------------------------------------------------------------------
  * GDI: device contexts and objects. A device context from GetDC holds no pixels; BitBlt
  * copies pixels between the device contexts of Mono's Graphics (bitmaps, windows, the
- * desktop). The other drawing calls check their arguments and keep the state of the
+ * desktop), reading a window or the desktop from the screen, the windows shown on it
+ * included. The other drawing calls check their arguments and keep the state of the
  * device context.
  * ---------------------------------------------------------------------------------------- */
 
@@ -2083,6 +2087,62 @@ static void *mono_context(intptr_t hdc)
     return graphics->ct;
 }
 
+/* Nonzero if the window is the parent or one of its descendants. */
+static int in_window_tree(Display *display, Window parent, Window window)
+{
+    Window root, up, *children = NULL;
+    unsigned int count = 0;
+    int found = parent == window;
+    if (!found && XQueryTree(display, parent, &root, &up, &children, &count))
+        for (unsigned int i = 0; i < count && !found; i++)
+            found = in_window_tree(display, children[i], window);
+    if (children)
+        XFree(children);
+    return found;
+}
+
+/* The screen's pixels where a window of the X display (the root included) shows, with the
+   windows shown over it, as BitBlt reads a window's device context on Windows: an image
+   surface made from the root window, its rectangle clipped to the screen (the copy's source
+   and destination moved to match), NULL if the surface is no window of the display. */
+static void *screen_pixels(void *surface, int *srcX, int *srcY, int *destX, int *destY,
+                           int *width, int *height, XImage **image)
+{
+    int (*get_type)(void *) = cairo_function("cairo_surface_get_type");
+    unsigned long (*get_drawable)(void *) = cairo_function("cairo_xlib_surface_get_drawable");
+    void *(*create)(unsigned char *, int, int, int, int) = cairo_function("cairo_image_surface_create_for_data");
+    Display *display = pd_x_display();
+    if (!get_type || !get_drawable || !create || !display || get_type(surface) != 3)   /* XLIB */
+        return NULL;
+    Window root = DefaultRootWindow(display), window = get_drawable(surface), child;
+    int x, y;
+    if (!in_window_tree(display, root, window) ||
+        !XTranslateCoordinates(display, window, root, *srcX, *srcY, &x, &y, &child))
+        return NULL;
+    int left = x < 0 ? 0 : x, top = y < 0 ? 0 : y;
+    int right = x + *width, bottom = y + *height;
+    if (right > DisplayWidth(display, DefaultScreen(display)))
+        right = DisplayWidth(display, DefaultScreen(display));
+    if (bottom > DisplayHeight(display, DefaultScreen(display)))
+        bottom = DisplayHeight(display, DefaultScreen(display));
+    if (right <= left || bottom <= top)
+        return NULL;
+    *image = XGetImage(display, root, left, top, right - left, bottom - top, AllPlanes, ZPixmap);
+    if (*image == NULL)
+        return NULL;
+    if ((*image)->bits_per_pixel != 32 || (*image)->bytes_per_line != (right - left) * 4)
+    {
+        XDestroyImage(*image);
+        return NULL;
+    }
+    *destX += left - x;
+    *destY += top - y;
+    *srcX = *srcY = 0;
+    *width = right - left;
+    *height = bottom - top;
+    return create((unsigned char *)(*image)->data, 1, *width, *height, *width * 4);   /* RGB24 */
+}
+
 /* Copies pixels between two Mono device contexts; 0 if either is not one. */
 static int cairo_copy(intptr_t destHdc, int destX, int destY, int width, int height,
                       intptr_t srcHdc, int srcX, int srcY)
@@ -2098,10 +2158,15 @@ static int cairo_copy(intptr_t destHdc, int destX, int destY, int width, int hei
     void (*set_operator)(void *, int) = cairo_function("cairo_set_operator");
     void (*rectangle)(void *, double, double, double, double) = cairo_function("cairo_rectangle");
     void (*fill)(void *) = cairo_function("cairo_fill");
+    void (*surface_destroy)(void *) = cairo_function("cairo_surface_destroy");
     if (!dest || !src || !get_target || !surface_flush || !save || !restore || !identity ||
-        !reset_clip || !set_source || !set_operator || !rectangle || !fill)
+        !reset_clip || !set_source || !set_operator || !rectangle || !fill || !surface_destroy)
         return 0;
+    XImage *image = NULL;
     void *surface = get_target(src);
+    void *pixels = screen_pixels(surface, &srcX, &srcY, &destX, &destY, &width, &height, &image);
+    if (pixels)
+        surface = pixels;
     surface_flush(surface);
     save(dest);
     identity(dest);
@@ -2111,6 +2176,11 @@ static int cairo_copy(intptr_t destHdc, int destX, int destY, int width, int hei
     rectangle(dest, destX, destY, width, height);
     fill(dest);
     restore(dest);
+    if (pixels)
+    {
+        surface_destroy(pixels);
+        XDestroyImage(image);
+    }
     return 1;
 }
 
