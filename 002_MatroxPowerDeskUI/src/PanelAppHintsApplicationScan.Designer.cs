@@ -232,7 +232,11 @@ namespace Matrox.PowerDesk.UI
 
 				foreach( DirectoryInfo dir2 in dir.GetDirectories() )
 				{
-					ScanFolder( dir2.FullName );
+					// A reparse point (a symbolic link) can lead back to a folder above it.
+					if( ( dir2.Attributes & FileAttributes.ReparsePoint ) == 0 )
+					{
+						ScanFolder( dir2.FullName );
+					}
 				}
 			}
 			catch( Exception e )
@@ -482,10 +486,12 @@ namespace Matrox.PowerDesk.UI
 
 					FormDriveSelection f = new FormDriveSelection();
 					DialogResult dr = f.ShowDialog( this.TopLevelControl );
+					this.mScanInProgress = dr == DialogResult.OK;
 					if( dr == DialogResult.OK )
 					{
 						mDrivesToScan = f.SelectedDrives;
 
+						this.mCancelEvent.Reset();
 						this.mScanThread.Start();
 					}
 				}

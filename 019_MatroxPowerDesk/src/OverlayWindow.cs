@@ -6,10 +6,11 @@ using System.Windows.Forms;
 namespace Matrox.PowerDesk
 {
 	/// <summary>
-	/// The window OverlayWindowManager puts over a work area (given by its edges) while a video
-	/// playback page is open: a borderless window painted with colour bars, on which the video
-	/// adjustments can be judged. OverlayWindowManager keeps this struct in unmanaged memory, so
-	/// the form is held through a GCHandle; Show(true) creates it, Show(false) closes it.
+	/// The window OverlayWindowManager puts on a work area (given by its edges), below the other
+	/// windows, while a video playback page is open: a borderless window painted with colour bars,
+	/// on which the video adjustments can be judged. OverlayWindowManager keeps this struct in
+	/// unmanaged memory, so the form is held through a GCHandle; Show(true) creates it, Show(false)
+	/// closes it.
 	/// </summary>
 	public struct OverlayWindow
 	{
@@ -53,6 +54,9 @@ namespace Matrox.PowerDesk
 
 				Form shown = (Form)GCHandle.FromIntPtr(m_hForm).Target;
 				shown.Show();
+				// Below every other window, so the page that asked for it stays usable above the
+				// pattern.
+				shown.SendToBack();
 				return shown.Visible;
 			}
 
