@@ -1074,7 +1074,7 @@ namespace Matrox.PowerDesk.UI
                 {
                     HotkeyInfo newHotkey = new HotkeyInfo();
                     newHotkey.modifiers = (uint)ctrl.Hotkey.Modifiers;
-                    newHotkey.virtualKey = (uint)ctrl.Hotkey.KeyValue;
+                    newHotkey.virtualKey = (uint)ctrl.Hotkey.KeyCode;
                     itemInfo.hotkey = newHotkey;
 
                     UpdateConflictData();

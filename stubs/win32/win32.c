@@ -9,9 +9,11 @@
  *   \\.\DISPLAY2 (at 1024,0), both at 1024x768, 32 bpp, 60 Hz; a list of modes; settings
  *   that ChangeDisplaySettingsEx changes, stores (registry) or tests; the driver's merged
  *   display setup shows both outputs on \\.\DISPLAY1, its modes twice as wide;
- * - a desktop without foreign windows: window calls know only the windows the program
- *   itself handed to them;
- * - hotkeys, session notifications, window messages, device nodes and GDI objects kept in
+ * - the windows of the X display that Mono shows the program on (Mono's window handles are X
+ *   window ids): the foreground window is the top-level window holding the keyboard focus,
+ *   window calls read and move the X windows, styles and show states are kept in a table;
+ * - hotkeys as key grabs on the X root window, each press posted to the registering window as
+ *   WM_HOTKEY; session notifications, window messages, device nodes and GDI objects kept in
  *   tables;
  * - files created for real with open(2), processes started with posix_spawn; an exit of
  *   Windows is recorded, the machine is not reset;
@@ -35,6 +37,9 @@
 #include <sys/types.h>
 #include <time.h>
 #include <unistd.h>
+#include <X11/Xatom.h>
+#include <X11/Xutil.h>
+#include <X11/keysym.h>
 
 #include <X11/Xutil.h>
 
@@ -708,8 +713,10 @@ EXPORT BOOL SystemParametersInfo(unsigned int uiAction, unsigned int uiParam, vo
 }
 
 /* ------------------------------------------------------------------------------------------
- * Windows of the desktop. The desktop shows no foreign window: the table holds only the
- * windows the program handed to these calls.
+ * Windows of the desktop: the windows of the X display, whose ids are Mono's window handles.
+ * Their place, size, visibility and title are the X window's; the table holds what X has no
+ * word for (styles, show state, restored position), and stands in for the X window where
+ * there is no display.
  * ---------------------------------------------------------------------------------------- */
 
 #define MAX_WINDOWS 256
@@ -719,6 +726,7 @@ EXPORT BOOL SystemParametersInfo(unsigned int uiAction, unsigned int uiParam, vo
 #define SW_SHOWMINNOACTIVE 7
 #define SWP_NOSIZE         0x0001
 #define SWP_NOMOVE         0x0002
+#define WS_VISIBLE         0x10000000
 #define GWL_EXSTYLE        (-20)
 #define GWL_STYLE          (-16)
 #define HWND_BROADCAST     ((intptr_t)0xffff)
@@ -751,6 +759,58 @@ static window *find_window(intptr_t hwnd, int create)
     memset(w, 0, sizeof(*w));
     w->hwnd = hwnd;
     w->showCmd = 1;
+    return w;
+}
+
+/* The display of the X window behind a handle, its attributes in *a; NULL where the handle is
+   no X window. */
+static Display *x_window(intptr_t hwnd, XWindowAttributes *a)
+{
+    Display *d = hwnd == 0 || hwnd == HWND_BROADCAST ? NULL : pd_x_display();
+    if (d && !XGetWindowAttributes(d, (Window)hwnd, a))
+        d = NULL;
+    return d;
+}
+
+/* Where an X window is on the root window, its border included */
+static RECT x_window_rect(Display *d, intptr_t hwnd, const XWindowAttributes *a)
+{
+    int x = 0, y = 0;
+    Window child;
+    XTranslateCoordinates(d, (Window)hwnd, a->root, 0, 0, &x, &y, &child);
+    RECT r = { x - a->border_width, y - a->border_width,
+               x + a->width + a->border_width, y + a->height + a->border_width };
+    return r;
+}
+
+/* Moves and sizes an X window to a rectangle in its parent's coordinates, border included */
+static void x_move_window(Display *d, intptr_t hwnd, const XWindowAttributes *a, const RECT *r, int move, int size)
+{
+    int width = r->right - r->left - 2 * a->border_width, height = r->bottom - r->top - 2 * a->border_width;
+    if (size && (width <= 0 || height <= 0))
+        size = 0;
+    if (move && size)
+        XMoveResizeWindow(d, (Window)hwnd, r->left, r->top, width, height);
+    else if (move)
+        XMoveWindow(d, (Window)hwnd, r->left, r->top);
+    else if (size)
+        XResizeWindow(d, (Window)hwnd, width, height);
+    XFlush(d);
+}
+
+/* The top-level window that holds an X window: the one whose parent is the root */
+static Window x_top_level(Display *d, Window w)
+{
+    Window root, parent, *children;
+    unsigned int count;
+    while (w != None && XQueryTree(d, w, &root, &parent, &children, &count))
+    {
+        if (children)
+            XFree(children);
+        if (w == root || parent == root)
+            break;
+        w = parent;
+    }
     return w;
 }
 
@@ -822,15 +882,40 @@ EXPORT BOOL SetForegroundWindow(intptr_t hWnd)
     find_window(hWnd, 1);
     sForeground = hWnd;
     pthread_mutex_unlock(&pd_lock);
+    /* A shown window comes to the top and takes the keyboard focus */
+    XWindowAttributes a;
+    Display *d = x_window(hWnd, &a);
+    if (d && a.map_state == IsViewable)
+    {
+        XRaiseWindow(d, x_top_level(d, (Window)hWnd));
+        XSetInputFocus(d, (Window)hWnd, RevertToPointerRoot, CurrentTime);
+        XFlush(d);
+    }
     return TRUE;
 }
 
+/* The top-level window that holds the keyboard focus; where the focus follows the pointer,
+   the one under the pointer. */
 EXPORT intptr_t GetForegroundWindow(void)
 {
-    pthread_mutex_lock(&pd_lock);
-    intptr_t hwnd = sForeground;
-    pthread_mutex_unlock(&pd_lock);
-    return hwnd;
+    Display *d = pd_x_display();
+    if (d == NULL)
+    {
+        pthread_mutex_lock(&pd_lock);
+        intptr_t hwnd = sForeground;
+        pthread_mutex_unlock(&pd_lock);
+        return hwnd;
+    }
+    Window focus, root = DefaultRootWindow(d), pointerRoot, child = None;
+    int revert, rootX, rootY, x, y;
+    unsigned int mask;
+    XGetInputFocus(d, &focus, &revert);
+    if (focus == PointerRoot || focus == root)
+    {
+        XQueryPointer(d, root, &pointerRoot, &child, &rootX, &rootY, &x, &y, &mask);
+        focus = child;
+    }
+    return focus == None ? 0 : (intptr_t)x_top_level(d, focus);
 }
 
 /* The desktop behind every window is the root window of the X display; Graphics.FromHwnd
@@ -851,14 +936,18 @@ EXPORT intptr_t GetParent(intptr_t hWnd)
 EXPORT int32_t GetWindowLong(intptr_t hWnd, int nIndex)
 {
     int32_t value = 0;
+    XWindowAttributes a;
+    Display *d = x_window(hWnd, &a);
+    if (d && nIndex == GWL_STYLE && a.map_state == IsViewable)
+        value = WS_VISIBLE;
     pthread_mutex_lock(&pd_lock);
     window *w = find_window(hWnd, 0);
     if (w && nIndex == GWL_STYLE)
-        value = w->style;
+        value |= w->style;
     else if (w && nIndex == GWL_EXSTYLE)
         value = w->exstyle;
     pthread_mutex_unlock(&pd_lock);
-    if (!w)
+    if (!w && !d)
         pd_set_last_error(ERROR_INVALID_WINDOW_HANDLE);
     return value;
 }
@@ -902,6 +991,13 @@ EXPORT BOOL IsZoomed(intptr_t hWnd)
 
 EXPORT BOOL GetWindowRect(intptr_t hWnd, RECT *lpRect)
 {
+    XWindowAttributes a;
+    Display *d = x_window(hWnd, &a);
+    if (d && lpRect)
+    {
+        *lpRect = x_window_rect(d, hWnd, &a);
+        return TRUE;
+    }
     pthread_mutex_lock(&pd_lock);
     window *w = find_window(hWnd, 0);
     BOOL ok = w && w->rectKnown && lpRect;
@@ -921,9 +1017,16 @@ EXPORT BOOL SetWindowPos(intptr_t hWnd, intptr_t hWndInsertAfter, int X, int Y, 
         pd_set_last_error(ERROR_INVALID_WINDOW_HANDLE);
         return FALSE;
     }
+    XWindowAttributes a;
+    Display *d = x_window(hWnd, &a);
     pthread_mutex_lock(&pd_lock);
     window *w = find_window(hWnd, 1);
     BOOL ok = w != NULL;
+    if (ok && d)
+    {
+        w->rect = x_window_rect(d, hWnd, &a);
+        w->rectKnown = 1;
+    }
     if (ok)
     {
         int width = w->rect.right - w->rect.left, height = w->rect.bottom - w->rect.top;
@@ -943,7 +1046,10 @@ EXPORT BOOL SetWindowPos(intptr_t hWnd, intptr_t hWndInsertAfter, int X, int Y, 
         if (w->showCmd != SW_SHOWMAXIMIZED)
             w->normal = w->rect;
     }
+    RECT r = ok ? w->rect : (RECT){ 0, 0, 0, 0 };
     pthread_mutex_unlock(&pd_lock);
+    if (ok && d)
+        x_move_window(d, hWnd, &a, &r, !(uFlags & SWP_NOMOVE), !(uFlags & SWP_NOSIZE));
     return ok;
 }
 
@@ -959,8 +1065,15 @@ typedef struct WINDOWPLACEMENT
 
 EXPORT BOOL GetWindowPlacement(intptr_t hWnd, WINDOWPLACEMENT *wp)
 {
+    XWindowAttributes a;
+    Display *d = x_window(hWnd, &a);
     pthread_mutex_lock(&pd_lock);
-    window *w = find_window(hWnd, 0);
+    window *w = find_window(hWnd, d != NULL);
+    if (w && d && w->showCmd != SW_SHOWMAXIMIZED)
+    {
+        w->rect = w->normal = x_window_rect(d, hWnd, &a);
+        w->rectKnown = 1;
+    }
     BOOL ok = w && w->rectKnown && wp;
     if (ok)
     {
@@ -989,6 +1102,8 @@ EXPORT BOOL SetWindowPlacement(intptr_t hWnd, const WINDOWPLACEMENT *wp)
         pd_set_last_error(ERROR_INVALID_WINDOW_HANDLE);
         return FALSE;
     }
+    XWindowAttributes a;
+    Display *d = x_window(hWnd, &a);
     pthread_mutex_lock(&pd_lock);
     window *w = find_window(hWnd, 1);
     BOOL ok = w != NULL;
@@ -1006,7 +1121,10 @@ EXPORT BOOL SetWindowPlacement(intptr_t hWnd, const WINDOWPLACEMENT *wp)
                 w->rect = display_rect(i);
         }
     }
+    RECT r = ok ? w->rect : (RECT){ 0, 0, 0, 0 };
     pthread_mutex_unlock(&pd_lock);
+    if (ok && d)
+        x_move_window(d, hWnd, &a, &r, 1, 1);
     return ok;
 }
 
@@ -1031,13 +1149,39 @@ EXPORT int GetClassName(intptr_t hWnd, char *lpClassName, int nMaxCount)
     return 0;
 }
 
+/* The title of an X window: its _NET_WM_NAME (UTF-8), else its WM_NAME */
 EXPORT int GetWindowText(intptr_t hWnd, char *lpString, int nMaxCount)
 {
-    (void)hWnd;
     if (lpString && nMaxCount > 0)
         lpString[0] = 0;
-    pd_set_last_error(ERROR_INVALID_WINDOW_HANDLE);
-    return 0;
+    XWindowAttributes a;
+    Display *d = x_window(hWnd, &a);
+    if (d == NULL)
+    {
+        pd_set_last_error(ERROR_INVALID_WINDOW_HANDLE);
+        return 0;
+    }
+    Atom type;
+    int format;
+    unsigned long count, after;
+    unsigned char *title = NULL;
+    char *name = NULL;
+    XGetWindowProperty(d, (Window)hWnd, XInternAtom(d, "_NET_WM_NAME", False), 0, 1024, False,
+                       XInternAtom(d, "UTF8_STRING", False), &type, &format, &count, &after, &title);
+    if (title == NULL || count == 0)
+        XFetchName(d, (Window)hWnd, &name);
+    const char *text = title && count ? (const char *)title : (name ? name : "");
+    int length = 0;
+    if (lpString && nMaxCount > 0)
+    {
+        copy_string(lpString, nMaxCount, text);
+        length = strlen(lpString);
+    }
+    if (title)
+        XFree(title);
+    if (name)
+        XFree(name);
+    return length;
 }
 
 static POINTL sCursor;
@@ -1084,7 +1228,10 @@ EXPORT BOOL InvalidateRect(intptr_t hWnd, const RECT *lpRect, BOOL bErase)
 }
 
 /* ------------------------------------------------------------------------------------------
- * Hotkeys
+ * Hotkeys: each is a passive grab of its key on the root window of the X display, on a
+ * connection of its own that a thread watches. A press is posted to the window that
+ * registered the key as WM_HOTKEY, the way Mono posts a message to one of its windows: a
+ * ClientMessage of its post-message atom that carries the handle, message, wParam and lParam.
  * ---------------------------------------------------------------------------------------- */
 
 #define MAX_HOTKEYS 128
@@ -1093,6 +1240,8 @@ EXPORT BOOL InvalidateRect(intptr_t hWnd, const RECT *lpRect, BOOL bErase)
 #define MOD_SHIFT    0x0004
 #define MOD_WIN      0x0008
 #define MOD_NOREPEAT 0x4000
+#define WM_HOTKEY    0x0312
+#define X_MODIFIERS  (ShiftMask | ControlMask | Mod1Mask | Mod4Mask)
 
 typedef struct hotkey
 {
@@ -1100,10 +1249,103 @@ typedef struct hotkey
     int id;
     unsigned int modifiers;
     unsigned int vk;
+    KeyCode keycode;          /* the key on the X keyboard, 0 for none */
+    unsigned int mask;        /* the X modifier mask */
 } hotkey;
 
 static hotkey sHotkeys[MAX_HOTKEYS];
 static int sHotkeyCount;
+static Display *sHotkeyDisplay;
+static Atom sPostAtom;
+
+/* The X key symbol of a virtual key code, NoSymbol for none */
+static KeySym vk_keysym(unsigned int vk)
+{
+    static const struct { unsigned int vk; KeySym keysym; } keys[] =
+    {
+        { 0x08, XK_BackSpace }, { 0x09, XK_Tab }, { 0x0D, XK_Return }, { 0x13, XK_Pause },
+        { 0x1B, XK_Escape }, { 0x20, XK_space }, { 0x21, XK_Prior }, { 0x22, XK_Next },
+        { 0x23, XK_End }, { 0x24, XK_Home }, { 0x25, XK_Left }, { 0x26, XK_Up },
+        { 0x27, XK_Right }, { 0x28, XK_Down }, { 0x2C, XK_Print }, { 0x2D, XK_Insert },
+        { 0x2E, XK_Delete }, { 0x6A, XK_KP_Multiply }, { 0x6B, XK_KP_Add },
+        { 0x6C, XK_KP_Separator }, { 0x6D, XK_KP_Subtract }, { 0x6E, XK_KP_Decimal },
+        { 0x6F, XK_KP_Divide }, { 0x91, XK_Scroll_Lock }, { 0xBA, XK_semicolon },
+        { 0xBB, XK_equal }, { 0xBC, XK_comma }, { 0xBD, XK_minus }, { 0xBE, XK_period },
+        { 0xBF, XK_slash }, { 0xC0, XK_grave }, { 0xDB, XK_bracketleft },
+        { 0xDC, XK_backslash }, { 0xDD, XK_bracketright }, { 0xDE, XK_apostrophe },
+        { 0xE2, XK_less },
+    };
+    if (vk >= 'A' && vk <= 'Z')
+        return XK_a + (vk - 'A');
+    if (vk >= '0' && vk <= '9')
+        return XK_0 + (vk - '0');
+    if (vk >= 0x60 && vk <= 0x69)
+        return XK_KP_0 + (vk - 0x60);
+    if (vk >= 0x70 && vk <= 0x87)
+        return XK_F1 + (vk - 0x70);
+    for (size_t i = 0; i < sizeof(keys) / sizeof(keys[0]); i++)
+        if (keys[i].vk == vk)
+            return keys[i].keysym;
+    return NoSymbol;
+}
+
+/* Grabs or lets go of a hotkey's key, with or without Caps Lock and Num Lock. Call under
+   pd_lock. */
+static void grab_hotkey(const hotkey *h, int grab)
+{
+    static const unsigned int locks[] = { 0, LockMask, Mod2Mask, LockMask | Mod2Mask };
+    if (sHotkeyDisplay == NULL || h->keycode == 0)
+        return;
+    Window root = DefaultRootWindow(sHotkeyDisplay);
+    for (int i = 0; i < 4; i++)
+    {
+        if (grab)
+            XGrabKey(sHotkeyDisplay, h->keycode, h->mask | locks[i], root, False, GrabModeAsync, GrabModeAsync);
+        else
+            XUngrabKey(sHotkeyDisplay, h->keycode, h->mask | locks[i], root);
+    }
+    XFlush(sHotkeyDisplay);
+}
+
+/* The thread that watches the grabbed keys and posts WM_HOTKEY for each press */
+static void *hotkey_presses(void *arg)
+{
+    Display *d = arg;
+    for (;;)
+    {
+        XEvent event;
+        XNextEvent(d, &event);
+        fprintf(stderr, "DBG event %d key %d state %x\n", event.type, event.xkey.keycode, event.xkey.state);
+        if (event.type != KeyPress)
+            continue;
+        XEvent message;
+        memset(&message, 0, sizeof(message));
+        pthread_mutex_lock(&pd_lock);
+        for (int i = 0; i < sHotkeyCount; i++)
+        {
+            hotkey *h = &sHotkeys[i];
+            if (h->keycode == event.xkey.keycode && h->mask == (event.xkey.state & X_MODIFIERS))
+            {
+                message.xclient.type = ClientMessage;
+                message.xclient.window = (Window)h->hwnd;
+                message.xclient.message_type = sPostAtom;
+                message.xclient.format = 32;
+                message.xclient.data.l[0] = h->hwnd;
+                message.xclient.data.l[1] = WM_HOTKEY;
+                message.xclient.data.l[2] = h->id;
+                message.xclient.data.l[3] = (long)(h->vk << 16 | h->modifiers);
+                break;
+            }
+        }
+        pthread_mutex_unlock(&pd_lock);
+        if (message.type == ClientMessage)
+        {
+            XSendEvent(d, message.xclient.window, False, NoEventMask, &message);
+            XFlush(d);
+        }
+    }
+    return NULL;
+}
 
 EXPORT BOOL RegisterHotKey(intptr_t hWnd, int id, unsigned int fsModifiers, unsigned int vk)
 {
@@ -1127,6 +1369,19 @@ EXPORT BOOL RegisterHotKey(intptr_t hWnd, int id, unsigned int fsModifiers, unsi
         h->id = id;
         h->modifiers = modifiers;
         h->vk = vk;
+        if (sHotkeyDisplay == NULL && (sHotkeyDisplay = XOpenDisplay(NULL)) != NULL)
+        {
+            pthread_t thread;
+            sPostAtom = XInternAtom(sHotkeyDisplay, "_SWF_PostMessageAtom", False);
+            pthread_create(&thread, NULL, hotkey_presses, sHotkeyDisplay);
+            pthread_detach(thread);
+        }
+        KeySym keysym = vk_keysym(vk);
+        h->keycode = sHotkeyDisplay && keysym != NoSymbol ? XKeysymToKeycode(sHotkeyDisplay, keysym) : 0;
+        h->mask = (modifiers & MOD_ALT ? Mod1Mask : 0) | (modifiers & MOD_CONTROL ? ControlMask : 0) |
+                  (modifiers & MOD_SHIFT ? ShiftMask : 0) | (modifiers & MOD_WIN ? Mod4Mask : 0);
+        grab_hotkey(h, 1);
+        fprintf(stderr, "DBG register %lx id %d mod %x vk %x keycode %d mask %x\n", (long)hWnd, id, modifiers, vk, h->keycode, h->mask);
     }
     pthread_mutex_unlock(&pd_lock);
     if (error)
@@ -1142,6 +1397,7 @@ EXPORT BOOL UnregisterHotKey(intptr_t hWnd, int id)
     {
         if (sHotkeys[i].hwnd == hWnd && sHotkeys[i].id == id)
         {
+            grab_hotkey(&sHotkeys[i], 0);
             sHotkeys[i] = sHotkeys[--sHotkeyCount];
             removed++;
         }
