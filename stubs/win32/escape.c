@@ -10,7 +10,8 @@
  * stored, Set functions store and report success (a Test only checks), features keep their
  * activation, outputs and attributes. The outputs' modes and positions are win32.c's display
  * settings (pdwin32.h): output n is pd_displays[n], but for a display setup that merges both
- * outputs, shown side by side on pd_displays[0].
+ * outputs, shown side by side on pd_displays[0], and a single display setup, which shows
+ * pd_displays[0] alone.
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -348,17 +349,26 @@ static int monitor_rates(int output)
     return output == 0 ? MODE_RATES : 1;
 }
 
-/* Source combinations of a feature type: one output, the TV output for the TV adjustments. */
+static int output_display(int output, int *place);
+
+/* Source combinations of a feature type: one output, the TV output for the TV adjustments; a
+   feature that shows its sources on other outputs takes them from the desktop, so only from
+   an output that an attached display shows. */
 static int source_combinations(int type, int32_t *combinations)
 {
+    int count = 0, place;
     if (type == F_ADJUST_TV)
     {
         combinations[0] = 1 << TV_OUTPUT;
         return 1;
     }
     for (int o = 0; o < OUTPUTS; o++)
-        combinations[o] = 1 << o;
-    return OUTPUTS;
+    {
+        const pd_display *d = &pd_displays[output_display(o, &place)];
+        if (on_own_outputs(type) || (d->outputCount > 0 && PD_ATTACHED(d->current)))
+            combinations[count++] = 1 << o;
+    }
+    return count;
 }
 
 /* Destination combinations of a feature type with these sources. */
@@ -892,39 +902,48 @@ static int fill_sequences(drv_setup *setup)
     return setup->layouts == 1 && setup->layout[0].width * setup->layout[0].height == OUTPUTS;
 }
 
-/* Shows the outputs as the display setup arranges them, in use and stored alike: a merged
-   setup puts them side by side on the first display, in the layout's order, and detaches the
-   second display; the others show each output on its own display. */
+/* Shows the outputs as the display setup arranges them, in use and stored alike: each layout
+   is a display showing the outputs of its sequence side by side, its modes as many times
+   wide. A display no layout takes (the second one of a merged or single display setup) is
+   detached; one a layout takes again comes back beside the first. */
 static void arrange_displays(const drv_setup *setup, int merged)
 {
     pd_display *first = &pd_displays[0], *second = &pd_displays[1];
+    int shown = setup->layouts < PD_DISPLAY_COUNT ? setup->layouts : PD_DISPLAY_COUNT;
+    if (shown < PD_DISPLAY_COUNT && !PD_ATTACHED(first->current))
+        first->current = second->current;
+    if (shown < PD_DISPLAY_COUNT && !PD_ATTACHED(first->registry))
+        first->registry = second->registry;
     if (merged && first->outputCount == 1)
     {
-        if (!PD_ATTACHED(first->current))
-            first->current = second->current;
-        if (!PD_ATTACHED(first->registry))
-            first->registry = second->registry;
         first->current.width *= OUTPUTS;
         first->registry.width *= OUTPUTS;
         first->current.x = first->current.y = first->registry.x = first->registry.y = 0;
-        second->current.width = second->current.height = 0;
-        second->registry.width = second->registry.height = 0;
-        pd_primary = pd_registry_primary = 0;
     }
     else if (!merged && first->outputCount > 1)
     {
         first->current.width /= first->outputCount;
         first->registry.width /= first->outputCount;
+    }
+    if (shown > 1 && second->outputCount != 1)
+    {
         second->current = first->current;
         second->current.x = first->current.x + first->current.width;
         second->registry = first->registry;
         second->registry.x = first->registry.x + first->registry.width;
     }
+    else if (shown < 2)
+    {
+        second->current.width = second->current.height = 0;
+        second->registry.width = second->registry.height = 0;
+        pd_primary = pd_registry_primary = 0;
+    }
     for (int d = 0; d < PD_DISPLAY_COUNT; d++)
     {
-        pd_displays[d].outputCount = merged ? (d == 0 ? OUTPUTS : 0) : 1;
+        const drv_layout *l = &setup->layout[d];
+        pd_displays[d].outputCount = d < shown ? l->width * l->height : 0;
         for (int o = 0; o < OUTPUTS; o++)
-            pd_displays[d].outputs[o] = merged ? setup->layout[0].sequence[o] : d;
+            pd_displays[d].outputs[o] = d < shown ? l->sequence[o] : d;
     }
 }
 
@@ -1584,6 +1603,9 @@ static int driver_function(int function, const void *in, void *out, int display)
         return 1;
 
     case GETNOTIFICATIONLIST:
+        /* A detached display has no driver instance to hear them: they wait for an attached one. */
+        if (!PD_ATTACHED(pd_displays[display].current))
+            return 1;
         memcpy(out, sNotifications, sNotificationCount * sizeof(int32_t));
         sNotificationCount = 0;
         return 1;

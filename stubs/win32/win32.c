@@ -436,7 +436,8 @@ EXPORT int ChangeDisplaySettingsEx(const char *lpszDeviceName, DEVMODEA *dm, voi
     }
     else if (pd_displays[i].outputCount == 0)
     {
-        /* A display that shows no output (the second one of a merged setup) can't be attached */
+        /* A display that shows no output (the second one of a merged or single display setup)
+           can't be attached */
         result = DISP_CHANGE_FAILED;
     }
     else if (!mode_valid(&s, i))
