@@ -41,8 +41,6 @@
 #include <X11/Xutil.h>
 #include <X11/keysym.h>
 
-#include <X11/Xutil.h>
-
 #include "pdwin32.h"
 
 #define EXPORT __attribute__((visibility("default")))
@@ -1316,9 +1314,11 @@ static void *hotkey_presses(void *arg)
     {
         XEvent event;
         XNextEvent(d, &event);
-        fprintf(stderr, "DBG event %d key %d state %x\n", event.type, event.xkey.keycode, event.xkey.state);
         if (event.type != KeyPress)
             continue;
+        /* The grab ends at the press, as Windows eats no key: the window with the focus still
+           hears the keys let go, so it knows the modifiers are up */
+        XUngrabKeyboard(d, event.xkey.time);
         XEvent message;
         memset(&message, 0, sizeof(message));
         pthread_mutex_lock(&pd_lock);
@@ -1382,7 +1382,6 @@ EXPORT BOOL RegisterHotKey(intptr_t hWnd, int id, unsigned int fsModifiers, unsi
         h->mask = (modifiers & MOD_ALT ? Mod1Mask : 0) | (modifiers & MOD_CONTROL ? ControlMask : 0) |
                   (modifiers & MOD_SHIFT ? ShiftMask : 0) | (modifiers & MOD_WIN ? Mod4Mask : 0);
         grab_hotkey(h, 1);
-        fprintf(stderr, "DBG register %lx id %d mod %x vk %x keycode %d mask %x\n", (long)hWnd, id, modifiers, vk, h->keycode, h->mask);
     }
     pthread_mutex_unlock(&pd_lock);
     if (error)
