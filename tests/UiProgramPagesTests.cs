@@ -97,6 +97,58 @@ namespace Matrox.PowerDesk.Tests
         }
 
         [Fact]
+        public void AScanRunsAgainAfterThePageAndTheDriveDialogWereCancelled()
+        {
+            string presets = Path.Combine( CoreTests.ProgramDirectory.FullName, "../002_MatroxPowerDeskUI/Presets.dat" );
+            string drive = Path.Combine( Path.GetTempPath(), "scan" + Guid.NewGuid().ToString( "N" ) );
+            Directory.CreateDirectory( drive );
+            File.WriteAllText( Path.Combine( drive, "game.exe" ), "" );
+            try
+            {
+                using ( FormControlPanel form = new FormControlPanel() )
+                {
+                    form.Show();
+                    Control scan = Ui.ShowPage( form, "PanelAppHintsApplicationScan", "mPresetsDB", AppHintsDB.FromReader( new FileSettingsReader( presets ) ) );
+                    Ui.Call( scan, "ImageLinkCancel_Click", null, EventArgs.Empty );
+                    form.ShowSubPanel( scan.GetType() );
+
+                    Func<bool> asked = Ui.AnswerMessageBox( "ImageLinkCancel" );
+                    Ui.Call( scan, "ImageLinkScan_Click", null, EventArgs.Empty );
+                    Assert.True( asked() );
+
+                    // The next click offers the drives again; the user checks the folder made here alone.
+                    bool offered = false;
+                    Timer timer = new Timer { Interval = 100 };
+                    timer.Tick += ( s, e ) =>
+                    {
+                        FormDriveSelection dialog = Application.OpenForms.OfType<FormDriveSelection>().FirstOrDefault();
+                        if ( dialog == null || !dialog.Visible )
+                            return;
+                        timer.Stop();
+                        offered = true;
+                        CheckedListBox drives = Ui.Control<CheckedListBox>( dialog, "CheckedListBoxDrives" );
+                        drives.Items.Clear();
+                        drives.Items.Add( Activator.CreateInstance( typeof( FormDriveSelection ).GetNestedType( "Drive", System.Reflection.BindingFlags.NonPublic ), drive, drive ), true );
+                        ( (IButtonControl)Ui.Control<ImageLink>( dialog, "ImageLinkOk" ) ).PerformClick();
+                    };
+                    timer.Start();
+                    Ui.Call( scan, "ImageLinkScan_Click", null, EventArgs.Empty );
+                    timer.Stop();
+                    Assert.True( offered );
+
+                    Control progress = Ui.Control<Control>( scan, "PathTextBoxProgress" );
+                    for ( DateTime end = DateTime.Now.AddSeconds( 30 ); progress.Text != "Scan complete." && DateTime.Now < end; )
+                        Application.DoEvents();
+                    Assert.Contains( Path.Combine( drive, "game.exe" ), Ui.Control<Panel>( scan, "PanelGames" ).Controls.Cast<Control>().Select( row => row.Controls[0].Text ) );
+                }
+            }
+            finally
+            {
+                Directory.Delete( drive, true );
+            }
+        }
+
+        [Fact]
         public void TheHotkeysDialogRefusesToSaveConflictingKeys()
         {
             Hotkeys.Hotkeys manager = new Hotkeys.Hotkeys();
