@@ -54,9 +54,14 @@ namespace Matrox.PowerDesk
 
 				Form shown = (Form)GCHandle.FromIntPtr(m_hForm).Target;
 				shown.Show();
-				// Below every other window, so the page that asked for it stays usable above the
-				// pattern.
-				shown.SendToBack();
+				// Below the other windows of this thread, so the page that asked for it stays
+				// usable above the pattern; they are raised, as Mono does not lower a top-level
+				// window.
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form != shown && form.Visible && !form.InvokeRequired)
+						form.BringToFront();
+				}
 				return shown.Visible;
 			}
 
