@@ -428,8 +428,9 @@ static void notify(int id)
 #define FEATURECHANGE_VISIBILITY    8
 #define FEATURECHANGE_STATE         16
 
-/* The change list holds what the driver changed on its own: the client learns of its own Sets
-   from their results, so a feature it acts on is not reported back to it. */
+/* The change list holds what the driver changed on its own, the feature stack included, which is
+   the board's: the client learns of its own Sets (state, attributes) from their results, so a
+   feature whose state it sets is not reported back to it. */
 static void feature_changed(int32_t handle, int32_t changes)
 {
     int i;
@@ -454,7 +455,8 @@ static void stack_tops(int32_t *tops)
         tops[o] = sStackCount[o] > 0 ? sStack[o][0] : 0;
 }
 
-/* Reports the features covered or uncovered since the tops were taken, but the one acted on. */
+/* Reports the features covered or uncovered since the tops were taken, but the one whose state
+   was set (0 for none). */
 static void tops_changed(const int32_t *before, int32_t acted)
 {
     int32_t after[OUTPUTS];
@@ -1340,7 +1342,7 @@ static int features(int function, const void *in, void *out)
         for (int o = 0; o < OUTPUTS; o++)
             if (brought & (1 << o))
                 stack_push(o, IN(3));
-        tops_changed(tops, IN(3));
+        tops_changed(tops, 0);
         OUT(0) = brought;
         return 1;
     }
