@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Matrox.PowerDesk.Command;
 using Xunit;
 
 namespace Matrox.PowerDesk.Tests
@@ -60,6 +63,41 @@ namespace Matrox.PowerDesk.Tests
 
             Assert.Equal( new[] { "Working.Start", "Working.Stop" }, Calls.Where( c => !c.EndsWith( ".Initialize" ) ) );
             Assert.Equal( 3, Calls.Count( c => c.EndsWith( ".Initialize" ) ) );
+        }
+
+        static bool Becomes( Form bar, bool visible )
+        {
+            for ( int i = 0; i < 100 && bar.Visible != visible; i++ )
+            {
+                Application.DoEvents();
+                Thread.Sleep( 20 );
+            }
+            return bar.Visible == visible;
+        }
+
+        [Fact]
+        public void TheQuickBarShowsWhileZoomCoversTheDesktopAndItsClickHidesIt()
+        {
+            // The driver's feature changes reach the launcher through the display notifications that HardwareNotifications starts.
+            ILifetimePlugIn notifications = new HardwareNotifications();
+            notifications.Initialize();
+            object started = CallEntryPoint( "InitializeStartPlugins", (object)new[] { typeof( QuickBar.FormQuickBar ).Assembly } );
+            started = CallEntryPoint( "StartPlugins", started );
+            try
+            {
+                Form bar = Ui.Field<System.Collections.Hashtable>( ( (object[])started ).Single(), "mQuickBars" ).Values.Cast<Form>().Single();
+                ( (ICommandLine)new ZoomCommandLine() ).ParseCommandLine( new[] { "/EnableZoom(0,0,512,384)" } );
+                Assert.True( Becomes( bar, true ) );
+
+                Ui.Call( bar, "ImageLinkShowDesktop_Click", null, EventArgs.Empty );
+                Assert.True( Becomes( bar, false ) );
+            }
+            finally
+            {
+                ( (ICommandLine)new ZoomCommandLine() ).ParseCommandLine( new[] { "/DisableZoom" } );
+                CallEntryPoint( "StopPlugins", started );
+                notifications.Stop();
+            }
         }
     }
 }
