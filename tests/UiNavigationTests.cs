@@ -183,5 +183,22 @@ namespace Matrox.PowerDesk.Tests
                 view.Dispose();
             }
         }
+
+        [Fact]
+        public void TheDividerPageAfterAPageWithoutADeviceViewTakesTheDisplayClickedInTheView()
+        {
+            IAttachedDisplay right = AttachedDisplay.All.OrderBy( d => d.Area.X ).Last();
+            using ( FormControlPanel form = new FormControlPanel() )
+            {
+                form.Show();
+                form.ShowSubPanel( Ui.Type( "PanelPowerDesk" ) );
+                IPageDeviceSpecific page = (IPageDeviceSpecific)Ui.ShowPage( form, "PanelDesktopDivider" );
+                Control view = Ui.Control<Control>( form, "PanelDeviceView" );
+
+                Click( view, view.Width * 3 / 4, view.Height / 2 );
+                Assert.Equal( right, ( (DisplayLayout)page.InitialDevice ).AttachedDisplay );
+                form.Close();
+            }
+        }
     }
 }

@@ -86,6 +86,10 @@ namespace Matrox.PowerDesk.DeviceView
             public Rectangle            Bounds = Rectangle.Empty;
             public DeviceViewState      State = DeviceViewState.Selectable;
             public DeviceViewHighlight  Highlight = DeviceViewHighlight.None;
+            /// <summary>
+            /// For an output of the desktop, the display it lies on.
+            /// </summary>
+            public DeviceViewItem       Display = null;
 
             public DeviceViewItem(IDevice device, ItemKind kind)
             {
@@ -375,6 +379,7 @@ namespace Matrox.PowerDesk.DeviceView
                         foreach (IAttachedOutput output in outputs)
                         {
                             DeviceViewItem outputItem = new DeviceViewItem(output, ItemKind.DesktopOutput);
+                            outputItem.Display = displayItem;
                             outputItem.Text = displayItem.Text;
                             int friendlyIndex = 0;
                             if (outputs.Length > 1 && translator.GetUserFriendlyIndex(output.Index, ref friendlyIndex))
@@ -447,7 +452,9 @@ namespace Matrox.PowerDesk.DeviceView
                 }
                 else if (item.State == DeviceViewState.Disabled)
                 {
-                    item.Highlight = DeviceViewHighlight.Dim;
+                    // An output of the desktop that cannot be selected shows its display, which
+                    // a click on it selects.
+                    item.Highlight = (item.Display != null) ? item.Display.Highlight : DeviceViewHighlight.Dim;
                 }
                 else
                 {
@@ -791,6 +798,10 @@ namespace Matrox.PowerDesk.DeviceView
             }
 
             DeviceViewItem item = HitTest(new Point(e.X, e.Y));
+            if (item != null && item.State != DeviceViewState.Selectable && item.Display != null)
+            {
+                item = item.Display;
+            }
             if (item == null || item.State != DeviceViewState.Selectable)
             {
                 return;
