@@ -132,24 +132,25 @@ namespace Matrox.PowerDesk.Hooks
 
 		public virtual bool SetKeyValue(string registryKey, object keyValue)
 		{
+			bool result = true;
 			switch (smHookMgr.SaveLocationSwitchMode)
 			{
 				case HookMgr.SaveLocationSwitch.CurrentUser:
-					SetKeyValue(Microsoft.Win32.Registry.CurrentUser, registryKey, keyValue);
+					result = SetKeyValue(Microsoft.Win32.Registry.CurrentUser, registryKey, keyValue);
 					break;
 
 				case HookMgr.SaveLocationSwitch.LocalMachine:
-					SetKeyValue(Microsoft.Win32.Registry.LocalMachine, registryKey, keyValue);
+					result = SetKeyValue(Microsoft.Win32.Registry.LocalMachine, registryKey, keyValue);
 					break;
 
 				case HookMgr.SaveLocationSwitch.LocalMachineAndCurrentUser:
-					SetKeyValue(Microsoft.Win32.Registry.LocalMachine, registryKey, keyValue);
-					// Each root is written on its own, local machine first; the private overload's
-					// result is not used here, so this returns true in every mode.
-					SetKeyValue(Microsoft.Win32.Registry.CurrentUser, registryKey, keyValue);
+					result = SetKeyValue(Microsoft.Win32.Registry.LocalMachine, registryKey, keyValue);
+					// Each root is written on its own, local machine first; the result is false
+					// if either write failed.
+					result &= SetKeyValue(Microsoft.Win32.Registry.CurrentUser, registryKey, keyValue);
 					break;
 			}
-			return true;
+			return result;
 		}
 
 		private bool SetKeyValue(Microsoft.Win32.RegistryKey rootKey, string registryKey, object keyValue)
