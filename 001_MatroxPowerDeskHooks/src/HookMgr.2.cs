@@ -456,6 +456,7 @@ namespace Matrox.PowerDesk.Hooks {
 			// call into an unloaded library.
 			if (HookInstalled) {
 				HookProxy.UnregisterHooks();
+				mHookInstalled = false;
 			}
 			HookProxy.UnloadHooksLibrary();
 		}
