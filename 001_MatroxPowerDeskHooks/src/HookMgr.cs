@@ -698,6 +698,7 @@ namespace Matrox.PowerDesk.Hooks
             if (HookInstalled)
             {
                 HookProxy.UnregisterHooks();
+                mHookInstalled = false;
             }
 
             // Unload hooks library
