@@ -99,12 +99,11 @@ namespace Matrox.PowerDesk.UI
         }
 
         /// <summary>
-        /// The hash comes from the displayed text, which reads the cell ids and the string
-        /// resources; items equal under Equals can therefore hash differently.
+        /// The hash comes from the same fields that Equals compares, so equal items hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return this.ToString().GetHashCode();
+            return unchecked((this.DisplayIndex * 397) ^ this.OutputIndex ^ (this.StretchDefault ? 1 : 0));
         }
 
         public override string ToString()
@@ -178,7 +177,7 @@ namespace Matrox.PowerDesk.UI
 
         public override int GetHashCode()
         {
-            return this.ToString().GetHashCode();
+            return base.GetHashCode() ^ this.MaxViewPolicy.GetHashCode();
         }
 
         public override string ToString()
@@ -241,7 +240,7 @@ namespace Matrox.PowerDesk.UI
 
         public override int GetHashCode()
         {
-            return this.ToString().GetHashCode();
+            return base.GetHashCode() ^ this.CenterDialogPolicy.GetHashCode();
         }
 
         public override string ToString()
