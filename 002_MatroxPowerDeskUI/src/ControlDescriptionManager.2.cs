@@ -41,12 +41,17 @@ namespace Matrox.PowerDesk.UI
             {
                 mDefaultImage = mBox.Image;
             }
+            mCurrentImage = mDefaultImage;
         }
 
 		//----------------------------------------------------------------------
         public ControlDescriptionManager(Label label)
         {
             mLabel = label;
+            if (label != null)
+            {
+                mDefaultText = label.Text;
+            }
         }
 
 		//----------------------------------------------------------------------
@@ -128,6 +133,7 @@ namespace Matrox.PowerDesk.UI
                     if (reset)
                     {
                         SetImage(mDefaultImage);
+                        mCurrentImage = mDefaultImage;
                     }
                 }
             }
