@@ -88,6 +88,7 @@ namespace Matrox.PowerDesk.UI
             if (mBox != null)
             {
                 mDefaultImage = mBox.Image;
+                mCurrentImage = mDefaultImage;
             }
         }
         /// --------------------------------------------------------------------
@@ -99,9 +100,12 @@ namespace Matrox.PowerDesk.UI
         /// --------------------------------------------------------------------
         public ControlDescriptionManager(Label label)
         {
-            // No default text is captured here, so mDefaultText stays null until DefaultText is
-            // set, and UpdateUI writes null to the label when nothing is hovered.
+            // The label's current text is captured as the default text.
             mLabel = label;
+            if ( null != label )
+            {
+                mDefaultText = mLabel.Text;
+            }
         }
 
         /// --------------------------------------------------------------------
@@ -214,6 +218,7 @@ namespace Matrox.PowerDesk.UI
                     if ( IsCurrent )
                     {
                         mBox.Image = mDefaultImage;
+                        mCurrentImage = mDefaultImage;
                     }
                 }
             }
