@@ -38,14 +38,21 @@ namespace Matrox.PowerDesk.UI
             Win32Shell.SHGetFileInfo(strPath, 256u, out shinfo,
                (uint)Marshal.SizeOf(shinfo), flags);
 
-            return System.Drawing.Icon.FromHandle(shinfo.hIcon);
+            System.Drawing.Icon icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(shinfo.hIcon).Clone();
+            DestroyIcon(shinfo.hIcon);
+            return icon;
         }
+
+        [DllImport("User32.dll", SetLastError = true)]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         public static System.Drawing.Icon GetSysIcon(int icNo)
         {
             IntPtr icHnd = Win32Shell.ExtractIcon(Win32Kernel.GetModuleHandle(string.Empty), "Shell32.dll", icNo);
 
-            return System.Drawing.Icon.FromHandle(icHnd);
+            System.Drawing.Icon icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(icHnd).Clone();
+            DestroyIcon(icHnd);
+            return icon;
         }
 
     }

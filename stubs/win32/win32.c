@@ -2101,6 +2101,21 @@ EXPORT HANDLE ExtractIcon(HANDLE hInst, const char *lpszExeFileName, int nIconIn
     return plain_icon(32);
 }
 
+/* An icon handle is a libgdiplus bitmap (see plain_icon): destroying it disposes the bitmap. */
+EXPORT BOOL DestroyIcon(HANDLE hIcon)
+{
+    void *gdiplus = dlopen("libgdiplus.so.0", RTLD_NOW | RTLD_NOLOAD);
+    int (*dispose)(void *) = gdiplus ? dlsym(gdiplus, "GdipDisposeImage") : NULL;
+    if (gdiplus != NULL)
+        dlclose(gdiplus);
+    if (hIcon == NULL || dispose == NULL || dispose(hIcon) != 0)
+    {
+        pd_set_last_error(ERROR_INVALID_HANDLE);
+        return FALSE;
+    }
+    return TRUE;
+}
+
 static int sShellNotifications;
 
 EXPORT void SHChangeNotify(int wEventId, unsigned int uFlags, const void *dwItem1, const void *dwItem2)
