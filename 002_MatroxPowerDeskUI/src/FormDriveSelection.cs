@@ -247,9 +247,11 @@ namespace Matrox.PowerDesk.UI
 				}
 
 				this.mDriveList.Clear();
+				this.CheckedListBoxDrives.Items.Clear();
 
 				foreach (string originalName in Directory.GetLogicalDrives())
 				{
+					ManagementObject	managementObject	= null;
 					try
 					{
 						// Builds a WMI object path from the first two characters of the root, so
@@ -258,7 +260,7 @@ namespace Matrox.PowerDesk.UI
 						tmpName += originalName.Substring(0, 2);
 						tmpName += @"""";
 
-						ManagementObject	managementObject	= new ManagementObject(tmpName);
+						managementObject	= new ManagementObject(tmpName);
 						// Get loads the instance's properties and throws if no matching instance
 						// exists, which lands in the catch below.
 						managementObject.Get();
@@ -295,6 +297,11 @@ namespace Matrox.PowerDesk.UI
 						// A failure for one drive is swallowed, so that drive is simply left out
 						// and the loop goes on to the next.
 						exception.ToString();
+					}
+					finally
+					{
+						if (managementObject != null)
+							managementObject.Dispose();
 					}
 				}
 			}
