@@ -55,7 +55,8 @@ namespace Matrox.PowerDesk.Tests
                 ListView list = Ui.Control<ListView>( form, "ListViewHotkeys" );
                 list.Items.AddRange( (ListViewItem[])Ui.Call( form, "BuildListViewItems", new[] { pivot.Items[0] }, pivot, 0 ) );
                 HotKeyControl editor = Ui.Field<HotKeyControl>( form, "mHotkeyControl" );
-                Ui.SetField( form, "mEditedItem", list.Items[0] );
+                // row 0 is the title row, which stays when no plug-in lists items
+                Ui.SetField( form, "mEditedItem", list.Items[1] );
                 Ui.Call( editor, "OnKeyDown", new KeyEventArgs( Keys.Control | Keys.Alt | Keys.D ) );
                 Ui.Call( editor, "OnKeyUp", new KeyEventArgs( Keys.D ) );
                 Ui.Call( form, "HotkeyControl_Leave", editor, EventArgs.Empty );

@@ -159,7 +159,8 @@ namespace Matrox.PowerDesk.Tests
                 ListView list = Ui.Control<ListView>( form, "ListViewHotkeys" );
                 list.Items.AddRange( (ListViewItem[])Ui.Call( form, "BuildListViewItems", pivot.Items, pivot, 0 ) );
                 HotKeyControl editor = Ui.Field<HotKeyControl>( form, "mHotkeyControl" );
-                foreach ( int row in new[] { 0, 1 } )
+                // row 0 is the title row, which stays when no plug-in lists items
+                foreach ( int row in new[] { 1, 2 } )
                 {
                     Ui.SetField( form, "mEditedItem", list.Items[row] );
                     editor.Hotkey = new KeyEventArgs( Keys.Control | Keys.Alt | Keys.P );

@@ -447,7 +447,7 @@ namespace Matrox.PowerDesk.UI
                     }
                 }
                 // remove last separator
-                if (ListViewHotkeys.Items.Count != 0)
+                if (ListViewHotkeys.Items.Count > 1)
                 {
                     ListViewHotkeys.Items.RemoveAt(ListViewHotkeys.Items.Count - 1);
                 }
@@ -963,6 +963,7 @@ namespace Matrox.PowerDesk.UI
             if (!mCloseHandled)
             {
                 ImageLinkCancel_Click(this, new EventArgs());
+                e.Cancel = !mCloseHandled;
             }
         }
 
@@ -1065,7 +1066,7 @@ namespace Matrox.PowerDesk.UI
 
             ItemInformation itemInfo;
             // A valid key replaces the row's hotkey and text. An invalid one restores the hotkey
-            // that was loaded, and the cell text is left unchanged.
+            // that was loaded, and the cell text shows that hotkey again.
             if (ctrl.ValidKey)
             {
                 // set hotkey info
@@ -1088,6 +1089,7 @@ namespace Matrox.PowerDesk.UI
                 // restore hotkey
                 itemInfo = (ItemInformation)mEditedItem.Tag;
                 itemInfo.hotkey = itemInfo.savedHotkey;
+                mEditedItem.SubItems[1].Text = mHotkeyControl.GetHotkeyString(new KeyEventArgs((Keys)(itemInfo.hotkey.modifiers | itemInfo.hotkey.virtualKey)));
             }
 
             // resume hotkeys processing
@@ -1195,7 +1197,7 @@ namespace Matrox.PowerDesk.UI
             switch (answer)
             {
                 // Cancel in the prompt keeps the dialog open. If this was reached from Closing,
-                // that close still proceeds, because e.Cancel is not set.
+                // that close is cancelled there, because mCloseHandled stays false.
                 case DialogResultEx.Cancel:
                     ListViewHotkeys.Focus();
                     break;
