@@ -333,7 +333,7 @@ namespace Matrox.PowerDesk.UI
                 }
 
                 //remove the last empty entry to fix UI considerations
-                if (ListViewHotkeys.Items.Count != 0)
+                if (ListViewHotkeys.Items.Count > 1)
                 {
                     // Drops the final row, which is the blank separator after the last group when
                     // any group was added.
@@ -858,6 +858,7 @@ namespace Matrox.PowerDesk.UI
             if (!mCloseHandled)
             {
                 ImageLinkCancel_Click(this, new EventArgs());
+                e.Cancel = !mCloseHandled;
             }
         }
 
@@ -952,7 +953,7 @@ namespace Matrox.PowerDesk.UI
         /// Commits a valid recorded key to the edited row: the Modifiers bits become
         /// HotkeyInfo.modifiers and KeyValue becomes virtualKey, then conflicts are recomputed and
         /// the cell text is copied from the editor. An invalid key restores the loaded hotkey
-        /// instead and leaves the cell text as it was.
+        /// instead and shows it again in the cell.
         /// </summary>
         private void HotkeyControl_Leave(object sender, EventArgs e)
         {
@@ -976,6 +977,7 @@ namespace Matrox.PowerDesk.UI
             {
                 ItemInformation itemInfo = (ItemInformation)mEditedItem.Tag;
                 itemInfo.hotkey = itemInfo.savedHotkey;
+                mEditedItem.SubItems[1].Text = mHotkeyControl.GetHotkeyString(new KeyEventArgs((Keys)(itemInfo.hotkey.modifiers | itemInfo.hotkey.virtualKey)));
             }
             mManager.Resume();
             mHotkeyControl.Hide();
@@ -1029,10 +1031,9 @@ namespace Matrox.PowerDesk.UI
 
             if (result == DialogResultEx.No)
             {
+                mCloseHandled = true;
                 Close();
             }
-
-            mCloseHandled = true;
         }
 
         /// <summary>
@@ -1064,10 +1065,9 @@ namespace Matrox.PowerDesk.UI
                 {
                     SaveHotKeys();
                 }
+                mCloseHandled = true;
                 Close();
             }
-
-            mCloseHandled = true;
         }
         #endregion
 
