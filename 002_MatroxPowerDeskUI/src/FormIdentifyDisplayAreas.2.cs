@@ -44,6 +44,12 @@ namespace Matrox.PowerDesk.UI
                 {
                     components.Dispose();
                 }
+
+                if (mBackupBitmap != null)
+                {
+                    mBackupBitmap.Dispose();
+                    mBackupBitmap = null;
+                }
             }
             base.Dispose( disposing );
         }
