@@ -30,6 +30,7 @@ namespace Matrox.PowerDesk.UI
 		private SolleNix.ImageLink ImageLinkOK;
 		private System.Windows.Forms.ListBox ListBoxMergeOutputsLayout;
 		private bool mDisplayMoreDetails = false;
+		private bool mMoreDetailsAdded = false;
 		private System.ComponentModel.Container components = null;
 
 		public FormMergeOutputsLayout(Matrox.PowerDesk.Devices.IPowerDeskCompatibleDisplay pdDisplay, Matrox.PowerDesk.Devices.Util.UserFriendlyOutputIndexTranslator indexTranslator)
@@ -262,6 +263,7 @@ namespace Matrox.PowerDesk.UI
 			// Each permutation comes back as an Array of chars that is joined into one string. For
 			// example, three letters give 3! = 6 list items. The list box is Sorted, so they are
 			// shown in alphabetical order, not the order they were generated.
+			this.ListBoxMergeOutputsLayout.Items.Clear();
 			Combinatorial.Permutations p = new Combinatorial.Permutations(strExistingLetterCombo.GetEnumerator());
 			while (p.MoveNext()) 
 			{
@@ -273,9 +275,12 @@ namespace Matrox.PowerDesk.UI
 				}
 				this.ListBoxMergeOutputsLayout.Items.Add(str);
 			}
-			// The extra text is appended to the label on each call, not set once.
-			if (mDisplayMoreDetails)
+			// The extra text is appended to the label once, not on each call.
+			if (mDisplayMoreDetails && !mMoreDetailsAdded)
+			{
 				this.LabelMergeOutputsLayoutDescription.Text = this.LabelMergeOutputsLayoutDescription.Text + StaticManagers.StringManager.GetString("FormMergeOutputsLayout.Description.MoreDetails");
+				mMoreDetailsAdded = true;
+			}
 			UpdateAllControls();
 		}
 
