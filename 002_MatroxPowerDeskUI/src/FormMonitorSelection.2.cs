@@ -266,14 +266,20 @@ namespace Matrox.PowerDesk.UI
 
         /// <summary>
         /// A new DeviceViewManager is created every time the form becomes visible. A form shown
-        /// more than once builds a new view and event hookup on each showing, and Dispose only
-        /// unhooks the latest one.
+        /// more than once builds a new view and event hookup on each showing, after the previous
+        /// view is unhooked and disposed.
         /// </summary>
         private void FormMonitorSelection_VisibleChanged(object sender, EventArgs e)
         {
             // Create the device view only when the form is visible.
             if (this.Visible)
             {
+                if (mView != null)
+                {
+                    mView.AttachedOutputClicked -= new DeviceViewManager.AttachedOutputClickHandler(FormMonitorSelection_AttachedOutputClicked);
+                    mView.DisplayClicked -= new DeviceViewManager.DisplayClickHandler(FormMonitorSelection_AttachedDisplayClicked);
+                    mView.Dispose();
+                }
                 mView = new DeviceViewManager(PanelDeviceView, DeviceViewDesktopComponentsToShow.ShowOutputs);
 
                 mView.AttachedOutputClicked += new DeviceViewManager.AttachedOutputClickHandler(FormMonitorSelection_AttachedOutputClicked);
