@@ -468,6 +468,12 @@ namespace Matrox.PowerDesk.UI
 		{
 			if (Visible)
 			{
+				if (mView != null)
+				{
+					mView.AttachedOutputClicked -= new DeviceViewManager.AttachedOutputClickHandler(FormMonitorSelection_AttachedOutputClicked);
+					mView.DisplayClicked -= new DeviceViewManager.DisplayClickHandler(FormMonitorSelection_AttachedDisplayClicked);
+					mView.Dispose();
+				}
 				// The view shows monitors only, and only desktop components can be selected.
 				mView = new DeviceViewManager(PanelDeviceView, DeviceViewDesktopComponentsToShow.Monitors);
 				mView.AttachedOutputClicked += new DeviceViewManager.AttachedOutputClickHandler(FormMonitorSelection_AttachedOutputClicked);
