@@ -51,6 +51,16 @@ namespace Matrox.PowerDesk.UI
 					mDisplaySettings.DisplaySettingsChanged -= new DisplaySettingsChangeHandler(DisplaySettingsChanged);
 				}
 
+				if (mZoomInstance != null)
+				{
+					mZoomInstance.ZoomChanged -= new FeatureChangeHandler(this.FeatureChanged);
+				}
+
+				if (mDVDMaxInstance != null)
+				{
+					mDVDMaxInstance.DVDMaxChanged -= new FeatureChangeHandler(this.FeatureChanged);
+				}
+
                 CustomSystemEvents.DisplayChanged -= new System.EventHandler(DisplayChanged);
                 Microsoft.Win32.SystemEvents.UserPreferenceChanged -= new Microsoft.Win32.UserPreferenceChangedEventHandler(UserPreferenceChangedHandler);
 			}
