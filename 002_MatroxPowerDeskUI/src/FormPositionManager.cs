@@ -183,7 +183,7 @@ namespace Matrox.PowerDesk.UI
         {
             try
             {
-                mState = mForm.WindowState;
+                mState = (mForm.WindowState == FormWindowState.Minimized) ? FormWindowState.Normal : mForm.WindowState;
                 if (mForm.WindowState == FormWindowState.Normal)
                 {
                     mFormBounds = mForm.DesktopBounds;
