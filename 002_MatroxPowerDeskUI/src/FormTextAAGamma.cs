@@ -196,13 +196,14 @@ namespace Matrox.PowerDesk.UI
             myHFont = PanelSample.Font.ToHfont();
 
             // SaveDC/RestoreDC puts the previous font back into the DC. The HFONT from ToHfont is
-            // selected here but never deleted.
+            // selected here and deleted once it is out of the DC.
             Win32Gdi.SaveDC(hdcGraphics);
             Win32Gdi.SelectObject(hdcGraphics, myHFont);
 
             Win32Gdi.DrawText(hdcGraphics, "PowerDesk-HF", -1, ref rect, Win32Gdi.DT_FLAGS.SINGLELINE | Win32Gdi.DT_FLAGS.VCENTER | Win32Gdi.DT_FLAGS.CENTER);
 
             Win32Gdi.RestoreDC(hdcGraphics, -1);
+            Win32Gdi.DeleteObject(myHFont);
             
             g.ReleaseHdc(hdcGraphics);
         }
