@@ -75,6 +75,7 @@ namespace Matrox.PowerDesk.UI
 				if (Applier.Working)
 				{
 					// The Applier is currently working. Subscribe to the Done event (will be called later)
+					Applier.Done -= new ApplierEventHandler(ApplierDoneHandler);
 					Applier.Done += new ApplierEventHandler(ApplierDoneHandler);
 				}
 				else
@@ -315,14 +316,18 @@ namespace Matrox.PowerDesk.UI
 				// mForm is set before the modal call so that, while the dialog is open,
 				// ShouldDisplayIdentifyDisplayAreasWindow refuses new windows and
 				// DisplayChangedHandler can dispose this one.
-				mForm = new FormIdentifyDisplayAreas(pdDisplay);
-				mForm.DisplayMoreDetails = true;
-				mForm.ShowDialog();
+				FormIdentifyDisplayAreas form = new FormIdentifyDisplayAreas(pdDisplay);
+				mForm = form;
+				form.DisplayMoreDetails = true;
+				form.ShowDialog();
 
 				// ShowDialog returns only after the window closes, and clearing mForm then lets
 				// the next display or the next change open a window.
-				mForm.Dispose();
-				mForm  = null;
+				form.Dispose();
+				if (mForm == form)
+				{
+					mForm  = null;
+				}
 			}
 			catch (Exception exception)
 			{
