@@ -636,8 +636,8 @@ namespace Matrox.PowerDesk.UI
                 IAdapter adapter = value as IAdapter;
                 if (!PowerDeskCompatibleAdapter.IsCompatible(adapter))
                 {
-                    throw new ArgumentException("InitialDevice",
-                        "The type of the device is not compatible with the type intended");
+                    throw new ArgumentException(
+                        "The type of the device is not compatible with the type intended", "InitialDevice");
                 }
 
                 mAdapter = PowerDeskCompatibleAdapter.FromAdapter(adapter);
@@ -715,15 +715,25 @@ namespace Matrox.PowerDesk.UI
                 // marked finished below.
                 string message = StaticManagers.StringManager.GetString("PanelApplicationScan.ScanError.Msg");
                 string caption = StaticManagers.StringManager.GetString("PanelApplicationScan.ScanError.Caption");
-                MessageBoxEx.ShowOwnedWithDetails(
-                    this,
-                    message,
-                    e.Message,
-					caption,
-                    MessageBoxExButtons.OK,
-                    MessageBoxIcon.Error);
+                this.Invoke(new ScanErrorHandler(ScanErrorSafe), new object[] { message, e.Message, caption });
             }
             ScanEnded();
+        }
+
+        delegate void ScanErrorHandler(string message, string details, string caption);
+
+        /// <summary>
+        /// Shows the scan error on the UI thread.
+        /// </summary>
+        private void ScanErrorSafe(string message, string details, string caption)
+        {
+            MessageBoxEx.ShowOwnedWithDetails(
+                this,
+                message,
+                details,
+                caption,
+                MessageBoxExButtons.OK,
+                MessageBoxIcon.Error);
         }
 
         /// <summary>
@@ -752,7 +762,7 @@ namespace Matrox.PowerDesk.UI
 
                             if (mPresetsDB.GetApplication(presetName).ProductName.Trim() != "")
                             {
-                                if (mPresetsDB.GetApplication(presetName).ProductName.Trim() != fileVersion.ProductName.Trim())
+                                if (mPresetsDB.GetApplication(presetName).ProductName.Trim() != (fileVersion.ProductName == null ? "" : fileVersion.ProductName).Trim())
                                 {
                                     isValid = false;
                                 }
@@ -766,14 +776,14 @@ namespace Matrox.PowerDesk.UI
                                     // version.
                                     string ApplicationVersion = mPresetsDB.GetApplication(presetName).Version.Trim().Trim(new Char[] { '*' });
 
-                                    if (!fileVersion.FileVersion.Trim().StartsWith(ApplicationVersion))
+                                    if (!(fileVersion.FileVersion == null ? "" : fileVersion.FileVersion).Trim().StartsWith(ApplicationVersion))
                                     {
                                         isValid = false;
                                     }
                                 }
                                 else
                                 {
-                                    if (mPresetsDB.GetApplication(presetName).Version.Trim() != fileVersion.FileVersion.Trim())
+                                    if (mPresetsDB.GetApplication(presetName).Version.Trim() != (fileVersion.FileVersion == null ? "" : fileVersion.FileVersion).Trim())
                                     {
                                         isValid = false;
                                     }
@@ -1113,6 +1123,7 @@ namespace Matrox.PowerDesk.UI
                         ImageLinkScan.Text = StaticManagers.StringManager.GetString("PanelApplicationScan.Scan.Pause");
                         ImageLinkOk.Enabled = false;
                     }
+                    formDriveSelection.Dispose();
                     break;
             }
         }
