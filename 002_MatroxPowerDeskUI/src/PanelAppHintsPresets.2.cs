@@ -231,7 +231,7 @@ namespace Matrox.PowerDesk.UI
 				// this must be set before the page is shown.
 				if( !PowerDeskCompatibleAdapter.IsCompatible( adapter ) )
 				{
-					throw new ArgumentException( "InitialDevice", "The type of the device is not compatible with the type intended" );
+					throw new ArgumentException( "The type of the device is not compatible with the type intended", "InitialDevice" );
 				}
 				mAdapter = PowerDeskCompatibleAdapter.FromAdapter( adapter );
 			}
@@ -356,9 +356,17 @@ namespace Matrox.PowerDesk.UI
 			}
 			// The list is sorted, so this picks the alphabetically first name of the chosen type
 			// and gives OK and the summary a listed preset.
-			ListBoxPresets.SelectedIndex = 0;
+			ImageLinkOK.Enabled = ListBoxPresets.Items.Count > 0;
+			if( ListBoxPresets.Items.Count > 0 )
+			{
+				ListBoxPresets.SelectedIndex = 0;
 
-			UpdateSummary();
+				UpdateSummary();
+			}
+			else
+			{
+				RichTextBoxSummary.Clear();
+			}
 		}
 
 		private void UpdateSummary()
@@ -387,7 +395,7 @@ namespace Matrox.PowerDesk.UI
 			// there is an issue with RichTextBoxes where the scrollbars
 			// wont go away just by calling Refresh(), resetting the text
 			// makes them update
-			RichTextBoxSummary.Text = RichTextBoxSummary.Text;
+			RichTextBoxSummary.Rtf = RichTextBoxSummary.Rtf;
 		}
 	}
 }
