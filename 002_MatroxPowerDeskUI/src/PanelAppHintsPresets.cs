@@ -373,7 +373,7 @@ namespace Matrox.PowerDesk.UI
 				// previous value.
 				if(!PowerDeskCompatibleAdapter.IsCompatible(adapter))
 				{
-					throw new System.ArgumentException("InitialDevice","The type of the device is not compatible with the type intended");
+					throw new System.ArgumentException("The type of the device is not compatible with the type intended","InitialDevice");
 				}
 				this.mAdapter = PowerDeskCompatibleAdapter.FromAdapter(adapter);
 			}
@@ -464,7 +464,8 @@ namespace Matrox.PowerDesk.UI
 		}
 		private void ImageLinkOK_Click(object sender, System.EventArgs e)
 		{
-			// Relies on a selected name, which UpdateListOfPresets always sets to the first entry.
+			// Relies on a selected name, which UpdateListOfPresets sets to the first entry and
+			// disables OK when there is none.
 			ApplicationSettings settingsModifed = mDB.GetApplication((string)ListBoxPresets.SelectedItem);
 			mSettingsToModify.Update(settingsModifed);
 			ClosePanel();
@@ -495,10 +496,18 @@ namespace Matrox.PowerDesk.UI
 			}
 			// Because the list is Sorted, index 0 is the alphabetically first matching preset.
 			// Setting it raises SelectedIndexChanged, which already updates the summary, and the
-			// next line updates it again. If no preset matches the type, the list is empty and
-			// this assignment throws.
-			ListBoxPresets.SelectedIndex = 0;
-			UpdateSummary();
+			// next line updates it again. If no preset matches the type, the list is empty, the
+			// summary is cleared and OK is disabled.
+			if(ListBoxPresets.Items.Count > 0)
+			{
+				ListBoxPresets.SelectedIndex = 0;
+				UpdateSummary();
+			}
+			else
+			{
+				RichTextBoxSummary.Clear();
+			}
+			ImageLinkOK.Enabled = ListBoxPresets.Items.Count > 0;
 		}
 		private void UpdateSummary()
 		{
@@ -521,7 +530,7 @@ namespace Matrox.PowerDesk.UI
 		private void RichTextBoxSummary_SizeChanged(object sender, System.EventArgs e)
 		{
 			//Force the summary text to lay itself out again.
-			RichTextBoxSummary.Text = RichTextBoxSummary.Text;
+			RichTextBoxSummary.Rtf = RichTextBoxSummary.Rtf;
 		}
 
 	}
