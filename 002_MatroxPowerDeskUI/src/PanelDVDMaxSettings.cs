@@ -129,7 +129,7 @@ namespace Matrox.PowerDesk.UI
 
 				if ( !PowerDeskCompatibleAdapter.IsCompatible( testedValue ) )
 				{
-					throw new ArgumentException( "InitialDevice", "The type of the device is not compatible with the type intended" );
+					throw new ArgumentException( "The type of the device is not compatible with the type intended", "InitialDevice" );
 				}
 
 				IAdapter previouslyInitialAdapter = mAdapter;
