@@ -248,6 +248,7 @@ namespace Matrox.PowerDesk.UI
                 }
 
                 mDisplayLayoutList.Clear();
+                mInitialState.Clear();
                 foreach( IAttachedDisplay lCurrDevice in lSelectableDeviceItemsList )
                 {
                     mDisplayLayoutList.Add( new DisplayLayout( lCurrDevice ) );
@@ -262,8 +263,9 @@ namespace Matrox.PowerDesk.UI
 
                 lResult = true;
             }
-            catch
+            catch( Exception lException )
             {
+                Log.WriteException( lException );
                 lResult = false;
             }
 
@@ -297,7 +299,7 @@ namespace Matrox.PowerDesk.UI
                 // ArgumentException is thrown only when no layout has ever been selected.
                 if( mSelectedDisplay == null )
                 {
-                    throw new ArgumentException( "SelectedDevice", "The type of the device is not compatible with the type intended" );
+                    throw new ArgumentException( "The type of the device is not compatible with the type intended", "SelectedDevice" );
                 }
 
                 UpdateControls();
@@ -580,6 +582,7 @@ namespace Matrox.PowerDesk.UI
             if( lAutoSettings != null )
             {
                 lCount += lAutoSettings.ValueCount;
+                lAutoSettings.Close();
             }
 
             if( lCount == 0 )
@@ -588,6 +591,7 @@ namespace Matrox.PowerDesk.UI
                 if( lAutoSettings != null )
                 {
                     lCount += lAutoSettings.ValueCount;
+                    lAutoSettings.Close();
                 }
             }
 
