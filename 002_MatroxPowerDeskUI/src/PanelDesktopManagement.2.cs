@@ -567,6 +567,7 @@ namespace Matrox.PowerDesk.UI
             }
             catch (DriverStateInvalidException exception)
             {
+                mInternalUpdate = false;
                 Log.WriteException(exception);
             }
         }
@@ -648,9 +649,8 @@ namespace Matrox.PowerDesk.UI
             // max view selection below, because the selected index is found by searching the
             // freshly built items.
             UpdateMaxViewComboBox();
-            // Setting SelectedIndex raises the combo handler, which writes to the registry; here
-            // it is not suppressed by the flag, so this load can save the open-program display and
-            // output.
+            // Setting SelectedIndex raises the combo handler; the flag keeps it from writing the
+            // open-program display and output to the registry.
             ComboBoxOpenProgram.SelectedIndex = GetOpenProgramSelectedIndexFromHookMgrOpenProgramIndex();
 
             // Maximize window in monitor feature
@@ -1375,6 +1375,8 @@ namespace Matrox.PowerDesk.UI
         {
             // Checking saves to both user and machine; clearing goes back to current user only.
             // Every feature is saved afterwards so the chosen location takes effect at once.
+            if (mInternalUpdate)
+                return;
             if (CheckBox_ForceToAllUsers.Checked)
             {
                 HookManager.SaveLocationSwitchMode = HookMgr.SaveLocationSwitch.LocalMachineAndCurrentUser;
@@ -1407,11 +1409,12 @@ namespace Matrox.PowerDesk.UI
 
 
         /// <summary>
-        /// Unlike the other handlers this one ignores the internal update flag, so it also saves
-        /// whenever the page is filled.
+        /// Like the other handlers this one does not save while the page is being filled.
         /// </summary>
         private void ComboBoxOpenProgram_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (mInternalUpdate)
+                return;
             ComboBoxItem comboItem = ComboBoxOpenProgram.SelectedItem as ComboBoxItem;
 
             HookManager.OpenApplicationOnDisplayFeature.Display = comboItem.DisplayIndex;
