@@ -222,7 +222,12 @@ namespace Matrox.PowerDesk.UI
 
             // A fresh image list is created on every rebuild, so icon positions match the new
             // items only.
+            ImageList oldImageList = ListViewExcludedPrograms.SmallImageList;
             ListViewExcludedPrograms.SmallImageList = new ImageList();
+            if (oldImageList != null)
+            {
+                oldImageList.Dispose();
+            }
 
             foreach (ApplicationExclusionData app in appList)
             {
@@ -444,7 +449,7 @@ namespace Matrox.PowerDesk.UI
         private void RichTextBoxDescription_SizeChanged(object sender, EventArgs e)
         {
             // This code for word wrapping
-            RichTextBoxDescription.Text = RichTextBoxDescription.Text;
+            RichTextBoxDescription.Rtf = RichTextBoxDescription.Rtf;
         }
 
         private void RichTextBoxDescription_StyleChanged(object sender, EventArgs e)
