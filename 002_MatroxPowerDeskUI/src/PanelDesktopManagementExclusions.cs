@@ -515,13 +515,17 @@ namespace Matrox.PowerDesk.UI
 
 			this.ListViewExcludedPrograms.BeginUpdate();
 
-			this.ListViewExcludedPrograms.Clear();
+			this.ListViewExcludedPrograms.Items.Clear();
 
 			ArrayList	itemArray = new ArrayList();
 
 			// A new image list is built on each refresh, so image indexes always start at 0 and
 			// line up with the items added below.
+			ImageList oldImageList = this.ListViewExcludedPrograms.SmallImageList;
 			this.ListViewExcludedPrograms.SmallImageList = new ImageList();
+			if ( oldImageList != null ){
+				oldImageList.Dispose();
+			}
 			
 			foreach ( Matrox.PowerDesk.Hooks.ApplicationExclusionData item in coll )
 			{
@@ -534,6 +538,7 @@ namespace Matrox.PowerDesk.UI
 				// list sorts items by name.
 				System.Drawing.Icon icon = Matrox.PowerDesk.UI.ExtractIconUtil.GetIcon( item.mPath, true /*coult fail*/ );
 				this.ListViewExcludedPrograms.SmallImageList.Images.Add( icon );
+				icon.Dispose();
 				toAdd.ImageIndex = this.ListViewExcludedPrograms.SmallImageList.Images.Count - 1;
 				
 				itemArray.Add( toAdd );
@@ -718,7 +723,7 @@ namespace Matrox.PowerDesk.UI
 
 
 		private void RichTextBoxDescription_SizeChanged(object sender, System.EventArgs e) {
-			this.RichTextBoxDescription.Text = this.RichTextBoxDescription.Text;
+			this.RichTextBoxDescription.Rtf = this.RichTextBoxDescription.Rtf;
 		}
 
 		private void RichTextBoxDescription_StyleChanged(object sender, System.EventArgs e)
