@@ -388,14 +388,15 @@ namespace Matrox.PowerDesk.UI
                     // Reinitialized everytime the initial device fromthe driver manager is different than the current device.
                     ((IPowerDeskPage)this).UnregisterEventsWhenBecomeNotVisible();
 
+                    // Deactivates the adjuster still held for the previous output before
+                    // fetching the one for the new output.
+                    DisableFeatureAdjust();
+                    mFeaturesAdjust = null;
+
                     mFeaturesAdjustSupported = FeaturesAdjust.IsSupported(mAdapter);
 
                     if (mFeaturesAdjustSupported)
                     {
-                        // Deactivates the adjuster still held for the previous output before
-                        // fetching the one for the new output.
-                        DisableFeatureAdjust();
-
                         mFeaturesAdjust = FeaturesAdjusterSingleton.GetInstance(mAdapter, mFeatureDestinationOutput);
                         ((IPowerDeskPage)this).RegisterEventsWhenBecomeVisible();
                     }
@@ -763,6 +764,11 @@ namespace Matrox.PowerDesk.UI
                     // The "show all" choice is a per-user setting, read with a default of false.
                     // It is saved in CheckBoxShowAllModes_CheckedChanged.
                     CheckBoxShowAllModes.Checked = (bool)((ISettingsReader)UserSettings.SettingsEditor).GetSetting("FeaturesAdjust.ShowAllModes", false);
+                    if (PanelAvailablesModes.Visible)
+                    {
+                        InitListBoxModes();
+                        mInternalUpdate = true;
+                    }
                 }
 
                 if (PanelModesInfo.Visible)
@@ -812,8 +818,9 @@ namespace Matrox.PowerDesk.UI
         /// </summary>
         private void UpdateApplyState()
         {
-            DisplayModeEx currentSelectedModeEx = ((LocalizableDisplayModeEx)ListBoxAvailableModes.SelectedItem).Mode;
-            bool modeIsChanged = !mListBoxSelectedMode.Equals(currentSelectedModeEx);
+            LocalizableDisplayModeEx currentSelected = ListBoxAvailableModes.SelectedItem as LocalizableDisplayModeEx;
+            DisplayModeEx currentSelectedModeEx = currentSelected != null ? currentSelected.Mode : default(DisplayModeEx);
+            bool modeIsChanged = !object.Equals(mListBoxSelectedMode, currentSelectedModeEx);
 
             ImageLinkApply.Enabled = (mRadioButtonUseFixedResolution != RadioButtonUseFixedResolution.Checked) ||
                                      (mRadioButtonBestMatch != RadioButtonBestMatch.Checked) ||
@@ -885,7 +892,8 @@ namespace Matrox.PowerDesk.UI
         {
             mRadioButtonUseFixedResolution = RadioButtonUseFixedResolution.Checked;
             mRadioButtonBestMatch = RadioButtonBestMatch.Checked;
-            mListBoxSelectedMode = ((LocalizableDisplayModeEx)ListBoxAvailableModes.SelectedItem).Mode;
+            LocalizableDisplayModeEx selected = ListBoxAvailableModes.SelectedItem as LocalizableDisplayModeEx;
+            mListBoxSelectedMode = selected != null ? selected.Mode : default(DisplayModeEx);
         }
 
         /// <summary>
