@@ -220,7 +220,7 @@ namespace Matrox.PowerDesk.UI
                 mFeatureDestinationOutput = value as IOutput;
 
                 bool deviceChanged = false;
-                if (!this.mFeatureDestinationOutput.Equals(savedFeatureDestinationOutput))
+                if (!object.Equals(this.mFeatureDestinationOutput, savedFeatureDestinationOutput))
                 {
                     deviceChanged = true;
                 }
@@ -239,11 +239,12 @@ namespace Matrox.PowerDesk.UI
                     // DisableFeatureAdjust both still act on the previous adjuster, because the
                     // new one is fetched only afterwards, so the old one is left inactive and no
                     // longer observed.
+                    this.DisableFeatureAdjust();
+                    mFeaturesAdjust = null;
+
                     mFeaturesAdjustSupported = FeaturesAdjust.IsSupported(mAdapter);
                     if (mFeaturesAdjustSupported)
                     {
-                        this.DisableFeatureAdjust();
-
                         // Get the new FeatureAdjuster.
                         mFeaturesAdjust = FeaturesAdjusterSingleton.GetInstance(mAdapter, mFeatureDestinationOutput);
 
@@ -1168,6 +1169,11 @@ namespace Matrox.PowerDesk.UI
                 {
                     this.CheckBoxShowAllModes.Checked = 
                         (bool)UserSettings.SettingsEditor.GetSetting("FeaturesAdjust.ShowAllModes", false);
+                    if (this.PanelAvailablesModes.Visible)
+                    {
+                        InitListBoxModes();
+                        mInternalUpdate = true;
+                    }
                 }
 
                 // Update Panel : Modes Info / Description
@@ -1222,11 +1228,11 @@ namespace Matrox.PowerDesk.UI
         /// </summary>
         private void UpdateApplyState()
         {
-            DisplayModeEx selectedMode =
-                ((LocalizableDisplayModeEx)this.ListBoxAvailableModes.SelectedItem).Mode;
+            LocalizableDisplayModeEx selectedItem =
+                this.ListBoxAvailableModes.SelectedItem as LocalizableDisplayModeEx;
 
             bool modeHasChange =
-                !(mListBoxSelectedMode.Equals(selectedMode));
+                selectedItem != null && !object.Equals(mListBoxSelectedMode, selectedItem.Mode);
 
             ImageLinkApply.Enabled =
                 ! ((mRadioButtonUseFixedResolution == RadioButtonUseFixedResolution.Checked) &&
@@ -1327,8 +1333,12 @@ namespace Matrox.PowerDesk.UI
         {
             mRadioButtonUseFixedResolution = RadioButtonUseFixedResolution.Checked;
             mRadioButtonBestMatch = RadioButtonBestMatch.Checked;
-            mListBoxSelectedMode =
-                ((LocalizableDisplayModeEx)this.ListBoxAvailableModes.SelectedItem).Mode;
+            LocalizableDisplayModeEx selectedItem =
+                this.ListBoxAvailableModes.SelectedItem as LocalizableDisplayModeEx;
+            if (selectedItem != null)
+            {
+                mListBoxSelectedMode = selectedItem.Mode;
+            }
         }
 
         /// <summary>
