@@ -118,7 +118,7 @@ namespace Matrox.PowerDesk.UI
 				
 				if(!PowerDeskCompatibleAdapter.IsCompatible(tempAdapter))
 				{
-					throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 				}
 
 				IAdapter pastAdapter = mAdapter;
@@ -238,8 +238,9 @@ namespace Matrox.PowerDesk.UI
 				mSelectableItems = new ArrayList(selectableDevices);
 
 				returnValue = true;
-			}catch
+			}catch (Exception excpt)
 			{
+				Log.WriteException(excpt);
 				returnValue = false;
 			}
 
@@ -269,7 +270,7 @@ namespace Matrox.PowerDesk.UI
 				if	((attachedDisplay == null) ||
 						!PowerDeskCompatibleDisplay.IsCompatible(attachedDisplay) )
 				{
-					throw new ArgumentException("SelectedDevice", "The type of the device is not compatible with the type intended");		
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "SelectedDevice");		
 				}
 
 				IPowerDeskCompatibleDisplay pastSelectedDisplay = mSelectedDisplay;
