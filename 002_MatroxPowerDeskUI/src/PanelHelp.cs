@@ -78,7 +78,7 @@ namespace Matrox.PowerDesk.UI
                 // in place.
                 IAdapter adapter = value as IAdapter;
                 if (PowerDeskCompatibleAdapter.IsCompatible(adapter) == false)
-                    throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+                    throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 
                 // Kept so that assigning an equal adapter again does not rebuild the launcher or
                 // refresh the links.
