@@ -153,8 +153,9 @@ namespace Matrox.PowerDesk.UI
 
 				result = true;
 			}
-			catch
+			catch (Exception e)
 			{
+				Log.WriteException(e);
 				result = false;
 			}
 
@@ -177,12 +178,12 @@ namespace Matrox.PowerDesk.UI
 		{
 			set
 			{
-				mSelectedDevice = value;
-
-				if (mSelectedDevice == null)
+				if (value == null)
 				{
-					throw new ArgumentException("SelectedDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentNullException("value", "The selected device cannot be null.");
 				}
+
+				mSelectedDevice = value;
 
 				// While the page is hidden, only the selection is stored.
 				// PanelInformation_VisibleChanged rebuilds the list the next time the page is
