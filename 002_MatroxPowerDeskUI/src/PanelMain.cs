@@ -144,9 +144,11 @@ namespace Matrox.PowerDesk.UI
 				}
 				return true;
 			}
-			catch
+			catch (Exception e)
 			{
-				// Any exception gives false, and the lists may already be partly filled.
+				// Any exception is logged and gives false, and the lists may already be partly
+				// filled.
+				Log.WriteException(e);
 				return false;
 			}
 		}
@@ -170,7 +172,7 @@ namespace Matrox.PowerDesk.UI
 
 				if (!PowerDeskCompatibleAdapter.IsCompatible(a))
 				{
-					throw new ArgumentException("SelectedDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "SelectedDevice");
 				}
 
 				// The compatible wrapper returned by FromAdapter is stored, not the object that
