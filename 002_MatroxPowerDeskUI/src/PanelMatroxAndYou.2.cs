@@ -103,7 +103,7 @@ namespace Matrox.PowerDesk.UI
         IAdapter other = value as IAdapter;
         if ( !PowerDeskCompatibleAdapter.IsCompatible( other ) )
         {
-          throw new ArgumentException( "InitialDevice", "The type of the device is not compatible with the type intended" );
+          throw new ArgumentException( "The type of the device is not compatible with the type intended", "InitialDevice" );
         }
 
         IAdapter previous = mAdapter;
@@ -305,8 +305,10 @@ namespace Matrox.PowerDesk.UI
 
       // The registration topic opens first, then the modal form. Adapters are marked registered
       // once the form closes, whatever the dialog result.
-      FormOnlineRegistration frm = new FormOnlineRegistration();
-      frm.ShowDialog( ( Form )this.TopLevelControl );
+      using ( FormOnlineRegistration frm = new FormOnlineRegistration() )
+      {
+        frm.ShowDialog( ( Form )this.TopLevelControl );
+      }
       RegisterAllAdapters();
     }
 
