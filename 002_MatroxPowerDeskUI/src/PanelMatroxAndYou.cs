@@ -342,7 +342,7 @@ namespace Matrox.PowerDesk.UI
 				if (!PowerDeskCompatibleAdapter.IsCompatible(a))
 				{
 					string details = string.Format("The type of the device is not compatible with the type intended");
-					throw new System.ArgumentException("InitialDevice", details);
+					throw new System.ArgumentException(details, "InitialDevice");
 				}
 
 				IAdapter oldAdapter = mAdapter;
@@ -549,6 +549,7 @@ namespace Matrox.PowerDesk.UI
 			// whatever result it returned.
 			FormOnlineRegistration frm = new FormOnlineRegistration();
 			frm.ShowDialog(this.TopLevelControl);
+			frm.Dispose();
 			this.RegisterAllAdapters();
 		}
 
