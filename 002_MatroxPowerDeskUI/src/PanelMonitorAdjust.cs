@@ -471,7 +471,7 @@ namespace Matrox.PowerDesk.UI
                     mSourceOutput = AttachedOutput.FromOutput((IOutput)value);
                 if (mSourceOutput == null)
                 {
-                    throw new ArgumentException(@"InitialDevice", @"The type of the device is not compatible with the type intended");
+                    throw new ArgumentException(@"The type of the device is not compatible with the type intended", @"InitialDevice");
                 }
                 bool newConfiguration = false;
                 // Equals is called on the new value, so a first assignment against a null previous
@@ -1008,13 +1008,12 @@ namespace Matrox.PowerDesk.UI
             if (mMonitorAdjuster == null)
                 return;
 
-            // Cleared before saving, so a failed save still leaves Apply disabled. The countdown
-            // is stopped either way.
-            mChangesMade = false;
-
+            // Cleared only after a successful save, so a failed save keeps the pending edits. The
+            // countdown is stopped either way.
             if (mMonitorAdjuster.SaveCurrentModeCustomization() &&
                 mMonitorAdjuster.SaveCurrentAdjustmentState())
             {
+                mChangesMade = false;
                 // OK is forced on even though mChangesMade is now false, which lets the user leave
                 // with OK after applying.
                 UpdateAllControls(false, true);
