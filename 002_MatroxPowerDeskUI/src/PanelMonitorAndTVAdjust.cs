@@ -584,7 +584,7 @@ using Matrox.PowerDesk.Utilities;
 			
 				if (!PowerDeskCompatibleAdapter.IsCompatible(destinationAdapter))
 				{
-					throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 				}
 
 				// The converted adapter is stored, so every later read gets the compatible form.
@@ -736,8 +736,9 @@ using Matrox.PowerDesk.Utilities;
 
 				return true;
 			}
-			catch
+			catch (Exception error)
 			{
+				Matrox.PowerDesk.Log.WriteException(error);
 			}
 
 			// Any exception ends here with false, and the lists may hold items added before the
@@ -763,7 +764,7 @@ using Matrox.PowerDesk.Utilities;
 
 				if (mSelectedDevice == null)
 				{
-					throw new ArgumentException("SelectedDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "SelectedDevice");
 				}
 
 				// Only a shown page is updated here; a hidden one is updated by VisibleChanged
@@ -1133,6 +1134,7 @@ using Matrox.PowerDesk.Utilities;
 			// UseShellExecute is true, so the shell resolves the program name.
 			controlPanel.StartInfo.UseShellExecute = true;
 			controlPanel.Start();
+			controlPanel.Dispose();
 		}
 		private void ImageLinkBack_Click(object sender, System.EventArgs e)
 		{
