@@ -728,12 +728,12 @@ namespace Matrox.PowerDesk.UI
 				// A null or incompatible device is rejected before any field changes, so the page
 				// keeps its prior state.
 				if(!PowerDeskCompatibleAdapter.IsCompatible(device))
-					throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 
 				IAdapter oldDevice = mAdapter;
 				IPowerDeskCompatibleDisplay oldSafeDisplay = null;
 				if (mAdapter != null)
-					oldSafeDisplay = mAdapter.SafeDisplay;
+					oldSafeDisplay = mSafeDisplay;
 
 				// check if everything is the same
 				mAdapter = PowerDeskCompatibleAdapter.FromAdapter(device);
@@ -751,12 +751,13 @@ namespace Matrox.PowerDesk.UI
 					// first clean up on change
 					((IPowerDeskPage)this).UnregisterEventsWhenBecomeNotVisible();
 
-					// mCloneDH is assigned only when clone is supported. If support is lost on a
-					// later device, the previous instance stays in the field and events are
-					// re-registered on it.
+					// mCloneDH is assigned only when clone is supported and cleared otherwise, so
+					// events are registered only on the current adapter's instance.
 					mCloneSupported = Clone.IsSupported(mAdapter);
 					if(mCloneSupported)
 						mCloneDH = CloneDualHeadSingleton.GetInstance(mAdapter);
+					else
+						mCloneDH = null;
 
 					mAdapterSettings = PowerDeskCompatibleAdapterSettings.FromAdapter(mAdapter);
 
@@ -1445,7 +1446,9 @@ namespace Matrox.PowerDesk.UI
 			// Redirection is turned off so that the native rundll32 and desk.cpl run, and it is
 			// restored right after. If Process.Start throws, it stays off.
 			Win32Kernel.EnableWow64RedirectionIfNeeded(false);
-			System.Diagnostics.Process.Start("rundll32.exe", "shell32.dll,Control_RunDLL desk.cpl,,3");
+			using (System.Diagnostics.Process.Start("rundll32.exe", "shell32.dll,Control_RunDLL desk.cpl,,3"))
+			{
+			}
 			Win32Kernel.EnableWow64RedirectionIfNeeded(true);
 		}
 
