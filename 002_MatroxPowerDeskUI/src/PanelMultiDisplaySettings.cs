@@ -1245,7 +1245,7 @@ namespace Matrox.PowerDesk.UI
                 // assignment leaves the page bound to its previous adapter.
                 if (!PowerDeskCompatibleAdapter.IsCompatible(newAdapter))
                 {
-					throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 				}
                 
                 // guard the changes
@@ -1255,7 +1255,7 @@ namespace Matrox.PowerDesk.UI
                 IPowerDeskCompatibleDisplay previousDisplay = null;
                 if (mAdapter != null)
                 {
-                    previousDisplay = (IPowerDeskCompatibleDisplay)mAdapter.SafeDisplay;
+                    previousDisplay = mSafeDisplay;
                 }
 
                 // convert the new value into an acceptable type
@@ -1284,6 +1284,10 @@ namespace Matrox.PowerDesk.UI
                     if (mCloneSupported)
                     {
                         mCloneDH = CloneDualHeadSingleton.GetInstance(mAdapter);
+                    }
+                    else
+                    {
+                        mCloneDH = null;
                     }
 					
 					// Settings object for this adapter; its change event refreshes the page.
@@ -2004,6 +2008,7 @@ namespace Matrox.PowerDesk.UI
             process.StartInfo.Arguments = "shell32.dll,Control_RunDLL desk.cpl,,3";
             process.StartInfo.UseShellExecute = true;
             process.Start();
+            process.Dispose();
 
         }
 
