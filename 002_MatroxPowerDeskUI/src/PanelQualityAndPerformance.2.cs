@@ -213,7 +213,7 @@ namespace Matrox.PowerDesk.UI
             // Rejects anything that is not a compatible adapter, including null, before any state
             // changes.
             if( !PowerDeskCompatibleAdapter.IsCompatible( device ) )
-               throw new ArgumentException( "InitialDevice", "The type of the device is not compatible with the type intended" );
+               throw new ArgumentException( "The type of the device is not compatible with the type intended", "InitialDevice" );
 
             // The previous adapter and display are captured before mAdapter is overwritten,
             // because the comparison below needs both the old and the new values.
@@ -221,7 +221,7 @@ namespace Matrox.PowerDesk.UI
             IPowerDeskCompatibleDisplay previousDisplay = null;
             if( mAdapter != null )
             {
-               previousDisplay = mAdapter.SafeDisplay;
+               previousDisplay = mSafeDisplay;
             }
             mAdapter = PowerDeskCompatibleAdapter.FromAdapter( device );
             mSafeDisplay = mAdapter.SafeDisplay;
