@@ -432,7 +432,7 @@ namespace Matrox.PowerDesk.UI
 				deviceAsAdapter = value as IAdapter;
 				if (!PowerDeskCompatibleAdapter.IsCompatible(deviceAsAdapter))
 				{
-					throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 				}
 
 				// The previous adapter and display are captured before mAdapter is overwritten, so
@@ -441,7 +441,7 @@ namespace Matrox.PowerDesk.UI
 				IPowerDeskCompatibleDisplay previousDisplay = null;
 				if (mAdapter != null)
 				{
-					previousDisplay = mAdapter.SafeDisplay;
+					previousDisplay = mSafeDisplay;
 				}
 
 				mAdapter = PowerDeskCompatibleAdapter.FromAdapter(deviceAsAdapter);
