@@ -123,12 +123,12 @@ namespace Matrox.PowerDesk.UI
 			{
 				IAdapter newAdapter = value as IAdapter;
 				if (!Matrox.PowerDesk.Devices.PowerDeskCompatibleAdapter.IsCompatible(newAdapter))
-					throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 
 				IAdapter oldAdapter = mAdapter;
 				IPowerDeskCompatibleDisplay oldSafeDisplay = null;
 				if (mAdapter != null)
-					oldSafeDisplay = mAdapter.SafeDisplay;
+					oldSafeDisplay = mSafeDisplay;
 
 				mAdapter = Matrox.PowerDesk.Devices.PowerDeskCompatibleAdapter.FromAdapter(newAdapter);
 				mSafeDisplay = mAdapter.SafeDisplay;
