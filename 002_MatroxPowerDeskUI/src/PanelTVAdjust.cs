@@ -775,6 +775,7 @@ namespace Matrox.PowerDesk.UI
 			{
 				mTVAdjuster.ResetChanges();
 				mTVAdjuster.Adjust = false;
+				(this as IPowerDeskPage).UnregisterEventsWhenBecomeNotVisible();
 				mTVAdjuster = null;
 			}
 		}
@@ -791,8 +792,8 @@ namespace Matrox.PowerDesk.UI
 			else
 			{
 				// Leaving the page ends adjust mode and drops the adjuster; the page does nothing
-				// until InitialDevice is set again, as VisibleChanged then calls InitAdjusting on
-				// a null adjuster.
+				// until InitialDevice is set again, as VisibleChanged then finds no adjuster to
+				// start.
 				if (mTVAdjuster != null)
 				{
 					mTVAdjuster.Adjust = false;
@@ -804,6 +805,11 @@ namespace Matrox.PowerDesk.UI
 
 		void InitAdjusting()
 		{
+			if (mTVAdjuster == null)
+			{
+				return;
+			}
+
 			mTVAdjuster.Adjust = true;
 			// mInternalUpdate stops CheckBoxFineTuning_CheckedChanged from writing the reset value
 			// back to the adjuster as if the user had clicked it.
