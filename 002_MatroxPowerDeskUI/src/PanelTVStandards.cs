@@ -172,7 +172,7 @@ namespace Matrox.PowerDesk.UI
         mSourceOutput = value as IOutput;
         if (mSourceOutput == null)
         {
-          throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+          throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
         }
           
 
