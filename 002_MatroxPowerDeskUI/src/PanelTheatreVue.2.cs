@@ -326,7 +326,7 @@ namespace Matrox.PowerDesk.UI {
                 // The type is checked before the assignment so that an incompatible device leaves
                 // the current adapter unchanged.
                 if (!PowerDeskCompatibleAdapter.IsCompatible(adapterArg)) {
-                    throw new System.ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+                    throw new System.ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
                 }
                 
                 IAdapter oldAdapter = mAdapter;
@@ -503,8 +503,7 @@ namespace Matrox.PowerDesk.UI {
                 CheckBoxHideModes.Enabled = canHideModes;
 
                 // The saved preference is read only when hiding is possible. Otherwise the box
-                // keeps its last state, and TheatreVueDestinationModes still reads that Checked
-                // value.
+                // keeps its last state, and TheatreVueDestinationModes ignores it while disabled.
                 if (canHideModes) {
                     CheckBoxHideModes.Checked = (bool)UserSettings.SettingsEditor.GetSetting("TheatreVUE.HideModes", false);
                 }
@@ -552,13 +551,13 @@ namespace Matrox.PowerDesk.UI {
 
         /// <summary>
         /// Modes offered in the resolution combo box: the filtered list when the hide box is
-        /// checked, otherwise every mode the feature supports.
+        /// checked and enabled, otherwise every mode the feature supports.
         /// </summary>
         private ArrayList TheatreVueDestinationModes {
             get {
                 ArrayList list = new ArrayList();
 
-                if (CheckBoxHideModes.Checked) {
+                if (CheckBoxHideModes.Checked && CheckBoxHideModes.Enabled) {
                     return TheatreVueFilteredDestinationModes;
                 }
 
@@ -727,27 +726,31 @@ namespace Matrox.PowerDesk.UI {
                 float thAspectRatio = ComputeAspectRatio();
             
                 FormDesktopAreaSelection form = new FormDesktopAreaSelection(mSourceOutput.Area, thAspectRatio, false);
-                form.ShowDialog((Form)TopLevelControl);
-                Rectangle selectedRegion = form.SelectedArea;
-                if (!selectedRegion.IsEmpty) {
-                    mTheatreVue.SourceAttributes.SourceRect = selectedRegion;
-                    if (!mTheatreVue.Active) {
-                        mTheatreVue.Active = true;
-                    }
-                    if (Applier.PromptAndApply(this, mTheatreVue)) {
-                        SaveEnabledState();  
-                        // A notice appears when the chosen region equals the whole source area,
-                        // unless the user turned it off through the check box in that message.
-                        if (!DontBotherMeAgain && selectedRegion.Equals(mSourceOutput.Area)) {
-                            bool dontBotherMeAgain = false;
-                            MessageBoxEx.ShowOwned(this, StaticManagers.StringManager.GetString("TheatreVue.Information.RegionSameAsSource"), StaticManagers.StringManager.GetString("Message.Caption.Information"),
-                                MessageBoxExButtons.OK, MessageBoxIcon.Information, MessageBoxExDefaultButton.Button1, 0, ref dontBotherMeAgain);
-                            DontBotherMeAgain = dontBotherMeAgain;
+                try {
+                    form.ShowDialog((Form)TopLevelControl);
+                    Rectangle selectedRegion = form.SelectedArea;
+                    if (!selectedRegion.IsEmpty) {
+                        mTheatreVue.SourceAttributes.SourceRect = selectedRegion;
+                        if (!mTheatreVue.Active) {
+                            mTheatreVue.Active = true;
+                        }
+                        if (Applier.PromptAndApply(this, mTheatreVue)) {
+                            SaveEnabledState();  
+                            // A notice appears when the chosen region equals the whole source area,
+                            // unless the user turned it off through the check box in that message.
+                            if (!DontBotherMeAgain && selectedRegion.Equals(mSourceOutput.Area)) {
+                                bool dontBotherMeAgain = false;
+                                MessageBoxEx.ShowOwned(this, StaticManagers.StringManager.GetString("TheatreVue.Information.RegionSameAsSource"), StaticManagers.StringManager.GetString("Message.Caption.Information"),
+                                    MessageBoxExButtons.OK, MessageBoxIcon.Information, MessageBoxExDefaultButton.Button1, 0, ref dontBotherMeAgain);
+                                DontBotherMeAgain = dontBotherMeAgain;
+                            }
                         }
                     }
                 }
-                // Disposed only on the path without an exception.
-                form.Dispose();
+                finally {
+                    // Disposed on every path.
+                    form.Dispose();
+                }
                 UpdateAllControls();
             }
             catch (DriverStateInvalidException driverStateInvalidExcep) {
