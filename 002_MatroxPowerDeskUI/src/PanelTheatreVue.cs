@@ -238,7 +238,7 @@ namespace Matrox.PowerDesk.UI
 				// check runs.
 				IAdapter newAdap = value as IAdapter;
 				if( !PowerDeskCompatibleAdapter.IsCompatible( newAdap ) )
-					throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 
 				// The previous adapter is kept only for the identity test below.
 				IAdapter oldAdapter = mAdapter;
@@ -606,9 +606,9 @@ namespace Matrox.PowerDesk.UI
 				// unchecked.
 				ArrayList modes = new ArrayList();
 
-				// When checked, the filtered set from TheatreVueFilteredDestinationModes is
-				// returned instead.
-				if( CheckBoxHideModes.Checked )
+				// When checked and enabled, the filtered set from TheatreVueFilteredDestinationModes
+				// is returned instead.
+				if( CheckBoxHideModes.Checked && CheckBoxHideModes.Enabled )
 					return TheatreVueFilteredDestinationModes;
 
 				// The list is a fresh copy each time, so callers may change it without affecting
@@ -889,6 +889,8 @@ namespace Matrox.PowerDesk.UI
 
 				// The dialog covers the source output's area.
 				FormDesktopAreaSelection frm = new FormDesktopAreaSelection( mSourceOutput.Area, ratio, false );
+				try
+				{
 
 				frm.ShowDialog( (FormControlPanel)TopLevelControl );
 
@@ -925,9 +927,12 @@ namespace Matrox.PowerDesk.UI
 					}
 				}
 
-				// The dialog is disposed only on the normal path; an exception thrown earlier
-				// skips this line.
-				frm.Dispose();
+				}
+				finally
+				{
+					// The dialog is disposed whether or not an exception was thrown above.
+					frm.Dispose();
+				}
 
 				// The page is refreshed whether or not a region was chosen or applied.
 				UpdateAllControls( );
