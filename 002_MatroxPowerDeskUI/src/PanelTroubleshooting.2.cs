@@ -149,13 +149,13 @@ namespace Matrox.PowerDesk.UI
                 // decides whether to reject it.
                 IAdapter adapterValue = value as IAdapter;
                 if (!PowerDeskCompatibleAdapter.IsCompatible(adapterValue))
-					throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 
 				IAdapter previousAdapter = mAdapter;
 				IPowerDeskCompatibleDisplay previousSafeDisplay = null;
 				if (mAdapter != null)
 				{
-					previousSafeDisplay = mAdapter.SafeDisplay;
+					previousSafeDisplay = mSafeDisplay;
 				}
 
                 mAdapter = PowerDeskCompatibleAdapter.FromAdapter(adapterValue);
