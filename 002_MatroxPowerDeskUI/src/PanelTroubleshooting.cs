@@ -603,7 +603,7 @@ namespace Matrox.PowerDesk.UI
 				IAdapter devTemp = value as IAdapter;
 
 				if(false == PowerDeskCompatibleAdapter.IsCompatible(devTemp))
-					throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 
 				IAdapter previousAdapter = mAdapter;
 				// On the first assignment the previous values are null, so the comparison below is
@@ -611,7 +611,7 @@ namespace Matrox.PowerDesk.UI
 				IPowerDeskCompatibleDisplay previousSafeDisplay = null;
 				if(null != mAdapter)
 				{
-					previousSafeDisplay = mAdapter.SafeDisplay;
+					previousSafeDisplay = mSafeDisplay;
 				}
 
 				mAdapter = PowerDeskCompatibleAdapter.FromAdapter(devTemp);
