@@ -352,14 +352,14 @@ namespace Matrox.PowerDesk.UI
                 // field changes, so the page keeps its previous device.
                 if (!PowerDeskCompatibleAdapter.IsCompatible(value as IAdapter))
                 {
-                    throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+                    throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
                 }
 
                 IAdapter oldAdapter = mAdapter;
                 IPowerDeskCompatibleDisplay oldSafeDisplay = null;
                 if (mAdapter != null)
                 {
-                    oldSafeDisplay = mAdapter.SafeDisplay;
+                    oldSafeDisplay = mSafeDisplay;
                 }
 
                 mAdapter = PowerDeskCompatibleAdapter.FromAdapter(value as IAdapter);
@@ -652,9 +652,9 @@ namespace Matrox.PowerDesk.UI
             mInternalUpdate = true;
             try
             {
-                // PanelUseDVDMax.Enabled here still holds the value set by InitControls or by the
-                // previous pass, which can be false when overlay was off.
-                if (mDVDMaxSupported && PanelUseDVDMax.Enabled)
+                // The DVDMax checkbox is refreshed whenever DVDMax is supported, so that it is
+                // current when its row is enabled again below.
+                if (mDVDMaxSupported)
                 {
                     CheckBoxUseDVDMax.Checked = mDVDMaxDH.Active;
                 }
