@@ -468,7 +468,7 @@ namespace Matrox.PowerDesk.UI
 			{
 				IAdapter adapter = value as IAdapter;
 				if (!PowerDeskCompatibleAdapter.IsCompatible (adapter))
-					throw new ArgumentException ("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException ("The type of the device is not compatible with the type intended", "InitialDevice");
 
 				IAdapter oldAdapter = mAdapter;
 				mAdapter = PowerDeskCompatibleAdapter.FromAdapter (adapter);
@@ -639,7 +639,7 @@ namespace Matrox.PowerDesk.UI
 		{
 			if (mOverlayWndManager != null)
 			{
-				mOverlayWndManager.Show (false);
+				mOverlayWndManager.Dispose ();
 				mOverlayWndManager = null;
 			}
 		}
