@@ -172,7 +172,7 @@ namespace Matrox.PowerDesk.UI
                 // Throws ArgumentException for an adapter that PowerDeskCompatibleAdapter does not
                 // accept. In that case mAdapter keeps its previous value.
                 if(false == PowerDeskCompatibleAdapter.IsCompatible(adapterToAssign))
-                    throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+                    throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 
                 //
 				// Assign the initial device
@@ -400,7 +400,7 @@ namespace Matrox.PowerDesk.UI
                 //
                 // Force the closure
                 //
-                mOverlayWndManager.Show(false);
+                mOverlayWndManager.Dispose();
                 mOverlayWndManager = null;
             }
         }
