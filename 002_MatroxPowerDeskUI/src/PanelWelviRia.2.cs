@@ -70,7 +70,7 @@ namespace Matrox.PowerDesk.UI
 				// before any state changes.
 				if (!PowerDeskCompatibleAdapter.IsCompatible(adapter))
 				{
-					throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 				}
 				
 				IAdapter oldAdapter = mAdapter;
@@ -338,8 +338,8 @@ namespace Matrox.PowerDesk.UI
 		}
 		
 		/// <summary>
-		/// Returns the filtered list when hide-modes is checked, otherwise a new copy of every mode
-		/// the feature supports.
+		/// Returns the filtered list when hide-modes is checked and enabled, otherwise a new copy of
+		/// every mode the feature supports.
 		/// </summary>
 		private ArrayList WelviRiaDestinationModes
 		{
@@ -347,7 +347,7 @@ namespace Matrox.PowerDesk.UI
 			{
 				System.Collections.ArrayList Collection = new System.Collections.ArrayList();
 
-				if (CheckBoxHideModes.Checked)
+				if (CheckBoxHideModes.Checked && CheckBoxHideModes.Enabled)
 				{
 					return WelviRiaFilteredDestinationModes;
 				}
@@ -562,6 +562,8 @@ namespace Matrox.PowerDesk.UI
 
 				// The triggering mode is already taken into account in the selection area window.
 				FormDesktopAreaSelection fdAreaSelection = new FormDesktopAreaSelection(mSourceOutput.Area, aspectRatio, false);
+				try
+				{
 				fdAreaSelection.ShowDialog(this.TopLevelControl);
 
 				Rectangle newSelectedArea = fdAreaSelection.SelectedArea;
@@ -597,7 +599,11 @@ namespace Matrox.PowerDesk.UI
 					}
 				}
 
-				fdAreaSelection.Dispose();
+				}
+				finally
+				{
+					fdAreaSelection.Dispose();
+				}
 				
 				UpdateAllControls();
 			}
