@@ -170,7 +170,7 @@ namespace Matrox.PowerDesk.UI
 				// is touched.
 				if(PowerDeskCompatibleAdapter.IsCompatible(adapter) == false)
 				{
-					throw new ArgumentException("InitialDevice","The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended","InitialDevice");
 				}
 
 				//First time?
@@ -741,8 +741,12 @@ namespace Matrox.PowerDesk.UI
 				if(hideModesEnabled) 
 				{
 					// The saved preference is restored only when hiding is possible; otherwise the
-					// checkbox keeps its previous Checked value.
+					// checkbox is cleared.
 					this.CheckBoxHideModes.Checked = (bool)(UserSettings.SettingsEditor.GetSetting("WelviRia.HideModes",false));
+				}
+				else
+				{
+					this.CheckBoxHideModes.Checked = false;
 				}
 
 				//Change the combo box contents if combo box visible
@@ -1024,6 +1028,8 @@ namespace Matrox.PowerDesk.UI
 				formDesktopAreaSelection.ShowDialog((Form)this.TopLevelControl);
 
 				Rectangle area = formDesktopAreaSelection.SelectedArea;
+				// The dialog is disposed only after SelectedArea has been read.
+				formDesktopAreaSelection.Dispose();
 				// An empty result, for example when the dialog is cancelled, skips applying but
 				// still refreshes the controls.
 				if(area.IsEmpty == false)
@@ -1064,8 +1070,6 @@ namespace Matrox.PowerDesk.UI
 						}
 					}
 				}
-				// The dialog is disposed only after SelectedArea has been read.
-				formDesktopAreaSelection.Dispose();
 				UpdateAllControls();
 			}
 			catch(Matrox.PowerDesk.Escapes.DriverStateInvalidException driverExc)
