@@ -127,7 +127,7 @@ namespace Matrox.PowerDesk.UI
         // Setting the same output again does nothing.
         bool newOutputAttached = false;
 
-        if (!mSourceOutput.Equals(oldSourceOutput))
+        if (!object.Equals(mSourceOutput, oldSourceOutput))
         {
           newOutputAttached = true;
         }
@@ -407,6 +407,7 @@ namespace Matrox.PowerDesk.UI
 
     private void ImageLinkSelectRegion_Click(object sender, System.EventArgs e)
     {
+      FormDesktopAreaSelection form = null;
       try
       {
         if (!mZoomSupported || !mSourceRectangleSupported)
@@ -414,7 +415,7 @@ namespace Matrox.PowerDesk.UI
 
         // The dialog is given the output area and the destination aspect ratio, so the chosen
         // region matches the zoomed view's shape.
-        FormDesktopAreaSelection form =  
+        form =  
                 new FormDesktopAreaSelection(mSourceOutput.Area, 
                 (float)mZoomDH.DestinationAspectRatio, false);
       
@@ -451,9 +452,7 @@ namespace Matrox.PowerDesk.UI
             MessageBoxEx.ShowOwned(this, message, caption, MessageBoxExButtons.OK, MessageBoxIcon.Warning);
           }
         }
-        // The dialog was shown with ShowDialog, which does not dispose the form on close, so it is
-        // disposed here.
-        form.Dispose();
+
         // The panel rereads the driver state after the change, since activating zoom enables the
         // disable link.
         UpdateAllControls();
@@ -476,6 +475,13 @@ namespace Matrox.PowerDesk.UI
           MessageBoxEx.ShowOwnedWithDetails(this, StaticManagers.StringManager.GetString("Message.Text.Error"), exc.Message,
             StaticManagers.StringManager.GetString("Message.Caption.Error"), MessageBoxExButtons.OK, MessageBoxIcon.Error);
         }
+      }
+      finally
+      {
+        // The dialog was shown with ShowDialog, which does not dispose the form on close, so it is
+        // disposed here.
+        if (form != null)
+          form.Dispose();
       }
     }
 
