@@ -474,7 +474,7 @@ namespace Matrox.PowerDesk.UI
 				mSourceOutput = value as Matrox.PowerDesk.Devices.IAttachedOutput;
 				bool bDeviceChange = false;
 				// Device change (new output)
-				if( false == mSourceOutput.Equals( previousOutput ) )
+				if( false == object.Equals( mSourceOutput, previousOutput ) )
 				{
 					bDeviceChange = true;
 				}
@@ -808,6 +808,7 @@ namespace Matrox.PowerDesk.UI
 		/// </summary>
 		private void ImageLinkSelectRegion_Click(object sender, System.EventArgs e)
 		{
+			Matrox.PowerDesk.FormDesktopAreaSelection desktopAreaSelection = null;
 			try 
 			{
 				// If no zoom feature supported, leaves
@@ -816,7 +817,7 @@ namespace Matrox.PowerDesk.UI
 
 				// The selection dialog covers the output's area and is constrained to the zoom
 				// destination's aspect ratio; the ratio is cast to float for the constructor.
-				Matrox.PowerDesk.FormDesktopAreaSelection desktopAreaSelection = new Matrox.PowerDesk.FormDesktopAreaSelection( mSourceOutput.Area, (float)mZoomDH.DestinationAspectRatio, false );
+				desktopAreaSelection = new Matrox.PowerDesk.FormDesktopAreaSelection( mSourceOutput.Area, (float)mZoomDH.DestinationAspectRatio, false );
 				desktopAreaSelection.ShowDialog(((FormControlPanel)this.TopLevelControl));
 				Rectangle selectedArea = desktopAreaSelection.SelectedArea;
 				// An empty rectangle means no area was chosen, so nothing is changed or applied;
@@ -854,7 +855,6 @@ namespace Matrox.PowerDesk.UI
                     }
 				}
 
-				desktopAreaSelection.Dispose();
 				UpdateAllControls();
 			}
 			catch(DriverStateInvalidException ex)
@@ -872,6 +872,11 @@ namespace Matrox.PowerDesk.UI
 				}
 				else
 					MessageBoxEx.ShowOwnedWithDetails(this, StaticManagers.StringManager.GetString ("Message.Text.Error"), exception.Message, StaticManagers.StringManager.GetString ("Message.Caption.Error"), MessageBoxExButtons.OK, MessageBoxIcon.Error );
+			}
+			finally
+			{
+				if( null != desktopAreaSelection )
+					desktopAreaSelection.Dispose();
 			}
 		}
 
