@@ -280,7 +280,7 @@ namespace Matrox.PowerDesk.UI
                 // stored, so the previous adapter stays in place.
                 if (!Matrox.PowerDesk.Devices.PowerDeskCompatibleAdapter.IsCompatible(adapter))
                 {
-                    throw new System.ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+                    throw new System.ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
                 }
 
                 Matrox.PowerDesk.Devices.IAdapter oldValue = mAdapterFromThePreviousPage;
@@ -410,8 +410,9 @@ namespace Matrox.PowerDesk.UI
 
                 return true;
             }
-            catch
+            catch (Exception e)
             {
+                Matrox.PowerDesk.Log.WriteException(e);
                 // Any exception makes the method return false, and the out lists may then be
                 // partly filled.
                 return false;
@@ -438,7 +439,7 @@ namespace Matrox.PowerDesk.UI
                 // Values that are not an output are rejected with ArgumentException.
                 if (mSelectedDevice == null)
                 {
-                    throw new System.ArgumentException("SelectedDevice", "The type of the device is not compatible with the type intended");
+                    throw new System.ArgumentException("The type of the device is not compatible with the type intended", "SelectedDevice");
                 }
                 else
                 {
