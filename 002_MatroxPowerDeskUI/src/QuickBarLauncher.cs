@@ -74,12 +74,15 @@ namespace Matrox.PowerDesk.UI
 			CustomSystemEvents.DisplayChanged -= new EventHandler(this.DisplayChanged);
 			SettingsEvents.SettingChanged -= new EventHandler(this.SettingsChanged);
 
-			foreach (IDesktop desktop in mDesktopFeatures)
+			lock (mDummyObject)
 			{
-                desktop.DesktopChanged -= new FeatureChangeHandler(DesktopChanged);
-            }
+				foreach (IDesktop desktop in mDesktopFeatures)
+				{
+	                desktop.DesktopChanged -= new FeatureChangeHandler(DesktopChanged);
+	            }
 
-            mDesktopFeatures.Clear();
+	            mDesktopFeatures.Clear();
+			}
 
             foreach (FormQuickBar quickBar in mQuickBars.Values)
             {
