@@ -96,9 +96,12 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 				if (mCompatibleDiagrams.Length > 0)
 				{
 					mConfig.Diagram = mCompatibleDiagrams[0];
-					// When nothing matches, Diagram is left as it was, possibly null, and the
-					// exception below is thrown.
 					i = 0;
+				}
+				else
+				{
+					// When nothing matches, Diagram is cleared and the exception below is thrown.
+					mConfig.Diagram = null;
 				}
 			}
 
@@ -125,7 +128,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 			}
 			else
 			{
-				// Reached when no diagram matches the monitor counts and none was chosen before.
+				// Reached when no diagram matches the monitor counts.
 				throw new ApplicationException("No corresponding connection diagram found for the selected monitor configuration.");
 			}
 		}
