@@ -181,7 +181,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
         LabelRebootDescription.Visible = LabelClickFinishReboot.Visible = mWizardConfiguration.RebootRequired && !mWizardConfiguration.ShutdownRequired;
 
 				// Display 'close' message if neither a reboot nor a shutdown is required.
-        LabelClickFinishClose.Visible = !mWizardConfiguration.RebootRequired && !mWizardConfiguration.ShutdownRequired;
+        LabelNoRebootDescription.Visible = LabelClickFinishClose.Visible = !mWizardConfiguration.RebootRequired && !mWizardConfiguration.ShutdownRequired;
 
 				// Display Switch-To-Single message if we must switch to single.
 				LabelSwitchToSingle.Visible = mWizardConfiguration.SwitchToValidConfigRequired;
