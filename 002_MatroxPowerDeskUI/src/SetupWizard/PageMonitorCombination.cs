@@ -339,6 +339,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 				x += imageWidth;
 			}
 
+			dstImageGraphics.Dispose();
 			return dstImage;
 		}
 
