@@ -171,7 +171,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 					startingSectionPos += newline.Length;
 
 					// Try to find where the starting of the next section is (if any).
-					int endingSectionPos = mIniContent.IndexOf(newline + "[", startingSectionPos);
+					int endingSectionPos = mIniContent.IndexOf(newline + "[", startingSectionPos - newline.Length);
 
 					string sectionContent;
 					// The end position keeps the "\r\n" before the next "[" so the last line of
