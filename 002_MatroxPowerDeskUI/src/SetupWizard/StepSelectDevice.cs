@@ -20,7 +20,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 		/// <summary>The order in the process in floating point. E.g.: first step is at 1.1, second at 1.2, etc.</summary>
 		private float mOrder;
 
-		/// <summary>Indicates whether the display changed event is routed to the Execute member.</summary>
+		/// <summary>Indicates whether the display changed event is routed to the DisplayChanged member.</summary>
 		private bool mEventRegistred;
 
 		/// <summary>Initializes new instance of StepSelectDevice class.</summary>
@@ -71,8 +71,8 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 			}
 			else
 			{
-				// Runs on every Execute, including those raised by DisplayChanged, so the
-				// remembered adapter is whatever was selected just before the latest call.
+				// Runs on every Execute, so the remembered adapter is whatever was selected just
+				// before the latest call.
 				mPreviousAdapter = MatroxAdapter.FromAdapter((IAdapter)mSelector.SelectedDevice);
 			}
 			mSelector.SelectedDevice = mAdapter;
@@ -95,7 +95,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 		private void DisplayChanged(object sender, EventArgs args)
 		{
 			// Reselects the adapter whenever the display configuration changes.
-			Execute();
+			mSelector.SelectedDevice = mAdapter;
 		}
 	}
 }
