@@ -455,6 +455,7 @@ namespace Matrox.PowerDesk.Win32Wrapper
             // them, and the zero pointers mean the previous state isn't returned. If enabling
             // fails, the failure shows up as ExitWindowsEx returning false.
             Win32Kernel.AdjustTokenPrivileges(hToken, 0, ref TP, 0, new IntPtr(), new IntPtr());
+            Win32Kernel.CloseHandle(hToken);
 
             // Reason code 0. ExitWindowsEx returns as soon as the request is started, so true
             // means the shutdown began, not that it finished.
