@@ -414,11 +414,13 @@ namespace SolleNix
         /// </summary>
         private Size ComputeMessageSize(string message, Control control, int maxWidth)
         {
-            Graphics g = Graphics.FromHwnd(control.Handle);
-            StringFormat testSF = StringFormat.GenericDefault;
-            testSF.Trimming = StringTrimming.Word;
-            SizeF tempMessageSize = g.MeasureString(message, control.Font, maxWidth, testSF);
-            return new Size((int)Math.Ceiling(tempMessageSize.Width), (int)Math.Ceiling(tempMessageSize.Height));
+            using (Graphics g = Graphics.FromHwnd(control.Handle))
+            {
+                StringFormat testSF = StringFormat.GenericDefault;
+                testSF.Trimming = StringTrimming.Word;
+                SizeF tempMessageSize = g.MeasureString(message, control.Font, maxWidth, testSF);
+                return new Size((int)Math.Ceiling(tempMessageSize.Width), (int)Math.Ceiling(tempMessageSize.Height));
+            }
         }
 
         private void ResizeControlsAndDialog()
