@@ -1063,7 +1063,15 @@ namespace SolleNix
             StringFormat stringFormat = StringFormat.GenericDefault;
             stringFormat.Trimming = StringTrimming.Word;
 
-            SizeF size = g.MeasureString(message, control.Font, maxWidth, stringFormat);
+            SizeF size;
+            try
+            {
+                size = g.MeasureString(message, control.Font, maxWidth, stringFormat);
+            }
+            finally
+            {
+                g.Dispose();
+            }
 
             return new Size((int) Math.Ceiling(size.Width),
                             (int) Math.Ceiling(size.Height));
