@@ -668,6 +668,7 @@ namespace SolleNix {
                 case Keys.Return:
                 {
                     Validate();
+                    OnEnterOperation(new EventArgs());
                     break;
                 }
                 
