@@ -49,6 +49,11 @@ namespace SolleNix
             {
                components.Dispose();
             }
+            if (mDisabledImage != null)
+            {
+               mDisabledImage.Dispose();
+               mDisabledImage = null;
+            }
          }
          base.Dispose( disposing );
       }
@@ -292,14 +297,17 @@ namespace SolleNix
          // Image
          PictureBoxInternal.Image = GetImageByState();
 
+         // Cursor
+         UpdateCursor();
+
          // Focus
          if (!Enabled)
          {
             // A disabled control cannot keep focus, so focus moves to the next tab stop, wrapping
             // round the top level control.
-            if (Focused || LinkLabelInternal.Focused)
+            if ((Focused || LinkLabelInternal.Focused) && (TopLevelControl != null))
             {
-               SelectNextControl(TopLevelControl, true, true, true, true);
+               TopLevelControl.SelectNextControl(this, true, true, true, true);
             }
          }
       }
@@ -368,7 +376,10 @@ namespace SolleNix
             mHoverLinkColor = value;
 
             // This is the same as if the mouse was inside
-            LinkLabelInternal.LinkColor = GetLinkColorByState();
+            if (!mShowUnderlined)
+            {
+               LinkLabelInternal.LinkColor = GetLinkColorByState();
+            }
          }
       }
 
@@ -567,8 +578,12 @@ namespace SolleNix
       public void ResetImage()
       {
          mImage = null;
-         mDisabledImage = null;
          PictureBoxInternal.Image = null;
+         if (mDisabledImage != null)
+         {
+            mDisabledImage.Dispose();
+         }
+         mDisabledImage = null;
       }
 
       public bool ShouldSerializeImage()
@@ -718,31 +733,41 @@ namespace SolleNix
          // format.
          Bitmap newBitmap = new Bitmap(enabledImage.Width, enabledImage.Height, PixelFormat.Format32bppArgb);
          Graphics grfxDisabledImage = Graphics.FromImage(newBitmap);
-         // Identity on red, green and blue; alpha is scaled by 0.5, so an opaque pixel (alpha 255)
-         // comes out at about 127.
-         float[][] matrixItems = {
-                   new float[] {1, 0, 0, 0, 0},
-                   new float[] {0, 1, 0, 0, 0},
-                   new float[] {0, 0, 1, 0, 0},
-                   new float[] {0,0,0, 0.5f, 0},
-                   new float[] {0, 0, 0, 0, 1}};
+         ImageAttributes imageAttributes = null;
+         try
+         {
+            // Identity on red, green and blue; alpha is scaled by 0.5, so an opaque pixel (alpha 255)
+            // comes out at about 127.
+            float[][] matrixItems = {
+                      new float[] {1, 0, 0, 0, 0},
+                      new float[] {0, 1, 0, 0, 0},
+                      new float[] {0, 0, 1, 0, 0},
+                      new float[] {0,0,0, 0.5f, 0},
+                      new float[] {0, 0, 0, 0, 1}};
 
-         ColorMatrix colorMatrix = new ColorMatrix(matrixItems);
-         ImageAttributes imageAttributes = new ImageAttributes();
+            ColorMatrix colorMatrix = new ColorMatrix(matrixItems);
+            imageAttributes = new ImageAttributes();
 
-         imageAttributes.SetColorMatrix(colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
+            imageAttributes.SetColorMatrix(colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
 
-         grfxDisabledImage.DrawImage(
-             enabledImage,
-             new Rectangle(0, 0, newBitmap.Width, newBitmap.Height),
-             0,
-             0,
-             enabledImage.Width,
-             enabledImage.Height,
-             GraphicsUnit.Pixel,
-             imageAttributes);
-
-         grfxDisabledImage.Dispose();
+            grfxDisabledImage.DrawImage(
+                enabledImage,
+                new Rectangle(0, 0, newBitmap.Width, newBitmap.Height),
+                0,
+                0,
+                enabledImage.Width,
+                enabledImage.Height,
+                GraphicsUnit.Pixel,
+                imageAttributes);
+         }
+         finally
+         {
+            if (imageAttributes != null)
+            {
+               imageAttributes.Dispose();
+            }
+            grfxDisabledImage.Dispose();
+         }
 
          return newBitmap;
       }
