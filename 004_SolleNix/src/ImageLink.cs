@@ -326,6 +326,7 @@ namespace SolleNix
             // normal or hovering image when it is enabled again; with no Image set, the result is
             // null either way.
             PictureBoxInternal.Image = GetImageByState();
+            UpdateCursor();
         }
 
         private void LinkLabelInternal_SizeChanged(Object sender, EventArgs e)
@@ -645,6 +646,10 @@ namespace SolleNix
         public void ResetImage()
         {
             mImage = null;
+            if (mDisabledImage != null)
+            {
+                mDisabledImage.Dispose();
+            }
             mDisabledImage = null;
             // The hovering image is kept, so the next hover may show it even with no Image set.
             PictureBoxInternal.Image = null;
@@ -866,6 +871,7 @@ namespace SolleNix
                             GraphicsUnit.Pixel,  // measure source rectangle in pixels
                             imageAttributes);
             grap.Dispose();
+            imageAttributes.Dispose();
 
             return disabledImage;
         }
