@@ -186,6 +186,7 @@ namespace SolleNix
 					// The source rectangle covers the whole image, which is stretched to fill the
 					// client area as in the enabled case.
 					g.DrawImage (mCurrentImage, ClientRectangle, 0, 0, mCurrentImage.Width, mCurrentImage.Height, GraphicsUnit.Pixel, attributes);
+					attributes.Dispose ();
 				}
 			}
 			base.OnPaint (args);
