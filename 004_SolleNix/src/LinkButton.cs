@@ -263,6 +263,7 @@ namespace SolleNix
                                     mCurrentImage.Height, // height of source rectangle
                                     GraphicsUnit.Pixel,  // measure source rectangle in pixels
                                     imageAttributes);
+                    imageAttributes.Dispose();
                 }
             }
             base.OnPaint(args);
