@@ -34,7 +34,9 @@ namespace SolleNix
             fmb.ShowDialog();
             // The result is taken from the form's DialogResultEx property, not from the standard
             // DialogResult returned by ShowDialog. Callers therefore get the extended result type.
-            return fmb.DialogResultEx;
+            DialogResultEx result = fmb.DialogResultEx;
+            fmb.Dispose();
+            return result;
         }
 
         /// <summary>
@@ -65,7 +67,9 @@ namespace SolleNix
             // box. A caller that only wants to keep the choice on a particular answer must check
             // the returned result before storing the flag.
             doNotAskAgain = fmb.DoNotAskAgain;
-            return fmb.DialogResultEx;
+            DialogResultEx result = fmb.DialogResultEx;
+            fmb.Dispose();
+            return result;
         }
 
 
