@@ -180,7 +180,7 @@ namespace SolleNix
         {
             // The options value is forwarded as given, together with the caller's buttons, icon
             // and default button.
-            return ShowInternal(null, text, "", caption,
+            return ShowInternal(owner, text, "", caption,
                                 new Rectangle(0, 0, 0, 0),
                                 buttons,
                                 icon,
@@ -193,7 +193,7 @@ namespace SolleNix
         {
             // Carries the doNotAskAgain flag through ShowInternalDontAsk, so the variable the
             // caller passes is overwritten with the form's value once the dialog closes.
-            return ShowInternalDontAsk(null, text, "", caption,
+            return ShowInternalDontAsk(owner, text, "", caption,
                                 new Rectangle(0, 0, 0, 0),
                                 buttons,
                                 icon,
@@ -514,7 +514,7 @@ namespace SolleNix
         {
             // The bounds rectangle and options are forwarded unchanged, along with the caller's
             // buttons, icon and default button.
-            return ShowInternal(null, text, "", caption,
+            return ShowInternal(owner, text, "", caption,
                                 bounds,
                                 buttons,
                                 icon,
@@ -527,7 +527,7 @@ namespace SolleNix
         {
             // Bounds plus the do-not-ask flag; the flag's final value comes from the form's
             // DoNotAskAgain property after the dialog closes.
-            return ShowInternalDontAsk(null, text, "", caption,
+            return ShowInternalDontAsk(owner, text, "", caption,
                                 bounds,
                                 buttons,
                                 icon,
@@ -698,11 +698,13 @@ namespace SolleNix
         {
             // The final constructor argument is false here and true in ShowInternalDontAsk; that
             // is the only difference in how the two helpers build the form.
-            FormMessageBoxEx m = new FormMessageBoxEx(owner, text, details, caption, bounds, buttons, icon, defaultButton, options, false);
-            // ShowDialog blocks until the form closes, so the result read below is final; the
-            // owner was already given to the constructor, so none is passed here.
-            m.ShowDialog();
-            return m.DialogResultEx;
+            using (FormMessageBoxEx m = new FormMessageBoxEx(owner, text, details, caption, bounds, buttons, icon, defaultButton, options, false))
+            {
+                // ShowDialog blocks until the form closes, so the result read below is final; the
+                // owner was already given to the constructor, so none is passed here.
+                m.ShowDialog();
+                return m.DialogResultEx;
+            }
         }
 
         /// <summary>
@@ -711,15 +713,17 @@ namespace SolleNix
         /// </summary>
         private static DialogResultEx ShowInternalDontAsk(IWin32Window owner, string text, string details, string caption, Rectangle bounds, MessageBoxExButtons buttons, MessageBoxIcon icon, MessageBoxExDefaultButton defaultButton, MessageBoxOptions options, ref bool doNotAskAgain)
         {
-            FormMessageBoxEx m = new FormMessageBoxEx(owner, text, details, caption, bounds, buttons, icon, defaultButton, options, true);
-            // The caller's value must be set before ShowDialog so the form opens with it; because
-            // ShowDialog blocks, anything set after it would only reach a closed dialog.
-            m.DoNotAskAgain = doNotAskAgain;
-            m.ShowDialog();
-            // The flag is copied back after the modal loop ends and whatever the dialog result
-            // was, so the caller always receives the form's final value.
-            doNotAskAgain = m.DoNotAskAgain;
-            return m.DialogResultEx;
+            using (FormMessageBoxEx m = new FormMessageBoxEx(owner, text, details, caption, bounds, buttons, icon, defaultButton, options, true))
+            {
+                // The caller's value must be set before ShowDialog so the form opens with it; because
+                // ShowDialog blocks, anything set after it would only reach a closed dialog.
+                m.DoNotAskAgain = doNotAskAgain;
+                m.ShowDialog();
+                // The flag is copied back after the modal loop ends and whatever the dialog result
+                // was, so the caller always receives the form's final value.
+                doNotAskAgain = m.DoNotAskAgain;
+                return m.DialogResultEx;
+            }
         }
     }
 }
