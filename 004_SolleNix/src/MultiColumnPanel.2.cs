@@ -265,7 +265,7 @@ namespace SolleNix
             int maxWidth = mMargins.Left + mMargins.Right;
             foreach ( Control control in visibleControls )
             {
-                maxWidth = Math.Max( maxWidth, control.Width );
+                maxWidth = Math.Max( maxWidth, control.Width + mMargins.Left + mMargins.Right );
             }
 
             if ( mColumnCount <= 0 )
@@ -327,9 +327,9 @@ namespace SolleNix
                 // Set the control position.
                 mInternalLocationChange = true;
                 ((Control)visibleControls[controlIndex]).Location = location;
-                // The stored position already includes the scroll offset. It is then used for the
-                // later columns, which add the offset again.
-                rowVerticalMarginList.Add( location.Y );
+                // The stored position excludes the scroll offset. It is then used for the
+                // later columns, which add the offset themselves.
+                rowVerticalMarginList.Add( verticalMargin );
                 mInternalLocationChange = false;
 
                 verticalMargin += ((Control)visibleControls[controlIndex]).Height + verticalSpacing;
