@@ -318,13 +318,13 @@ namespace SolleNix
 
             ArrayList items = GetSortedVisibleControls();
 
-            // Here the column pitch is the widest control or the sum of the horizontal margins,
-            // whichever is larger.
-            int maxWidth = mMargins.Left + mMargins.Right;
+            // Here the column pitch is the widest control plus the left and right margins.
+            int maxWidth = 0;
             foreach (Control control in items)
             {
                 maxWidth = Math.Max(maxWidth, control.Width);
             }
+            maxWidth += mMargins.Left + mMargins.Right;
 
             if (mColumnCount > 0)
             {
@@ -342,7 +342,7 @@ namespace SolleNix
                 // moved.
                 if ((totalHeight > 0) && (rowCount > 0))
                 {
-                    int spaceToSplit = Height - totalHeight;
+                    int spaceToSplit = Math.Max(0, Height - totalHeight);
                     int intervalHeight = spaceToSplit/rowCount;
                     // Rows start half an interval down, and each later row sits a full interval
                     // below the previous control.
@@ -359,9 +359,9 @@ namespace SolleNix
 
                         mInternalLocationChange = true;
                         ((Control)items[row]).Location = loc;
-                        // The first column's row positions are kept so that the later columns can
-                        // reuse them.
-                        rowHeights.Add(loc.Y);
+                        // The first column's row positions, before the scroll offset, are kept so
+                        // that the later columns can reuse them.
+                        rowHeights.Add(currY);
                         mInternalLocationChange = false;
 
                         currY += ((Control)items[row]).Height + intervalHeight;
