@@ -89,7 +89,7 @@ namespace SolleNix
 
             // When the device cannot show BackColor exactly, the area is cleared to the nearest
             // available colour and no watermark is drawn.
-            if ( nearestColor != BackColor )
+            if ( nearestColor.ToArgb() != BackColor.ToArgb() )
             {
                 // In web mode, Clear(myColor) uses the color of the pallet that is selected.
                 // GetNearestColor returns what the pallet color will be in such mode.
