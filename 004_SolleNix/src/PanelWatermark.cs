@@ -137,7 +137,7 @@ namespace SolleNix
             // If the display cannot show BackColor exactly, the nearest color fills the background
             // and the watermark is not drawn at all.
             Color closestColor = args.Graphics.GetNearestColor(BackColor);
-            if (closestColor != this.BackColor)
+            if (closestColor.ToArgb() != this.BackColor.ToArgb())
             {
                 args.Graphics.Clear(closestColor);
             }
