@@ -78,9 +78,12 @@ namespace SolleNix
 		/// </returns>
 		public static Icon ReadIcon( Assembly assembly, string imageName ) 
         {
-			// The stream is not disposed after the Icon is built. This matches the handling in
-			// ReadImage.
-			return new Icon( Read( assembly, imageName ) );
+			// The stream is disposed after the Icon is built, because the Icon copies its data.
+			// This differs from the handling in ReadImage.
+			using ( Stream stream = Read( assembly, imageName ) )
+			{
+				return new Icon( stream );
+			}
 		}
 	}
 }
