@@ -55,7 +55,10 @@ namespace SolleNix
 
         public static Icon ReadIcon(Assembly assembly, string imageName)
         {
-            return new Icon(Read(assembly, imageName));
+            using (Stream stream = Read(assembly, imageName))
+            {
+                return new Icon(stream);
+            }
         }
     }
 }
