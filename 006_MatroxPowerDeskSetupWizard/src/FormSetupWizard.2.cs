@@ -456,6 +456,13 @@ namespace Matrox.PowerDesk.SetupWizard
                     if (task != null)
                     {
                         task.Execute();
+                        // The form is not shown yet, so the message and the close wait for Load.
+                        if (!mForm.mWizardConfiguration.WizardCanProceed)
+                        {
+                            mWizardInterrupted = true;
+                            mForm.Load += new EventHandler(OnInterruptedLoad);
+                            break;
+                        }
                     }
                     else
                     {
@@ -476,6 +483,13 @@ namespace Matrox.PowerDesk.SetupWizard
 
                 }
                 UpdateNavigationButtons();
+            }
+
+            void OnInterruptedLoad(object sender, EventArgs e)
+            {
+                MessageBoxEx.ShowOwned(mForm, StaticManagers.StringManager.GetString("Message.Text.AdapterUnreachable"),
+                    StaticManagers.StringManager.GetString("Message.Caption.Error"), MessageBoxExButtons.OK, MessageBoxIcon.Hand);
+                mForm.Close();
             }
 
             public void Next()
