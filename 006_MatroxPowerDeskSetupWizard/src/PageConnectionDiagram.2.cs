@@ -225,6 +225,10 @@ namespace Matrox.PowerDesk.SetupWizard
                     mConfig.Diagram = mCompatibleDiagrams[0];
                     index = 0;
                 }
+                else
+                {
+                    mConfig.Diagram = null;
+                }
             }
 
             if (mConfig.Diagram != null)
