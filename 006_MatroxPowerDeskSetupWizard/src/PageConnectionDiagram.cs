@@ -345,6 +345,10 @@ namespace Matrox.PowerDesk.SetupWizard
           mConfig.Diagram = mCompatibleDiagrams[0];
           currentCompatibleDiagramIndex = 0;
         }
+        else
+        {
+          mConfig.Diagram = null;
+        }
       }
 
       if (mConfig.Diagram!=null)
@@ -370,8 +374,7 @@ namespace Matrox.PowerDesk.SetupWizard
       }
       else
       {
-        // Reached only when nothing matched and no diagram was already stored in the
-        // configuration.
+        // Reached only when no diagram matches the configuration's current monitor counts.
         throw new System.ApplicationException( "No corresponding connection diagram found for the selected monitor configuration." );
       }
     } // private void UpdateConnectionDiagram()
