@@ -393,6 +393,7 @@ namespace Matrox.PowerDesk.SetupWizard
             if (this.HookManager.MaxViewFeature.Policy == MaxView.MaxViewPolicy.Never)
             {
                 this.CheckBoxMaxView.Checked = this.HookManager.MaxViewFeature.Enabled && this.HookManager.MaxViewFeature.Policy == MaxView.MaxViewPolicy.Never;
+                this.CheckBoxMaxView.Enabled = value;
             }
             else
             {
