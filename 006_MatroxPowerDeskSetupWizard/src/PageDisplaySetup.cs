@@ -395,6 +395,11 @@ namespace Matrox.PowerDesk.SetupWizard
 
 			System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
 
+			// Icons from the previous call are released once the links show the new ones.
+			Image[] oldIcons = { mSingleNoFeatureIcon, mSingleFeaturesOnSecondIcon, mSingleFeaturesOnThirdIcon, mCloneIcon,
+				mMerge2Icon, mMerge2FeaturesOnThirdIcon, mMerge2FeaturesOnFourthIcon, mMultiDisplayIcon,
+				mMultiDisplayFeaturesOnThirdIcon, mMultiDisplayFeaturesOnFourthIcon, mMerge3Icon, mMerge4x1Icon, mMerge2x2Icon };
+
 
 			// Base icons come first. The medical, TV and HDTV blocks below overwrite some of them,
 			// so their order decides which icon wins; a TV icon replaces a medical one.
@@ -428,6 +433,7 @@ namespace Matrox.PowerDesk.SetupWizard
 
 			if (!FeaturesSupportedInMerge3 )
 			{
+				mMerge3Icon.Dispose();
 				mMerge3Icon = Matrox.ResourceManagement.SolvitraResourceReader.ReadImage(myAssembly, "3_stretched_no_features icon.png");
 				ImageLinkMerge3.Text					= Matrox.PowerDesk.StaticManagers.StringManager.GetString("PageDisplaySetup.Mode.Merge3NoFeatures");
 			}
@@ -435,6 +441,8 @@ namespace Matrox.PowerDesk.SetupWizard
 			MoreAdapterInfo info = new MoreAdapterInfo(mAdapter);
 			if (info.IsMedicalBoard)
 			{
+				mMerge2Icon.Dispose();
+				mMultiDisplayIcon.Dispose();
 				mMerge2Icon						= Matrox.ResourceManagement.SolvitraResourceReader.ReadImage(myAssembly, "2_stretched_nf icon.png"); 
 				mMultiDisplayIcon				= Matrox.ResourceManagement.SolvitraResourceReader.ReadImage(myAssembly, "2_independent_nf icon.png"); 
 
@@ -447,6 +455,12 @@ namespace Matrox.PowerDesk.SetupWizard
 
 			if (bIsTVAttached)
 			{
+				mSingleFeaturesOnSecondIcon.Dispose();
+				mCloneIcon.Dispose();
+				mMerge2Icon.Dispose();
+				mMerge2FeaturesOnThirdIcon.Dispose();
+				mMultiDisplayIcon.Dispose();
+				mMultiDisplayFeaturesOnThirdIcon.Dispose();
 				mSingleFeaturesOnSecondIcon		= Matrox.ResourceManagement.SolvitraResourceReader.ReadImage(myAssembly, "1+1_TV icon.png");
 				mCloneIcon						= Matrox.ResourceManagement.SolvitraResourceReader.ReadImage(myAssembly, "1+1_clone_TV icon.png"); 
 				mMerge2Icon						= Matrox.ResourceManagement.SolvitraResourceReader.ReadImage(myAssembly, "2_stretched_TV icon.png"); 
@@ -457,6 +471,9 @@ namespace Matrox.PowerDesk.SetupWizard
 		
 			if (bIsHDTVAttached)
 			{
+				mSingleFeaturesOnThirdIcon.Dispose();
+				mMerge2FeaturesOnFourthIcon.Dispose();
+				mMultiDisplayFeaturesOnFourthIcon.Dispose();
 				mSingleFeaturesOnThirdIcon		= Matrox.ResourceManagement.SolvitraResourceReader.ReadImage(myAssembly, "1+1_HDTV icon.png");
 				mMerge2FeaturesOnFourthIcon		= Matrox.ResourceManagement.SolvitraResourceReader.ReadImage(myAssembly, "2+1_stretched_HDTV icon.png");
 				mMultiDisplayFeaturesOnFourthIcon	= Matrox.ResourceManagement.SolvitraResourceReader.ReadImage(myAssembly, "2+1_independent_HDTV icon.png");
@@ -513,6 +530,12 @@ namespace Matrox.PowerDesk.SetupWizard
 
 			ImageLinkMerge2x2.Tag						= new DesktopModeData( DesktopUsageMode.FOUR_SCREEN_STRETCH_2x2, 4 );
 			ImageLinkMerge2x2.Image						= mMerge2x2Icon;
+
+			foreach (Image oldIcon in oldIcons)
+			{
+				if (oldIcon != null)
+					oldIcon.Dispose();
+			}
 		}
 
 
