@@ -321,8 +321,7 @@ namespace Matrox.PowerDesk.SetupWizard
 
                 LabelRebootDescription.Visible = rebootRequired;
                 LabelClickFinishReboot.Visible = rebootRequired;
-                // LabelNoRebootDescription is not toggled, so it keeps its resource-defined
-                // visibility in both cases.
+                LabelNoRebootDescription.Visible = !rebootRequired;
                 LabelClickFinishClose.Visible = !rebootRequired;
             }
         }
