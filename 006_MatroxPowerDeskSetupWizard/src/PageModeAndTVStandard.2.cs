@@ -562,6 +562,11 @@ namespace Matrox.PowerDesk.SetupWizard
 
             IPowerDeskCompatibleAdapter adpater = PowerDeskCompatibleAdapter.FromAdapter(mConfig.Adapter);
 
+            // Only the combos filled below for the current layout carry mode data
+            ComboBoxDisplay1.Tag = null;
+            ComboBoxDisplay2.Tag = null;
+            ComboBoxEachDisplay.Tag = null;
+
             if ((mConfig.DesktopUsageMode == DesktopUsageMode.DualHorizontal)
                 || (mConfig.DesktopUsageMode == DesktopUsageMode.DualVertical)
                 || (mConfig.DesktopUsageMode == DesktopUsageMode.DualState))
@@ -688,7 +693,7 @@ namespace Matrox.PowerDesk.SetupWizard
         /// <summary>
         /// Acts only when the combo has no selection yet, so a choice the user made earlier is kept
         /// across re-inits. The selection goes to the mode matching the display's current desktop
-        /// size and PixelDepth when one is listed, and otherwise to the first entry.
+        /// size when one is listed, and otherwise to the first entry.
         /// </summary>
         private void PreSelectModeInComboBox(ComboBox combo)
         {
@@ -708,7 +713,7 @@ namespace Matrox.PowerDesk.SetupWizard
                         // Frequency is zeroed to match the entries built by GetDifferentSizeModes;
                         // otherwise Contains would never find the current mode.
                         selectedMode.Frequency = 0;
-                        selectedMode.PixelDepth = attachedDisplay.Mode.PixelDepth;
+                        selectedMode.PixelDepth = data.Modes[0].PixelDepth;
                         selectedMode.Size = new Size(attachedDisplay.Mode.Size.Width, attachedDisplay.Mode.Size.Height);
                         if (modes.Contains(selectedMode))
                         {
