@@ -890,6 +890,11 @@ namespace Matrox.PowerDesk.SetupWizard
 		private void InitModesControls()
 		{
 			IPowerDeskCompatibleAdapter adp = PowerDeskCompatibleAdapter.FromAdapter(this.mConfig.Adapter);
+
+			// Combos left hidden by this rebuild must not carry resolutions from an earlier layout.
+			ComboBoxDisplay1.Tag = null;
+			ComboBoxDisplay2.Tag = null;
+			ComboBoxEachDisplay.Tag = null;
 			
 			// In multidisplay modes the displays can get separate combos; whether they do depends
 			// on IsSecondResShouldBeAdjustedInIndependent.
