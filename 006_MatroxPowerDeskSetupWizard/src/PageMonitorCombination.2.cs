@@ -467,6 +467,7 @@ namespace Matrox.PowerDesk.SetupWizard
                 compositeGraphics.DrawImage (image, offset, 0, imageX, imageHeight);
                 offset += imageX;
             }
+            compositeGraphics.Dispose ();
 
             return composite;
         }
