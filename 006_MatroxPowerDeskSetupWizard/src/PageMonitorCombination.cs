@@ -614,6 +614,7 @@ namespace Matrox.PowerDesk.SetupWizard
 				canvas.DrawImage(image, x, 0, width, imageHeight);
 				x += width;
 			}
+			canvas.Dispose();
 			
 			return compositeImage;
 		}
