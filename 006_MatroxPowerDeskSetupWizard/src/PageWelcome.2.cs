@@ -22,6 +22,7 @@ namespace Matrox.PowerDesk.SetupWizard
         private System.Windows.Forms.Label LabelDescription;
         private System.Windows.Forms.PictureBox PictureBoxMatrox;
         private System.Windows.Forms.Panel PanelMatroxImage;
+        private Font rowFont;
 
         // ----------------------------------------------------
         public PageWelcome()
@@ -47,6 +48,7 @@ namespace Matrox.PowerDesk.SetupWizard
 
             // One image instance is shared by every row's picture box.
             Image currentImage = SolvitraResourceReader.ReadImage(Assembly.GetExecutingAssembly(), "card.png");
+            rowFont = new Font("Tahoma", 8.75f);
 
             // An empty array leaves the host panel with no rows.
             ArrayList deviceList = new ArrayList(adapters);
@@ -70,7 +72,7 @@ namespace Matrox.PowerDesk.SetupWizard
                 Label label = new Label();
                 label.Text = device.Description;
                 label.TextAlign = ContentAlignment.MiddleLeft;
-                label.Font = new Font("Tahoma", 8.75f);
+                label.Font = rowFont;
                 label.Dock = DockStyle.Fill;
 
                 // The Fill label is added before the Left picture box, so the picture box claims
@@ -97,6 +99,10 @@ namespace Matrox.PowerDesk.SetupWizard
                 }
             }
             base.Dispose(disposing);
+            if (disposing && rowFont != null)
+            {
+                rowFont.Dispose();
+            }
         }
 
         // ----------------------------------------------------
