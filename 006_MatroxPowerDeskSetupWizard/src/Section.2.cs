@@ -126,8 +126,7 @@ namespace Matrox.PowerDesk.SetupWizard {
             mSourceType = sourceType;
 
             // Lower-cases the name, the source and the content. With a file source, Init reads the
-            // file afterwards, so the content read from disk is not lower-cased here, while
-            // section names and the #include prefix are.
+            // file afterwards and lower-cases the content read from disk there.
             LowerCaseStrings();     // we need this to be able to find '#include'
 
             Init();
@@ -179,7 +178,7 @@ namespace Matrox.PowerDesk.SetupWizard {
             else
             {
                 ReadIniContent();
-                mIniContent = mIniRetrieved;
+                mIniContent = mIniRetrieved.ToLower();
             }
 
             // extract the raw lines (including conditionals)
@@ -228,9 +227,10 @@ namespace Matrox.PowerDesk.SetupWizard {
             string s = mIniContent;     // entire content
 
             // Searches for the name after a CRLF so it must start a line. Example: "[a]" is not
-            // matched inside "x[a]". The name is expected to carry its brackets; included names
-            // get them added in ProcessIncludeStatements.
-            int i = s.IndexOf("\r\n" + mName);
+            // matched inside "x[a]". A name given without brackets gets them added here; included
+            // names get them added in ProcessIncludeStatements.
+            string header = mName.StartsWith("[") ? mName : "[" + mName + "]";
+            int i = s.IndexOf("\r\n" + header);
 
             if (i != mEndPos)
             {
@@ -240,7 +240,7 @@ namespace Matrox.PowerDesk.SetupWizard {
             {
                 // With no CRLF before it, the name is accepted only at offset 0, which is the
                 // first line of the content. Any other position counts as not found.
-                i = s.IndexOf(mName);
+                i = s.IndexOf(header);
 
                 if (i != 0)
                 {
@@ -263,7 +263,7 @@ namespace Matrox.PowerDesk.SetupWizard {
 
                     // The next section starts at a CRLF followed by "[". The content stops just
                     // after that CRLF, so the section's last line keeps its terminator.
-                    int k = s.IndexOf(newLine + "[", j);      // find next section
+                    int k = s.IndexOf(newLine + "[", j - newLine.Length);      // find next section
 
                     string configurations;
 
