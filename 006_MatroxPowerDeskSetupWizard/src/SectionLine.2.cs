@@ -96,9 +96,9 @@ namespace Matrox.PowerDesk.SetupWizard
         public static SectionLine operator + (SectionLine sectionLine1, SectionLine sectionLine2)
         {
             //Copy all the info we have right now.
-            sectionLine1.mEntry               = sectionLine2.Entry;
-            // The left operand is overwritten in place and returned, so "a + b" changes a; nothing
-            // from a's old entry or comment is kept.
+            sectionLine1.mEntry               = sectionLine1.mEntry + sectionLine2.Entry;
+            // The left operand is changed in place and returned, so "a + b" changes a; b's entry is
+            // appended to a's, and a's comment is replaced by b's.
             sectionLine1.mComment             = sectionLine2.Comment;
             // The continuation flag follows the source, so the result continues only if the
             // right-hand line did.
