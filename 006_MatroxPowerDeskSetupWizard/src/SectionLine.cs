@@ -31,7 +31,7 @@ namespace Matrox.PowerDesk.SetupWizard
 			if(mEntry.EndsWith(sMultiLineToken))
 			{
 				mContinuesOnNextLine = true;
-				mEntry = mEntry.Substring(0, mEntry.Length-1);
+				mEntry = mEntry.Substring(0, mEntry.Length-sMultiLineToken.Length);
 				mEntry = mEntry.Trim();
 			}
 
@@ -55,7 +55,7 @@ namespace Matrox.PowerDesk.SetupWizard
 		/// </summary>
 		public static SectionLine operator +(SectionLine sectionLine1, SectionLine sectionLine2)
 		{
-			sectionLine1.mEntry = sectionLine2.Entry;
+			sectionLine1.mEntry += sectionLine2.Entry;
 			sectionLine1.mComment = sectionLine2.Comment;
 
 			sectionLine1.mContinuesOnNextLine = sectionLine2.mContinuesOnNextLine;
@@ -114,6 +114,9 @@ namespace Matrox.PowerDesk.SetupWizard
 			// "Name " and the value " Value", with spaces kept; in "\"a=b\"" nothing is split.
 			int posOfEqual = mEntry.IndexOf('=');
 			int posOfQuote = mEntry.IndexOf('"');
+			mIsAssignment = false;
+			mAssignmentName = "";
+			mAssignmentValue = "";
 
 			if(posOfEqual != mEndPos)
 			{
