@@ -282,6 +282,11 @@ namespace Matrox.PowerDesk.SetupWizard
 						Log.WriteException(ex);
 					}
 				}
+				else
+				{
+					// No wizard is needed, so disable further execution of the setup wizard
+					WriteWizardProcessedCount();
+				}
 			}
 			else
 			{
