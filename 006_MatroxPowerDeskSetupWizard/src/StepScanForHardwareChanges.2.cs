@@ -1,4 +1,5 @@
 using Matrox.PowerDesk;
+using System;
 using System.Windows.Forms;
 using System.Threading;
 using Matrox.PowerDesk.Devices;
@@ -41,8 +42,9 @@ namespace Matrox.PowerDesk.SetupWizard
 
         public void Execute()
         {
-           // The thread starts before ShowDialog, so it could reach Invoke before the form's
-           // handle exists. Invoke needs a created handle.
+           // The thread starts before ShowDialog, so the form's handle is created first;
+           // Invoke needs a created handle.
+           IntPtr formHandle = mFormScanHWPleaseWait.Handle;
            Thread thread = new Thread(new ThreadStart(StepScanForHardwareChangesThread));
 
            thread.Start();
