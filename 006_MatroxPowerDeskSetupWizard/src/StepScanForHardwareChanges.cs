@@ -36,6 +36,8 @@ namespace Matrox.PowerDesk.SetupWizard
 		{
 			// The thread is started before ShowDialog because ShowDialog blocks this thread until
 			// the worker closes the form.
+			// Reading Handle creates the window now, so the worker can always Invoke on it.
+			System.IntPtr formHandle = mFormScanHWPleaseWait.Handle;
 			Thread scanHWThread = new Thread(new ThreadStart(StepScanForHardwareChangesThread));
 			scanHWThread.Start();
 			mFormScanHWPleaseWait.ShowDialog();
