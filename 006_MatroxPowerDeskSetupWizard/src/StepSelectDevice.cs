@@ -38,6 +38,7 @@ namespace Matrox.PowerDesk.SetupWizard
 		public void Execute()
 		{
 
+			bool firstRun = !mEventRegistred;
 // We need to register to the Display Changed event to make sure all succeeded.
 			if (!mEventRegistred)
 			{
@@ -49,11 +50,14 @@ namespace Matrox.PowerDesk.SetupWizard
 
 			// Only an IAdapter selection is converted with FromAdapter; any other selection is
 			// remembered as null, and Undo then sets the selection to null.
-			IAdapter adapter = mSelector.SelectedDevice as IAdapter;
-			if (adapter != null)
-				mPreviousAdapter = MatroxAdapter.FromAdapter(adapter);
-			else
-				mPreviousAdapter = null;
+			if (firstRun)
+			{
+				IAdapter adapter = mSelector.SelectedDevice as IAdapter;
+				if (adapter != null)
+					mPreviousAdapter = MatroxAdapter.FromAdapter(adapter);
+				else
+					mPreviousAdapter = null;
+			}
 
 			mSelector.SelectedDevice = mAdapter;
 		}
