@@ -31,6 +31,7 @@ namespace Matrox.PowerDesk.PixelTouch
                 {
                     // iterate through the devices 
                     IAttachedOutput possibleAttachedOutput = null;
+                    bool severalOutputs = false;
                     foreach (IPowerDeskCompatibleAdapter powerDeskAdapter in 
                         PowerDeskCompatibleAdapter.All)
                     {
@@ -48,12 +49,17 @@ namespace Matrox.PowerDesk.PixelTouch
                                 else
                                 {
                                     possibleAttachedOutput = null;
-                                    // This leaves only the inner loop; the outer loop moves on to
-                                    // the next adapter with the candidate already cleared, so a
-                                    // later valid output can become the candidate again.
+                                    // This leaves the inner loop, and the flag makes the outer loop
+                                    // stop too, so no later valid output can become the candidate.
+                                    severalOutputs = true;
                                     break;
                                 }
                             }
+                        }
+
+                        if (severalOutputs)
+                        {
+                            break;
                         }
                     }
 
