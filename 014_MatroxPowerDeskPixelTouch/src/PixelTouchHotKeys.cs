@@ -213,10 +213,11 @@ namespace Matrox.PowerDesk.PixelTouch
                 IPixelTouch pixelTouch = 
                     PixelTouchFinder.Find(cursorPosition);
 
-                // This warning does not set the prompted flag, so repeated presses while it is
-                // open can show more than one.
+                // This warning sets the prompted flag while it is open, like the others.
                 if (pixelTouch == null)
                 {
+                    mUserPrompted = true;
+
                     string text =
                         StaticManagers.StringManager.GetString(
                             "Message.Text.PixelTouchSourceInvalid");
@@ -228,6 +229,7 @@ namespace Matrox.PowerDesk.PixelTouch
                     MessageBoxEx.Show(text, title,
                         SolleNix.MessageBoxExButtons.OK,
                         System.Windows.Forms.MessageBoxIcon.Warning);
+                    mUserPrompted = false;
 
                     return;
                 }
