@@ -717,7 +717,10 @@ namespace Matrox.PowerDesk.AppHints
                 bodyContainer.AppendText (body);
             }
 
-            return bodyContainer.Rtf;
+            string rtf = bodyContainer.Rtf;
+            bodyContainer.Dispose ();
+
+            return rtf;
         }
 
         /// <summary>
