@@ -58,6 +58,7 @@ namespace Combinatorial
 			// initial the indices as 0, 1, 2, ..., K-1 such that
 			// its lexicographical order is 0
 			FirstIndicesPermutation();
+			mPermutateNow = true;
 
 			// initial the indices as 0, 1, 2, ..., K-1
 			for(int i=0;i<mArrayIndicesCombination.Length;i++) {
