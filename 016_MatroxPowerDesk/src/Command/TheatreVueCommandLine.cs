@@ -71,16 +71,15 @@ namespace Matrox.PowerDesk.Command
 					// parse /TheatreVueFiltering switch
 					else if (filteringSwitch.IsMatch(arg))
 					{
-						// The regex ignores case but this comparison does not: "bilinear" matches
-						// the switch yet sets nothing.
+						// The regex ignores case and so does this comparison.
 						string stype = filteringSwitch.Match(arg).Result("${FilteringStyle}");
 
-						if (stype == TheatreVueFilteringType.None.ToString())
+						if (String.Compare(stype, TheatreVueFilteringType.None.ToString(), true) == 0)
 						{
 							// turn off filtering
 							SetFiltering(TheatreVueFilteringType.None);
 						}
-						else if (stype == TheatreVueFilteringType.Bilinear.ToString())
+						else if (String.Compare(stype, TheatreVueFilteringType.Bilinear.ToString(), true) == 0)
 						{
 							// turn on filtering
 							SetFiltering(TheatreVueFilteringType.Bilinear);
@@ -189,7 +188,7 @@ namespace Matrox.PowerDesk.Command
 				Rectangle rect = new Rectangle(x, y, width, height);
 				
 				// if the source rectangle is not empty
-				if (rect.IsEmpty == false)
+				if (rect.Width != 0 && rect.Height != 0)
 				{
 					// set source rect
 					dualHead.SourceAttributes.SourceRect = rect;
@@ -215,9 +214,8 @@ namespace Matrox.PowerDesk.Command
 						dualHead.Adapter,
 						dualHead.Active);
 
-					// Reached only for a non-empty rectangle. Rectangle.IsEmpty holds only when x,
-					// y, width and height are all 0, so the default (0,0,0,0) falls through to
-					// false with nothing changed.
+					// Reached only for a rectangle with a width and a height, so the default
+					// (0,0,0,0) falls through to false with nothing changed.
 					return lret;
 				}
 			}
