@@ -39,8 +39,8 @@ namespace Matrox.PowerDesk.Command
                 Regex disableZoom = new Regex(@"/DisableZoom[(]?[)]?",
 					RegexOptions.Compiled | RegexOptions.IgnoreCase );
 
-                // \w* also matches an empty style. Only names that equal an enum value exactly are
-                // acted on, and all other names are ignored.
+                // \w* also matches an empty style. Only names that equal an enum value, ignoring
+                // case, are acted on, and all other names are ignored.
                 Regex filteringStyle = new Regex(@"/ZoomFiltering[(](?<FilteringStyle>\w*)[)]",
 					RegexOptions.Compiled | RegexOptions.IgnoreCase );
                 Regex panningStyle = new Regex(@"/ZoomPanningStyle[(](?<PanningStyle>\w*)[)]",
@@ -70,13 +70,13 @@ namespace Matrox.PowerDesk.Command
 					{
 						// Zoom
 						string filteringStyleString = filteringStyle.Match( cmdLineArgument ).Result("${FilteringStyle}");
-				        // The regex ignores case but this string comparison does not, so
-				        // "bilinear" in lower case is silently ignored.
-				        if (filteringStyleString == ZoomFilteringType.None.ToString())
+				        // The regex ignores case and so does this string comparison, so
+				        // "bilinear" in lower case is accepted.
+				        if (string.Equals(filteringStyleString, ZoomFilteringType.None.ToString(), StringComparison.OrdinalIgnoreCase))
 						{
 							SetFiltering(ZoomFilteringType.None);
 						}	 
-						else if (filteringStyleString == ZoomFilteringType.Bilinear.ToString())
+						else if (string.Equals(filteringStyleString, ZoomFilteringType.Bilinear.ToString(), StringComparison.OrdinalIgnoreCase))
 						{
 						    SetFiltering(ZoomFilteringType.Bilinear);
 						}
@@ -85,17 +85,17 @@ namespace Matrox.PowerDesk.Command
 					{
 						// ZoomPanning
 						string panningStyleString = panningStyle.Match( cmdLineArgument ).Result("${PanningStyle}");
-						// Same case-sensitive comparison as for filtering, so only the exact enum
-						// spelling selects a style.
-						if (panningStyleString == ZoomPanningStyle.None.ToString())
+						// Same case-insensitive comparison as for filtering, so any letter case
+						// of the enum spelling selects a style.
+						if (string.Equals(panningStyleString, ZoomPanningStyle.None.ToString(), StringComparison.OrdinalIgnoreCase))
 						{
 							SetPanningStyle(ZoomPanningStyle.None);
 						}	 
-						else if (panningStyleString == ZoomPanningStyle.Edge.ToString())
+						else if (string.Equals(panningStyleString, ZoomPanningStyle.Edge.ToString(), StringComparison.OrdinalIgnoreCase))
 						{
 							SetPanningStyle(ZoomPanningStyle.Edge);
 						}
-						else if (panningStyleString == ZoomPanningStyle.Center.ToString())
+						else if (string.Equals(panningStyleString, ZoomPanningStyle.Center.ToString(), StringComparison.OrdinalIgnoreCase))
 						{
 							SetPanningStyle(ZoomPanningStyle.Center);
 						}
@@ -182,9 +182,9 @@ namespace Matrox.PowerDesk.Command
 
 				// Config the source rectangle
  				Rectangle area = new Rectangle(x, y, width, height);
-				// Rectangle.IsEmpty is true only when x, y, width and height are all zero. A zero
-				// width with a nonzero origin passes this check.
-				if (area.IsEmpty)
+				// Rectangle.IsEmpty is true only when x, y, width and height are all zero, so a zero
+				// width or height is checked as well.
+				if (area.IsEmpty || area.Width == 0 || area.Height == 0)
 				{
 					return false;
 				}
