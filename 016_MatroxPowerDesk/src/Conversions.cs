@@ -36,7 +36,11 @@ namespace Matrox.PowerDesk
 
 			// The bytes are read as UTF-16 characters up to the first zero character.
 			fixed( byte* src = bytes )
-				return new string( (char*)src );
+			{
+				string text = new string( (char*)src, 0, bytes.Length / 2 );
+				int end = text.IndexOf( '\0' );
+				return end < 0 ? text : text.Substring( 0, end );
+			}
 		}
 
 
