@@ -557,9 +557,11 @@ namespace Matrox.PowerDesk
 
         private void OnEndSession ()
         {
-            if (mEndSession != null)
+            EventHandler handler = mEndSession;
+
+            if (handler != null)
             {
-                mEndSession (this, new EventArgs ());
+                handler (this, new EventArgs ());
             }
         }
 
