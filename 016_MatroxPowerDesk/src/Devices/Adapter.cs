@@ -443,10 +443,10 @@ namespace Matrox.PowerDesk.Devices
 			public IDisplay[]	Displays;
 			public string		Description;
 			public string		PlugAndPlayId;
-			public string		VendorId;
-			public string		DeviceId;
-			public string		SubSysId;
-			public string		Rev;
+			public string		VendorId = "";
+			public string		DeviceId = "";
+			public string		SubSysId = "";
+			public string		Rev = "";
 			public string		DeviceKey;
 			/// <summary>
 			/// Temporary store for displays while the cache is being built. After SortDisplays
