@@ -63,7 +63,13 @@ public sealed class AttachedMonitor
             if (src == null || !(src is IAttachedMonitor))
                 return false;
 
+            IAttachedMonitorImpl otherImpl = src as IAttachedMonitorImpl;
+            if (otherImpl != null)
+                return mDisplay.Equals(otherImpl.mDisplay);
+
             IAttachedMonitor other = (IAttachedMonitor) src;
+            if (!other.Valid)
+                return false;
             return mDisplay.Equals(other.AttachedDisplay);
         }
 
