@@ -292,7 +292,7 @@ namespace Matrox.PowerDesk.Devices
 					// there or already cloning, the settings are reloaded from the adapter
 					// instead, which discards any pending edits.
 					case DesktopUsageMode.Clone:
-						updateCloneDHObject = mCloneSupported;
+						updateCloneDHObject = (mCloneSupported && !initialCloneValue);
 						if ((initialValue != DesktopUsageMode.Clone) &&(initialValue != DesktopUsageMode.SingleFeatureOnSecond))
 						{
 							mAdapterSettings.DesktopMode = DesktopMode.SingleFeatureOnSecond;
