@@ -765,10 +765,11 @@ namespace Matrox.PowerDesk.Devices
     private static int GetAdapterDisplayIndex(string deviceKey)
     {
         int adapterIndex = 0;
+        RegistryKey keyToRead = null;
         try
         {
             string driverRegPath = deviceKey.Substring(deviceKey.IndexOf("System"));
-            RegistryKey keyToRead = Registry.LocalMachine.OpenSubKey(driverRegPath);
+            keyToRead = Registry.LocalMachine.OpenSubKey(driverRegPath);
             if (null != keyToRead)
             {
                 // If the driver publishes an adapter index, it wins and the per-adapter counter
@@ -797,6 +798,11 @@ namespace Matrox.PowerDesk.Devices
         catch (Exception exception)
         {
             Log.WriteException(exception);
+        }
+        finally
+        {
+            if (null != keyToRead)
+                keyToRead.Close();
         }
 
         return adapterIndex;
