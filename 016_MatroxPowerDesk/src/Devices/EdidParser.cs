@@ -276,7 +276,7 @@ namespace Matrox.PowerDesk.Devices
 			// The result is either the descriptor tag byte (252 name, 253 limits, 255 serial) or
 			// one of the negative constants. A negative value never equals a tag, so such a block
 			// is skipped by the caller.
-			if (MatchesSubArray(mEdid, 0, EDID_V1_DESCRIPTOR_FLAG))
+			if (mEdid[offset] == EDID_V1_DESCRIPTOR_FLAG[0] && mEdid[offset + 1] == EDID_V1_DESCRIPTOR_FLAG[1])
 			{
 				if (mEdid[offset + 2] != 0x00)
 				{ 
