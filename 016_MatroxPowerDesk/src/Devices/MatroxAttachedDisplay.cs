@@ -111,7 +111,7 @@ namespace Matrox.PowerDesk.Devices
 
                 mDisplay    = display;
 
-                MatroxAttachedDisplay.IsValid(this);
+                MatroxAttachedDisplay.Validate(this);
             }
 
             public override string ToString()
@@ -347,7 +347,7 @@ namespace Matrox.PowerDesk.Devices
             {
                 get
                 {
-                    IsValid(this);
+                    Validate(this);
 
                     return MatroxAttachedAdapter.FromAdapter(mDisplay.Adapter);
                 }
