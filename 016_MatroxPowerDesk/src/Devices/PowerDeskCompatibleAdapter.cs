@@ -500,7 +500,7 @@ namespace Matrox.PowerDesk.Devices
 							// whatever the product bits are.
 							if( this.ThisAdapterInfo.mBoardInfo.ChipRevision < 128 )
 							{
-								switch (prod & 0xE0)
+								switch (prod & 0xF00)
 								{
 									case 0x300:
 										return AdapterType.G400_Millennium;
@@ -516,7 +516,7 @@ namespace Matrox.PowerDesk.Devices
 
 						case 0x102B1000:
 						case 0x102B1001:
-							switch (prod & 0xE0)
+							switch (prod & 0xF0)
 							{
 								case 0x00:
 									return AdapterType.G100_Generic;
