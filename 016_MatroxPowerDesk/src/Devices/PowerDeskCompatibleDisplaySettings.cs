@@ -337,7 +337,7 @@ namespace Matrox.PowerDesk.Devices
 					if( !ThisIPowerDeskCompatibleDisplaySettings.IsSupported( PowerDeskCompatibleDisplaySettingsId.GrayPaletteMode ) )
 						throw new InvalidOperationException( "Gray palette not supported" );
 
-					GetDisplayAttributes attribs = new GetDisplayAttributes( mDisplay.Name, new PowerDeskCompatibleDisplaySettingsId[]{PowerDeskCompatibleDisplaySettingsId.PivotOrientation} );
+					GetDisplayAttributes attribs = new GetDisplayAttributes( mDisplay.Name, new PowerDeskCompatibleDisplaySettingsId[]{PowerDeskCompatibleDisplaySettingsId.GrayPaletteMode} );
 					
 					ArrayList grayPaletteModes = new ArrayList();
 					// Duplicates are removed the same way as for pivot orientations, keeping
