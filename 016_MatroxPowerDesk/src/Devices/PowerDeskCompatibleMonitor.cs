@@ -325,9 +325,9 @@ namespace Matrox.PowerDesk.Devices
          /// </summary>
          private MonitorRange[] GetWindowsMonitorRangeInformations(string path) {
             ArrayList rangeList = new ArrayList();
-            RegistryKey regKey = Registry.LocalMachine.OpenSubKey(path);
+            using(RegistryKey regKey = Registry.LocalMachine.OpenSubKey(path))
             if(regKey != null) {
-               RegistryKey modes = regKey.OpenSubKey("MODES");
+               using(RegistryKey modes = regKey.OpenSubKey("MODES"))
                if(modes != null) {
                   foreach(string ResolutionStr in modes.GetSubKeyNames()) {
                      String[] NumberStr = ResolutionStr.Split(',');
@@ -335,7 +335,7 @@ namespace Matrox.PowerDesk.Devices
                      int iHeight = Convert.ToInt32(NumberStr[1]);
                      int rangeCountBefore = rangeList.Count;
 
-                     RegistryKey regKeyOfRes = modes.OpenSubKey(ResolutionStr);
+                     using(RegistryKey regKeyOfRes = modes.OpenSubKey(ResolutionStr))
                      if(regKeyOfRes != null) {
                         foreach(string valueEntry in regKeyOfRes.GetValueNames()) {
                            object keyObjValue = regKeyOfRes.GetValue(valueEntry);
