@@ -53,7 +53,9 @@ namespace Matrox.PowerDesk
 		{
 			RegistryKey key = Registry.CurrentUser.OpenSubKey(mRegistryDisplayPath, true);
 			if(key == null)
-				Registry.CurrentUser.CreateSubKey(mRegistryDisplayPath);
+				Registry.CurrentUser.CreateSubKey(mRegistryDisplayPath).Close();
+			else
+				key.Close();
 			key = Registry.CurrentUser.OpenSubKey(mRegistryDisplayPath, true);
 			key.SetValue(sLayoutType , (int)m_eCurrentLayout);
 			// Only the custom size is stored; the default and automatic sizes are always
@@ -91,9 +93,9 @@ namespace Matrox.PowerDesk
 		{
 			get
 			{
-				// True if either dimension is positive, so one zero dimension still passes and can
-				// make CellWidthInPixel or CellHeightInPixel divide by zero.
-				if((CurrentCellWidth>0) || (CurrentCellHeight>0))
+				// True only if both dimensions are positive, so CellWidthInPixel and
+				// CellHeightInPixel never divide by zero.
+				if((CurrentCellWidth>0) && (CurrentCellHeight>0))
 					return true;
 				else
 					return false;
@@ -290,6 +292,10 @@ namespace Matrox.PowerDesk
 					Log.WriteException(ex);
 					m_eCurrentLayout = LayoutType.Default;
 				}
+				finally
+				{
+					key.Close();
+				}
 			}
 		}
 
@@ -341,6 +347,10 @@ namespace Matrox.PowerDesk
 					mCustomCellWidth = 1;
 					mCustomCellHeight = 1;
 				}
+				finally
+				{
+					key.Close();
+				}
 			}
 		}
 
@@ -351,14 +361,19 @@ namespace Matrox.PowerDesk
 		{
 			// See if AutoModes key exist under user current HKCU
 			RegistryKey key = Registry.CurrentUser.OpenSubKey(sDisplaySettingsPath+"\\"+sAutoMode);
+			bool bComputed = ComputeAutomaticLayout(key);
+			if (key != null)
+				key.Close();
 			// See if we need to look at the HKey current machine to see if we can interprate the picture drawn to the surface
-			if(ComputeAutomaticLayout(key) == false)
+			if(bComputed == false)
 			{
 				// Seek into the HKEY local machine
 				key = Registry.LocalMachine.OpenSubKey(sDisplaySettingsPath+"\\"+sAutoMode);
 				// The machine key is only read when the user key is missing or has no matching
 				// mode.
 				ComputeAutomaticLayout(key);
+				if (key != null)
+					key.Close();
 			}
 		}
 
@@ -380,8 +395,7 @@ namespace Matrox.PowerDesk
 			{
 				// Look for string value in form of "X,Y" where X and Y are integer number.
 				Regex regex = new Regex(@"(?<Width>[0-9]{3,5}),(?<Height>[0-9]{3,5})", RegexOptions.Compiled);
-				// A value name that does not match keeps 1x1, which divides any resolution evenly
-				// and so is accepted as a 1x1 layout.
+				// A value name that does not match is skipped.
 				int width = 1;
 				int height = 1;
 				if (regex.IsMatch(modeValue))
@@ -391,6 +405,8 @@ namespace Matrox.PowerDesk
 					width = Convert.ToInt32(regex.Match(modeValue).Result("${Width}"));
 					height = Convert.ToInt32(regex.Match(modeValue).Result("${Height}"));
 				}
+				else
+					continue;
 
 				//Get the monitor resolution
 				Rectangle rectResolution = mAttDisplay.Area;
