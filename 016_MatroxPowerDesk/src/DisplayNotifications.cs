@@ -56,7 +56,7 @@ namespace Matrox.PowerDesk
       public DisplayNotifications(IPowerDeskCompatibleDisplay display)
       {
          // The session-end subscription makes every instance dispose itself at logoff or shutdown.
-         // The static event also keeps the instance reachable until then.
+         // The static event also keeps the instance reachable until then or until Dispose.
          CustomSystemEvents.EndSession += new EventHandler(this.EndSessionHandler);
 
          this.mDisplay = display;
@@ -70,6 +70,7 @@ namespace Matrox.PowerDesk
          // Create DisplayNotifications thread
          this.mDriverEventThread = new Thread(new ThreadStart(this.DriverEventThreadMethod));
          this.mDriverEventThread.Name = "DisplayNotifications : " + display.Name;
+         this.mDriverEventThread.IsBackground = true;
          // The thread maps the driver event and then sets mThreadSyncEvent, whether or not the
          // mapping succeeded.
          this.mDriverEventThread.Start();
@@ -80,7 +81,7 @@ namespace Matrox.PowerDesk
          // the exception is thrown.
          if (this.mDriverEventInKernelSpace == 0)
          {
-            this.Cleanup();
+            this.Dispose();
             // Unable to create driver event watcher thread: throw exception.
             throw new System.ApplicationException("Unable to create display driver event watcher thread.");
          }
@@ -101,6 +102,8 @@ namespace Matrox.PowerDesk
       {
          if (!this.mDisposed)
          {
+            CustomSystemEvents.EndSession -= new EventHandler(this.EndSessionHandler);
+
             // Cleanup resources.
             this.Cleanup();
 
@@ -532,13 +535,16 @@ namespace Matrox.PowerDesk
 					feature = Feature.FromHandle(this.mDisplay.PowerDeskCompatibleAdapter, (int)lCurrent.hFeature);
 					Feature.OnFeatureChange(feature, this, (FeatureChanges)lCurrent.fChanges);
 				}
-				// NotifyChanges removes its own deferred subscription after running. Removing a
-				// delegate that was never added, as on the direct path, has no effect.
-				Applier.Done -= new ApplierEventHandler(NotifyChanges);
 		   }
 		   catch (Exception e)
 		   {
 			   Log.WriteException(e);
+		   }
+		   finally
+		   {
+				// NotifyChanges removes its own deferred subscription after running. Removing a
+				// delegate that was never added, as on the direct path, has no effect.
+				Applier.Done -= new ApplierEventHandler(NotifyChanges);
 		   }
       } // NotifyChanges()
 		#endregion
