@@ -18,7 +18,7 @@ namespace Matrox.PowerDesk
 				string subkey;
 
 				//URLs are not file names so cannot use FileInfo for these
-				if (document.ToLower().StartsWith("http://"))
+				if (document.ToLower().StartsWith("http://") || document.ToLower().StartsWith("https://"))
 				{
 					subkey = ".htm";
 				}
@@ -29,8 +29,11 @@ namespace Matrox.PowerDesk
 				}
 				RegistryKey fileclass = Registry.ClassesRoot.OpenSubKey(subkey);				
 				string cmd = (string)fileclass.GetValue(null);				
+				fileclass.Close();
 				RegistryKey opencmd = Registry.ClassesRoot.OpenSubKey(cmd + @"\shell\open\command");
 				open = (opencmd != null);
+				if (opencmd != null)
+					opencmd.Close();
 			}
 			catch(Exception e) {Log.WriteException(e);}
 			return open;
