@@ -41,7 +41,7 @@ namespace Matrox.PowerDesk
         {
           using (RegistryKey VersionOfPDInLocalMachineBelongingToCurrentUser = Registry.LocalMachine.OpenSubKey(@"Software\Matrox\PowerDesk\Version8", true))
           {
-            result = true;
+            result = VersionOfPDInLocalMachineBelongingToCurrentUser != null;
           }
         }
         catch (System.UnauthorizedAccessException)
