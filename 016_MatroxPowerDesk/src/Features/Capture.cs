@@ -30,7 +30,7 @@ namespace Matrox.PowerDesk.Features
 
             // An empty rectangle yields null rather than an exception, so callers must check the
             // result.
-            if (!rect.IsEmpty)
+            if (rect.Width != 0 && rect.Height != 0)
             {
                 Graphics desktopGraphics = Graphics.FromHwnd(Win32Windows.GetDesktopWindow());
                 // The bitmap takes the desktop's resolution from its Graphics; pixels come from
@@ -56,6 +56,8 @@ namespace Matrox.PowerDesk.Features
                 // again.
                 desktopGraphics.ReleaseHdc(handleDesktop);
                 tmpGraphics.ReleaseHdc(handleBitmap);
+                tmpGraphics.Dispose();
+                desktopGraphics.Dispose();
             }
 
             return image;
