@@ -906,7 +906,7 @@ namespace Matrox.PowerDesk.Features
 						//
 						// Create internal SetCloneDestinationsAttributes driver object.
 						//
-						mSetAttribs = new Escapes.SetCloneDestinationsAttributes(mClone.mFeature.Adapter.SafeDisplay.Name, (uint)mClone.mFeature.Handle, PowerDesk.Features.Feature.OutputCombination.FromOutputs(mClone.mFeature.Destinations));
+						mSetAttribs = new Escapes.SetCloneDestinationsAttributes(mClone.mFeature.Adapter.SafeDisplay.Name, (uint)mClone.mFeature.Handle, PowerDesk.Features.Feature.OutputCombination.FromOutputs(mOutputs));
 					}
 				
 					#endregion
