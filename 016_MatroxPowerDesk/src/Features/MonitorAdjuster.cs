@@ -95,13 +95,13 @@ namespace Matrox.PowerDesk.Features
 
 				case PivotOrientation.Pivot_180:
 					mImageCommandRemapping[ImageCommand.MoveUp] = ImageCommand.MoveDown;
-					mImageCommandRemapping[ImageCommand.MoveRight] = ImageCommand.MoveRight;
+					mImageCommandRemapping[ImageCommand.MoveRight] = ImageCommand.MoveLeft;
 					mImageCommandRemapping[ImageCommand.MoveDown] = ImageCommand.MoveUp;
-					mImageCommandRemapping[ImageCommand.MoveLeft] = ImageCommand.MoveLeft;
-					mImageCommandRemapping[ImageCommand.ExpandHorizontal] = ImageCommand.ExpandVertical;
-					mImageCommandRemapping[ImageCommand.ExpandVertical] = ImageCommand.ExpandHorizontal;
-					mImageCommandRemapping[ImageCommand.ShrinkHorizontal] = ImageCommand.ShrinkVertical;
-					mImageCommandRemapping[ImageCommand.ShrinkVertical] = ImageCommand.ShrinkHorizontal;
+					mImageCommandRemapping[ImageCommand.MoveLeft] = ImageCommand.MoveRight;
+					mImageCommandRemapping[ImageCommand.ExpandHorizontal] = ImageCommand.ExpandHorizontal;
+					mImageCommandRemapping[ImageCommand.ExpandVertical] = ImageCommand.ExpandVertical;
+					mImageCommandRemapping[ImageCommand.ShrinkHorizontal] = ImageCommand.ShrinkHorizontal;
+					mImageCommandRemapping[ImageCommand.ShrinkVertical] = ImageCommand.ShrinkVertical;
 					break;
 
 				// Runs the other way from Pivot_90. For example, MoveUp is sent as MoveLeft and
