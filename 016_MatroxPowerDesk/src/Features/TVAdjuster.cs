@@ -55,11 +55,11 @@ namespace Matrox.PowerDesk.Features
 			mSender = sender;
 
 			// Now get the adapter that owns this monitor.
-			IPowerDeskCompatibleAdapter adapter = monitor.Output.PowerDeskCompatibleAdapter;
+			IPowerDeskCompatibleAdapter adapter = (monitor.Output != null) ? monitor.Output.PowerDeskCompatibleAdapter : null;
 
 			// Did we find a Context associated with the display outputs driven by the specified
 			// adapter, which supports tv-out / tv-filtering?
-			if (TVAdjust.IsSupported(adapter) && (monitor.Output != null))
+			if ((monitor.Output != null) && TVAdjust.IsSupported(adapter))
 			{
 				// Without a supported adapter mTVAdjust stays null and every public operation
 				// becomes a no-op returning false.
