@@ -534,7 +534,9 @@ namespace Matrox.PowerDesk.Features
                             Object value = settings.GetSettingEx("Feature.TheatreVue.SourceRect." + mTheatreVue.mFeature.Adapter.UniqueId, key);
                             if (value != null)
                             {
-                                return (Rectangle) value;
+                                Rectangle savedRect = (Rectangle) value;
+                                savedRect.Offset(mOutput.PowerDeskCompatibleDisplay.Area.Location);
+                                return savedRect;
                             }
 
                             // query driver
@@ -567,10 +569,9 @@ namespace Matrox.PowerDesk.Features
                             sourceRect.Offset(-point.X, -point.Y);
 
                             mSetAttribs.SourceRect = sourceRect;
-                            // The saved setting holds this display-relative rectangle, but the
-                            // getter returns saved values without adding the offset back. A
-                            // rectangle read from settings is therefore relative, while one read
-                            // from the driver is on the desktop.
+                            // The saved setting holds this display-relative rectangle, and the
+                            // getter adds the offset back to saved values. A rectangle read
+                            // from settings or from the driver is therefore on the desktop.
                             mNewSourceRect = sourceRect;
                             mSourceRectDirty = true;
                         }
