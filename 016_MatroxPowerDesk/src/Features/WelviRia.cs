@@ -374,12 +374,14 @@ namespace Matrox.PowerDesk.Features
 							ISettingsEditor settings = UserSharedSettings.SettingsEditor;
 							object featureInstance = new Feature.FeatureInstance(mWelviRia.mFeature);
 							// A value stored per adapter (by UniqueId) and per feature instance
-							// takes precedence over what the driver reports. It comes back
-							// unchanged, in desktop coordinates.
+							// takes precedence over what the driver reports. It is stored
+							// display-relative and shifted back into desktop coordinates.
 							object storedRect = ((ISettingsReader)settings).GetSettingEx(String.Concat("Feature.WelviRia.SourceRect.", mWelviRia.mFeature.Adapter.UniqueId), featureInstance);
 							if (storedRect != null)
 							{
-								return (Rectangle)storedRect;
+								Rectangle savedRect = (Rectangle)storedRect;
+								savedRect.Offset(mOutput.PowerDeskCompatibleDisplay.Area.Location);
+								return savedRect;
 							}
 							GetWelviRiaSourceAttributes GetAttrs = new GetWelviRiaSourceAttributes(mWelviRia.mFeature.Adapter.SafeDisplay.Name, (uint)mWelviRia.mFeature.Handle, mOutput.Index);
 							Rectangle SourceRect = GetAttrs.SourceRect;
@@ -460,8 +462,7 @@ namespace Matrox.PowerDesk.Features
 						{
 							// Reading and writing back the current value queues it in the pending
 							// command and marks it dirty, so the next apply re-sends it. A rect
-							// read from settings goes through the setter's nearest-display
-							// conversion again.
+							// read from settings is on the desktop like one from the driver.
 							ThisIWelviRiaSourceAttributes.SourceRect = ThisIWelviRiaSourceAttributes.SourceRect;
 						}
 					}
