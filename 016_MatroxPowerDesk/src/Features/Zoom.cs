@@ -396,7 +396,9 @@ namespace Matrox.PowerDesk.Features
                             object storedValue = settings.GetSettingEx("Feature.Zoom.SourceRect", focusInstance);
                             if(storedValue != null)
                             {
-                                return (Rectangle)storedValue;
+                                Rectangle stored = (Rectangle)storedValue;
+                                stored.Offset(mOutput.PowerDeskCompatibleDisplay.Area.Location);
+                                return stored;
                             }                        
                             else
                             {
