@@ -19,6 +19,8 @@ namespace Matrox.PowerDesk
       if( disposing )
       {
         mRegionSectionFlavor.Dispose();
+        CustomSystemEvents.UserConnect -= new ShouldCloseHandler(FormDesktopAreaSelection_ShouldCloseHandler);
+        CustomSystemEvents.PowerRestored -= new ShouldCloseHandler(FormDesktopAreaSelection_ShouldCloseHandler);
 
         if (components != null)
         {
