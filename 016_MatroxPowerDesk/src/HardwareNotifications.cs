@@ -55,8 +55,9 @@ namespace Matrox.PowerDesk {
             foreach(IPowerDeskCompatibleDisplay lIPowerDeskCompatibleDisplay in lAdapter.PowerDeskCompatibleDisplays) {
                if(!mDisplayNotifications.ContainsKey(lIPowerDeskCompatibleDisplay)) {
                   DisplayNotifications lDisplayNotifications = new DisplayNotifications(lIPowerDeskCompatibleDisplay);
-                  // HardwareCapabilitiesChanged is not wired here, so displays found after startup
-                  // never raise it, even if it has listeners.
+                  if(mHardwareCapabilitiesChangedHandlers != null) {
+                     lDisplayNotifications.HardwareCapabilitiesChanged += new DisplayNotifications.HardwareCapabilitiesChangedHandler(DisplayHardwareCapabilitiesChangedEventHandler);
+                  }
                   if(mPanningHandlers != null) {
                      lDisplayNotifications.Panning += new DisplayNotifications.DisplayPanningHandler(DisplayPanningEventHandler);
                   }
@@ -77,22 +78,24 @@ namespace Matrox.PowerDesk {
       public delegate void PanningEventHandler(object sender, PanningEventArgs args);
       
       /// <summary>
-      /// Each add hooks every display notifier again, so with two listeners a display's panning
-      /// reaches each listener twice. The unhook runs only when the last listener leaves.
+      /// The first add hooks every display notifier once. The unhook runs only when the last
+      /// listener leaves.
       /// </summary>
       public event PanningEventHandler Panning {
          add {
+            bool lWasEmpty = mPanningHandlers == null;
             mPanningHandlers += value;
-            foreach(DisplayNotifications lDisplayNotification in mDisplayNotifications.Values) {
-               lDisplayNotification.Panning += new DisplayNotifications.DisplayPanningHandler(DisplayPanningEventHandler);
+            if(lWasEmpty && mPanningHandlers != null) {
+               foreach(DisplayNotifications lDisplayNotification in mDisplayNotifications.Values) {
+                  lDisplayNotification.Panning += new DisplayNotifications.DisplayPanningHandler(DisplayPanningEventHandler);
+               }
             }
          }
          remove {
             mPanningHandlers -= value;
             if(mPanningHandlers == null) {
                foreach(DisplayNotifications lDisplayNotification in mDisplayNotifications.Values) {
-                  // Each removal takes off one copy of the forwarding handler per notifier. Copies
-                  // added by earlier adds stay attached.
+                  // Takes off the single forwarding handler from each notifier.
                   lDisplayNotification.Panning -= new DisplayNotifications.DisplayPanningHandler(DisplayPanningEventHandler);
                }
             }
@@ -120,9 +123,12 @@ namespace Matrox.PowerDesk {
 
       public event HardwareCapabilitiesChangedEventHandler HardwareCapabilitiesChanged {
          add {
+            bool lWasEmpty = mHardwareCapabilitiesChangedHandlers == null;
             mHardwareCapabilitiesChangedHandlers += value;
-            foreach(DisplayNotifications lDisplayNotification in mDisplayNotifications.Values) {
-               lDisplayNotification.HardwareCapabilitiesChanged += new DisplayNotifications.HardwareCapabilitiesChangedHandler(DisplayHardwareCapabilitiesChangedEventHandler);
+            if(lWasEmpty && mHardwareCapabilitiesChangedHandlers != null) {
+               foreach(DisplayNotifications lDisplayNotification in mDisplayNotifications.Values) {
+                  lDisplayNotification.HardwareCapabilitiesChanged += new DisplayNotifications.HardwareCapabilitiesChangedHandler(DisplayHardwareCapabilitiesChangedEventHandler);
+               }
             }
          }
          remove {
@@ -150,9 +156,12 @@ namespace Matrox.PowerDesk {
 
       internal event CompletionTasksPendingHandler CompletionTasksPending {
          add {
+            bool lWasEmpty = mCompletionTasksPendingHandlers == null;
             mCompletionTasksPendingHandlers += value;
-            foreach(DisplayNotifications lDisplayNotification in mDisplayNotifications.Values) {
-               lDisplayNotification.CompletionTasksPending += new DisplayNotifications.CompletionTasksPendingHandler(CompletionTasksPendingEventHandler);
+            if(lWasEmpty && mCompletionTasksPendingHandlers != null) {
+               foreach(DisplayNotifications lDisplayNotification in mDisplayNotifications.Values) {
+                  lDisplayNotification.CompletionTasksPending += new DisplayNotifications.CompletionTasksPendingHandler(CompletionTasksPendingEventHandler);
+               }
             }
          }
          remove {
