@@ -202,7 +202,7 @@ namespace Matrox.PowerDesk
 				return false;
 
 			bool isValid = false; // Assume it's not a valid path.
-			if (path.StartsWith("http://"))
+			if (path.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || path.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
 				isValid = true;  // Assume url is valid for now.
 			else
 			{
