@@ -127,24 +127,26 @@ namespace Matrox.PowerDesk.Hooks
 
 		public virtual bool SetKeyValue(string registryKey, object keyValue)
 		{
+			bool result = true;
+
 			switch (smHookMgr.SaveLocationSwitchMode)
 			{
 				case HookMgr.SaveLocationSwitch.CurrentUser:
-					SetKeyValue(Registry.CurrentUser, registryKey, keyValue);
+					result = SetKeyValue(Registry.CurrentUser, registryKey, keyValue);
 					break;
 
 				case HookMgr.SaveLocationSwitch.LocalMachine:
-					SetKeyValue(Registry.LocalMachine, registryKey, keyValue);
+					result = SetKeyValue(Registry.LocalMachine, registryKey, keyValue);
 					break;
 
 				case HookMgr.SaveLocationSwitch.LocalMachineAndCurrentUser:
-					SetKeyValue(Registry.LocalMachine, registryKey, keyValue);
-					SetKeyValue(Registry.CurrentUser,  registryKey, keyValue);
+					result &= SetKeyValue(Registry.LocalMachine, registryKey, keyValue);
+					result &= SetKeyValue(Registry.CurrentUser,  registryKey, keyValue);
 					break;
 			}
 
-			// The per-location write results are not passed on; this always returns true.
-			return true;
+			// The per-location write results are combined; false if any write failed.
+			return result;
 		}
 
 
