@@ -595,6 +595,7 @@ namespace Matrox.PowerDesk.Hooks
 			{
 				// Unregistering comes before the library is unloaded, the reverse of Start.
 				HookProxy.UnregisterHooks ();
+				mHookInstalled = false;
 			}
 			HookProxy.UnloadHooksLibrary ();
 		}
