@@ -102,6 +102,16 @@ namespace Matrox.PowerDesk.Hooks
 
 			try
 			{
+				mProcessShift = ((int)GetKeyValue(ProcessShiftString, (object)1) == 0) ? false: true;
+			}
+			catch (Exception excp)
+			{
+				Log.WriteException(excp);
+				mProcessShift = true;
+			}
+
+			try
+			{
 				mDisplay = (int)GetKeyValue(DisplayString, 1);
 			}
 			catch (Exception excp)
