@@ -202,8 +202,17 @@ namespace Matrox.PowerDesk.Hotkeys
 				{
 					// turn zoom off.
 					zoom.Active = false;
-					// apply.
-					Applier.PromptAndApply( zoom );
+					// apply; when the change was not applied, keep zoom marked active and say so.
+					if ( !Applier.PromptAndApply( zoom ) )
+					{
+						zoom.Active = true;
+						mUserPrompted = true;
+						string text = StaticManagers.StringManager.GetString( "Message.Text.FeatureApplicationFailed" );
+						string caption = StaticManagers.StringManager.GetString( "HotkeysPlugin.Zoom.Caption" );
+						IAttachedOutput output0 = AttachedOutput.FromPoint(Cursor.Position);
+						MessageBoxEx.ShowInBounds( text, caption, output0.WorkArea, MessageBoxExButtons.OK, MessageBoxIcon.Exclamation );
+						mUserPrompted = false;
+					}
 				}
 			}
 			catch ( DriverStateInvalidException e )
