@@ -64,7 +64,7 @@ namespace Matrox.PowerDesk.Hotkeys
 			{
 				// Every plug-in is still started after one fails; only the returned result records
 				// the failure.
-				bResult = (bResult && plugin.Start(this));
+				bResult = (plugin.Start(this) && bResult);
 				mPluginItems[plugin]= plugin.Items;
 				foreach (IHotkeysItem item in plugin.Items)
 				{
@@ -285,9 +285,14 @@ namespace Matrox.PowerDesk.Hotkeys
 
 			// Un-register the item, since it already had an hotkey assigned.
 			mTransparentDlg.UnregisterHotKey(item.GetHashCode());
+			if (mItemHotkeys.ContainsKey(item))
+			{
+				UserSettings.SettingsEditor.DeleteSetting(plugin.Descriptor + item.ItemDescriptor);
+				mItemHotkeys.Remove(item);
+			}
 
-			// A 0/0 hotkey leaves the item unregistered, but its old entry in mItemHotkeys and its
-			// saved setting are kept.
+			// A 0/0 hotkey leaves the item unregistered, and its old entry in mItemHotkeys and its
+			// saved setting are gone.
 			if ((hotkey.modifiers ==0)&&(hotkey.virtualKey==0))
 			{
 				// Do nothing if the hotkey is 0, 0 because it would create identical copies of the hotkey.
@@ -354,9 +359,8 @@ namespace Matrox.PowerDesk.Hotkeys
 			while(etor.MoveNext())
 			{
 				IHotkeysItem item = (IHotkeysItem)etor.Key;
-				// Short-circuit: after the first failure no more hotkeys are unregistered, yet
-				// false is returned.
-				bResult = (bResult && mTransparentDlg.UnregisterHotKey(item.GetHashCode()));
+				// Every hotkey is unregistered even after a failure; false is returned if any failed.
+				bResult = (mTransparentDlg.UnregisterHotKey(item.GetHashCode()) && bResult);
 			}
 
 			return bResult;
@@ -372,9 +376,9 @@ namespace Matrox.PowerDesk.Hotkeys
 			{
 				IHotkeysItem item = (IHotkeysItem)etor.Key;
 				HotkeyInfo h = (HotkeyInfo)etor.Value;
-				// Same short-circuit as unregistering: one refused key stops registration of the
+				// As when unregistering, one refused key does not stop registration of the
 				// remaining ones.
-				bResult = (bResult && mTransparentDlg.RegisterHotKey(item.GetHashCode(), h.modifiers, h.virtualKey));
+				bResult = (mTransparentDlg.RegisterHotKey(item.GetHashCode(), h.modifiers, h.virtualKey) && bResult);
 			}
 
 			return bResult;
