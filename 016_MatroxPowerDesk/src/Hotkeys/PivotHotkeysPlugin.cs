@@ -145,6 +145,7 @@ namespace Matrox.PowerDesk.Hotkeys
                 catch (DriverStateInvalidException ex)
                 {
                     Log.WriteException(ex);
+                    mUserPrompted = false;
                 }
                 catch (Exception ex)
                 {
