@@ -128,13 +128,15 @@ namespace Matrox.PowerDesk.Hotkeys
 				// is pressed.
 				Point cursorPosition = Cursor.Position;
 				IPixelTouch pixelTouch = PixelTouchFinder.Find(cursorPosition);
-				// Unlike the other warnings, this box leaves the flag clear, so another press can
-				// open a second one.
+				// Like the other warnings, this box sets the flag while it is open, so another press
+				// does not open a second one.
 				if(pixelTouch == null)
 				{
+					mUserPrompted = true;
 					string message = StaticManagers.StringManager.GetString("Message.Text.PixelTouchSourceInvalid");
 					string title = StaticManagers.StringManager.GetString("Message.Caption.Error");
 					MessageBoxEx.Show(message, title, MessageBoxExButtons.OK, MessageBoxIcon.Exclamation);
+					mUserPrompted = false;
 					return;
 				}
 				else
