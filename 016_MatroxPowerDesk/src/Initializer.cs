@@ -112,6 +112,8 @@ namespace Matrox.PowerDesk {
         /// </summary>
         public void Stop()
         {
+            CustomSystemEvents.DeviceChanged -= 
+                new CustomSystemEvents.DeviceChangedEventHandler(DeviceChangedHandler);
         }
 
         /// <summary>
