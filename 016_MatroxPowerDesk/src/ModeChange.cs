@@ -60,7 +60,9 @@ public class ModeChange
 
 			// We don't want any mode that is too large for our needs.
 			if (testedMode.Size.Width > userMode.Size.Width ||
-				testedMode.Size.Height > userMode.Size.Height)
+				testedMode.Size.Height > userMode.Size.Height ||
+				testedMode.PixelDepth > userMode.PixelDepth ||
+				(modeChange.FrequencySpecified && testedMode.Frequency > userMode.Frequency))
 				ignoreMode = true;
 
 			// I'll sort all the modes in the ballpark of the mode, so that I have a good idea of which one
