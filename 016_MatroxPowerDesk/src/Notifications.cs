@@ -14,6 +14,11 @@ namespace Matrox.PowerDesk
         {
             private Hashtable mHandlers = new Hashtable();
 
+            public override object InitializeLifetimeService()
+            {
+                return null;
+            }
+
             public void Add(object type, object instance, Delegate handler)
             {
                 // Handlers are grouped first by type and then by instance, so a notification
