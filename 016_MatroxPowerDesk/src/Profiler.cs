@@ -119,8 +119,8 @@ namespace Matrox.PowerDesk
 
 		public static void ShowReport()
 		{
-			FormResults newWindow			= new FormResults(GetInstance().Result);
-			newWindow.ShowDialog();			// Show modal dialog
+			using( FormResults newWindow	= new FormResults(GetInstance().Result) )
+				newWindow.ShowDialog();		// Show modal dialog
 		}
 
 		public static void Clear()
