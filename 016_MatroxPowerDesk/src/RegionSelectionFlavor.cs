@@ -163,6 +163,7 @@ namespace Matrox.PowerDesk
 			mRealRegionGraphic.Dispose();
 			mBackupRegionGraphic.Dispose();
 			DisposeSpecific();
+			mToolTip.Dispose();
 		}
 
 		public void MouseDownHandler( object sender, MouseEventArgs e )
