@@ -43,7 +43,7 @@ namespace Matrox.PowerDesk
 			// drawn.
 			if(mLast.X != -1)
 			{
-				DrawReversibleRectangle(mSource);
+				DrawReversibleRectangle(mLast);
 			}
 			mLast.X = -1;
 			mLast.Y = -1;
