@@ -57,7 +57,7 @@ public class RegistrySettingsReader : MarshalByRefObject, ISettingsReader
                     {
                         Log.WriteException(e);
                         // We must return null
-                        return null;
+                        obj = null;
                     }
                     catch (Exception e)
                     {
@@ -188,7 +188,7 @@ public class RegistrySettingsEditor : RegistrySettingsReader, ISettingsEditor
             return;
         }
 
-		RegistryKey rk = mBaseKey.OpenSubKey(mSubKeyPath, true);
+		RegistryKey rk = mBaseKey.CreateSubKey(mSubKeyPath);
 		if (rk != null)
 		{
 			try
@@ -196,7 +196,7 @@ public class RegistrySettingsEditor : RegistrySettingsReader, ISettingsEditor
         		int i = 0;
 				foreach (string keyValue in rk.GetValueNames())
 				{
-					if (keyValue.StartsWith(name) && keyValue.IndexOf(DescriptorToken) != -1)
+					if (keyValue.StartsWith(name + DescriptorToken))
 					{
 						int index = Convert.ToInt32(keyValue.Substring(name.Length + DescriptorToken.Length));
 
