@@ -65,6 +65,8 @@ namespace Matrox.PowerDesk
 
 				// two threads can't be in here at the same time and thus concurrently create two instances of the singleton
 				singletonMutex.WaitOne ();
+				try
+				{
 
 				// only create the singleton if others didn't in the meantime
 				instance = singleton.GetInstance ( uniqueId );
@@ -78,8 +80,12 @@ namespace Matrox.PowerDesk
 					singleton.SetInstance ( uniqueId , instance );
 				}
 
-				singletonMutex.ReleaseMutex ();
-				singletonMutex.Close ();
+				}
+				finally
+				{
+					singletonMutex.ReleaseMutex ();
+					singletonMutex.Close ();
+				}
 			}
 
 
