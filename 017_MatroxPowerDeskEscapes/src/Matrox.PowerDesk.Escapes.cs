@@ -187,7 +187,7 @@ public class GetAppHintsCapabilities
     {
         get
         {
-            return *(int*)mpoOut == 0 ? 0u : 1u;
+            return *(uint*)mpoOut;
         }
     }
     public unsafe bool Gigacolor
