@@ -62,9 +62,9 @@ namespace Matrox.PowerDesk.Hotkeys
 
             foreach(IHotkeysPlugIn plugin in mFoundPlugins)
             {
-                // Short-circuit: once one plug-in fails, later plug-ins are not started, but their
-                // items are still recorded and their hotkeys restored.
-                toReturn = toReturn && plugin.Start(this);
+                // Every plug-in is started even if an earlier one fails; the result reports
+                // whether all of them started.
+                toReturn = plugin.Start(this) && toReturn;
                 mPluginItems[plugin] = plugin.Items;
 
                 foreach(IHotkeysItem item in plugin.Items)
@@ -270,6 +270,11 @@ namespace Matrox.PowerDesk.Hotkeys
 
             // Unregister hotkey if previously registered
             mTransparentDlg.UnregisterHotKey(item.GetHashCode());
+            if (mItemHotkeys.ContainsKey(item))
+            {
+                UserSettings.SettingsEditor.DeleteSetting("HotkeyItem." + pluginRegistered.GetType().Assembly.GetName().Name + "." + pluginRegistered.PluginDescriptor + "." + item.ItemDescriptor);
+                mItemHotkeys.Remove(item);
+            }
 
             // validate hotkey (0 modifiers and 0 virtual key code means "no hotkey assigned" for this item)
             if ((hotkey.modifiers != 0 || hotkey.virtualKey != 0))
@@ -328,9 +333,9 @@ namespace Matrox.PowerDesk.Hotkeys
             while(enumerator.MoveNext())
             {
                 IHotkeysItem item = (IHotkeysItem)enumerator.Key;
-                // Short-circuit: after the first failure the remaining hotkeys are not
-                // unregistered.
-                toReturn = toReturn && mTransparentDlg.UnregisterHotKey(item.GetHashCode());
+                // Every hotkey is unregistered even after a failure; the result reports
+                // whether all succeeded.
+                toReturn = mTransparentDlg.UnregisterHotKey(item.GetHashCode()) && toReturn;
             }
 
             return toReturn;
@@ -344,9 +349,9 @@ namespace Matrox.PowerDesk.Hotkeys
                 IHotkeysItem item = (IHotkeysItem)enumerator.Key;
                 HotkeyInfo hotkeyInfo = (HotkeyInfo)enumerator.Value;
 
-                // Short-circuit: after the first failure the remaining hotkeys stay unregistered,
-                // although they remain tracked.
-                toReturn = toReturn && mTransparentDlg.RegisterHotKey(item.GetHashCode(), hotkeyInfo.modifiers, hotkeyInfo.virtualKey);
+                // Every tracked hotkey is registered even after a failure; the result reports
+                // whether all succeeded.
+                toReturn = mTransparentDlg.RegisterHotKey(item.GetHashCode(), hotkeyInfo.modifiers, hotkeyInfo.virtualKey) && toReturn;
             }
 
             return toReturn;
