@@ -40,6 +40,15 @@ namespace Matrox.PowerDesk
 		
 		public void Dispose()
 		{
+			unsafe
+			{
+				if (m_poOverlayWnd != null)
+				{
+					m_poOverlayWnd->Show(false);
+					Marshal.FreeHGlobal((IntPtr)m_poOverlayWnd);
+					m_poOverlayWnd = null;
+				}
+			}
 			GC.SuppressFinalize(this);
 		}
 
