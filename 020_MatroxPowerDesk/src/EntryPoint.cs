@@ -37,7 +37,7 @@ namespace Matrox.PowerDesk
         [STAThread]
         public static void Main( string [] args )
         {
-            bool Result;
+            bool Result = false;
 
             try
             {
@@ -155,6 +155,7 @@ namespace Matrox.PowerDesk
                             
                             // Release the mutex so the other processes can proceed...
                             sPDHFMutex.ReleaseMutex();
+                            Result = false;
 
                             try
                             {
@@ -213,7 +214,11 @@ namespace Matrox.PowerDesk
             finally
             {
                 if ( sPDHFMutex != null )
+                {
+                    if ( Result )
+                        sPDHFMutex.ReleaseMutex();
                     sPDHFMutex.Close();
+                }
             }
         }
 
@@ -324,6 +329,7 @@ namespace Matrox.PowerDesk
 				{
 					// Find attribute for plug-in //
 					Attributes = Attribute.GetCustomAttributes( CurPlugIn.GetType() );
+					CurOrder = 0;
 
 					// Scan for attribute value //
 					foreach ( Attribute Att in Attributes )
