@@ -255,6 +255,7 @@ namespace Matrox.PowerDesk.QuickDesk
                 foreach (object listitem in sortedList)
                 {
                     attribs = Attribute.GetCustomAttributes (listitem.GetType());
+                    otherOrder = 0.0f;
                     foreach (Attribute attrib in attribs)
                     {
                         if (attrib is QuickDeskOrderAttribute)
