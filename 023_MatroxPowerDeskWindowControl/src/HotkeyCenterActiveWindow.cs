@@ -106,6 +106,9 @@ namespace Matrox.PowerDesk.WindowControl
         }
       }
 
+      if (biggestOverlapDisplay == null)
+        return;
+
       // Starts from the full display area; on a compatible display this is replaced by the chosen
       // output's work area.
       Rectangle displayArea = biggestOverlapDisplay.Area; //Desktop is pixel aligned, so no need to realign display size on Weathervane card
