@@ -122,24 +122,24 @@ namespace Matrox.PowerDesk.Hooks {
 		/// </summary>
 		/// <param name="registryKey">The registry key to save the value to.</param>
 		/// <param name="keyValue">The value to save.</param>
-		/// <returns>Always true.</returns>
+		/// <returns>False if a write failed.</returns>
 		public virtual bool SetKeyValue(string registryKey, object keyValue) {
-			// The return value ignores the per-hive results, so a failed write still reports true.
 			// In LocalMachineAndCurrentUser mode a failure in one hive does not stop the write to
 			// the other.
+			bool result = true;
 			switch (smHookMgr.SaveLocationSwitchMode) {
 				case HookMgr.SaveLocationSwitch.CurrentUser:
-					SetKeyValue(Microsoft.Win32.Registry.CurrentUser, registryKey, keyValue);
+					result = SetKeyValue(Microsoft.Win32.Registry.CurrentUser, registryKey, keyValue);
 					break;
 				case HookMgr.SaveLocationSwitch.LocalMachine:
-					SetKeyValue(Microsoft.Win32.Registry.LocalMachine, registryKey, keyValue);
+					result = SetKeyValue(Microsoft.Win32.Registry.LocalMachine, registryKey, keyValue);
 					break;
 				case HookMgr.SaveLocationSwitch.LocalMachineAndCurrentUser:
-					SetKeyValue(Microsoft.Win32.Registry.LocalMachine, registryKey, keyValue);
-					SetKeyValue(Microsoft.Win32.Registry.CurrentUser, registryKey, keyValue);
+					result = SetKeyValue(Microsoft.Win32.Registry.LocalMachine, registryKey, keyValue);
+					result &= SetKeyValue(Microsoft.Win32.Registry.CurrentUser, registryKey, keyValue);
 					break;
 			}
-			return true;
+			return result;
 		}
 
 
