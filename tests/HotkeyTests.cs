@@ -98,5 +98,22 @@ namespace Matrox.PowerDesk.Tests
             Win32Windows.GetWindowRect( window, ref rect );
             return Rectangle.FromLTRB( rect.left, rect.top, rect.right, rect.bottom );
         }
+
+        // A window on no display is left where it is.
+        [Fact]
+        public void CenteringAWindowOutsideEveryDisplayLeavesIt()
+        {
+            IHotkeysItem[] items = ((IHotkeysPlugIn)PluginInstances.GetPlugin( typeof( WindowControlHotkeysplugIn ) )).Items;
+            using ( Form window = new Form { Text = "Active", StartPosition = FormStartPosition.Manual, Bounds = new Rectangle( 5000, 3000, 300, 200 ) } )
+            {
+                window.Show();
+                Application.DoEvents();
+                Win32Windows.SetForegroundWindow( window.Handle );
+                Rectangle before = WindowRect( Win32Windows.GetForegroundWindow() );
+
+                items[1].Activate();
+                Assert.Equal( before.Location, WindowRect( Win32Windows.GetForegroundWindow() ).Location );
+            }
+        }
     }
 }
