@@ -702,6 +702,7 @@ namespace Matrox.PowerDesk.UI
             }
             catch (DriverStateInvalidException dex) 
             {
+                mInternalUpdate = false;
                 Log.WriteException(dex);
             }
         }
@@ -718,9 +719,9 @@ namespace Matrox.PowerDesk.UI
 		/// <summary>
 		/// Reloads stored settings and copies them into every control, then sets enable states from
 		/// three things: the all-users mode, administrator rights and the monitor layout. Every
-		/// Checked assignment below fires its handler; apart from the all-users box, the guarded
-		/// handlers skip their registry writes, but their unguarded enable lines still run and are
-		/// overridden by the explicit Enabled assignments that follow.
+		/// Checked assignment below fires its handler; the guarded handlers skip their registry
+		/// writes, but their unguarded enable lines still run and are overridden by the explicit
+		/// Enabled assignments that follow.
 		/// </summary>
 		private void UpdateControlValues()
 		{
@@ -744,9 +745,8 @@ namespace Matrox.PowerDesk.UI
 			bool saveAllUsers = (HookManager.SaveLocationSwitchMode == HookMgr.SaveLocationSwitch.Always) ||
 				(HookManager.SaveLocationSwitchMode == HookMgr.SaveLocationSwitch.PreferUser);
 
-			// CheckBox_ForceToAllUsers_CheckedChanged has no mInternalUpdate guard. If this
-			// assignment changes the box, the handler rewrites both switch modes and saves all
-			// settings.
+			// The flag keeps CheckBox_ForceToAllUsers_CheckedChanged from rewriting both switch
+			// modes and saving all settings when this assignment changes the box.
 			CheckBox_ForceToAllUsers.Checked = loadAllUsers && saveAllUsers;
 			// Non-administrators never see the box.
 			CheckBox_ForceToAllUsers.Visible = userIsAdmin;
@@ -1411,6 +1411,7 @@ namespace Matrox.PowerDesk.UI
             displayProperty.StartInfo.Arguments = "shell32.dll,Control_RunDLL desk.cpl,,3";
             displayProperty.StartInfo.UseShellExecute = true;
             displayProperty.Start();
+            displayProperty.Dispose();
         }
 
         private void ImageLinkMultiDesk_Click(object sender, System.EventArgs e)
@@ -1470,6 +1471,8 @@ namespace Matrox.PowerDesk.UI
 		{
 			// Ticked means machine-wide saving plus merged machine and user loading. Unticked
 			// restricts both saving and loading to the current user.
+			if (mInternalUpdate)
+				return;
 			if (CheckBox_ForceToAllUsers.Checked)
 			{
 				// "Always load exported settings from any user" (HKLM)
