@@ -113,7 +113,7 @@ namespace Matrox.PowerDesk.UI
 
 				if (!isCompatible)
 				{
-					throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 				}
 				else
 				{
@@ -259,8 +259,9 @@ namespace Matrox.PowerDesk.UI
 				
 				returnStatus = true;
 			}
-			catch
+			catch (Exception ex)
 			{
+				Log.WriteException(ex);
 				returnStatus = false;
 			}
 			finally
@@ -290,7 +291,7 @@ namespace Matrox.PowerDesk.UI
 
 				if (mSelectedDevice == null)
 				{
-					throw new ArgumentException("SelectedDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "SelectedDevice");
 				}
 				
 				if (this.Visible == true)
@@ -688,7 +689,9 @@ namespace Matrox.PowerDesk.UI
 			// Redirection is turned off only around the launch, so the process resolves the system
 			// rundll32, and it is turned back on right after.
 			Win32Kernel.EnableWow64RedirectionIfNeeded(false);						
-			Process.Start("rundll32.exe","shell32.dll,Control_RunDLL desk.cpl,,3");
+			using (Process.Start("rundll32.exe","shell32.dll,Control_RunDLL desk.cpl,,3"))
+			{
+			}
 			Win32Kernel.EnableWow64RedirectionIfNeeded(true);						
 			
 		}
