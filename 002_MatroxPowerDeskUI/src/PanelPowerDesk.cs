@@ -484,7 +484,7 @@ namespace Matrox.PowerDesk.UI
 				// cast.
 				if( PowerDeskCompatibleAdapter.IsCompatible( value as IAdapter ) == false )
 				{
-					throw( new ArgumentException("InitialDevice","The type of the device is not compatible with the type intended" ) );
+					throw( new ArgumentException("The type of the device is not compatible with the type intended","InitialDevice" ) );
 				}
 
 				// The previous adapter is kept so that a real change can be told apart from
@@ -827,6 +827,7 @@ namespace Matrox.PowerDesk.UI
 			// Started without waiting, so the page stays responsive while the control panel is
 			// open.
 			myDisplayProperties.Start();
+			myDisplayProperties.Dispose();
 		}
 
 		/// <summary>
