@@ -197,7 +197,7 @@ namespace Matrox.PowerDesk.UI
 				IOutput output = value as IOutput;
 				if (output == null)
 				{
-					throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 				}
 
 				mSourceOutput = output;
