@@ -243,7 +243,7 @@ namespace Matrox.PowerDesk.UI
                 {
                     // Only IOutput devices are accepted. mSourceOutput has already been
                     // overwritten with null when this throws.
-                    throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+                    throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
                 }
 
                 ((IPowerDeskPage)this).UnregisterEventsWhenBecomeNotVisible();
