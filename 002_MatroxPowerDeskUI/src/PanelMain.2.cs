@@ -178,8 +178,9 @@ namespace Matrox.PowerDesk.UI
                 
                 bResult = true;
             }
-            catch
+            catch (Exception ex)
             {
+                Log.WriteException(ex);
                 bResult = false;
             }
 
