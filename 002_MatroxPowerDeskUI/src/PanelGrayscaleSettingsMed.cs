@@ -635,8 +635,9 @@ namespace Matrox.PowerDesk.UI
 
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                Log.WriteException(ex);
                 return false;
             }
         }
