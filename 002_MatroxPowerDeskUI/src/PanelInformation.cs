@@ -323,10 +323,11 @@ namespace Matrox.PowerDesk.UI
                 }
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
-                // Any exception while gathering devices is reported only as false, and the lists
-                // may already hold some items.
+                // Any exception while gathering devices is logged and reported as false, and the
+                // lists may already hold some items.
+                Log.WriteException(ex);
                 return false;
             }
         }
@@ -346,11 +347,11 @@ namespace Matrox.PowerDesk.UI
             // rebuilt here; PanelInformation_VisibleChanged rebuilds it once the page is shown.
             set
             {
-                mSelectedDevice = value;
-                if ( mSelectedDevice == null )
+                if ( value == null )
                 {
-                    throw new ArgumentException("SelectedDevice", "The type of the device is not compatible with the type intended");
+                    throw new ArgumentNullException("value", "The selected device cannot be null.");
                 }
+                mSelectedDevice = value;
                 if ( Visible )
                 {
                     UpdateListViewWithSelectedDevice();
