@@ -256,5 +256,27 @@ namespace Matrox.PowerDesk.Tests
                 styles.Close();
             }
         }
+
+        [Fact]
+        public void ShowingDesktopManagementKeepsAnOpenProgramDisplayThatIsNoLongerAttached()
+        {
+            HookMgr hooks = (HookMgr)PluginInstances.GetPlugin( typeof( HookMgr ) );
+            hooks.OpenApplicationOnDisplayFeature.Display = 5;
+            hooks.OpenApplicationOnDisplayFeature.SaveToRegistry();
+            try
+            {
+                using ( FormControlPanel form = new FormControlPanel() )
+                {
+                    form.Show();
+                    Ui.ShowPage( form, "PanelDesktopManagement", "mHookMgr", hooks );
+                    Assert.Equal( 5, new HookMgr().OpenApplicationOnDisplayFeature.Display );
+                }
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree( HookMgr.HookFeaturesPath, false );
+                hooks.RestoreAllFromRegistry();
+            }
+        }
     }
 }
