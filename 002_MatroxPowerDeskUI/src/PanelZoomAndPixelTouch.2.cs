@@ -195,7 +195,7 @@ namespace Matrox.PowerDesk.UI
 
                 if (!PowerDeskCompatibleAdapter.IsCompatible(adapter))
                 {
-                    throw new ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+                    throw new ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
                 }
 
                 IAdapter adapterBefore = mAdapterFromThePreviousPage;
@@ -322,8 +322,9 @@ namespace Matrox.PowerDesk.UI
 
                 result = true;
             }
-            catch
+            catch (Exception e)
             {
+                Log.WriteException(e);
                 result = false;
             }
 
@@ -354,7 +355,7 @@ namespace Matrox.PowerDesk.UI
 
                 if (mSelectedDevice == null)
                 {
-                    throw new ArgumentException("SelectedDevice", "The type of the device is not compatible with the type intended");
+                    throw new ArgumentException("The type of the device is not compatible with the type intended", "SelectedDevice");
                 }
 
 
