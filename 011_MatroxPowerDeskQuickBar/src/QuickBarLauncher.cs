@@ -312,11 +312,14 @@ namespace Matrox.PowerDesk.QuickBar
             CustomSystemEvents.DisplayChanged -= new EventHandler(DisplayChanged);
             SettingsEvents.SettingChanged -= new EventHandler(SettingsChanged);
 
-            foreach(IDesktop desktop in mDesktopFeatures)
+            lock(mDummyObject)
             {
-                desktop.DesktopChanged -= new FeatureChangeHandler(this.DesktopChanged);
+                foreach(IDesktop desktop in mDesktopFeatures)
+                {
+                    desktop.DesktopChanged -= new FeatureChangeHandler(this.DesktopChanged);
+                }
+                mDesktopFeatures.Clear();
             }
-            mDesktopFeatures.Clear();
 
             foreach(FormQuickBar quickBar in mQuickBars.Values)
             {
