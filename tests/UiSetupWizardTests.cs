@@ -169,5 +169,12 @@ namespace Matrox.PowerDesk.Tests
             Array.Sort( steps, (IComparer)Activator.CreateInstance( Ui.Type( "SetupWizard.StepComparerByOrder" ) ) );
             Assert.Equal( new float?[] { null, 50.25f, 50.5f, 101f }, steps.Select( s => s == null ? (float?)null : Ui.Field<float>( s, "mOrder" ) ) );
         }
+
+        [Fact]
+        public void AnEmptySectionTakesNoLinesOfTheNextSection()
+        {
+            Assert.Empty( Section.FromString( "[Command]", "[Command]\r\n[Command.2527]\r\nApplyTvStandard(PAL)\r\n" ).SectionLines );
+        }
+
     }
 }
