@@ -176,5 +176,19 @@ namespace Matrox.PowerDesk.Tests
             Assert.Empty( Section.FromString( "[Command]", "[Command]\r\n[Command.2527]\r\nApplyTvStandard(PAL)\r\n" ).SectionLines );
         }
 
+        [Fact]
+        public void BackAfterADisplayChangeStillUndoesTheDeviceSelection()
+        {
+            using ( FormSetupWizard wizard = new FormSetupWizard( new[] { Adapter }, WizardSteps.All ) )
+            {
+                wizard.Show();
+                Ui.Call( wizard, "ImageLinkNext_Click", wizard, EventArgs.Empty );
+                Ui.Call( typeof( CustomSystemEvents ), "OnDisplayChange" );
+
+                Ui.Call( wizard, "ImageLinkPrevious_Click", wizard, EventArgs.Empty );
+                Assert.False( Ui.Field<Control>( wizard, "PanelDeviceView" ).Visible );
+                wizard.Close();
+            }
+        }
     }
 }
