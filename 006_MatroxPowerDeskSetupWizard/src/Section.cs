@@ -133,7 +133,7 @@ namespace Matrox.PowerDesk.SetupWizard
 				{
 					startSectionLinesPos += lineReturn.Length;
 
-					int endSectionLinesPos = mIniContent.IndexOf(lineReturn + "[", startSectionLinesPos ); // look for the beginning of the next section
+					int endSectionLinesPos = mIniContent.IndexOf(lineReturn + "[", startSectionLinesPos - lineReturn.Length ); // look for the beginning of the next section
 
 					string sectionLinesContent;
 					if (endSectionLinesPos != mEndPos)
