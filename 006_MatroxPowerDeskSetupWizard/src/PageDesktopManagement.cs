@@ -547,6 +547,7 @@ namespace Matrox.PowerDesk.SetupWizard
 			if(HookManager.MaxViewFeature.Policy == MaxView.MaxViewPolicy.eDesktopProcessSwitch)
 			{
 				CheckBoxMaxView.Checked = HookManager.MaxViewFeature.Enabled && HookManager.MaxViewFeature.Policy == MaxView.MaxViewPolicy.eDesktopProcessSwitch;	
+				CheckBoxMaxView.Enabled = cbModificationsAllowed;
 			}
 			else
 			{
