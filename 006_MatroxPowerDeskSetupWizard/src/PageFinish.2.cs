@@ -55,7 +55,7 @@ namespace Matrox.PowerDesk.SetupWizard
 				// texts show.
 				this.LabelRebootDescription.Visible = this.LabelClickFinishReboot.Visible = this.mWizardConfiguration.RebootRequired && !this.mWizardConfiguration.ShutdownRequired;
 				// The plain close text shows only when neither a reboot nor a shutdown is pending.
-				this.LabelClickFinishClose.Visible = !this.mWizardConfiguration.RebootRequired && !this.mWizardConfiguration.ShutdownRequired;
+				this.LabelNoRebootDescription.Visible = this.LabelClickFinishClose.Visible = !this.mWizardConfiguration.RebootRequired && !this.mWizardConfiguration.ShutdownRequired;
 				// Independent of the reboot and shutdown flags, so it can appear alongside either
 				// of them.
 				this.LabelSwitchToSingle.Visible = this.mWizardConfiguration.SwitchToValidConfigRequired;
