@@ -23,6 +23,7 @@ namespace Matrox.PowerDesk.SetupWizard
 		private System.Windows.Forms.Label LabelDescription;
 		private System.Windows.Forms.PictureBox PictureBoxMatrox;
 		private System.Windows.Forms.Panel PanelMatroxImage;
+		private Font rowFont;
 
 		public PageWelcome() : this(new IMatroxAdapter[0])
 		{
@@ -52,6 +53,8 @@ namespace Matrox.PowerDesk.SetupWizard
 					components.Dispose();
 			}
 			base.Dispose( disposing );
+			if( disposing && rowFont != null )
+				rowFont.Dispose();
 		}
 
 		#region Component Designer generated code
@@ -180,6 +183,7 @@ namespace Matrox.PowerDesk.SetupWizard
 			// of every row.
 			Image cardImage = Matrox.ResourceManagement.SolvitraResourceReader.ReadImage(Assembly.GetExecutingAssembly(),
 																					"card.png");
+			rowFont = new Font("Verdana", 10.0f);
 
 			// Docked controls are laid out starting from the last one added, so with DockStyle.Top
 			// the row added last sits at the top. Reversing a copy makes the rows appear in the
@@ -201,7 +205,7 @@ namespace Matrox.PowerDesk.SetupWizard
 				Label label = new Label();
 				label.Text = adapter.Description;
 				label.TextAlign = System.Drawing.ContentAlignment.MiddleLeft ;
-				label.Font = new Font("Verdana", 10.0f);
+				label.Font = rowFont;
 				label.Dock = DockStyle.Fill;
 
 				// The picture box is added after the label so that it is docked first and takes
