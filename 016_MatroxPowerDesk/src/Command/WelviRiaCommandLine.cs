@@ -58,14 +58,13 @@ namespace Matrox.PowerDesk.Command
 					else if (reFiltering.IsMatch(sArg))
 					{
 						string mode = reFiltering.Match(sArg).Result("${FilteringStyle}");
-						// The regex ignores case but this comparison does not, so
-						// "/WelviRiaFiltering(none)" matches and then does nothing. Names other
-						// than the two handled are also ignored.
-						if (mode == WelviRiaFilteringType.None.ToString())
+						// The regex ignores case and so does this comparison. Names other than
+						// the two handled are ignored.
+						if (String.Compare(mode, WelviRiaFilteringType.None.ToString(), true) == 0)
 						{
 							SetFiltering(WelviRiaFilteringType.None);
 						}
-						else if (mode == WelviRiaFilteringType.Bilinear.ToString())
+						else if (String.Compare(mode, WelviRiaFilteringType.Bilinear.ToString(), true) == 0)
 						{
 							SetFiltering(WelviRiaFilteringType.Bilinear);
 						}
@@ -138,7 +137,7 @@ namespace Matrox.PowerDesk.Command
 				//Set the new source rectangle
 				Rectangle sourceRect = new Rectangle(x, y, width, height);
 				// A rectangle with zero width or height changes nothing and returns false.
-				if (!sourceRect.IsEmpty)
+				if (sourceRect.Width != 0 && sourceRect.Height != 0)
 				{
 
 					welviRia.SourceAttributes.SourceRect = sourceRect;
