@@ -110,5 +110,21 @@ namespace Matrox.PowerDesk.Tests
             settings.TVStandard = before;
             Applier.Apply( settings );
         }
+
+        [Fact]
+        public void ChoosingCloneAgainKeepsTheDesktopCloned()
+        {
+            DesktopUsageMode before = UsageMode;
+            try
+            {
+                UsageMode = DesktopUsageMode.Clone;
+                UsageMode = DesktopUsageMode.Clone;
+                Assert.Equal( DesktopUsageMode.Clone, UsageMode );
+            }
+            finally
+            {
+                UsageMode = before;
+            }
+        }
     }
 }
