@@ -75,5 +75,17 @@ namespace Matrox.PowerDesk.Tests
             Parse( new TheatreVue.TheatreVueCommandLine(), "/DisableTheatreVue" );
             Assert.False( TheatreVueDualHeadSingleton.GetInstance( Adapter ).Active );
         }
+
+        [Fact]
+        public void ZoomSwitchesTakeStylesInAnyCaseAndNoRegionWithoutWidth()
+        {
+            Parse( new ZoomCommandLine(), "/EnableZoom(10,20,0,240)" );
+            Assert.False( ZoomDualHeadSingleton.GetInstance( Adapter ).Active );
+
+            Parse( new ZoomCommandLine(), "/ZoomFiltering(none)" );
+            Assert.Equal( ZoomFilteringType.None, ZoomDualHeadSingleton.GetInstance( Adapter ).DestinationAttributes.FilteringType );
+            Parse( new ZoomCommandLine(), "/ZoomFiltering(bilinear)" );
+            Assert.Equal( ZoomFilteringType.Bilinear, ZoomDualHeadSingleton.GetInstance( Adapter ).DestinationAttributes.FilteringType );
+        }
     }
 }
