@@ -20,6 +20,7 @@ namespace Matrox.PowerDesk.Features
 				CustomSystemEvents.DisplayChanged += new EventHandler ( EventHandler );
 				CustomSystemEvents.UserConnect += new EventHandler ( EventHandler );
 				CustomSystemEvents.PowerRestored += new EventHandler ( EventHandler );
+				mEventRegistred = true;
 			}
 			RestoreTheFeature();
 		}
