@@ -77,5 +77,17 @@ namespace Matrox.PowerDesk.Tests
             }
             File.Delete( file );
         }
+
+        [Fact]
+        public void RegistrySettingsKeepEachInstanceValueOfNamesThatShareAPrefix()
+        {
+            RegistrySettingsEditor editor = new RegistrySettingsEditor( Registry.CurrentUser, @"Software\Matrox\PowerDesk\Tests" );
+            editor.DeleteAll();
+            editor.SetSettingEx( "Feature.TheatreVue.Active.1", "adapter", true );
+            editor.SetSettingEx( "Feature.TheatreVue.Active", "adapter", false );
+
+            Assert.Equal( true, editor.GetSettingEx( "Feature.TheatreVue.Active.1", "adapter" ) );
+            Assert.Equal( false, editor.GetSettingEx( "Feature.TheatreVue.Active", "adapter" ) );
+        }
     }
 }
