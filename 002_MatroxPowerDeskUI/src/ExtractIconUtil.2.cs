@@ -18,15 +18,22 @@ namespace Matrox.PowerDesk.UI
         
             Win32Wrapper.Win32Shell.SHGetFileInfo(strPath, 256, out shinfo, (uint)Marshal.SizeOf(shinfo), flags);
 
-		    return System.Drawing.Icon.FromHandle(shinfo.hIcon);
+		    Icon icon = (Icon)System.Drawing.Icon.FromHandle(shinfo.hIcon).Clone();
+		    DestroyIcon(shinfo.hIcon);
+		    return icon;
 		}
+
+        [DllImport("User32.dll", SetLastError = true)]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         public static Icon GetSysIcon(int icNo)
         {
             // icNo indexes the icons stored in Shell32.dll. The module handle is that of the
             // current process.
             IntPtr hIcon = Win32Wrapper.Win32Shell.ExtractIcon(Win32Wrapper.Win32Kernel.GetModuleHandle(string.Empty), @"Shell32.dll", icNo);
-            return System.Drawing.Icon.FromHandle(hIcon);
+            Icon icon = (Icon)System.Drawing.Icon.FromHandle(hIcon).Clone();
+            DestroyIcon(hIcon);
+            return icon;
         }
     }
 }
