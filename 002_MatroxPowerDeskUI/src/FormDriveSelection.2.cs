@@ -108,6 +108,7 @@ namespace Matrox.PowerDesk.UI
                 }
 
                 mDriveList.Clear();
+                this.CheckedListBoxDrives.Items.Clear();
 
                 string[] drives = System.IO.Directory.GetLogicalDrives();
                 foreach (string drive in drives)
