@@ -19,6 +19,7 @@ namespace Matrox.PowerDesk.UI
 		private IPowerDeskCompatibleAdapterSettings				mAdapterSettings;
 		private UserFriendlyOutputIndexTranslator				mIndexTranslator;
 		private bool											mDisplayMoreDetails;
+		private bool											mMoreDetailsAdded;
 
 		private ImageLink ImageLinkOK;
 		private System.Windows.Forms.Label LabelMergeOutputsLayoutDescription;
@@ -55,8 +56,8 @@ namespace Matrox.PowerDesk.UI
 	
 		private void FormMergeOutputsLayout_VisibleChanged(Object sender, System.EventArgs e)
 		{
-			// Rebuilds on every show. Items are appended without clearing, so showing the form
-			// again adds duplicate entries.
+			// Rebuilds on every show; the list is cleared first, so showing the form again adds
+			// no duplicate entries.
 			if (Visible == true)
 				InitAllControls();	
 		}
@@ -96,6 +97,7 @@ namespace Matrox.PowerDesk.UI
 			}
 
 			// The list grows factorially, so 5 outputs produce 120 entries.
+			ListBoxMergeOutputsLayout.Items.Clear();
 			Combinatorial.Permutations iter = new Combinatorial.Permutations(wholeList.GetEnumerator());
 
 			while (iter.MoveNext())
@@ -115,11 +117,11 @@ namespace Matrox.PowerDesk.UI
 			// Whether this page should display merge output layout
 			// more details (when user goes through merge outputs
 			// page, but for example corrupting data found necessitating it).
-			if (mDisplayMoreDetails)
+			if (mDisplayMoreDetails && !mMoreDetailsAdded)
 			{
-				// Appended to the existing text, so each extra rebuild adds the extra details
-				// again.
+				// Appended to the existing text once, not on each rebuild.
 				this.LabelMergeOutputsLayoutDescription.Text += StaticManagers.StringManager.GetString("FormMergeOutputsLayout.Description.MoreDetails");
+				mMoreDetailsAdded = true;
 			}
 
 			UpdateAllControls();
