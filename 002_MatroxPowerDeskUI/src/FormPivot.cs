@@ -77,6 +77,14 @@ namespace Matrox.PowerDesk.UI
 				{
 					mDisplaySettings.DisplaySettingsChanged -= new DisplaySettingsChangeHandler(DisplaySettingsChanged);
 				}
+				if (mZoomInstance != null)
+				{
+					mZoomInstance.ZoomChanged -= new FeatureChangeHandler(FeatureChanged);
+				}
+				if (mDVDMaxInstance != null)
+				{
+					mDVDMaxInstance.DVDMaxChanged -= new FeatureChangeHandler(FeatureChanged);
+				}
 
 				// SystemEvents is static and holds a reference to this form until the handler is
 				// removed.
