@@ -192,7 +192,7 @@ namespace Matrox.PowerDesk.UI
 		{
 			try
 			{
-				this.mState = this.mForm.WindowState;
+				this.mState = (this.mForm.WindowState == FormWindowState.Minimized) ? FormWindowState.Normal : this.mForm.WindowState;
 				if (this.mForm.WindowState == FormWindowState.Normal)
 				{
 					this.mFormBounds = this.mForm.DesktopBounds;
