@@ -58,7 +58,10 @@ namespace Matrox.PowerDesk.UI
 				// While the applier is busy, the pass is deferred until it reports Done;
 				// ApplierDoneHandler then unsubscribes itself, so each deferral runs one pass.
 				if (Applier.Working)
+				{
+					Applier.Done -= new ApplierEventHandler(ApplierDoneHandler);
 					Applier.Done += new ApplierEventHandler(ApplierDoneHandler);
+				}
 				else
 				{
 					// Any identify window still held is disposed first, so the pass below is not
@@ -227,13 +230,15 @@ namespace Matrox.PowerDesk.UI
 		{
 			try
 			{
-				mForm = new FormIdentifyDisplayAreas(pdDisplay);
-				mForm.DisplayMoreDetails = true;
+				FormIdentifyDisplayAreas form = new FormIdentifyDisplayAreas(pdDisplay);
+				mForm = form;
+				form.DisplayMoreDetails = true;
 				// ShowDialog blocks until the window closes, so mForm is non-null only for that
 				// time.
-				mForm.ShowDialog();
-				mForm.Dispose();
-				mForm = null;
+				form.ShowDialog();
+				form.Dispose();
+				if (mForm == form)
+					mForm = null;
 			}
 			catch (Exception e)
 			{
