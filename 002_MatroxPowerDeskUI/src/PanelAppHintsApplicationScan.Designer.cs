@@ -90,7 +90,7 @@ namespace Matrox.PowerDesk.UI
 				Matrox.PowerDesk.Devices.IAdapter adapter = value as Matrox.PowerDesk.Devices.IAdapter;
 				if( ! Matrox.PowerDesk.Devices.PowerDeskCompatibleAdapter.IsCompatible( adapter ) )
 				{
-					throw new ArgumentException( "InitialDevice", "The type of the device is not compatible with the type intended" );
+					throw new ArgumentException( "The type of the device is not compatible with the type intended", "InitialDevice" );
 				}
 				this.mAdapter = Matrox.PowerDesk.Devices.PowerDeskCompatibleAdapter.FromAdapter( adapter );
 			}
@@ -144,15 +144,23 @@ namespace Matrox.PowerDesk.UI
 			}
 			catch( Exception e )
 			{
-				string e1 = StaticManagers.StringManager.GetString( "PanelApplicationScan.ScanError.Msg" );
-				string e2 = StaticManagers.StringManager.GetString( "PanelApplicationScan.ScanError.Caption" );
-				MessageBoxEx.ShowOwnedWithDetails( this, e1, e.Message, e2, MessageBoxExButtons.OK, MessageBoxIcon.Error );
+				this.Invoke( new PanelAppHintsApplicationScan.ScanErrorHandler( this.ScanErrorSafe ), new object[ ]
+				{
+					e.Message
+				} );
 			}
 
 			if( ! mTerminateScanThread )
 			{
 				this.ScanSucceed( );
 			}
+		}
+
+		private void ScanErrorSafe( string details )
+		{
+			string e1 = StaticManagers.StringManager.GetString( "PanelApplicationScan.ScanError.Msg" );
+			string e2 = StaticManagers.StringManager.GetString( "PanelApplicationScan.ScanError.Caption" );
+			MessageBoxEx.ShowOwnedWithDetails( this, e1, details, e2, MessageBoxExButtons.OK, MessageBoxIcon.Error );
 		}
 
 		private void ScanFolder( string folder )
@@ -200,7 +208,7 @@ namespace Matrox.PowerDesk.UI
 
 							if( mPresetsDB.GetApplication( presetName ).ProductName.Trim() != "" )
 							{
-								if( mPresetsDB.GetApplication( presetName ).ProductName.Trim() != fileVersionInfo.ProductName.Trim() )
+								if( mPresetsDB.GetApplication( presetName ).ProductName.Trim() != ( fileVersionInfo.ProductName == null ? "" : fileVersionInfo.ProductName ).Trim() )
 								{
 									match = false;
 								}
@@ -211,12 +219,12 @@ namespace Matrox.PowerDesk.UI
 								if( mPresetsDB.GetApplication( presetName ).Version.Trim().EndsWith( "*" ) )
 								{
 									string version = mPresetsDB.GetApplication( presetName ).Version.Trim().Trim( '*' );
-									if( ! fileVersionInfo.FileVersion.Trim().StartsWith( version ) )
+									if( ! ( fileVersionInfo.FileVersion == null ? "" : fileVersionInfo.FileVersion ).Trim().StartsWith( version ) )
 									{
 										match = false;
 									}
 								}
-								else if( mPresetsDB.GetApplication( presetName ).Version.Trim() != fileVersionInfo.FileVersion.Trim() )
+								else if( mPresetsDB.GetApplication( presetName ).Version.Trim() != ( fileVersionInfo.FileVersion == null ? "" : fileVersionInfo.FileVersion ).Trim() )
 								{
 									match = false;
 								}
@@ -494,6 +502,7 @@ namespace Matrox.PowerDesk.UI
 						this.mCancelEvent.Reset();
 						this.mScanThread.Start();
 					}
+					f.Dispose();
 				}
 				else
 				{
@@ -1010,6 +1019,8 @@ namespace Matrox.PowerDesk.UI
 		}
 
 		private delegate void ScanSucceedHandler( );
+
+		private delegate void ScanErrorHandler( string details );
 
 		private delegate void UpdateImageLinksHandler( bool bScanInProgress );
 
