@@ -146,7 +146,7 @@ namespace Matrox.PowerDesk.UI
 				// Any incompatible device, including a null one, is rejected before mAdapter
 				// changes, so the page keeps its previous adapter.
 				if (!PowerDeskCompatibleAdapter.IsCompatible(tempAdapter))
-					throw new System.ArgumentException("InitialDevice", "The type of the device is not compatible with the type intended");
+					throw new System.ArgumentException("The type of the device is not compatible with the type intended", "InitialDevice");
 
 				IAdapter oldAdapter = mAdapter;
 				mAdapter = PowerDeskCompatibleAdapter.FromAdapter(tempAdapter);
