@@ -152,8 +152,8 @@ namespace Matrox.PowerDesk.UI
                 // overwritten, though, even when this throws.
                 if (mSourceOutput == null || !PixelTouch.IsOutputValid (mSourceOutput))
                 {
-                    throw new ArgumentException ("InitialDevice",
-                        "The type of the device is not compatible with the type intended");
+                    throw new ArgumentException ("The type of the device is not compatible with the type intended",
+                        "InitialDevice");
                 }
 
                 bool bGraphicDeviceChanged = false;
