@@ -115,5 +115,27 @@ namespace Matrox.PowerDesk.Tests
                 Assert.Equal( before.Location, WindowRect( Win32Windows.GetForegroundWindow() ).Location );
             }
         }
+
+        // Closed from its frame with a key not yet saved, the dialog asks, and Cancel keeps it open.
+        [Fact]
+        public void TheHotkeysDialogStaysOpenWhenItsSavePromptIsCancelled()
+        {
+            IHotkeysPlugIn pivot = (IHotkeysPlugIn)PluginInstances.GetPlugin( typeof( PivotHotkeysPlugin ) );
+            using ( FormHotkeys form = new FormHotkeys( new Hotkeys.Hotkeys(), new Assigner() ) )
+            {
+                form.Show();
+                ListView list = Ui.Control<ListView>( form, "ListViewHotkeys" );
+                list.Items.AddRange( (ListViewItem[])Ui.Call( form, "BuildListViewItems", new[] { pivot.Items[0] }, pivot, 0 ) );
+                HotKeyControl editor = Ui.Field<HotKeyControl>( form, "mHotkeyControl" );
+                Ui.SetField( form, "mEditedItem", list.Items[1] );
+                editor.Hotkey = new KeyEventArgs( Keys.Control | Keys.Alt | Keys.D );
+                Ui.Call( form, "HotkeyControl_Leave", editor, EventArgs.Empty );
+
+                Func<bool> asked = Ui.AnswerMessageBox( "ImageLinkCancel" );
+                form.Close();
+                Assert.True( asked() );
+                Assert.True( form.Visible );
+            }
+        }
     }
 }
