@@ -278,5 +278,17 @@ namespace Matrox.PowerDesk.Tests
                 hooks.RestoreAllFromRegistry();
             }
         }
+
+        [Fact]
+        public void ThePresetsPageWithNoPresetOfTheChosenTypeOffersNoOK()
+        {
+            using ( FormControlPanel form = new FormControlPanel() )
+            {
+                form.Show();
+                Control page = Ui.ShowPage( form, "PanelAppHintsPresets", "mDB", new AppHintsDB() );
+                Assert.True( page.Visible );
+                Assert.False( Ui.Control<ImageLink>( page, "ImageLinkOK" ).Enabled );
+            }
+        }
     }
 }
