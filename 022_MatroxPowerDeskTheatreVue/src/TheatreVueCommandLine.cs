@@ -53,12 +53,12 @@ namespace Matrox.PowerDesk.TheatreVue
 					else if(reFiltering.IsMatch(arg))
 					{
 						string filteringArg = reFiltering.Match(arg).Result("${FilteringStyle}");
-						// The comparison is case-sensitive even though the switch name is not, so
-						// only "None" and "Bilinear" spelled exactly are applied. Any other
-						// value is ignored.
-						if(filteringArg == TheatreVueFilteringType.None.ToString())
+						// The comparison ignores case, as the switch name does, so "None" and
+						// "Bilinear" are applied in any letter case. Any other value is
+						// ignored.
+						if(String.Compare(filteringArg, TheatreVueFilteringType.None.ToString(), true) == 0)
                             SetFiltering(TheatreVueFilteringType.None);
-						else if(filteringArg == TheatreVueFilteringType.Bilinear.ToString())
+						else if(String.Compare(filteringArg, TheatreVueFilteringType.Bilinear.ToString(), true) == 0)
 							SetFiltering(TheatreVueFilteringType.Bilinear);
 					}
 					//Detect mode switch
@@ -129,7 +129,7 @@ namespace Matrox.PowerDesk.TheatreVue
 					return false;
 
 				Rectangle sourceRect = new Rectangle(x, y, width, height);
-				if(!sourceRect.IsEmpty)
+				if(sourceRect.Width != 0 && sourceRect.Height != 0)
 				{
 					theatreVue.SourceAttributes.SourceRect     = sourceRect;
 					// These destination settings are assigned to themselves, as the helper does,
