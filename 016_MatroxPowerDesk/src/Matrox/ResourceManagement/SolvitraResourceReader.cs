@@ -54,7 +54,10 @@ namespace Matrox.ResourceManagement
 
         public static Icon ReadIcon(Assembly fromAssembly, string resourceName)
         {
-            return new Icon(Read(fromAssembly, resourceName));
+            using (Stream stream = Read(fromAssembly, resourceName))
+            {
+                return new Icon(stream);
+            }
         }
     }
 }
