@@ -570,8 +570,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             public void Init()
             {
                 // Init runs tasks in list order until it reaches the first UI step that should be
-                // displayed, so the tasks in front of that page run before the wizard is shown. It
-                // does not check WizardCanProceed, unlike StepIt.
+                // displayed, so the tasks in front of that page run before the wizard is shown.
                 if (mWizardInterrupted || mForm.IsDisposed)
                     return;
 
@@ -581,6 +580,13 @@ namespace Matrox.PowerDesk.UI.SetupWizard
                     if (task != null)
                     {
                         task.Execute();
+                        // The form is not shown yet, so the message and the close wait for Load.
+                        if (!mForm.mWizardConfiguration.WizardCanProceed)
+                        {
+                            mWizardInterrupted = true;
+                            mForm.Load += new EventHandler(OnInterruptedLoad);
+                            break;
+                        }
                     }
                     else
                     {
@@ -604,6 +610,13 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 
                 // If no step is displayable, mCurrentStepIndex stays 0 and only Finish is offered.
                 UpdateNavigationButtons();
+            }
+            /////////////////////////////////////////////////////////////////////////////
+            private void OnInterruptedLoad(object sender, EventArgs e)
+            {
+                MessageBoxEx.ShowOwned(mForm, StaticManagers.StringManager.GetString("Message.Text.AdapterUnreachable"),
+                    StaticManagers.StringManager.GetString("Message.Caption.Error"), MessageBoxExButtons.OK, MessageBoxIcon.Error);
+                mForm.Close();
             }
             /////////////////////////////////////////////////////////////////////////////
             public void Next()
