@@ -520,6 +520,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 			if (hookMgr.MaxViewFeature.Policy == MaxViewPolicy.InParentOutput)
 			{
 				CheckBoxMaxView.Checked			= hookMgr.MaxViewFeature.Enabled && hookMgr.MaxViewFeature.Policy == MaxViewPolicy.InParentOutput;
+				CheckBoxMaxView.Enabled			= allowModification;
 			}
 			else
 			{
