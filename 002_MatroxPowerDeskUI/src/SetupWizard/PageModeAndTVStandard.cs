@@ -376,6 +376,11 @@ namespace Matrox.PowerDesk.UI.SetupWizard
         {
             Devices.IPowerDeskCompatibleAdapter powerDeskAdapter = Devices.PowerDeskCompatibleAdapter.FromAdapter(mConfig.Adapter);
 
+            // Only the combos filled below for the current layout carry mode data
+            ComboBoxDisplay1.Tag = null;
+            ComboBoxDisplay2.Tag = null;
+            ComboBoxEachDisplay.Tag = null;
+
             // Independent (multi-display) modes show one combo per display when each display keeps
             // its own resolution.
             if (mConfig.DesktopUsageMode == DesktopUsageMode.MultiDisplay || mConfig.DesktopUsageMode == DesktopUsageMode.MultiDisplayFeatureOnThird || mConfig.DesktopUsageMode == DesktopUsageMode.MultiDisplayFeatureOnFourth)
@@ -474,7 +479,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
         }
 
         /// <summary>
-        /// Pre selects first mode found with the same size and pixel depth of the display attached to desktop,
+        /// Pre selects first mode found with the same size of the display attached to desktop,
         /// or pre selects first mode on combo.
         /// </summary>
         /// <param name="combo"></param>
@@ -499,7 +504,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
                     // which only compare equal when the refresh is zeroed.
                     Mode mode = new Mode();
                     mode.Frequency = 0;
-                    mode.PixelDepth = display.Mode.PixelDepth;
+                    mode.PixelDepth = data.Modes[0].PixelDepth;
                     mode.Size = new System.Drawing.Size(display.Mode.Size.Width, display.Mode.Size.Height);
                     if (tagList.Contains(mode))
                         combo.SelectedIndex = tagList.IndexOf(mode);
@@ -518,8 +523,8 @@ namespace Matrox.PowerDesk.UI.SetupWizard
         /// <param name="display"></param>
         private void InitComboBoxes(ComboBox combo, Devices.IDisplay display)
         {
-            // A display with no modes of either kind hides the combo and leaves its Tag untouched,
-            // so an earlier Tag would still be read by GetObjectsToApply.
+            // A display with no modes of either kind hides the combo and leaves its Tag cleared by
+            // InitModesControls, so GetObjectsToApply skips it.
             if (display.AvailableModes.Length <= 0 && display.AvailableRawModes.Length <= 0)
             {
                 combo.Visible = false;
