@@ -121,6 +121,11 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             // Initialize assembly
             Assembly thisAssembly = Assembly.GetExecutingAssembly();
 
+            // Icons from the previous call are released once the links show the new ones.
+            Image[] oldIcons = { mSingleNoFeatureIcon, mSingleFeaturesOnSecondIcon, mSingleFeaturesOnThirdIcon, mCloneIcon,
+                mMerge2Icon, mMerge2FeaturesOnThirdIcon, mMerge2FeaturesOnFourthIcon, mMultiDisplayIcon,
+                mMultiDisplayFeaturesOnThirdIcon, mMultiDisplayFeaturesOnFourthIcon, mMerge3Icon, mMerge4x1Icon, mMerge2x2Icon };
+
             // Optimization : Don't read each resource for the default UI
             mSingleNoFeatureIcon = Resources._1_icon;
             mSingleFeaturesOnSecondIcon = Resources._1_1_icon;
@@ -154,6 +159,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             if (!this.FeaturesSupportedInMerge3)
             {
                 // Use the merge 3 with no features icon
+                mMerge3Icon.Dispose();
                 mMerge3Icon = Resources._3_stretched_no_features_icon;
                 ImageLinkMerge3.Text = StaticManagers.StringManager.GetString("PageDisplaySetup.Mode.Merge3NoFeatures");
             }
@@ -166,6 +172,8 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             if (ai.IsMedicalBoard == true)
             {
                 // No icons for the 2 independent screens
+                mMerge2Icon.Dispose();
+                mMultiDisplayIcon.Dispose();
                 mMerge2Icon = Resources._2_stretched_nf_icon;
                 mMultiDisplayIcon = Resources._2_independent_nf_icon;
 
@@ -181,6 +189,12 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             // NTSC / PAL
             if (isPAL == true)
             {
+                mSingleFeaturesOnSecondIcon.Dispose();
+                mCloneIcon.Dispose();
+                mMerge2Icon.Dispose();
+                mMerge2FeaturesOnThirdIcon.Dispose();
+                mMultiDisplayIcon.Dispose();
+                mMultiDisplayFeaturesOnThirdIcon.Dispose();
                 // Change the second icon
                 mSingleFeaturesOnSecondIcon = Resources._1_1_TV_icon;
 
@@ -203,6 +217,9 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             // LCD on GREEN
             if (is2InputChain == true)
             {
+                mSingleFeaturesOnThirdIcon.Dispose();
+                mMerge2FeaturesOnFourthIcon.Dispose();
+                mMultiDisplayFeaturesOnFourthIcon.Dispose();
                 // Change the single 2nd screen icon
                 mSingleFeaturesOnThirdIcon = Resources._1_1_HDTV_icon;
 
@@ -268,6 +285,12 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             this.ImageLinkMerge2x2.Tag = new PageDisplaySetup.DesktopModeData(DesktopUsageMode.Merge2x2, 4);
             this.ImageLinkMerge2x2.Image = mMerge2x2Icon;
             #endregion Set the image tags
+
+            foreach (Image oldIcon in oldIcons)
+            {
+                if (oldIcon != null)
+                    oldIcon.Dispose();
+            }
         }
 
         private void UpdateAllControls()
