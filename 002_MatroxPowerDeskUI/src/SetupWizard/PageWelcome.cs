@@ -23,6 +23,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
         private System.Windows.Forms.Label LabelDescription;
         private System.Windows.Forms.PictureBox PictureBoxMatrox;
         private System.Windows.Forms.Panel PanelMatroxImage;
+        private Font mRowFont;
 
 		protected override void Dispose( bool disposing )
 		{
@@ -34,6 +35,10 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 				}
 			}
 			base.Dispose( disposing );
+			if( disposing && mRowFont != null )
+			{
+				mRowFont.Dispose();
+			}
 		}
 
 
@@ -117,6 +122,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
             // One image instance is shared by every row's PictureBox rather than loaded per
             // adapter.
             Image image = global::Matrox.PowerDesk.UI.Properties.Resources.card;
+            mRowFont = new Font("Tahoma", 8.75f);
             // Rows docked to Top stack from the bottom upward as they are added, so reversing a
             // copy makes the first adapter appear at the top. The caller's array is left
             // unchanged.
@@ -137,7 +143,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
                 Label labelText = new Label();
                 labelText.Text = adapter.Description;
                 labelText.TextAlign = ContentAlignment.MiddleLeft;
-                labelText.Font = new Font("Tahoma", 8.75f);
+                labelText.Font = mRowFont;
                 labelText.Dock = DockStyle.Fill;
 
                 // Label is added before the picture box so the Fill-docked label takes only the
