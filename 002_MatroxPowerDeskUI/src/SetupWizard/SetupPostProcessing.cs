@@ -407,6 +407,7 @@ namespace Matrox.PowerDesk.UI.SetupWizard
 
 				if ( unconfiguredAdapters.Length <= 0 && adaptersForWhichWizardShouldContinue.Length == 0 )
 				{
+					WriteWizardProcessedCount();
 					return;
 				}
 				
