@@ -55,7 +55,8 @@ namespace Matrox.PowerDesk.Tests
                 ListView list = Ui.Control<ListView>( form, "ListViewHotkeys" );
                 list.Items.AddRange( (ListViewItem[])Ui.Call( form, "BuildListViewItems", new[] { pivot.Items[0] }, pivot, 0 ) );
                 HotKeyControl editor = Ui.Field<HotKeyControl>( form, "mHotkeyControl" );
-                Ui.SetField( form, "mEditedItem", list.Items[0] );
+                // row 0 is the title row, which stays when no plug-in lists items
+                Ui.SetField( form, "mEditedItem", list.Items[1] );
                 Ui.Call( editor, "OnKeyDown", new KeyEventArgs( Keys.Control | Keys.Alt | Keys.D ) );
                 Ui.Call( editor, "OnKeyUp", new KeyEventArgs( Keys.D ) );
                 Ui.Call( form, "HotkeyControl_Leave", editor, EventArgs.Empty );
@@ -96,6 +97,45 @@ namespace Matrox.PowerDesk.Tests
             Win32.RECT rect = new Win32.RECT();
             Win32Windows.GetWindowRect( window, ref rect );
             return Rectangle.FromLTRB( rect.left, rect.top, rect.right, rect.bottom );
+        }
+
+        // A window on no display is left where it is.
+        [Fact]
+        public void CenteringAWindowOutsideEveryDisplayLeavesIt()
+        {
+            IHotkeysItem[] items = ((IHotkeysPlugIn)PluginInstances.GetPlugin( typeof( WindowControlHotkeysplugIn ) )).Items;
+            using ( Form window = new Form { Text = "Active", StartPosition = FormStartPosition.Manual, Bounds = new Rectangle( 5000, 3000, 300, 200 ) } )
+            {
+                window.Show();
+                Application.DoEvents();
+                Win32Windows.SetForegroundWindow( window.Handle );
+                Rectangle before = WindowRect( Win32Windows.GetForegroundWindow() );
+
+                items[1].Activate();
+                Assert.Equal( before.Location, WindowRect( Win32Windows.GetForegroundWindow() ).Location );
+            }
+        }
+
+        // Closed from its frame with a key not yet saved, the dialog asks, and Cancel keeps it open.
+        [Fact]
+        public void TheHotkeysDialogStaysOpenWhenItsSavePromptIsCancelled()
+        {
+            IHotkeysPlugIn pivot = (IHotkeysPlugIn)PluginInstances.GetPlugin( typeof( PivotHotkeysPlugin ) );
+            using ( FormHotkeys form = new FormHotkeys( new Hotkeys.Hotkeys(), new Assigner() ) )
+            {
+                form.Show();
+                ListView list = Ui.Control<ListView>( form, "ListViewHotkeys" );
+                list.Items.AddRange( (ListViewItem[])Ui.Call( form, "BuildListViewItems", new[] { pivot.Items[0] }, pivot, 0 ) );
+                HotKeyControl editor = Ui.Field<HotKeyControl>( form, "mHotkeyControl" );
+                Ui.SetField( form, "mEditedItem", list.Items[1] );
+                editor.Hotkey = new KeyEventArgs( Keys.Control | Keys.Alt | Keys.D );
+                Ui.Call( form, "HotkeyControl_Leave", editor, EventArgs.Empty );
+
+                Func<bool> asked = Ui.AnswerMessageBox( "ImageLinkCancel" );
+                form.Close();
+                Assert.True( asked() );
+                Assert.True( form.Visible );
+            }
         }
     }
 }

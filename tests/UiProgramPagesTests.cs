@@ -159,7 +159,8 @@ namespace Matrox.PowerDesk.Tests
                 ListView list = Ui.Control<ListView>( form, "ListViewHotkeys" );
                 list.Items.AddRange( (ListViewItem[])Ui.Call( form, "BuildListViewItems", pivot.Items, pivot, 0 ) );
                 HotKeyControl editor = Ui.Field<HotKeyControl>( form, "mHotkeyControl" );
-                foreach ( int row in new[] { 0, 1 } )
+                // row 0 is the title row, which stays when no plug-in lists items
+                foreach ( int row in new[] { 1, 2 } )
                 {
                     Ui.SetField( form, "mEditedItem", list.Items[row] );
                     editor.Hotkey = new KeyEventArgs( Keys.Control | Keys.Alt | Keys.P );
@@ -253,6 +254,40 @@ namespace Matrox.PowerDesk.Tests
                 Environment.SetEnvironmentVariable( "PDWIN32_GRAYSCALE", null );
                 styles.DeleteValue( "VEN_102B&DEV_2527" );
                 styles.Close();
+            }
+        }
+
+        [Fact]
+        public void ShowingDesktopManagementKeepsAnOpenProgramDisplayThatIsNoLongerAttached()
+        {
+            HookMgr hooks = (HookMgr)PluginInstances.GetPlugin( typeof( HookMgr ) );
+            hooks.OpenApplicationOnDisplayFeature.Display = 5;
+            hooks.OpenApplicationOnDisplayFeature.SaveToRegistry();
+            try
+            {
+                using ( FormControlPanel form = new FormControlPanel() )
+                {
+                    form.Show();
+                    Ui.ShowPage( form, "PanelDesktopManagement", "mHookMgr", hooks );
+                    Assert.Equal( 5, new HookMgr().OpenApplicationOnDisplayFeature.Display );
+                }
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree( HookMgr.HookFeaturesPath, false );
+                hooks.RestoreAllFromRegistry();
+            }
+        }
+
+        [Fact]
+        public void ThePresetsPageWithNoPresetOfTheChosenTypeOffersNoOK()
+        {
+            using ( FormControlPanel form = new FormControlPanel() )
+            {
+                form.Show();
+                Control page = Ui.ShowPage( form, "PanelAppHintsPresets", "mDB", new AppHintsDB() );
+                Assert.True( page.Visible );
+                Assert.False( Ui.Control<ImageLink>( page, "ImageLinkOK" ).Enabled );
             }
         }
     }

@@ -169,5 +169,26 @@ namespace Matrox.PowerDesk.Tests
             Array.Sort( steps, (IComparer)Activator.CreateInstance( Ui.Type( "SetupWizard.StepComparerByOrder" ) ) );
             Assert.Equal( new float?[] { null, 50.25f, 50.5f, 101f }, steps.Select( s => s == null ? (float?)null : Ui.Field<float>( s, "mOrder" ) ) );
         }
+
+        [Fact]
+        public void AnEmptySectionTakesNoLinesOfTheNextSection()
+        {
+            Assert.Empty( Section.FromString( "[Command]", "[Command]\r\n[Command.2527]\r\nApplyTvStandard(PAL)\r\n" ).SectionLines );
+        }
+
+        [Fact]
+        public void BackAfterADisplayChangeStillUndoesTheDeviceSelection()
+        {
+            using ( FormSetupWizard wizard = new FormSetupWizard( new[] { Adapter }, WizardSteps.All ) )
+            {
+                wizard.Show();
+                Ui.Call( wizard, "ImageLinkNext_Click", wizard, EventArgs.Empty );
+                Ui.Call( typeof( CustomSystemEvents ), "OnDisplayChange" );
+
+                Ui.Call( wizard, "ImageLinkPrevious_Click", wizard, EventArgs.Empty );
+                Assert.False( Ui.Field<Control>( wizard, "PanelDeviceView" ).Visible );
+                wizard.Close();
+            }
+        }
     }
 }
