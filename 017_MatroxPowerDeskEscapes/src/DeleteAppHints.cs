@@ -17,7 +17,7 @@ public class DeleteAppHints
 	{
 		IntPtr val = Marshal.StringToHGlobalAnsi(p_szAppName);
 		// ANSI name goes at byte offset 12 of the input block, at most 1024 bytes with terminator.
-		Module1.strcpy_s((sbyte*)mpoIn + 12, 1024u, (sbyte*)val.ToPointer());
+		CRuntime.strcpy_s((sbyte*)mpoIn + 12, 1024u, (sbyte*)val.ToPointer());
 		// Freed right away, since only the copy is sent.
 		Marshal.FreeHGlobal(val);
 		mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);

@@ -114,7 +114,7 @@ namespace Matrox.PowerDesk.Escapes
 		public int unused;
 	}
 
-	internal class Module1
+	internal class CRuntime
 	{
 		/// <summary>
 		/// Copies a zero-terminated ANSI string into a buffer of uiSize bytes, always terminating

@@ -59,7 +59,7 @@ namespace Matrox.PowerDesk.Escapes
             IntPtr ptrToAppName = Marshal.StringToHGlobalAnsi(p_szAppName);
             // The name is stored from byte 12 of the input. Including its terminator, it must fit
             // in 1024 bytes.
-            Module1.strcpy_s((sbyte*)((byte*)mpoIn + 12), 1024u, (sbyte*)ptrToAppName.ToPointer());
+            CRuntime.strcpy_s((sbyte*)((byte*)mpoIn + 12), 1024u, (sbyte*)ptrToAppName.ToPointer());
             // The input buffer now holds its own copy, so the temporary ANSI string can be freed
             // before the driver call.
             Marshal.FreeHGlobal(ptrToAppName);
@@ -434,7 +434,7 @@ public class SetAppHints
             IntPtr ptrToAppName = Marshal.StringToHGlobalAnsi(value);
             // The name fills bytes 12 through 1035 (12 + 1024), which is why the first mode field
             // starts at byte 1036.
-            Module1.strcpy_s((sbyte*)((byte*)mpoIn + 12), 1024u, (sbyte*)ptrToAppName.ToPointer());
+            CRuntime.strcpy_s((sbyte*)((byte*)mpoIn + 12), 1024u, (sbyte*)ptrToAppName.ToPointer());
             Marshal.FreeHGlobal(ptrToAppName);
         }
     }
