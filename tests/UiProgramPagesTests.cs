@@ -61,7 +61,7 @@ namespace Matrox.PowerDesk.Tests
             db.AddApplication( "" );
             db.AddApplication( "Old" ).PathName = "/games/a.exe";
             db.Save( UserSettings.SettingsEditor );
-            string presets = Path.Combine( CoreTests.ProgramDirectory.FullName, "../002_MatroxPowerDeskUI/Presets.dat" );
+            string presets = Path.Combine( CoreTests.ProgramDirectory.FullName, "../Matrox.PowerDesk.UI/Presets.dat" );
             try
             {
                 using ( FormControlPanel form = new FormControlPanel() )
@@ -99,7 +99,7 @@ namespace Matrox.PowerDesk.Tests
         [Fact]
         public void AScanRunsAgainAfterThePageAndTheDriveDialogWereCancelled()
         {
-            string presets = Path.Combine( CoreTests.ProgramDirectory.FullName, "../002_MatroxPowerDeskUI/Presets.dat" );
+            string presets = Path.Combine( CoreTests.ProgramDirectory.FullName, "../Matrox.PowerDesk.UI/Presets.dat" );
             string drive = Path.Combine( Path.GetTempPath(), "scan" + Guid.NewGuid().ToString( "N" ) );
             Directory.CreateDirectory( drive );
             File.WriteAllText( Path.Combine( drive, "game.exe" ), "" );

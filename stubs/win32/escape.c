@@ -3,7 +3,7 @@
  * display (\\.\DISPLAY1, \\.\DISPLAY2), ExtEscape with the driver escape, DeleteDC. It is the
  * driver of one G550-family board (engine 0x102B2527, two outputs, dual-head) and answers every
  * function of the escape protocol written down in
- * 017_MatroxPowerDeskEscapes/src/BasicEscape.cs, with the buffer layouts of EscapeBuffers.cs.
+ * Matrox.PowerDesk.Escapes/src/BasicEscape.cs, with the buffer layouts of EscapeBuffers.cs.
  *
  * The board's state is kept here, under pd_lock (the lock of the whole stand-in, also taken by
  * the program's notification thread): Get functions return the board's data or what a Set last
