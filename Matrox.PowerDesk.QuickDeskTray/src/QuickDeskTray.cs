@@ -3,47 +3,47 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 
-public partial class QuickDeskTray : MarshalByRefObject, IServiceLifecycle, IPowerDeskQuickDesk
+public partial class QuickDeskTray : MarshalByRefObject, ILifetimePlugIn, IQuickDeskIcon
 {
-	#region IServiceLifecycle Members
+	#region ILifetimePlugIn Members
 
-	bool IServiceLifecycle.Initialize()
+	bool ILifetimePlugIn.Initialize()
 	{
-		ApplicationHook.e(new EventHandler(this.HandleReloadSettingsHandler));	//Register to QuickDesk Settings Update
+		SettingsEvents.SettingChanged += new EventHandler(this.HandleReloadSettingsHandler);	//Register to QuickDesk Settings Update
 		return true;
 	}
 
-	bool IServiceLifecycle.Start()
+	bool ILifetimePlugIn.Start()
 	{
-		trayIcon.Icon = ResourceLoader.a(Assembly.GetExecutingAssembly (), "Matrox.ico");
-		trayIcon.Text = ResourceCatalog.a.GetString("QuickDesk.Icon.Caption");
+		trayIcon.Icon = SolvitraResourceReader.ReadIcon(Assembly.GetExecutingAssembly (), "Matrox.ico");
+		trayIcon.Text = StaticManagers.StringManager.GetString("QuickDesk.Icon.Caption");
 		trayIcon.ContextMenu = contextMenu;
-		((IPowerDeskQuickDesk)this).Visible = (bool) ((SettingsStore) SettingsProvider.a()).GetSetting("QuickDesk.ShowIcon", true);
+		((IQuickDeskIcon)this).Visible = (bool) UserSettings.SettingsEditor.GetSetting("QuickDesk.ShowIcon", true);
 
 		trayIcon.MouseDown += new MouseEventHandler(this.HandleMouseDownHandler);
 		trayIcon.DoubleClick += new EventHandler(this.HandleDoubleClickHandler);
 		return true;
 	}
 
-	void IServiceLifecycle.Stop()
+	void ILifetimePlugIn.Stop()
 	{
 		// Hiding the icon before unregistering keeps it from lingering in the tray after stopping.
 		trayIcon.Visible = false;
-		ApplicationHook.f(new EventHandler(this.HandleReloadSettingsHandler));	//Unregister 
+		SettingsEvents.SettingChanged -= new EventHandler(this.HandleReloadSettingsHandler);	//Unregister 
 	}
 	#endregion
 
-	#region IPowerDeskQuickDesk Members
+	#region IQuickDeskIcon Members
 
-	bool IPowerDeskQuickDesk.Visible
+	bool IQuickDeskIcon.Visible
 	{
 		get { return trayIcon.Visible; }
 		set 
 		{
-			SettingsProvider.a().SetSetting("QuickDesk.ShowIcon", value);
+			UserSettings.SettingsEditor.SetSetting("QuickDesk.ShowIcon", value);
 			// The saved preference keeps the requested value even when the icon stays hidden
 			// because no display path exists or the interface is restricted to administrators.
-			trayIcon.Visible = value && (ProgramPaths.a().Length > 0) && GetSetListAvailability();
+			trayIcon.Visible = value && (PowerDeskCompatibleAdapter.All.Length > 0) && GetSetListAvailability();
 		}
 	}
 	#endregion
@@ -51,27 +51,27 @@ public partial class QuickDeskTray : MarshalByRefObject, IServiceLifecycle, IPow
 	private bool GetSetListAvailability()
 	{
 		bool isAvailable = false;
-		bool isAdmin = AccessPolicy.a().a();
+		bool isAdmin = EnvironmentEx.CurrentUser.IsAdministrator;
 		// Only a stored value of exactly 1 restricts the interface; a missing value reads as 0.
-		bool isLimited = (int)((SettingsStore) MachineSettings.b()).GetSetting("Matrox.UIAvailableForAdminOnly" ,0) == 1; 
+		bool isLimited = (int)UserSharedSettings.AdminDefaultSettingsEditor.GetSetting("Matrox.UIAvailableForAdminOnly" ,0) == 1; 
 		isAvailable =  isAdmin || !isLimited;
 		return isAvailable;
 	}
 
 	private void HandleReloadSettingsHandler(object o, EventArgs e)
 	{
-		((IPowerDeskQuickDesk)this).Visible = (bool)((SettingsStore) SettingsProvider.a()).GetSetting("QuickDesk.ShowIcon", true);
+		((IQuickDeskIcon)this).Visible = (bool)UserSettings.SettingsEditor.GetSetting("QuickDesk.ShowIcon", true);
 	}
 
 	private void HandleMouseDownHandler(object o, MouseEventArgs e)
 	{
 		// Clear the previous menu and build a new one
-		((Component) contextMenu).Dispose();
+		contextMenu.Dispose();
 		// The new menu is assigned to both the field and the icon so the next click disposes the
 		// menu actually shown.
 		trayIcon.ContextMenu = contextMenu = new ContextMenu();
 		
-		menuState = PopulateMenu(MenuSource.a());
+		menuState = PopulateMenu(PowerDeskPlugins.Plugins);
 	}
 
 	private void HandleDoubleClickHandler(object o, EventArgs e)
