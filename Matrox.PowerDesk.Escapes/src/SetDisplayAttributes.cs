@@ -50,9 +50,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(1)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 1;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -64,9 +63,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(2)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 2;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -78,9 +76,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(3)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 3;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -92,9 +89,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(4)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 4;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -106,9 +102,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(5)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 5;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -122,9 +117,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(6)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 6;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -135,9 +129,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(7)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 7;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -148,9 +141,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(8)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 8;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -161,9 +153,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(9)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 9;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -174,9 +165,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(10)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 10;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -191,9 +181,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(18)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 18;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -208,9 +197,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(11)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 11;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -227,9 +215,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(12)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 12;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -242,9 +229,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(13)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 13;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -257,9 +243,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(14)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 14;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
@@ -272,9 +257,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(15)) {
                     *(int*) ((byte*) this.mpoIn + 20 + this.m_iSetAttributesIndex * 4) = 15;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 16) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 16) += 1;
             }
         }
 
