@@ -18,9 +18,8 @@ namespace Matrox.PowerDesk.Escapes {
                 if (!this.IsAttributeAlreadySpecified(1)) {
                     *(int*) ((byte*) this.mpoIn + 24 + this.m_iSetAttributesIndex * 4) = 1;
                     this.m_iSetAttributesIndex++;
+                    *(int*) ((byte*) this.mpoIn + 20) += 1;
                 }
-
-                *(int*) ((byte*) this.mpoIn + 20) += 1;
             }
         }
 
