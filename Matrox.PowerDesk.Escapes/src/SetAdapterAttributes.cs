@@ -29,7 +29,7 @@ namespace Matrox.PowerDesk.Escapes {
 
 		/// <summary>
 		/// Every setter follows one pattern: store the value at its own input int, add the
-		/// attribute ID to the list only once, then increment the count at int 4.
+		/// attribute ID to the list only once, and increment the count at int 4 with it.
 		/// </summary>
 		public unsafe System.Int32 BusMastering	{
 			set {
@@ -37,8 +37,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(1) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 1;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 	AGPSpeed {
@@ -47,8 +47,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(2) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 2;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		/// <summary>
@@ -72,8 +72,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(3) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 3;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 
@@ -83,8 +83,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(4) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 4;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 DX10BitsFrameBuffer {
@@ -93,8 +93,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(5) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 5;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 DXFullScreenAntiAliasing {
@@ -103,8 +103,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(6) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 6;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 DXTextureFiltering {
@@ -113,8 +113,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(7) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 7;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 DXFlipOnVBlank {
@@ -123,8 +123,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(8) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 8;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 DXPolygonOffsetMethod {
@@ -133,8 +133,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(9) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 9;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 Desktop10bits {
@@ -143,8 +143,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(10) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 10;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 DesktopLineAntiAliasing {
@@ -153,8 +153,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(11) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 11;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 DesktopTextAntiAliasingGamma {
@@ -163,8 +163,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(12) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 12;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 MotionComp {
@@ -173,8 +173,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(13) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 13;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 OverlaySupport {
@@ -183,8 +183,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(14) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 14;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		/// <summary>
@@ -197,8 +197,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(18) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 18;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 SetPitchToWidthYV12 {
@@ -207,8 +207,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(15) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 15;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 SetPitchToWidthYUY2 {
@@ -217,8 +217,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(20) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 20;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 FlipOverlayOnVSync {
@@ -227,8 +227,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(16) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 16;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 OGLStereoEnabled {
@@ -237,8 +237,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(17) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 17;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 		public unsafe System.Int32 DoubleBufferedDesktop {
@@ -247,8 +247,8 @@ namespace Matrox.PowerDesk.Escapes {
 				if (IsAttributeAlreadySpecified(19) == false) {
 					((System.Int32 *) mpoIn)[5 + m_iSetAttributesIndex] = 19;
 					m_iSetAttributesIndex++;
+					((System.Int32 *) mpoIn)[4]++;
 				}
-				((System.Int32 *) mpoIn)[4]++;
 			}
 		}
 
