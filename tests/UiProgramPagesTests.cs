@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Matrox.PowerDesk.AppHints;
 using Matrox.PowerDesk.Devices;
+using Matrox.PowerDesk.Escapes;
 using Matrox.PowerDesk.Hooks;
 using Matrox.PowerDesk.Hotkeys;
 using Matrox.PowerDesk.Plugins;
@@ -89,6 +90,53 @@ namespace Matrox.PowerDesk.Tests
             }
             finally
             {
+                if ( before == null )
+                    UserSettings.SettingsEditor.DeleteSetting( "AppHints" );
+                else
+                    UserSettings.SettingsEditor.SetSetting( "AppHints", before );
+            }
+        }
+
+        [Fact]
+        public void AHintRenamedToAnotherProgramLeavesNoDriverHintForTheOldOne()
+        {
+            object before = UserSettings.SettingsEditor.GetSetting( "AppHints" );
+            string display = PowerDeskCompatibleAdapter.All.Single().SafeDisplay.Name;
+            string oldPath = Path.GetTempFileName(), newPath = Path.GetTempFileName();
+            AppHintsDB db = new AppHintsDB();
+            db.AddApplication( "" );
+            db.AddApplication( "Game" ).PathName = oldPath;
+            db.Save( UserSettings.SettingsEditor );
+            SetAppHints set = new SetAppHints( display );
+            set.AppName = oldPath;
+            set.Apply();
+            try
+            {
+                using ( FormControlPanel form = new FormControlPanel() )
+                {
+                    form.Show();
+                    Control hints = Ui.ShowPage( form, "PanelAppHints" );
+                    Ui.Control<ListView>( hints, "ListViewApplications" ).Items.Cast<ListViewItem>().Single( i => (string)i.Tag == "Game" ).Selected = true;
+                    Ui.Call( hints, "ImageLinkModify_Click", null, EventArgs.Empty );
+                    Control settings = form.FindSubPanel( typeof( PanelAppHintsSettings ) );
+                    // The board reports no gigacolor, so that list stays empty.
+                    Assert.Empty( Ui.Control<ComboBox>( settings, "ComboBoxGigacolor" ).Items );
+                    Ui.Control<TextBox>( settings, "TextBoxHintName" ).Text = "Game 2";
+                    Ui.Control<TextBox>( settings, "TextBoxAppPath" ).Text = newPath;
+                    Ui.Call( settings, "ImageLinkOk_Click", null, EventArgs.Empty );
+
+                    Assert.True( hints.Visible );
+                    Assert.False( new GetAppHints( display ).GetHints( oldPath ) );
+                    Assert.True( new GetAppHints( display ).GetHints( newPath ) );
+                    Assert.Equal( newPath, AppHintsDB.FromReader( UserSettings.SettingsEditor ).GetApplication( "Game 2" ).PathName );
+                }
+            }
+            finally
+            {
+                new DeleteAppHints( display ).Delete( oldPath );
+                new DeleteAppHints( display ).Delete( newPath );
+                File.Delete( oldPath );
+                File.Delete( newPath );
                 if ( before == null )
                     UserSettings.SettingsEditor.DeleteSetting( "AppHints" );
                 else
