@@ -41,6 +41,23 @@ namespace Matrox.PowerDesk.Tests
             }
         }
 
+        [Fact]
+        public void TheSanityCheckDropsOnlyTheDisplayResetOfTheOutputWhoseModeChanges()
+        {
+            gcDrvCompletionTask[] driverTasks = { new gcDrvCompletionTask(), new gcDrvCompletionTask(), new gcDrvCompletionTask() };
+            driverTasks[0].lTaskID = (int)eEscDrvCompletionType.DisplayReset;
+            driverTasks[1].lTaskID = (int)eEscDrvCompletionType.ModeChange;
+            driverTasks[2].lTaskID = (int)eEscDrvCompletionType.DisplayReset;
+            driverTasks[2].poTaskInfo.ulOutputIndex = 1;
+            ICompletionTask[] tasks = CompletionTask.FromDriverData( PowerDeskCompatibleDisplay.All[0], driverTasks );
+
+            ArrayList checkedTasks = new ArrayList( tasks );
+            CompletionTask.PerformTasksSanityCheck( checkedTasks );
+            Assert.Equal( 2, checkedTasks.Count );
+            Assert.Same( tasks[1], checkedTasks[0] );
+            Assert.Same( tasks[2], checkedTasks[1] );
+        }
+
         static string[] All( IEnumerator sequence )
         {
             ArrayList all = new ArrayList();

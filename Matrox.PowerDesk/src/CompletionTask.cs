@@ -89,7 +89,7 @@ namespace Matrox.PowerDesk
                     // A display reset is dropped when a mode change targets the same display,
                     // because the mode change already puts that display back up. Each reset is
                     // removed at most once, then the inner loop stops.
-                    if (mDesktopProxy.mDisplay.Equals(mSettingProxy.mDisplay))
+                    if (mDesktopProxy.mDisplay.Equals(mSettingProxy.mDisplay) && mDesktopProxy.mTask.poTaskInfo.ulOutputIndex == mSettingProxy.mTask.poTaskInfo.ulOutputIndex)
                     {
                         // Removing inside the nested loops is allowed because mcDesktopTasks is a
                         // separate list; tasks itself is not being enumerated here. Remove uses
