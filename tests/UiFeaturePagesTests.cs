@@ -65,6 +65,12 @@ namespace Matrox.PowerDesk.Tests
             }
         }
 
+        [Fact]
+        public void TheVideoDestinationTellsWhetherVideoIsRunning()
+        {
+            Assert.False( DVDMaxDualHeadSingleton.GetInstance( Adapter ).DestinationAttributes.VideoRunning );
+        }
+
         static bool TheatreVueFlag
         {
             get { return (bool)UserSharedSettings.SettingsEditor.GetSettingEx( "Feature.TheatreVue.Active", Adapter, false ); }

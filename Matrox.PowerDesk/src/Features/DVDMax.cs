@@ -869,6 +869,11 @@ namespace Matrox.PowerDesk.Features
 								attribs.Add(DVDMaxDestinationAttribute.AspectRatio);
 							}
 							
+							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxDestinationAttribute.VideoRunning) == (int)DVDMaxDestinationAttribute.VideoRunning)
+							{
+								attribs.Add(DVDMaxDestinationAttribute.VideoRunning);
+							}
+							
 							if ((supportedAttribs.SupportedAttributes & (int)DVDMaxDestinationAttribute.ToggleStream) == (int)DVDMaxDestinationAttribute.ToggleStream)
 							{
 								attribs.Add(DVDMaxDestinationAttribute.ToggleStream);
