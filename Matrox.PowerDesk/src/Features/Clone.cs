@@ -342,7 +342,7 @@ namespace Matrox.PowerDesk.Features
 						//
 						// Create internal SetCloneDestinationsAttributes driver object.
 						//
-						mSetAttribs = new Escapes.SetCloneDestinationsAttributes(mClone.mFeature.Adapter.SafeDisplay.Name, (uint)mClone.mFeature.Handle, PowerDesk.Features.Feature.OutputCombination.FromOutputs(mClone.mFeature.Destinations));
+						mSetAttribs = new Escapes.SetCloneDestinationsAttributes(mClone.mFeature.Adapter.SafeDisplay.Name, (uint)mClone.mFeature.Handle, PowerDesk.Features.Feature.OutputCombination.FromOutputs(new IOutput[] {mOutput}));
 					}
 					#region ICloneDestinationAttributes
 					CloneDestinationAttribute[] ICloneDestinationAttributes.Supported
@@ -425,7 +425,7 @@ namespace Matrox.PowerDesk.Features
 								//
 								Settings.ISettingsEditor userSettings = Matrox.PowerDesk.Settings.UserSettings.SettingsEditor;
 								object feature = new PowerDesk.Features.Feature.FeatureInstance(this.mClone.mFeature);
-								object method = userSettings.GetSettingEx("Feature.Clone.Method", feature);
+								object method = userSettings.GetSettingEx("Feature.Clone.Method." + mOutput.Index, feature);
 								if (method != null)
 								{
 									return (CloneMethod)method;
@@ -480,7 +480,7 @@ namespace Matrox.PowerDesk.Features
 								//
 								Settings.ISettingsEditor userSettings = Matrox.PowerDesk.Settings.UserSettings.SettingsEditor;
 								object feature = new PowerDesk.Features.Feature.FeatureInstance(this.mClone.mFeature);
-								object prescale = userSettings.GetSettingEx("Feature.Clone.AllowPrescale", feature);
+								object prescale = userSettings.GetSettingEx("Feature.Clone.AllowPrescale." + mOutput.Index, feature);
 								if (prescale != null)
 								{
 									return (bool)prescale;
@@ -601,7 +601,7 @@ namespace Matrox.PowerDesk.Features
 						//
 						if ((this.mSetAttribs.AppliedAttributes & 1) == 1)
 						{
-							userSettings.SetSettingEx("Feature.Clone.Method", feature, mNewMethod);
+							userSettings.SetSettingEx("Feature.Clone.Method." + mOutput.Index, feature, mNewMethod);
 						}
 
 						//
@@ -609,15 +609,15 @@ namespace Matrox.PowerDesk.Features
 						//
 						if ((this.mSetAttribs.AppliedAttributes & 2) == 2)
 						{
-							userSettings.SetSettingEx("Feature.Clone.AllowPrescale", feature, mNewAllowPrescale);
+							userSettings.SetSettingEx("Feature.Clone.AllowPrescale." + mOutput.Index, feature, mNewAllowPrescale);
 						}
 
 						return testOnly;
 					}
 				
 					/// <summary>
-					/// Drops staged values by rebuilding the driver object for the clone's current
-					/// destinations. mNewMethod and mNewAllowPrescale keep their last values but
+					/// Drops staged values by rebuilding the driver object for this destination.
+					/// mNewMethod and mNewAllowPrescale keep their last values but
 					/// are no longer marked dirty.
 					/// </summary>
 					void IApplier.Reset()
@@ -628,7 +628,7 @@ namespace Matrox.PowerDesk.Features
 						//
 						// Create internal SetCloneDestinationsAttributes driver object.
 						//
-						mSetAttribs = new Escapes.SetCloneDestinationsAttributes(mClone.mFeature.Adapter.SafeDisplay.Name, (uint)mClone.mFeature.Handle, PowerDesk.Features.Feature.OutputCombination.FromOutputs(mClone.mFeature.Destinations));
+						mSetAttribs = new Escapes.SetCloneDestinationsAttributes(mClone.mFeature.Adapter.SafeDisplay.Name, (uint)mClone.mFeature.Handle, PowerDesk.Features.Feature.OutputCombination.FromOutputs(new IOutput[] {mOutput}));
 					}
 				
 					#endregion
