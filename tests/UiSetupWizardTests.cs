@@ -160,6 +160,21 @@ namespace Matrox.PowerDesk.Tests
             }
         }
 
+        // Shown first at 8 bpp the wizard takes the palette's colour, shown again at 32 bpp its
+        // own: the title label takes the title bar's colour again.
+        [Fact]
+        public void TheWizardGetsItsColoursBackWhenShownAgainAfter8Bpp()
+        {
+            using ( FormSetupWizard wizard = new FormSetupWizard( new[] { Adapter }, WizardSteps.All ) )
+            {
+                SolleNix.FormPalettizedWorkAround fix = Ui.Field<SolleNix.FormPalettizedWorkAround>( wizard, "mPaletteFix" );
+                fix.UpdateControlColor( wizard, true, true );
+                fix.UpdateControlColor( wizard, false, true );
+
+                Assert.Equal( Ui.Field<Panel>( wizard, "PanelTitle" ).BackColor, Ui.Field<Label>( wizard, "LabelTitle" ).BackColor );
+            }
+        }
+
         [Fact]
         public void StepsAreAppliedInTheirOrder()
         {

@@ -201,6 +201,18 @@ namespace SolleNix
 		/// is set to true.</param>
 		public void UpdateControlColor(Control control, bool overrideColor, Color color, bool updateSubControls)
 		{
+			// Subcontrols first, so children that inherit this control's color record it before
+			// it is overridden.
+			if(updateSubControls == true)
+			{
+				// Recursion goes through the three-argument overload, so each child gets its own
+				// closest match, not the parent's chosen color.
+				foreach(Control subCtrl in control.Controls)
+				{
+					UpdateControlColor(subCtrl, overrideColor, updateSubControls);
+				}
+			}
+
 			// Check if this control already has a value for its initial color.
 			if(control.BackColor != Color.Transparent)
 			{
@@ -218,17 +230,6 @@ namespace SolleNix
 				else
 				{
 					control.BackColor = (Color)mHashControlColor[control];
-				}
-			}
-
-			// Subcontrols
-			if(updateSubControls == true)
-			{
-				// Recursion goes through the three-argument overload, so each child gets its own
-				// closest match, not the parent's chosen color.
-				foreach(Control subCtrl in control.Controls)
-				{
-					UpdateControlColor(subCtrl, overrideColor, updateSubControls);
 				}
 			}
 		}
