@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Combinatorial;
 using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Escapes;
@@ -39,6 +42,37 @@ namespace Matrox.PowerDesk.Tests
                 task.lTaskID = id;
                 Assert.Equal( CompletionTask.FromProxyData( display, new gcDrvCompletionTask { lTaskID = (int)eEscDrvCompletionType.Nop } ), CompletionTask.FromProxyData( display, task ) );
             }
+        }
+
+        [Serializable]
+        public class Foreign
+        {
+            public static int Made;
+            [OnDeserialized] void Deserialized( StreamingContext context ) { Made++; }
+        }
+
+        [Fact]
+        public void TasksAtRebootRunTheTasksFileButMakeNoOtherType()
+        {
+            string file = UserSharedDirectories.CurrentPowerDesk.FullName + @"\CompletionTasks.dat";
+            ILifetimePlugIn tasksAtReboot = (ILifetimePlugIn)Activator.CreateInstance( typeof( Applier ).Assembly.GetType( "Matrox.PowerDesk.TasksAtReboot" ), true );
+            IDisplay display = PowerDeskCompatibleDisplay.All[0];
+            Size before = AttachedDisplay.FromDisplay( display ).Mode.Size;
+            foreach ( Size size in new[] { new Size( 640, 480 ), before } )
+            {
+                gcDrvCompletionTask task = new gcDrvCompletionTask { lTaskID = (int)eEscDrvCompletionType.ModeChange };
+                task.poTaskInfo.poChange.poMode.iDisplayWidth = size.Width;
+                task.poTaskInfo.poChange.poMode.iDisplayHeight = size.Height;
+                typeof( Applier ).GetMethod( "Serialize", BindingFlags.NonPublic | BindingFlags.Static ).Invoke( null, new object[] { CompletionTask.FromDriverData( display, new[] { task } ) } );
+                tasksAtReboot.Initialize();
+                Assert.Equal( size, AttachedDisplay.FromDisplay( display ).Mode.Size );
+            }
+
+            using ( FileStream stream = File.Create( file ) )
+                new BinaryFormatter().Serialize( stream, new[] { new Foreign() } );
+            tasksAtReboot.Initialize();
+            Assert.Equal( 0, Foreign.Made );
+            Assert.False( File.Exists( file ) );
         }
 
         static string[] All( IEnumerator sequence )

@@ -2,12 +2,15 @@ namespace Matrox.PowerDesk
 {
   using System;
   using System.Collections;
+  using System.Drawing;
   using System.IO;
   using System.Windows.Forms;
   using System.Runtime.CompilerServices;
+  using System.Runtime.Serialization;
   using System.Runtime.Serialization.Formatters.Binary;
 
   using SolleNix;
+  using Matrox.PowerDesk.Devices;
   using Matrox.PowerDesk.Escapes;
 
   public class Applier
@@ -566,6 +569,7 @@ namespace Matrox.PowerDesk
       {
         FileStream stream = new FileStream(filename, FileMode.Open);
         BinaryFormatter binaryFormatter = new BinaryFormatter();
+        binaryFormatter.Binder = new CompletionTasksBinder();
 
         try
         {
@@ -588,6 +592,29 @@ namespace Matrox.PowerDesk
             return;
           }
         }
+      }
+    }
+
+    // Only lets the task file be read back as what Serialize writes: the tasks, the devices and
+    // driver data they keep, and their points and sizes.
+    private sealed class CompletionTasksBinder : SerializationBinder
+    {
+      private static readonly Type[] sTypes = { typeof(ICompletionTask[]), typeof(gcDrvCompletionTask), typeof(TaskInfo), typeof(ChangeMode), typeof(SetCursorPosInfo), typeof(DisplayMode), typeof(ModeChange), typeof(Point), typeof(Size) };
+
+      public override Type BindToType(string assemblyName, string typeName)
+      {
+        foreach (Type type in sTypes)
+        {
+          if (typeName == type.FullName)
+            return type;
+        }
+
+        // The tasks and the devices they act on are private classes of the core.
+        Type found = typeof(Applier).Assembly.GetType(typeName);
+        if (found != null && (typeof(ICompletionTask).IsAssignableFrom(found) || typeof(IDevice).IsAssignableFrom(found)))
+          return found;
+
+        throw new SerializationException("Unexpected type in completion tasks file: " + typeName);
       }
     }
 
