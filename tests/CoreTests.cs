@@ -1,11 +1,13 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
 using Combinatorial;
 using Matrox.PowerDesk.Devices;
 using Matrox.PowerDesk.Escapes;
@@ -73,6 +75,21 @@ namespace Matrox.PowerDesk.Tests
             tasksAtReboot.Initialize();
             Assert.Equal( 0, Foreign.Made );
             Assert.False( File.Exists( file ) );
+        }
+
+        [Fact]
+        public void SingaporeChineseFindsTheSimplifiedChineseFolder()
+        {
+            CultureInfo before = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo( "zh-SG" );
+            try
+            {
+                Assert.Equal( @"zh-CHS\PDesk.chm", LocalizationPaths.GetSubPathCandidates( "PDesk.chm" )[0] );
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = before;
+            }
         }
 
         static string[] All( IEnumerator sequence )

@@ -18,9 +18,9 @@ namespace Matrox.PowerDesk {
       // but Simplified Chinese is "zh_CN" and Traditional Chinese is "zh_TW" under Windows 98 and ME.
       // We need to use "zh-CHS" and "zh-CHT" (cf LUCI-3437)
       if (culture.TwoLetterISOLanguageName == "zh") {
-        // Only zh-CN and zh-CHS map to Simplified; every other Chinese culture, including zh-TW,
-        // zh-HK and zh-SG, falls back to zh-CHT.
-        if (culture.Name == "zh-CN" || culture.Name == "zh-CHS") {
+        // zh-CN, zh-SG and zh-CHS map to Simplified; every other Chinese culture, including zh-TW
+        // and zh-HK, falls back to zh-CHT.
+        if (culture.Name == "zh-CN" || culture.Name == "zh-SG" || culture.Name == "zh-CHS") {
           lang = "zh-CHS";
         }
         else {
