@@ -22,6 +22,14 @@ namespace Matrox.PowerDesk.Win32Wrapper
 		public static extern int FindWindow( string lpClassName, string lpWindowName );
 
 		/// <summary>
+		/// Waits until a started program has made its windows and waits for input, at most
+		/// dwMilliseconds
+		/// </summary>
+		/// <returns>0 when it waits for input, 0x102 after the time is up, -1 on failure</returns>
+		[DllImport("User32.dll")]
+		public static extern int WaitForInputIdle( IntPtr hProcess, int dwMilliseconds );
+
+		/// <summary>
 		/// Puts a message in the queue of a window and returns at once
 		/// </summary>
 		/// <returns>Nonzero on success</returns>

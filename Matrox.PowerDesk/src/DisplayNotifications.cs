@@ -364,6 +364,10 @@ namespace Matrox.PowerDesk
 			// avoid leaking them.
 			if (ok)
 			{
+				// The first instance posts its kernel handles to the helper's window right away,
+				// so the helper is given up to five seconds to create that window.
+				Win32Windows.WaitForInputIdle(lProcessInformation.hProcess, 5000);
+
 				// We need to close these handles.
 				Win32Kernel.CloseHandle(lProcessInformation.hProcess);
 				Win32Kernel.CloseHandle(lProcessInformation.hThread);

@@ -1816,6 +1816,22 @@ EXPORT BOOL CreateProcess(const char *lpApplicationName, const char *lpCommandLi
     return TRUE;
 }
 
+/* The started program's windows are not on this desktop (FindWindow finds none): it counts as
+   waiting for input at once */
+EXPORT int WaitForInputIdle(HANDLE hProcess, int dwMilliseconds)
+{
+    (void)dwMilliseconds;
+    pthread_mutex_lock(&pd_lock);
+    BOOL ok = get_handle(hProcess, H_PROCESS) != NULL;
+    pthread_mutex_unlock(&pd_lock);
+    if (!ok)
+    {
+        pd_set_last_error(ERROR_INVALID_HANDLE);
+        return -1;   /* WAIT_FAILED */
+    }
+    return 0;
+}
+
 EXPORT HANDLE GetModuleHandle(const char *lpModuleName)
 {
     if (lpModuleName == NULL || lpModuleName[0] == 0)
