@@ -86,8 +86,8 @@ namespace Matrox.PowerDesk
             {
                 foreach (CompletionTaskProxy mSettingProxy in mcSettingTasks)
                 {
-                    // A display reset is dropped when a mode change targets the same display,
-                    // because the mode change already puts that display back up. Each reset is
+                    // A display reset is dropped when a mode change targets the same output,
+                    // because the mode change already puts that output back up. Each reset is
                     // removed at most once, then the inner loop stops.
                     if (mDesktopProxy.mDisplay.Equals(mSettingProxy.mDisplay) && mDesktopProxy.mTask.poTaskInfo.ulOutputIndex == mSettingProxy.mTask.poTaskInfo.ulOutputIndex)
                     {
